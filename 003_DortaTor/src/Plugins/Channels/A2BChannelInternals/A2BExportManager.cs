@@ -1,0 +1,570 @@
+using DortaTor.A2bSdk.Api;
+using DortaTor.TypeDefinitions.Plugins;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace DortaTor.Plugins.Channels.A2BChannelInternals
+{
+    /// <summary>
+    /// Holds one export policy and one import path per instance and turns property changes from the
+    /// plugin host into policy updates or export and import calls on the communicator.
+    /// </summary>
+    public class A2BExportManager
+    {
+        /// <summary>
+        /// The property names this manager deals with; callers can check a changed name against
+        /// this list before passing it on.
+        /// </summary>
+        public List<string> ExportPropList;
+
+        private NwSDKCommunicator sdkComm = null;
+
+        private A2bSystemExportPolicy exportPolicy;
+
+        private string importDatFilePath;
+
+        /// <summary>
+        /// The communicator is stored as given and used by every action case, so it must not be
+        /// null when an export, save or import is triggered.
+        /// </summary>
+        public A2BExportManager(NwSDKCommunicator sdkComm)
+        {
+            this.ExportPropList = new List<string>() { "Export", "VersionNumber", "IsA2BFileVersionEnabled", "CanIncludeStreamInformationToFile", "FilePathInt", "FilePathEpr", "BcfeFilePathInt", "BcfeFilePathEpr", "I2CCmdlist", "I2CCmdFilePathInt", "I2CCmdFilePathEpr", "MergedI2CCmdlistInt", "BcfeOptimizeMemory", "IsA2BFile", "I2CmdFilePathHInt", "I2CmdIA2BRegRead", "I2CmdGPAddPeriodicI2CCmd", "I2CmdOptimizeMemory", "MergedI2CDevCfgInfoInt", "ExportToDownstreamEEPROM", "ExportToEEPROM", "ExportToFlash", "Import", "ImportFilePath", "I2CDeviceInfo", "ExportPolicy", "PrimaryDevCfgInfoInt", "I2CDevCfgInfoInt" };
+            // The policy starts from its constructor defaults with false passed in. Those defaults
+            // are what the first property publication reports.
+            exportPolicy = new A2bSystemExportPolicy(false);
+            // Starts empty so that publishing "ImportFilePath" never passes a null value.
+            importDatFilePath = string.Empty;
+            this.sdkComm = sdkComm;
+        }
+
+        /// <summary>
+        /// Publishes every export and import setting as a string property owned by the given uid.
+        /// Values are read from the current policy, so calling this after changes reports the
+        /// stored values. Action properties such as "Export", "Import" and "ExportToEEPROM" are
+        /// always published as false or empty so that they act as triggers.
+        /// </summary>
+        public void AddExportProperties(ref TypeDefinitions.Events.PluginPropertyChangedEventArgs args, string Uid)
+        {
+            // Published as false so that setting it to true later is seen as a new request.
+            args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+            {
+                Name = "Export",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+            });
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "VersionNumber",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sBCFVersionNumber,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "IsA2BFileVersionEnabled",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.bBCFOptimizeForMem,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "CanIncludeStreamInformationToFile",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.BCFCompression,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "FilePathInt",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sSBCF_XML_file,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "FilePathEpr",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sSBCF_C_file,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "BcfeFilePathInt",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sSBCF_XML_file,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "BcfeFilePathEpr",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sSBCF_C_file,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "BcfeOptimizeMemory",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.bSBCFOptimizeForMem,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "IsA2BFile",
+                    OwnerUid = Uid,
+                    Value = false,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CCmdlist",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sI2CList_XML_file,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CCmdFilePathInt",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sPrimaryI2CList_XML_file,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CCmdFilePathEpr",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sSecondaryI2CList_XML_file,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "MergedI2CCmdlistInt",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sMergeI2CList_XML_file,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CmdFilePathHInt",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.sI2CList_H_file,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CmdIA2BRegRead",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.bI2CModifiedA2BRegOnly,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CmdGPAddPeriodicI2CCmd",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.bI2CAddPeriI2Ccmmds,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CmdOptimizeMemory",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.bI2COptimizeForMem,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CDeviceInfo",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.bI2CForSelfDisc,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "PrimaryDevCfgInfoInt",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.nPriBranchSubNodeID,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CDevCfgInfoInt",
+                    OwnerUid = Uid,
+                    Value = exportPolicy.nSecBranchMainNodeAddress,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                // No policy field backs this property; it is always published as empty.
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "MergedI2CDevCfgInfoInt",
+                    OwnerUid = Uid,
+                    Value = string.Empty,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "ExportToDownstreamEEPROM",
+                    OwnerUid = Uid,
+                    Value = string.Empty,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "ExportToEEPROM",
+                    OwnerUid = Uid,
+                    Value = false,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "I2CmdlistVersionNumber",
+                    OwnerUid = Uid,
+                    Value = string.Empty,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "ExportToFlash",
+                    OwnerUid = Uid,
+                    Value = string.Empty,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                // The only property published with Visibility usage; all the others are Dynamic.
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "ExportPolicy",
+                    OwnerUid = Uid,
+                    Value = false,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Visibility
+                });
+            }
+            {
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "Import",
+                    OwnerUid = Uid,
+                    Value = false,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+            {
+                // Reports the path stored by the last "ImportFilePath" change, or empty before any
+                // change.
+                args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
+                {
+                    Name = "ImportFilePath",
+                    OwnerUid = Uid,
+                    Value = importDatFilePath,
+                    PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
+                    PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
+                });
+            }
+        }
+
+        /// <summary>
+        /// Applies one changed property. Setting properties are written into the held policy.
+        /// Action properties call the communicator straight away, so their effect depends on the
+        /// settings stored before them.
+        /// </summary>
+        public void UpdateExportProperty(string propName, object propVal)
+        {
+            // A null property name is ignored. Names not in the switch fall to the default branch
+            // and are dropped without error.
+            if (null != propName)
+            {
+                switch (propName)
+                {
+                    case "Export":
+                        {
+                            // Export is an action trigger, not a stored setting. Only a true value
+                            // starts the export, and it uses the policy as it stands at that
+                            // moment, so all file settings must be updated before this fires.
+                            if (System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture))
+                            {
+                                sdkComm.NwExport(exportPolicy);
+                            }
+                            break;
+                        }
+                    case "VersionNumber":
+                        {
+                            // One version string is copied into four policy fields, so the
+                            // exported file types all carry the same version. Each field is
+                            // converted separately, so a null value yields an empty string in
+                            // every field.
+                            exportPolicy.sBCFVersionNumber = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            //Assign the same version number value to other files like I2Cmd and BCFeDevCfgInfo....
+                            exportPolicy.sI2ClistVersionNumber = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            exportPolicy.sDatXmlVersionNumber = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            exportPolicy.sSBCFVersionNumber = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+
+                            break;
+                        }
+                    case "IsA2BFileVersionEnabled":
+                        {
+                            // Boolean values go through Convert.ToBoolean: a bool passes through,
+                            // the strings "True" and "False" in any case are parsed, and any other
+                            // text throws a FormatException. A null becomes false.
+                            exportPolicy.bBCFOptimizeForMem = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
+                            break;
+                        }
+                    case "CanIncludeStreamInformationToFile":
+                        {
+                            // The stream-information flag is only accepted while the
+                            // optimize-for-memory flag is set; otherwise it is forced to false
+                            // whatever value arrives. Setting "IsA2BFileVersionEnabled" to false
+                            // later does not clear a value stored here earlier, so the order in
+                            // which the two properties are changed matters.
+                            if (exportPolicy.bBCFOptimizeForMem)
+                            {
+                                exportPolicy.BCFCompression = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
+                            }
+                            else
+                            {
+                                exportPolicy.BCFCompression = false;
+                            }
+                            break;
+                        }
+                    case "FilePathInt":
+                        {
+                            exportPolicy.sBCF_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "FilePathEpr":
+                        {
+                            exportPolicy.sBCF_C_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "BcfeFilePathInt":
+                        {
+                            exportPolicy.sSBCF_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "BcfeFilePathEpr":
+                        {
+                            exportPolicy.sSBCF_C_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "I2CCmdlist":
+                        {
+                            exportPolicy.sI2CList_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "I2CCmdFilePathInt":
+                        {
+                            exportPolicy.sPrimaryI2CList_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "I2CCmdFilePathEpr":
+                        {
+                            exportPolicy.sSecondaryI2CList_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "MergedI2CCmdlistInt":
+                        {
+                            exportPolicy.sMergeI2CList_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "I2CmdFilePathHInt":
+                        {
+                            exportPolicy.sI2CList_H_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "I2CmdIA2BRegRead":
+                        {
+                            exportPolicy.bI2CModifiedA2BRegOnly = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
+                            break;
+                        }
+                    case "I2CmdGPAddPeriodicI2CCmd":
+                        {
+                            exportPolicy.bI2CAddPeriI2Ccmmds = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
+                            break;
+                        }
+                    case "I2CmdOptimizeMemory":
+                        {
+                            exportPolicy.bI2COptimizeForMem = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
+                            break;
+                        }
+                    case "BcfeOptimizeMemory":
+                        {
+                            exportPolicy.bSBCFOptimizeForMem = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
+                            break;
+                        }
+                    case "ExportToDownstreamEEPROM":
+                        {
+                            string outputFile = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            // An empty value or the literal "..." placeholder means no file has
+                            // been chosen, so the save is skipped and nothing is written.
+                            if (!string.IsNullOrEmpty(outputFile) && outputFile != "...")
+                            {
+                                // The first two flags are true and the flash flag is false; the
+                                // chosen output file goes in the third argument.
+                                sdkComm.SaveToEEProm(true, true, outputFile, false, string.Empty);
+                            }
+                            break;
+                        }
+                    case "ExportToEEPROM":
+                        {
+                            if (System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture))
+                            {
+                                // Local EEPROM save: every flag is false and both paths are empty,
+                                // so nothing from the property value reaches the call beyond the
+                                // trigger.
+                                sdkComm.SaveToEEProm(false, false, string.Empty, false, string.Empty);
+                            }
+                            break;
+                        }
+                    case "ExportToFlash":
+                        {
+                            string userDefFlashPath = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            // Same guard as the downstream EEPROM case: an empty value or "..."
+                            // skips the flash export entirely.
+                            if (!string.IsNullOrEmpty(userDefFlashPath) && userDefFlashPath != "...")
+                            {
+                                // The current policy is pushed to the communicator before the
+                                // save, so the flash image is built from the settings held here
+                                // rather than from whatever policy the communicator last received.
+                                sdkComm.SetA2BSystemExportPolicy(exportPolicy);
+                                // The first argument is true and the fourth, flash, is true; the
+                                // user-chosen path goes in the last argument, and the EEPROM
+                                // output path is left empty.
+                                sdkComm.SaveToEEProm(true, false, string.Empty, true, userDefFlashPath);
+                            }
+                            break;
+                        }
+                    case "ImportFilePath":
+                        {
+                            // Stored only; the import itself happens when "Import" is set to true.
+                            importDatFilePath = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
+                            break;
+                        }
+                    case "Import":
+                        {
+                            // Unlike the other flags, this is a direct cast, so the value must
+                            // arrive as a boxed bool. A string such as "True" or a null throws
+                            // here instead of being converted.
+                            if ((bool)propVal)
+                            {
+                                // Import uses the path stored by an earlier "ImportFilePath"
+                                // change, so that property must be set first. With no earlier
+                                // change the constructor's empty path is passed.
+                                sdkComm.NwImport(importDatFilePath);
+                            }
+                            break;
+                        }
+                    case "I2CDeviceInfo":
+                        {
+                            exportPolicy.bI2CForSelfDisc = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
+                            break;
+                        }
+                    case "ExportPolicy":
+                        {
+                            // The "ExportPolicy" property is published with Visibility usage, yet
+                            // a change to it sets the stream-information-in-dat-file flag of the
+                            // policy.
+                            exportPolicy.CanIncludeStreamInformationToDatFile = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
+                            break;
+                        }
+                    case "PrimaryDevCfgInfoInt":
+                        {
+                            // Convert.ToByte throws for values outside 0 to 255 or for text that
+                            // is not a number, so the allowed range of this property is that of a
+                            // byte.
+                            exportPolicy.nPriBranchSubNodeID = System.Convert.ToByte(propVal, CultureInfo.CurrentCulture);
+                            break;
+                        }
+                    case "I2CDevCfgInfoInt":
+                        {
+                            // Kept as a string in the policy, so the value is stored exactly as
+                            // given without any numeric check.
+                            exportPolicy.nSecBranchMainNodeAddress = System.Convert.ToString(propVal, CultureInfo.CurrentCulture);
+                            break;
+                        }
+                    default:
+                        {
+                            break;
+                        }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,289 @@
+namespace DortaTor.Plugins.Channels {
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using DortaTor.TypeDefinitions;
+    using DortaTor.TypeDefinitions.CodeGenerator;
+    using DortaTor.TypeDefinitions.Events;
+    using DortaTor.TypeDefinitions.Plugins;
+    using DortaTor.A2bSdk.Api;
+    using DortaTor.Plugins.Channels.A2BChannelInternals;
+    using VCowoJ4TCJop7fIltR;
+    using eBrd16b6EklUWlnduX;
+
+    public abstract partial class BaseA2BChannel : BaseChannel, IDisposable, IDiagramPlugin, IPlugin {
+        /// <summary>
+        /// Builds the network model from the node list in oJ2433HUDs and returns the collected
+        /// validation errors. If the list is empty, nothing is configured and an empty result is
+        /// returned.
+        /// </summary>
+        private RaldarenError ConfigureNetwork() {
+            RaldarenError result = new RaldarenError();
+            bool sdkInitialised = false;
+            // rN6v4UZPLs is cleared first because the checks after the loop read it for this run
+            // only. Entries left from an earlier run would abort setup or be reported again.
+            rN6v4UZPLs.Clear();
+            // The MsgEventRgd flag keeps the message handler from being subscribed more than once.
+            // A second subscription would deliver every received message twice.
+            if (!Niu4YmbMtW.MsgEventRgd) {
+                Niu4YmbMtW.MessageRecvd += eqrJS1t7QZ;
+                Niu4YmbMtW.MsgEventRgd = true;
+            }
+            foreach (zmSriEJdHiwTemguvT node in oJ2433HUDs) {
+                InterPlugInMessageEventArgs messageArgs = new InterPlugInMessageEventArgs();
+                InterPlugInMessage message = new InterPlugInMessage() {
+                    Name = TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7614),
+                    Direction = EInterPlugInMessageDirection.Provider
+                };
+                ((IDictionary<string, object>)message.MessageInfo).Add(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7670), true);
+                ((IDictionary<string, object>)message.MessageInfo).Add(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7696), node.UDRvyWSxRv());
+                messageArgs.Messages.Add(message);
+                NotifyInterPlugInMessage(messageArgs);
+                // A node whose built string is in the exclusion list ends the whole loop, so the
+                // nodes after it are never added. A node with key -1 also runs ivDJhLcMFq before
+                // the break.
+                if (x2cv93KPgd.Any(excluded =>
+            string.Equals(excluded,
+                TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(2546) +
+                node.LOfvdYEg0Z() +
+                TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(2567), StringComparison.OrdinalIgnoreCase))) {
+                    UpdateExclusionList(node.LOfvdYEg0Z(),
+                        oJ2433HUDs);
+                    if (node.LOfvdYEg0Z() != -1) {
+                        break;
+                    } else {
+                        ivDJhLcMFq();
+                        break;
+                    }
+                }
+                // The SDK is started lazily, once, by the first node that is not excluded. If the
+                // first node is excluded, the SDK is never initialised in this call.
+                if (!sdkInitialised) {
+                    Niu4YmbMtW.InitSdk(hew4tre6Wt, false);
+                    Niu4YmbMtW.SdkCommAllowed = true;
+                    Niu4YmbMtW.EnterPreDiscovery(0);
+                    cVCJb7L6WW(Niu4YmbMtW.SdkClient);
+                    xZJJFWXmur();
+                    hldJ9vKhph(Niu4YmbMtW.SdkClient);
+                    sdkInitialised = true;
+                }
+                // The node key is added to vjD4ICGjD8 with Dictionary.Add, so a repeated key
+                // throws here. That dictionary later becomes SenderIds.
+                vjD4ICGjD8.Add(node.LOfvdYEg0Z(), node.UDRvyWSxRv());
+                // Key -1 is handled differently from all other keys. It is registered through
+                // uxmbLuSX7f, while every other key is added as a sub node.
+                if (node.LOfvdYEg0Z() == -1) {
+                    Niu4YmbMtW.uxmbLuSX7f();
+                } else {
+                    Niu4YmbMtW.AddSubNode();
+                }
+                // Peripherals are registered by count before each one gets its index in the loop
+                // below.
+                Niu4YmbMtW.AddPeriDevices(node.LOfvdYEg0Z(), node.F0Fvi6pHvE().Count);
+                (_pluginProperties.FirstOrDefault(property =>
+                        property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6645))).Value as
+                    Dictionary<int, string>).Add(node.LOfvdYEg0Z(), node.UDRvyWSxRv());
+                XC6JN7O5VW(node.UDRvyWSxRv(), node.LOfvdYEg0Z(), true);
+                // Peripheral indexes start at 0 and go up in list order. For example, three
+                // peripherals get indexes 0, 1 and 2 within that node.
+                int index = 0;
+                foreach (oedKo9vsDumICnK3m0 peripheral in node.F0Fvi6pHvE()) {
+                    // This property is read on every peripheral pass. IiNJK9FWvK runs once per
+                    // peripheral while the property is not empty.
+                    if (!string.IsNullOrEmpty(Convert.ToString(_pluginProperties.SingleOrDefault(property =>
+                                    property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6877))).Value,
+                                System.Globalization.CultureInfo.CurrentCulture))) {
+                        IiNJK9FWvK();
+                    }
+                    peripheral.q8HvlVSlHi(index);
+                    b1FJMGbi7q(peripheral.gQcv86ttQ5(), node.LOfvdYEg0Z(), index++);
+                    if (peripheral.w0cvT10TTt()) {
+                        Niu4YmbMtW.SetPeriProperty(peripheral.ErHvtqBjxB(), node.LOfvdYEg0Z(), peripheral.fEPvYeVVIJ());
+                    }
+                }
+            }
+            if (oJ2433HUDs.Count != 0) {
+                // Only the first failure entry is checked for this marker string. If it matches,
+                // setup stops, SDK communication is turned off, and an empty result is returned.
+                if (rN6v4UZPLs.Count > 0 &&
+                    rN6v4UZPLs[0].Contains(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(762))) {
+                    nd0JVh0MYU();
+                    Niu4YmbMtW.SdkCommAllowed = false;
+                    return result;
+                }
+                // One is added because GetNumberOfSubNode counts sub nodes only. For example, 3
+                // sub nodes give a node count of 4.
+                int nodeCount = Niu4YmbMtW.GetNumberOfSubNode() + 1;
+                tW4JieSmmf(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6512) +
+                    nodeCount.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                if (rN6v4UZPLs.Count > 0) {
+                    tW4JieSmmf(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6562) +
+                        rN6v4UZPLs.Count.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    tW4JieSmmf(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6618));
+                    foreach (string failedNode in rN6v4UZPLs) {
+                        // FirstOrDefault returns null when no node matches the failed name.
+                        // Calling nOXvZQrOoG on that null throws.
+                        tW4JieSmmf(oJ2433HUDs.FirstOrDefault(candidate =>
+                                candidate.r5jv6ER3w5()
+                                    .IndexOf(failedNode, StringComparison.OrdinalIgnoreCase) >= 0)
+                            .nOXvZQrOoG());
+                    }
+                }
+                Niu4YmbMtW.SetStrictBound(Convert.ToBoolean(_pluginProperties.SingleOrDefault(property =>
+                            property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15525)))
+                        .Value, System.Globalization.CultureInfo.CurrentCulture));
+                // The type check is done on one property key, but the value passed to the SDK is
+                // read from a different key. Those two keys must point to the same property.
+                if (_pluginProperties.SingleOrDefault(property =>
+                        property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15557)))
+                    .Value is A2bNwPolicy) {
+                    Niu4YmbMtW.SetNwPolicy(_pluginProperties.SingleOrDefault(property =>
+                            property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15693)))
+                        .Value as A2bNwPolicy);
+                }
+                // The I2C address is set after the policy, and before the bandwidth and power
+                // settings.
+                Niu4YmbMtW.SetMainI2CAddr();
+                if (_pluginProperties.SingleOrDefault(property =>
+                        property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15726)))
+                    .Value is BwParams) {
+                    Niu4YmbMtW.SetBwParams(_pluginProperties.SingleOrDefault(property =>
+                            property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15847)))
+                        .Value as BwParams);
+                }
+                // Power, stream, tunnel and validation steps run only when sub nodes exist. A
+                // network with just one node only logs a message and publishes its results.
+                if (nodeCount > 1) {
+                    if (_pluginProperties.SingleOrDefault(property =>
+                            property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15871)))
+                        .Value is PowerParamForCalc) {
+                        Niu4YmbMtW.SetNodesPowerParamsForCalc(_pluginProperties.SingleOrDefault(property =>
+                                property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15889)))
+                            .Value as PowerParamForCalc);
+                    }
+                    if (_pluginProperties.SingleOrDefault(property =>
+                            property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15922)))
+                        .Value is List<RALDAREN_A2B_STREAM>) {
+                        Niu4YmbMtW.ChangeAutoCalcProp(Convert.ToBoolean(_pluginProperties
+                            .SingleOrDefault(property =>
+                                property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15948)))
+                            .Value, System.Globalization.CultureInfo.CurrentCulture));
+                        Niu4YmbMtW.SetNwInfo(_pluginProperties.SingleOrDefault(property =>
+                                property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15997)))
+                            .Value as List<RALDAREN_A2B_STREAM>);
+                        // Cny4J1LxsA runs only when this property is null. A non-null value that
+                        // is not null but is unused causes no call.
+                        if (_pluginProperties.SingleOrDefault(property =>
+                                property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16067)))
+                            .Value == null) {
+                            Cny4J1LxsA();
+                        }
+                    } else {
+                        tMnJGGsR8s();
+                    }
+                    if (!string.IsNullOrEmpty(Convert.ToString(_pluginProperties.SingleOrDefault(property =>
+                                    property.IsPluginProperty(
+                                        TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16087))).Value,
+                                System.Globalization.CultureInfo.CurrentCulture))) {
+                        VBD4LZl09f(Convert.ToString(_pluginProperties.SingleOrDefault(property =>
+                                        property.IsPluginProperty(
+                                            TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16135))).Value,
+                                    System.Globalization.CultureInfo.CurrentCulture));
+                    } else {
+                        tyAJZs6nUQ();
+                    }
+                    if (_pluginProperties.SingleOrDefault(property =>
+                            property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16187)))
+                        .Value is List<RALDAREN_A2B_TUNNEL_STREAM>) {
+                        Niu4YmbMtW.SetTunnelInfo(_pluginProperties.SingleOrDefault(property =>
+                                property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16206)))
+                            .Value as List<RALDAREN_A2B_TUNNEL_STREAM>);
+                    } else {
+                        jo0Jk4MTue();
+                    }
+                    // Both checks always run, so a single pass can report an auto-calculation
+                    // error and a slot-limit error together.
+                    if (!Niu4YmbMtW.AutoCalcAndValidate()) {
+                        result.AddError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(3866),
+                            TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7730));
+                    }
+                    if (!Niu4YmbMtW.SlotLimitChk()) {
+                        result.AddError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(3866),
+                            TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7790));
+                    }
+                    N6wzKR2ie();
+                    // dJMJEhCRSZ runs only on a fully valid configuration. Both errors are added
+                    // before this check, so either one skips it.
+                    if (result.Errors.Count <= 0) {
+                        dJMJEhCRSZ();
+                    }
+                    wl34kHU8XZ(Niu4YmbMtW.getNwStreamInfo());
+                    Dictionary<int, string> nodeNames = new Dictionary<int, string>();
+                    // nodeNames is a copy of the registered nodes. When there are errors, each
+                    // node is also sent to XC6JN7O5VW with false, which reverses the true passed
+                    // at registration.
+                    foreach (KeyValuePair<int, string> entry in vjD4ICGjD8) {
+                        nodeNames.Add(entry.Key, entry.Value);
+                        if (result.Errors.Count > 0) {
+                            XC6JN7O5VW(entry.Value, entry.Key, false);
+                        }
+                    }
+                    if (HEj4yCmkdL() != null) {
+                        HvW4FmOb7C(HEj4yCmkdL(), nodeNames);
+                    }
+                    Jqp47RJCX3(Niu4YmbMtW.GetTunnelInfo());
+                    if (Qbx4dPP5iU() != null) {
+                        KFT4ALYxRu(Qbx4dPP5iU());
+                    }
+                    // SenderIds holds a reference to the live dictionary, not a copy. Later
+                    // changes to vjD4ICGjD8 also show up through SenderIds.
+                    hew4tre6Wt.SenderIds = vjD4ICGjD8;
+                    GetSetPolicy();
+                    pap4UYQOYG();
+                    k0kJsOXW0X();
+                    cAA4exlNaw();
+                    G2CJtNpCwW();
+                    // A null tunnel config is skipped, so GbQ49oDBmh is only given a list.
+                    List<bool[]> tunnelConfig = Niu4YmbMtW.GetValidTunnelConfig();
+                    if (tunnelConfig != null) {
+                        GbQ49oDBmh(tunnelConfig);
+                    }
+                } else {
+                    tW4JieSmmf(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7824));
+                    wl34kHU8XZ(Niu4YmbMtW.getNwStreamInfo());
+                    Dictionary<int, string> nodeNames = new Dictionary<int, string>();
+                    foreach (KeyValuePair<int, string> entry in vjD4ICGjD8) {
+                        nodeNames.Add(entry.Key, entry.Value);
+                        // In this branch no error has been added, so the count is always 0 here
+                        // and XC6JN7O5VW is never called.
+                        if (result.Errors.Count > 0) {
+                            XC6JN7O5VW(entry.Value, entry.Key, false);
+                        }
+                    }
+                    if (HEj4yCmkdL() != null) {
+                        HvW4FmOb7C(HEj4yCmkdL(), nodeNames);
+                    }
+                    Jqp47RJCX3(Niu4YmbMtW.GetTunnelInfo());
+                    if (Qbx4dPP5iU() != null) {
+                        KFT4ALYxRu(Qbx4dPP5iU());
+                    }
+                    hew4tre6Wt.SenderIds = vjD4ICGjD8;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Each data result is handed to T3gJPK2WWo after the base class has processed them. The
+        /// method always returns a new empty list and never the input.
+        /// </summary>
+        public override ICollection<DataResult> ProcessDataResult(ICollection<DataResult> dataResults) {
+            ICollection<DataResult> results = new List<DataResult>();
+            base.ProcessDataResult(dataResults);
+            foreach (DataResult s in dataResults) {
+                T3gJPK2WWo(s);
+            }
+            return results;
+        }
+    }
+}

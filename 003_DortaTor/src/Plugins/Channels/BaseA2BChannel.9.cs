@@ -1,0 +1,526 @@
+using Newtonsoft.Json;
+using DortaTor.A2BNetworkInterface.A2bGpioPlugin;
+using DortaTor.A2BNetworkInterface.A2bGpioPlugin.Helpers;
+using DortaTor.A2BNetworkInterface.A2BProgrammer;
+using DortaTor.A2BNetworkInterface.I2CTarget;
+using DortaTor.A2bSdk.Api;
+using DortaTor.Plugins.Helpers;
+using DortaTor.Plugins.Channels.A2BChannelInternals;
+using DortaTor.TypeDefinitions.Diag.A2bDiag;
+using DortaTor.TypeDefinitions.Dom.SsprjDom;
+using DortaTor.TypeDefinitions.Events;
+using DortaTor.TypeDefinitions.Plugins;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using DortaTor.A2bSdk.Api.A2bDiagnostic;
+using System.Text.RegularExpressions;
+using DortaTor.Plugins.Data;
+
+namespace DortaTor.Plugins.Channels
+{
+    public abstract partial class BaseA2BChannel : BaseChannel
+    {
+        #region Event Handlers
+
+        private void HandleLinkModelUpdates(ILinkModel linkModel)
+        {
+
+            if (linkModel == null) { return; }
+
+            List<string> pins = new List<string>();
+
+            // The source pin comes first and the target pin second, so receivers always get
+            // exactly two messages per link change, in that order.
+            pins.Add(NaughtyOrKnown(linkModel.SourcePinName));
+
+            pins.Add(NaughtyOrKnown(linkModel.TargetPinName));
+
+            var e = new InterPlugInMessageEventArgs();
+
+            foreach (var pin in pins)
+            {
+                var ipm = new InterPlugInMessage()
+                {
+                    Name = Consts.TakeUpdate,
+                    Direction = EInterPlugInMessageDirection.IN,
+                };
+                // An empty result means the pin name carried no bracketed part. It is reported as
+                // an add attempt rather than as a pin change.
+                if (string.IsNullOrEmpty(pin))
+                {
+                    ipm.MessageInfo.Add("change", "Add Attempt");
+                }
+                else
+                {
+                    ipm.MessageInfo.Add("change", pin);
+                }
+                // Each message carries this channel's Uid so receivers can tell which channel sent
+                // it.
+                ipm.MessageInfo.Add("UID", Uid);
+                e.Messages.Add(ipm);
+            }
+                // Both messages go out in one event, so listeners see the source and target
+                // updates together.
+                NotifyInterPlugInMessage(e);
+
+        }
+
+        /// <summary>
+        /// Returns the text between the first '[' and the last ']' of the pin name, because the
+        /// capture is greedy. For example "Node1:GPIO[3]" gives "3". A name without brackets gives
+        /// an empty string.
+        /// </summary>
+        private static string NaughtyOrKnown(string sourcePinName)
+        {
+            string pinOfNote = string.Empty;
+            var pinNamRegex = new Regex(@"\[(.*)]");
+            Match match = pinNamRegex.Match(sourcePinName);
+            if (match.Success)
+            {
+                pinOfNote = match.Groups[1].Value;
+            }
+            return pinOfNote;
+        }
+        private void HandleIPMs(InterPlugInMessage ipm)
+        {
+            // Only a "change" entry naming this channel's Uid, or the broadcast value "All",
+            // triggers a refresh. Messages for other channels are ignored.
+            if (ipm.MessageInfo.TryGetValue("change", out object infor) && (infor.ToString() == this.Uid || infor.ToString() == "All"))
+            {
+                LinksUpdatedOrDevicesnew(false);
+            }
+
+        }
+
+        /// <summary>
+        /// Called when a network scan complete event occurs
+        /// </summary>
+        /// <param name="networkScanEventArguments">
+        /// Event Argument
+        /// </param>
+        private void NetworkScan(NetworkScanEventArgs networkScanEventArguments)
+        {
+
+            var linkModelPluginProperty = PluginProperties.FirstOrDefault(property => property.Name == A2bPluginPropertyNames.LinkModels);
+
+            var previousLinkModel = linkModelPluginProperty?.Value as List<ILinkModel>;
+
+            var orderedDevices = networkScanEventArguments.OrderedDeviceList as List<string>;
+
+            var readLinks = new List<string>();
+
+            // Candidate names are the stored source pins plus the GPIO link name derived from each
+            // model. A model whose own source device is missing can still survive if its GPIO
+            // link's device was found.
+            readLinks.AddRange(previousLinkModel.Select(model => model.SourcePinName));
+            readLinks.AddRange(previousLinkModel.Select(this.ReturnGPIOLink));
+            // Example: with ordered devices {"Node1"}, "Node1:Pin2" is kept and "Node3:Pin1" is
+            // dropped.
+            var foundLinks = readLinks.Where(readLink => orderedDevices.Contains(readLink.Split(':')[0])).ToList();
+            // A model stays when any found link has the same device prefix as its source pin. This
+            // edits the stored list in place before it is written back.
+            previousLinkModel.RemoveAll(l => !foundLinks.Where(readLink => { return readLink.Split(':')[0] == l.SourcePinName.Split(':')[0]; }).Any());
+            linkModelPluginProperty.Value = previousLinkModel;
+
+            var args = new PluginPropertyChangedEventArgs();
+
+            args.UpdatedProperties.Add(linkModelPluginProperty);
+
+            // The filtered links are applied through Configure before listeners are notified, so
+            // observers see a configuration that is already in effect.
+            Configure(this, args);
+
+            this.NotifyPropertyChanged(args);
+        }
+
+        /// <summary>
+        /// Publishes the bit-error-rate test settings with their start values. Names here must
+        /// match the cases in UpdateBertProperty, or the setting never reaches the device.
+        /// </summary>
+        public void AddBertCalProperties(ref PluginPropertyChangedEventArgs args)
+        {
+            // Custom mode starts off, while the 8B10B encoding property below starts on. Together
+            // they mean the test starts in standard-encoding mode.
+            args.NewProperties.Add(new PluginProperty() 
+            { 
+                Name = "A2bBertCustomMode",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertSenderIds",
+                OwnerUid = Uid,
+                Value = hew4tre6Wt.SenderIds,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertEncoding8B10B",
+                OwnerUid = Uid,
+                Value = true,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertPrbsAutoReset",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertPrbsNode2Node",
+                OwnerUid = Uid,
+                Value = true,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertEnableDCRCERR",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertEnableICRCERR",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertEnableDDERR",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertEnableDPERR",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertEnableAutoReset",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            // An interval of 0 goes with auto reset, which starts disabled.
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertAutoResetInterval",
+                OwnerUid = Uid,
+                Value = 0,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertCalculateDifferenceErr",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertEnableAutoTrigger",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            // The auto-trigger interval starts at 1.
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertAutoTriggerInterval",
+                OwnerUid = Uid,
+                Value = 1,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            // The auto-trigger node is published as 0. Values written back through
+            // UpdateBertProperty are reduced by one before they reach the device.
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertAutoTriggerSelNode",
+                OwnerUid = Uid,
+                Value = 0,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertGenDCRCERR",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertGenICRCERR",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertGenDDERR",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertGenDPERR",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            // Start, result start and clear act like commands. Only a true value written through
+            // UpdateBertProperty causes an action.
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertStart",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertGetResultStart",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertClear",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            // The result property starts with no value.
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "A2bBertGetResult",
+                OwnerUid = Uid,
+                Value = null,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+        }
+
+        /// <inheritdoc />
+        public void UpdateBertProperty(string propName, object propVal)
+        {
+            A2bBertProp properties = null;
+
+            switch (propName)
+            {
+                case "A2bBertEncoding8B10B":
+                    // Each setting is a read-modify-write. Current settings are fetched, one field
+                    // is changed, and all settings are written back, so other fields keep their
+                    // values. If no settings are available, the change is dropped silently.
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    // True selects standard encoding and false selects custom mode. There is no
+                    // third state.
+                    properties.BertMode = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture) ? RALDAREN_A2B_BERT_MODE.RALDAREN_A2B_BERT_MODE_STANDARD_ENCODING : RALDAREN_A2B_BERT_MODE.RALDAREN_A2B_BERT_MODE_CUSTOM;
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertPrbsNode2Node":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.EnablePrbsNode2Node = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertEnableDCRCERR":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.EnableDCRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertEnableICRCERR":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.EnableICRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertEnableDDERR":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.EnableDDERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertEnableDPERR":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.EnableDPERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertEnableAutoReset":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.EnableAutoReset = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertAutoResetInterval":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    // Convert.ToInt32 throws on text that is not a number and rounds fractional
+                    // values. The auto-trigger interval is converted the same way.
+                    properties.AutoResetInterval = Convert.ToInt32(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertCalculateDifferenceErr":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.CalcualteDiffErr = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertEnableAutoTrigger":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.EnableAutoTrigger = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertAutoTriggerInterval":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.AutoTriggerInterval = Convert.ToInt32(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertAutoTriggerSelNode":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    // Turns the published node number into a zero-based index. For example, 1
+                    // becomes 0 and 3 becomes 2, while 0 becomes -1.
+                    properties.AutoTriggerSelNode = Convert.ToInt32(propVal, CultureInfo.InvariantCulture) - 1;
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertGenDCRCERR":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.GenDCRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertGenICRCERR":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.GenICRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertGenDDERR":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.GenDDERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertGenDPERR":
+                    properties = Niu4YmbMtW.GetBertProperties();
+                    if (properties == null) { break; }
+                    properties.GenDPERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
+                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    break;
+
+                case "A2bBertStart":
+                    // Writing false does nothing, so a running test is not stopped here.
+                    if (Convert.ToBoolean(propVal, CultureInfo.InvariantCulture))
+                    {
+                        Niu4YmbMtW.StartNodes();
+                    }
+                    break;
+
+                case "A2bBertClear":
+                    if (Convert.ToBoolean(propVal, CultureInfo.InvariantCulture))
+                    {
+                        // The nodes are cleared first, so the result sent next reflects the
+                        // cleared state.
+                        Niu4YmbMtW.ClearNodes();
+                        SendBertResultToVM();
+                    }
+                    break;
+
+                case "A2bBertGetResultStart":
+                    if (Convert.ToBoolean(propVal, CultureInfo.InvariantCulture))
+                    {
+                        // Results are prepared before collection starts, so the first data
+                        // received has somewhere to go.
+                        PrepareBertResults();
+                        Niu4YmbMtW.StartGetResults();
+                    }
+                    else
+                    {
+                        // Writing false stops result collection, unlike start and clear, which
+                        // ignore false.
+                        Niu4YmbMtW.StopGetResults();
+                    }
+                    break;
+            }
+        }
+        #endregion
+    }
+}

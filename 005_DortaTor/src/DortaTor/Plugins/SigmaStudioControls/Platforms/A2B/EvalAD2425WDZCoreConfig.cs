@@ -1,0 +1,41 @@
+using System;
+using System.Windows;
+using DortaTor.TypeDefinitions.Plugins;
+using DortaTor.TypeDefinitions.Controls;
+using DortaTor.TypeDefinitions.Events;
+using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2425WDZInternals;
+
+namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
+{
+    /// <summary>
+    /// Full configuration panel. It forwards configuration to the base class only, and its view is
+    /// not updated from properties.
+    /// </summary>
+    public sealed class EvalAD2425WDZCoreConfig : BaseSigmaStudioControl
+    {
+        private Maximized _view;
+        private string _uid;
+
+        public EvalAD2425WDZCoreConfig()
+        {
+            // The view is created once and reused for every theme.
+            _view = new Maximized();
+        }
+
+        public override string Name => Resources.EVAL_AD2428W_CONFIG_NAME;
+
+        public override Version VersionNumber => new Version(1, 0, 0, 0);
+
+        public override void Configure(object sender, PluginPropertyChangedEventArgs args)
+        {
+            base.Configure(sender, args);
+        }
+
+        public override object GetView(string theme)
+        {
+            return _view;
+        }
+
+        public override string Uid { get => _uid; set => _uid = value; }
+    }
+}

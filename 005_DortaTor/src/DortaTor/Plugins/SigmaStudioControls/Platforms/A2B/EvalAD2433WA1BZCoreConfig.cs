@@ -1,0 +1,42 @@
+using System;
+using System.Windows;
+using DortaTor.TypeDefinitions.Plugins;
+using DortaTor.TypeDefinitions.Controls;
+using DortaTor.TypeDefinitions.Events;
+using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2433WA1BZInternals;
+using DortaTor.A2bSdk.Api;
+
+namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
+{
+    /// <summary>
+    /// Full configuration panel. Property changes are passed only to the base class, and this view
+    /// is not updated from them.
+    /// </summary>
+    public sealed class EvalAD2433WA1BZCoreConfig : BaseSigmaStudioControl
+    {
+        private Maximized _view;
+        private string _uid;
+
+        public EvalAD2433WA1BZCoreConfig()
+        {
+            // The view is built once and shared across every GetView call.
+            _view = new Maximized();
+        }
+
+        public override string Name => Resources.EVAL_AD2433_CONFIG_NAME;
+
+        public override Version VersionNumber => new Version(1, 0, 0, 0);
+
+        public override void Configure(object sender, PluginPropertyChangedEventArgs args)
+        {
+            base.Configure(sender, args);
+        }
+
+        public override object GetView(string theme)
+        {
+            return _view;
+        }
+
+        public override string Uid { get => _uid; set => _uid = value; }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2438WD1BZInternals
+{
+    public partial class Maximized : UserControl
+    {
+        /// <summary>
+        /// Empty configuration view with no code-behind logic.
+        /// </summary>
+        public Maximized()
+        {
+            InitializeComponent();
+        }
+    }
+}

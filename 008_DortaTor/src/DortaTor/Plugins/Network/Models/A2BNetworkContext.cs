@@ -1,0 +1,14 @@
+namespace DortaTor.Plugins.Network.Models {
+    using DortaTor.Plugins.Network.A2BNetworkInternals;
+    using DortaTor.TypeDefinitions.Dom.SsprjDom;
+
+    /// <summary>
+    /// Context of A2B network application
+    /// </summary>
+    internal class A2BNetworkContext {
+        /// <summary>
+        /// Indicates the host supports flag value
+        /// </summary>
+        internal bool CanSendLinkRequest { get; set; }
+    }
+}

@@ -1,0 +1,634 @@
+using DortaTor.A2bSdk.A2bNode;
+using DortaTor.A2bSdk.Api;
+using DortaTor.A2bSdk.BWcalc;
+using DortaTor.A2bSdk.Pwrcalc;
+using DortaTor.A2bSdk.RegModel;
+using DortaTor.A2bSdk.Utility;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DortaTor.A2bSdk.A2BChain
+{
+    public partial class A2bChain : IA2bChainDataModel
+    {
+        #region Public methods
+
+        /// <summary>
+        /// Public node IDs are offset by XqE3aSGZUl to get the list index; the entry at index 0 is
+        /// the target properties, not a node. The new sub node is renumbered, so any nID it carried
+        /// in is overwritten.
+        /// </summary>
+        public void ReplaceSubNode(int nodeID,RALDAREN_A2B_NODE sNode)
+        {
+            U7Q36Kmlph[nodeID + XqE3aSGZUl] = sNode;
+            UpdateNodeIds();                                                          
+        }
+        /// <summary>
+        /// Renumbers nodes from their list position so nID and nA2BSrcNodeID stay consistent after
+        /// a replacement. The upper bound stops XqE3aSGZUl entries before the end, so those
+        /// trailing entries keep their existing IDs.
+        /// </summary>
+        private void UpdateNodeIds()
+        {
+            for (int i = XqE3aSGZUl; i < U7Q36Kmlph.Count - XqE3aSGZUl; i++)
+            {
+                RALDAREN_A2B_NODE pNode = (U7Q36Kmlph[i] as RALDAREN_A2B_NODE);
+                pNode.nID = (ushort)(i - XqE3aSGZUl);
+                // Each node's source is the node before it; node 0 has no predecessor and points
+                // at itself (0) rather than underflowing the ushort.
+                pNode.nA2BSrcNodeID = (pNode.nID == 0) ? (ushort)0 : (ushort)(pNode.nID - 1);
+            }
+        }
+
+        public List<RegAddrValPair> GetAllRegister(int nodeID) =>
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).GetAllRegisters();
+
+        public bool SetAllRegister(int nodeID, List<RegAddrValPair> regList)
+        {
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).SetAllRegisters(regList);
+            return true;
+        }
+
+        public NodePolicy GetNodePolicy(int nodeID) =>
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).Policy;
+
+        /// <summary>
+        /// Besides storing the policy, the node's main node and bus I2C addresses are derived from
+        /// it. Example: a policy address of 0x68 gives main node 0x68 and bus 0x69.
+        /// </summary>
+        public bool SetNodePolicy(int nodeID, NodePolicy policy)
+        {
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).Policy = policy;
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).oProperties.nMainNodeI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr);
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).oProperties.nBusI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr + 1);
+            return true;
+        }
+
+        /// <summary>
+        /// Copies the I2C address of the entry at index 1 into every entry after it, so all nodes
+        /// share one main node address. Indices are raw list positions, not offset node IDs.
+        /// </summary>
+        public bool SetNodeI2CAddr()
+        {
+            for (int index=2; index < U7Q36Kmlph.Count; index++)
+            {
+                (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).Policy.nMainNodeI2CAddr = (U7Q36Kmlph[1] as RALDAREN_A2B_NODE).Policy.nMainNodeI2CAddr;
+            }
+
+            return true;
+        }
+
+        public bool SetReg(int nodeID,int addr,int val)
+        {
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).a2b_setRegval((uint)addr, (uint)val, 0u);
+            return true;
+        }
+        public bool GetReg(int nodeID, int addr, out int val)
+        {
+            val = (int)((U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).a2b_getRegval((uint)addr));
+            return true;
+        }
+        public bool SetRegField(int nodeID, int addr, int val, int mask, int position)
+        {
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).a2b_setRegfield((uint)addr, val, mask, position);
+            return true;
+        }
+        public int GetRegField(int nodeID, int addr, int mask, int position) =>
+             (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).a2b_getRegfield((uint)addr, mask, position);
+
+        /// <summary>
+        /// The bus write uses the address prepared by subNodeWritePrep; the status from that
+        /// preparation is overwritten by the write result, so only the write decides the return
+        /// value.
+        /// </summary>
+        public bool RegWr(int nodeID, int regAddr, int val)
+        {
+            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            bool status = true;
+            uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
+            status = Node2BusAdapterWeakSingleton().A2BWrite(node, deviceAddress, (uint)regAddr, (byte)val);
+            return status;
+        }
+
+        /// <summary>
+        /// Writes the cached register value held in the model to the hardware, without changing the
+        /// cache.
+        /// </summary>
+        public bool RegWr(int nodeID, int regAddr)
+        {
+            int val;
+            GetReg(nodeID, regAddr, out val);
+            return RegWr(nodeID, regAddr, val);
+        }
+
+        /// <summary>
+        /// The address is prepared once for the whole list. Each write overwrites status, so the
+        /// result reflects only the last register; an empty list returns true without writing.
+        /// </summary>
+        public bool RegWr(int nodeID, List<int> regAddrList)
+        {
+            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            bool status = true;
+            uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
+            foreach (int regAddr in regAddrList)
+            {
+                int val;
+                GetReg(nodeID, regAddr, out val);
+                status = Node2BusAdapterWeakSingleton().A2BWrite(node, deviceAddress, (uint)regAddr, (byte)val);
+            }
+            return status;
+        }
+
+        /// <summary>
+        /// Always returns true. The read result is ignored, so a failed read yields 0 in val.
+        /// </summary>
+        public bool RegRd(int nodeID, int regAddr, out int val)
+        {
+            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            bool status = true;
+            uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
+            byte value = 0;
+            Node2BusAdapterWeakSingleton().A2BRead(node, deviceAddress, (uint)regAddr, ref value);
+            val = value;
+            return true;
+        }
+
+        /// <summary>
+        /// The model is updated before the hardware write, so the cache holds the new value even if
+        /// the write fails.
+        /// </summary>
+        public bool SetAndWriteReg(int nodeID, int regAddr, int val)
+        {
+            SetReg(nodeID, regAddr, val);
+            return RegWr(nodeID, regAddr, val);
+        }
+
+        /// <summary>
+        /// The value read from hardware is stored in the model whatever the read outcome, so a
+        /// failed read stores 0.
+        /// </summary>
+        public bool ReadAndSetReg(int nodeID, int regAddr, out int val)
+        {
+            RegRd(nodeID, regAddr, out val);
+            return SetReg(nodeID, regAddr, val);
+        }
+
+        /// <summary>
+        /// On a failed read the user is warned and 0 is still added, so val always has one entry
+        /// per requested address. Status reflects only the last read.
+        /// </summary>
+        public bool ReadAndSetReg(int nodeID, List<int> regAddrList, out List<int> val)
+        {
+            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            bool status = true;
+            uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
+            val = new List<int>();
+            foreach (int i in regAddrList)
+            {
+                uint regAddr = (uint)i;
+                byte value = 0;
+                status = Node2BusAdapterWeakSingleton().A2BRead(node, deviceAddress, regAddr, ref value);
+                if (!status)
+                {
+                    MessageBox.Show(StringLibrary.A2bSdk_Hardware_0, MDd3LKOyhh);
+                }
+
+                val.Add((int)value);
+            }
+            return status;
+        }
+
+        internal bool IsNodeReady(int nodeID)
+        {
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).IsReady();
+        }
+
+        #region SetGet_PeriConfigParam
+
+        public bool SetPeriConfig(int nodeID, List<PeriProp> periCfg)
+        {
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).SetPeriConfig(periCfg);
+        }
+
+        public bool AddPeriConfig(int nodeID, PeriProp periCfg)
+        {
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).AddPeriConfig(periCfg);
+        }
+
+        public bool AddPeriConfig(int nodeID, int numDevices)
+        {
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).AddPeriConfig(numDevices);
+        }
+
+        public bool RemovePeriConfig(int nodeID, int pos)
+        {
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).RemovePeriConfig(pos);
+        }
+
+        public bool SetPeriConfig(int nodeID, int pos, PeriProp periCfg)
+        {
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).SetPeriConfig(pos, periCfg);
+        }
+
+        public bool GetPeriConfig(int nodeID, int pos, out PeriProp periCfg)
+        {
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).GetPeriConfig(pos, out periCfg);
+        }
+
+        public bool GetPeriConfig(int nodeID, int pos, out List<PeriProp> periCfg)
+        {
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).GetPeriConfig(pos, out periCfg);
+        }
+        #endregion SetGet_PeriConfigParam
+
+        public bool GetNodeSDiscvrytatus(int nodeID, out NodeDiscoveryStatus status)
+        {
+            status = (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).Status;
+            return true;
+        }
+        /// <summary>
+        /// Main nodes are addressed with sub node address 255; sub nodes use their own nID. Only
+        /// the first of the ';'-separated programming files is used. An empty ProgrammingFile
+        /// therefore throws.
+        /// </summary>
+        internal bool ProgramPeripheral(int nodeID, int pos)
+        {
+            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            RALDAREN_A2B_CONNECTED_DEVICE periNode = node.nConnectedTo[pos];
+
+            UInt32 deviceAddress = 0;
+            UInt32 subNodeAddr = (uint)((eA2BRole.eA2BMainNode != node.eType) ? node.nID : 255);
+            Node2BusAdapterWeakSingleton().A2BPeriWritePrep(node, periNode, ref deviceAddress, subNodeAddr);
+
+            string[] programmingFiles = periNode.Prop.ProgrammingFile.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            // deviceAddress is shifted right by one, turning the prepared 8-bit form into a 7-bit
+            // I2C address.
+            return PeripheralAdapter().ProgramPeripheral(programmingFiles[0],
+                deviceAddress >> 1, periNode.Prop.DeviceName, MDd3LKOyhh, (int)subNodeAddr, periNode.Prop.PeriDevInterface,
+                periNode.Prop.ProgMode, (byte)periNode.Prop.I2CAddress);
+        }
+
+        /// <summary>
+        /// Issues an atomic remote peripheral access through the node. The bytes read replace
+        /// periOpInfo.DataBytes, and their length is set by the incoming DataBytes count.
+        /// </summary>
+        internal bool RemotePeripheralReadWrite(int nodeID, int pos, PeriOpInfo periOpInfo)
+        {
+            bool status = true;
+
+            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            RALDAREN_A2B_CONNECTED_DEVICE periNode = node.nConnectedTo[pos];
+
+            uint deviceAddress = 0;
+            uint subNodeAddr = (uint)((eA2BRole.eA2BMainNode != node.eType) ? node.nID : 255);
+            status = Node2BusAdapterWeakSingleton().A2BPeriWritePrep(node, periNode, ref deviceAddress, subNodeAddr);
+
+            if (status)
+            {
+                A2bTransactMetaInfo metaInfo = new A2bTransactMetaInfo();
+                metaInfo.NodeId = node.nID;
+                metaInfo.NodeName = node.Policy.NodeName;
+                metaInfo.ParamName = periOpInfo.ParamName;
+                metaInfo.TransactType = A2bTransactionType.A2bRemotePeri;
+                metaInfo.TransactionSender = periOpInfo.PacketSender;
+                // With no sender given, the node name is used, so every transaction carries a
+                // sender.
+                if (periOpInfo.PacketSender == null)
+                {
+                    metaInfo.TransactionSender = node.Policy.NodeName;
+                }
+
+                A2bSdkPackage _a2_sdk_packet = new A2bSdkPackage(metaInfo);
+                _a2_sdk_packet.deviceAddress = (int)deviceAddress;
+                _a2_sdk_packet.AddrByteLength = periOpInfo.AddrWidth;
+                _a2_sdk_packet.address = (uint)periOpInfo.Addr;
+                _a2_sdk_packet.RegByteLength = periOpInfo.DataBytes.Count();
+                _a2_sdk_packet.spiCmdWidth = periOpInfo.SpiCmdWidth;
+                _a2_sdk_packet.spiCmd = (uint)periOpInfo.SpiCmd;
+                _a2_sdk_packet.values = new byte[periOpInfo.DataBytes.Count];
+                _a2_sdk_packet.AddLogEntry(StringLibrary.PackageLogger_VerboseLogInfo_ABSdk_Common_AddData_Data_DecsbasVoTbB);
+                _a2_sdk_packet.MetaInfo.Notes = periOpInfo.Notes;
+
+                status = Node2BusAdapterWeakSingleton().A2BPeriRead(_a2_sdk_packet, periNode.Prop.PeriDevInterface,
+                    subNodeAddr, (byte)periNode.Prop.I2CAddress, RALDAREN_A2B_PERI_PRM_MODE.ATOMIC, null);
+
+                periOpInfo.DataBytes = _a2_sdk_packet.values.ToList();
+            }
+
+            return status;
+        }
+
+        /// <summary>
+        /// The last-sub-node flag and the chain-wide up/down widths must be passed in, because a
+        /// node's bandwidth depends on its position and on the whole chain.
+        /// </summary>
+        public bool GetBandwidth(int nodeID, out NodeBwInfo bwInfo)
+        {
+            var node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            bool bIsLastSubNode =
+                GraphUtility.CheckForLastSubNode(node.nID,U7Q36Kmlph);
+            int nDwnStreamBusWidth = GraphUtility.GetDwnStreamDataWidth(U7Q36Kmlph);
+            int nUpStreamBusWidth = GraphUtility.GetUpStreamDataWidth(U7Q36Kmlph);
+            node.GetNodeBw(bIsLastSubNode, nDwnStreamBusWidth, nUpStreamBusWidth);
+
+            bwInfo = node.BWInfo;
+            return true;
+        }
+        /// <summary>
+        /// Keys are list index minus 2, so the entry at index 1 is stored under key -1 and sub
+        /// nodes start at key 0.
+        /// </summary>
+        public bool GetNodePowerInfo(out Dictionary<int, bool> isLocalPoweredNode)
+        {
+            isLocalPoweredNode = new Dictionary<int, bool>();
+            for (int i = 1; i < U7Q36Kmlph.Count; i++)
+            {
+                isLocalPoweredNode.Add((i - 2), (U7Q36Kmlph[i] as RALDAREN_A2B_NODE).Policy.bLocalPowered);
+            }
+            return true;
+        }
+        
+        /// <summary>
+        /// Uses the same key scheme: nodeId is index minus 2, so the main node entry gets -1.
+        /// </summary>
+        public bool GetNodesPowerParams(out List<PowerCalcParams> powerCalcParams)
+        {
+            powerCalcParams = new List<PowerCalcParams>();
+            for (int index = 1; index < U7Q36Kmlph.Count; index++)
+            {
+                PowerCalcParams powerParam = new PowerCalcParams();
+                //the Main node is always self power.
+                powerParam.Selfpwr = (index == 1) || ((U7Q36Kmlph[index] as RALDAREN_A2B_NODE).Policy.bLocalPowered);
+                powerParam.InductorDcR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.InductorDcR;
+                powerParam.PosBiasPmosSwitchOnR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.PosBiasPmosSwitchOnR;
+                powerParam.NegBiasPmosSwitchOnR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.NegBiasPmosSwitchOnR;
+                powerParam.ShortCircuitProtectR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.ShortCircuitProtectR;
+                powerParam.ConnectionR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.ConnectionR;
+                powerParam.CableR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.CableR;
+                powerParam.VDoide1 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.VDoide1;
+                powerParam.VDoide3 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.VDoide3;
+                powerParam.VReg = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.VReg;
+                powerParam.IvRegPeri = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.IvRegPeri;
+                powerParam.Iiovdd_vout1 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.Iiovdd_vout1;
+                powerParam.Iiovdd_vout2 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.Iiovdd_vout2;
+                powerParam.Ivext1 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.Ivext1;
+                powerParam.Ivext2 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.Ivext2;
+                powerParam.nodeId = index-2;
+                powerParam.nodeName = index==1?StringLibrary.A2bSdk_Playground_Debugger_Nodes_1:StringLibrary.A2bSdk_Playground_Debugger_Nodes_ + (index - 2).ToString();
+                powerParam.LVIMode = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.LVIMode;
+                powerParam.LVIVin = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.LVIVin ;
+                powerCalcParams.Add(powerParam);
+            }
+
+            return true;
+        }
+        public bool GetNodesBwParams(out BwParams BwCalcParams)
+        {
+            BwParams calcParam = new BwParams();
+            calcParam.bFormulaB = EjI3ARceIp.bFormulaB;
+            calcParam.bFormulaA = EjI3ARceIp.bFormulaA;
+            calcParam.OptimizedRespCyc = EjI3ARceIp.OptimizedRespCyc;
+            calcParam.ConservativeRespcyc = EjI3ARceIp.ConservativeRespcyc;
+            calcParam.bAutoCalcCheckbox = EjI3ARceIp.bAutoCalcCheckbox;
+            calcParam.bManualRespCycleCalc = EjI3ARceIp.bManualRespCycleCalc;
+            calcParam.cableDelayns = EjI3ARceIp.cableDelayns;
+            calcParam.CableType = EjI3ARceIp.CableType;
+            calcParam.SampleRateHz = EjI3ARceIp.SampleRateHz;
+
+            BwCalcParams = calcParam;
+            return true;
+        }
+
+        /// <summary>
+        /// Entry k of the list goes to list index k+1, so entry 0 is the main node; extra entries
+        /// beyond the chain are ignored.
+        /// </summary>
+        public bool SetNodesPowerParams(List<PowerCalcParams> powerCalcParams)
+        {
+            for (int index = 0; index < powerCalcParams.Count; index++)
+            {
+                if (U7Q36Kmlph.Count <= (index + 1)) break;
+                (U7Q36Kmlph[index + 1] as RALDAREN_A2B_NODE).PWRInfo = powerCalcParams[index];
+            }
+
+            return true;
+        }
+        public bool GetNodeCableLen(out Dictionary<int, float> CableLen)
+        {
+            CableLen = new Dictionary<int, float>();
+            for (int i = 1; i < U7Q36Kmlph.Count; i++)
+            {
+                CableLen.Add((i - 2), (U7Q36Kmlph[i] as RALDAREN_A2B_NODE).Policy.nAsideCableLen);
+            }
+            return true;
+        }
+        /// <summary>
+        /// Keys run from -1 upward, so looking up ix-1 for ix starting at 1 sums keys 0 to Count-2.
+        /// This covers every sub node and skips the main node at -1. Always returns true.
+        /// </summary>
+        public bool GetOverAllCableLen(out double OverAllCableLen)
+        {
+            Dictionary<int, float> cableLen = new Dictionary<int, float>();
+            bool status = GetNodeCableLen(out cableLen);
+
+            OverAllCableLen = 0;
+            if (status)
+            {
+                float value = 0.0f;
+                // skip the mainnode
+                for (int ix = 1; ix < cableLen.Count; ix++)
+                {
+                    if (cableLen.TryGetValue((ix - 1), out value))
+                        OverAllCableLen += value;
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Needs more than two entries, meaning the target and main node plus at least one sub
+        /// node; otherwise it computes nothing and returns false.
+        /// </summary>
+        public bool GetNwBwInfo()
+        {
+            if (U7Q36Kmlph.Count > 2)
+            {
+                CalculatedBandwidth.ComputeBw(U7Q36Kmlph, MainNode);
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Parameters are pushed into the calculator before being stored, so later resp-cycle
+        /// updates read the same settings.
+        /// </summary>
+        public bool SetBwParameters(BwParams Params)
+        {
+            CalculatedBandwidth.SetBwParams(Params.cableDelayns, Params.SampleRateHz);
+            CalculatedBandwidth.SetBwParamsInfo(Params);
+            EjI3ARceIp = Params;
+
+            return true;
+        }
+
+        /// <summary>
+        /// Formula A falls back to the 243x calculation, with a warning, above 11 nodes including
+        /// the main node or above 40 cable-length units. If neither auto nor manual calculation is
+        /// chosen, 243x is applied and the user is told a default was used.
+        /// </summary>
+        public bool MainNodeRespCycleUpdate(bool bConservative)
+        {
+            RALDAREN_A2B_NODE node = null;
+            float nCableTotalLen = 0;
+
+            //Apply Main Node Resp Cycles calc only when auto calc is selected.
+            if (MainNode.Policy.bAutoCalcMainNodeRespcycs)
+            {
+                //Calc Total Cable Length
+                for (ushort id = 0; id < MainNode.nNumSubNodesContdToMainNode; id++)
+                {
+                    // If the lookup fails, node keeps its previous value. When the first lookup
+                    // fails, node is still null.
+                    int index, nextNodeID = (MainNode.nID + id);
+                    if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, (ushort)nextNodeID, out index))
+                    {
+                        node = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE);
+                    }
+                    nCableTotalLen += node.Policy.nAsideCableLen;
+                }
+
+                if (eA2BVer.A2B_241 == MainNode.eGen)
+                {
+                    GraphUtility.AutoCalcMainNodeRespCycs_241x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                }
+                else
+                {
+                    if (EjI3ARceIp.bAutoCalcCheckbox)
+                    {
+                        if (EjI3ARceIp.bFormulaA)
+                        {
+                            if ((MainNode.nNumSubNodesContdToMainNode + 1) > 11 || nCableTotalLen > 40)
+                            {
+                                MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesWarning, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                                GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                            }
+                            else
+                            {
+                                if (EjI3ARceIp.ConservativeRespcyc)
+                                {
+                                    GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, U7Q36Kmlph, MDd3LKOyhh, true);
+                                }
+                                else
+                                {
+                                    GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, U7Q36Kmlph, MDd3LKOyhh, false);
+
+                                }
+                            }
+                        }
+                        else
+                        {
+                            GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                        }
+                    }
+                    else if (!EjI3ARceIp.bManualRespCycleCalc)
+                    {
+                        GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+
+                        MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_DEFAULT_CALC_MAINNODE_RESPCYCS, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                    }
+                }
+            }
+            return true;
+        }
+
+        public bool MainNodeRespCycleUpdateManual(uint nRespCycles)
+        {
+            MainNode.oProperties.nCTLRegister.nREG_A2B_RESPCYCS = Convert.ToUInt16(nRespCycles);
+            return true;
+        }
+
+        public bool GetMainNodeRespCycles(out uint nRespCycles)
+        {
+            nRespCycles=Convert.ToUInt32(MainNode.oProperties.nCTLRegister.nREG_A2B_RESPCYCS);
+            return true;
+        }
+
+
+        /// <summary>
+        /// This function applies RespCycles for Main node after users input applied.
+        /// </summary>
+        /// <returns>The i32 apply main node respcycles to sub node.</returns>
+        public bool ApplyRespCyclesToSubNode(int nMainNodeRespCycs)
+        {
+            bool bStatus = true;
+
+            RALDAREN_A2B_NODE node = null;
+            float nNwCableLen = 0;
+            // Only values in the range 17 to 254 are applied. Outside it, nothing changes and true
+            // is returned.
+            if (nMainNodeRespCycs > 16 && nMainNodeRespCycs < 255)
+            {
+                //Calc Total Cable Length
+                for (ushort nNodeIndex = 0; nNodeIndex < MainNode.nNumSubNodesContdToMainNode; nNodeIndex++)
+                {
+                    int index, id = (MainNode.nID + nNodeIndex);
+                    if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, (ushort)id, out index))
+                    {
+                        node = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE);
+                    }
+                    nNwCableLen += node.Policy.nAsideCableLen;
+                }
+
+                MainNode.oProperties.nCTLRegister.nREG_A2B_RESPCYCS = (ushort)nMainNodeRespCycs;
+
+                // Sub node cycles are first computed with the default method. The branches below
+                // may then recompute them, and bStatus ends up holding the result of the last
+                // calculation run.
+                bStatus = GraphUtility.AutoCalculateSubNodeRespCycs(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+
+                if (EjI3ARceIp.bAutoCalcCheckbox)
+                {
+                    if (EjI3ARceIp.bFormulaA)
+                    {
+                        if ((MainNode.nNumSubNodesContdToMainNode + 1) > 11 || nNwCableLen > 40)
+                        {
+                            MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesWarning, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                            bStatus = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                        }
+                        else
+                        {
+                            bStatus = GraphUtility.AutoCalculateSubNodeRespCycs(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                        }
+                    }
+                    else
+                    {
+                        bStatus = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                    }
+                }
+                else if (!EjI3ARceIp.bManualRespCycleCalc)
+                {
+                    bStatus = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                    MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_DEFAULT_CALC_MAINNODE_RESPCYCS, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                }
+            }
+
+            return bStatus;
+        }
+
+        /// <summary>
+        /// The summary must follow the computation. Its minimum input voltage is stored on the
+        /// target properties in entry 0.
+        /// </summary>
+        public void PowerCompute(List<PowerCalcParams> PowerCalcSettings, bool bStandbyMode)
+        {
+            PwrCalcParam.ComputeNwPwr(U7Q36Kmlph, MainNode, PowerCalcSettings, bStandbyMode);
+            PwrCalcParam.PwrAnalysisSummary();
+            (U7Q36Kmlph[0] as RALDAREN_A2B_TARGET_PROPERTIES).NwPolicy.PwrMainVin =  PwrCalcParam.pwrSummary.VinMin;
+        }
+
+        #endregion Public methods
+    }
+}

@@ -1,0 +1,10 @@
+namespace DortaTor.A2bSdk.Api
+{
+	public enum A2B_PERI_STATUS
+	{
+		A2B_PERI_CFG_SUCEESS,
+		A2B_PERI_CFG_FAILURE,
+		A2B_PERI_CFG_NOT_CONFIGURED,
+		A2B_PERI_CFG_UNKNOWN
+	}
+}

@@ -1,0 +1,8 @@
+namespace DortaTor.A2bSdk.Api
+{
+	public enum A2bPostDiscFailureType
+	{
+		LineFault,
+		BusDrop
+	}
+}

@@ -1,0 +1,8 @@
+namespace DortaTor.A2bSdk.Api
+{
+	public enum ADI_A2B_BERT_MODE
+	{
+		PRBS,
+		AUDIO
+	}
+}

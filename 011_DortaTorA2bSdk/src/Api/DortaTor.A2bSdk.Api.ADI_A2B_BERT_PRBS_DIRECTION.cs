@@ -1,0 +1,9 @@
+namespace DortaTor.A2bSdk.Api
+{
+	public enum ADI_A2B_BERT_PRBS_DIRECTION
+	{
+		BOTH,
+		UPSTREAM,
+		DOWNSTREAM
+	}
+}

@@ -1,0 +1,9 @@
+namespace DortaTor.A2bSdk.Api
+{
+	public enum NodeAuthenticationType
+	{
+		Memory,
+		Gpio,
+		Mailbox
+	}
+}

@@ -1,0 +1,17 @@
+namespace DortaTor.A2bSdk.Api
+{
+	public enum NodeDiscoveryFailureType
+	{
+		LineFault,
+		DiscTimeout,
+		DiagnosisFailure,
+		BasicAuthFail,
+		CustomAuthFail,
+		MainNodeRunningInterruptNotFound,
+		TwoStepDiscFailed,
+		TwoStepDiscCritfault,
+		TwoStepDisc24VMissing,
+		I2CError,
+		SiliconAuthFailure
+	}
+}

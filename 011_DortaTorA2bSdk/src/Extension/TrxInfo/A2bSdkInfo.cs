@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Linq;
+using DortaTor.A2bSdk.RegModel;
+
+namespace DortaTor.A2bSdk.Extension.TrxInfo
+{
+    public static class A2bSdkInfo
+    {
+        /// <summary>
+        /// Merged register table keyed by address, rebuilt by loadformemory on every GetRegInfo
+        /// call.
+        /// </summary>
+        static Dictionary<uint, A2bSdk.RegModel.A2BRegNameValMap> _regMapAD242x;
+        public static A2bTrxDbQuery AD243xMainNode;
+        public static A2bTrxDbQuery AD243xSubNode;
+        public static A2bTrxDbQuery AD242xMainNode;
+        public static A2bTrxDbQuery AD242xSubNode;
+        public static A2bSdk.RegModel.A2b243xRegModel _regSubNodeAd243xModel;
+        public static A2bSdk.RegModel.A2b243xRegModel _regMainNodeAd243xModel;
+        public static A2bSdk.RegModel.A2b242xRegModel _regSubNodeAd242xModel;
+        public static A2bSdk.RegModel.A2b242xRegModel _regMainNodeAd242xModel;
+        public static FunctionAssignHelper FuncAssign;
+        public static A2bPlatformInfo PlatfrmInfo;
+        public static A2bMiscInfo MiscInfo;
+        public static A2bVariantInfo VariantInfo;
+        public static A2bModuleInfo ModueInfo;
+        /// <summary>
+        /// Order matters: the register models must exist before the queries and before
+        /// loadformemory, which reads the main-node models.
+        /// </summary>
+        static A2bSdkInfo()
+        {
+            _regSubNodeAd243xModel = new A2b243xRegModel(0);
+            // -1 marks the main node, matching ADI_A2B_MAIN_NODEID; 0 is used for the sub-node
+            // model.
+            _regMainNodeAd243xModel = new A2b243xRegModel(-1);
+
+            _regSubNodeAd242xModel = new A2b242xRegModel(0);
+            _regMainNodeAd242xModel = new A2b242xRegModel(-1);
+
+            MiscInfo = new A2bMiscInfo();
+
+
+            AD243xMainNode = new A2bTrxDbQuery(_regMainNodeAd243xModel.GetRegDbSet(), _regMainNodeAd243xModel.Get243xRegModel());
+            AD243xSubNode = new A2bTrxDbQuery(_regSubNodeAd243xModel.GetRegDbSet(), _regMainNodeAd243xModel.Get243xRegModel());
+            AD242xMainNode = new A2bTrxDbQuery(_regMainNodeAd242xModel.GetRegDbSet(), _regMainNodeAd242xModel.Get242xRegModel());
+            AD242xSubNode = new A2bTrxDbQuery(_regSubNodeAd242xModel.GetRegDbSet(), _regMainNodeAd242xModel.Get242xRegModel());
+            FuncAssign = new FunctionAssignHelper();
+            PlatfrmInfo = new A2bPlatformInfo();
+            VariantInfo = new A2bVariantInfo();
+            ModueInfo = new A2bModuleInfo();
+            _regMapAD242x = loadformemory();
+
+        }
+        /// <summary>
+        /// Rebuilds the merged table on every call instead of returning the cached one, so callers
+        /// get a fresh dictionary each time.
+        /// </summary>
+        public static Dictionary<uint, A2bSdk.RegModel.A2BRegNameValMap> GetRegInfo()
+        {
+            _regMapAD242x = loadformemory();
+            return _regMapAD242x;
+        }
+
+        /// <summary>
+        /// Merges the 242x and 243x main-node register tables into one lookup by address.
+        /// </summary>
+        static Dictionary<uint, A2bSdk.RegModel.A2BRegNameValMap> loadformemory()
+        {
+
+            var ad242x_regs = A2bSdkInfo._regMainNodeAd242xModel.Get242xRegModel();
+            var ad243x_regs = A2bSdkInfo._regMainNodeAd243xModel.Get243xRegModel();
+            
+            // Where both families define the same address, the 242x entry wins because it comes
+            // first in the concatenation and First() keeps it.
+            return ad242x_regs.Concat(ad243x_regs).ToLookup(x => x.Key, x => x.Value).ToDictionary(x => x.Key, g => g.First());
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DortaTor.A2bSdk.RegModel
+{
+	public enum A2B_PDMCTL_HPF_CORNERFREQ
+	{
+		HPF_CORNERFREQ_1Hz,
+		HPF_CORNERFREQ_60Hz,
+		HPF_CORNERFREQ_120Hz,
+		HPF_CORNERFREQ_240Hz
+	}
+}

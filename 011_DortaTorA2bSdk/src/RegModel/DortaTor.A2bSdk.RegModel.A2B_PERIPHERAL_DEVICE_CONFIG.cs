@@ -1,0 +1,34 @@
+namespace DortaTor.A2bSdk.RegModel
+{
+	/// <summary>
+	/// sPeriConfigFileName is null by default. The flag fields are bytes rather than bools.
+	/// </summary>
+	public struct A2B_PERIPHERAL_DEVICE_CONFIG
+	{
+		public byte bI2CInterfaceInUse;
+
+		public byte nI2Caddr;
+
+		public byte eDeviceType;
+
+		public byte bUseTx0;
+
+		public byte bUseRx0;
+
+		public byte bUseTx1;
+
+		public byte bUseRx1;
+
+		public byte nChTx0;
+
+		public byte nChRx0;
+
+		public byte nChTx1;
+
+		public byte nChRx1;
+
+		public byte bPgmDiscovery;
+
+		public string sPeriConfigFileName;
+	}
+}

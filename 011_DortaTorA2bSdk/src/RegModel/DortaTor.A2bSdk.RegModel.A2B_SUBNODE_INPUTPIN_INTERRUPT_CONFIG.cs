@@ -1,0 +1,40 @@
+namespace DortaTor.A2bSdk.RegModel
+{
+	/// <summary>
+	/// Unlike the main-node version, members here run in order from GPIO0 to GPIO7.
+	/// </summary>
+	public struct A2B_SUBNODE_INPUTPIN_INTERRUPT_CONFIG
+	{
+		public byte bGPIO0Interrupt;
+
+		public byte bGPIO0IntPolarity;
+
+		public byte bGPIO1Interrupt;
+
+		public byte bGPIO1IntPolarity;
+
+		public byte bGPIO2Interrupt;
+
+		public byte bGPIO2IntPolarity;
+
+		public byte bGPIO3Interrupt;
+
+		public byte bGPIO3IntPolarity;
+
+		public byte bGPIO4Interrupt;
+
+		public byte bGPIO4IntPolarity;
+
+		public byte bGPIO5Interrupt;
+
+		public byte bGPIO5IntPolarity;
+
+		public byte bGPIO6Interrupt;
+
+		public byte bGPIO6IntPolarity;
+
+		public byte bGPIO7Interrupt;
+
+		public byte bGPIO7IntPolarity;
+	}
+}

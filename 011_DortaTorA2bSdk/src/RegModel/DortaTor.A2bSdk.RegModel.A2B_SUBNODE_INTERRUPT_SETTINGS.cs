@@ -1,0 +1,40 @@
+namespace DortaTor.A2bSdk.RegModel
+{
+	/// <summary>
+	/// Adds bReportSRFCrcErr, which the main-node interrupt settings do not have.
+	/// </summary>
+	public struct A2B_SUBNODE_INTERRUPT_SETTINGS
+	{
+		public byte bReportHDCNTErr;
+
+		public byte bReportDDErr;
+
+		public byte bReportCRCErr;
+
+		public byte bReportDataParityErr;
+
+		public byte bReportPwrErr;
+
+		public byte bReportErrCntOverFlow;
+
+		public byte bReportSRFMissErr;
+
+		public byte bReportSRFCrcErr;
+
+		public byte bReportGPIO0;
+
+		public byte bReportGPIO1;
+
+		public byte bReportGPIO2;
+
+		public byte bReportGPIO3;
+
+		public byte bReportGPIO4;
+
+		public byte bReportGPIO5;
+
+		public byte bReportGPIO6;
+
+		public byte bReportGPIO7;
+	}
+}

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+using System.Resources;
+
+[assembly: SuppressIldasm()]
