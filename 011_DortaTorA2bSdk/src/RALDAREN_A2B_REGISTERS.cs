@@ -9,9 +9,9 @@ namespace DortaTor. A2bSdk. RegModel
     /// <summary>
     /// Describes one list of streams, with its direction and status as free text.
     /// </summary>
-    public class RALDAREN_A2B_STREAM_LIST_INFO
+    public class ADI_A2B_STREAM_LIST_INFO
     {
-        public List<RALDAREN_A2B_STREAM> StreamList;
+        public List<ADI_A2B_STREAM> StreamList;
         public string sDirection;
         public string sStatus;
 
@@ -19,9 +19,9 @@ namespace DortaTor. A2bSdk. RegModel
         /// Starts with an empty list and empty strings rather than nulls, so callers can add
         /// streams or read the strings without a null check.
         /// </summary>
-        public RALDAREN_A2B_STREAM_LIST_INFO ()
+        public ADI_A2B_STREAM_LIST_INFO ()
         {
-            StreamList = new List<RALDAREN_A2B_STREAM>();
+            StreamList = new List<ADI_A2B_STREAM>();
             sDirection = "";
             sStatus = "";
         }

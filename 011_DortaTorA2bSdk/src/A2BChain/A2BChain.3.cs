@@ -7,19 +7,11 @@ using Newtonsoft.Json;
 using DortaTor.A2bSdk.StackMgmt;
 using DortaTor.A2bSdk.Api;
 using System.Collections.Generic;
-using DortaTor.A2bSdk.OscillatorCalibration;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.FirmwareUpdate;
 using System.ComponentModel;
 using DortaTor.A2bSdk.AccessMgmt;
-using DortaTor.A2bSdk.Program_Profile;
-using DortaTor.A2bSdk.CustomData;
-using DortaTor.A2bSdk.CustomDataBase;
-using DortaTor.A2bSdk.SecondarySpiFlash;
-using DortaTor.A2bSdk.ErrorDetection;
 using DortaTor.A2bSdk.A2bNode;
 using System.Xml.Xsl;
-using DortaTor.A2bSdk.NotificationSystem;
 
 namespace DortaTor.A2bSdk.A2BChain
 {

@@ -39,11 +39,11 @@ namespace DortaTor.A2bSdk.A2BChain
                     // Node ids are offset by one against A2bNodes: id -1 maps to index 0 and sub
                     // node 0 maps to index 1. This lookup assumes the list holds at least id + 2
                     // entries.
-                    RALDAREN_A2B_NODE nd = A2bNodes[issue.IssueReportedNodeId + 1];
+                    ADI_A2B_NODE nd = A2bNodes[issue.IssueReportedNodeId + 1];
                     switch (issue.IssueDetail.FailureType)
                     {
                         case NodeDiscoveryFailureType.LineFault:
-                            RALDAREN_A2B_CABLE_TYPE ct;
+                            ADI_A2B_CABLE_TYPE ct;
                             {
                                 // found reports whether a cause text exists for this interrupt
                                 // type. It is only tested in the first ErrIDInfo code branch
@@ -64,7 +64,7 @@ namespace DortaTor.A2bSdk.A2BChain
                                             // On AD2437 parts with a known cause, the message
                                             // leaves out the cause text and uses a different
                                             // suffix.
-                                            if (nd.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437)
+                                            if (nd.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437)
                                             {
                                                 errMsg = Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(518616) + issue.IssueDetail.FaultIntrType.ToString(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(10368)) + Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(518646) + nodeTxt;
                                             }
@@ -90,7 +90,7 @@ namespace DortaTor.A2bSdk.A2BChain
                             }
                             break;
                         case NodeDiscoveryFailureType.DiscTimeout:
-                            if (nd.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437)
+                            if (nd.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437)
                             {
                                 // A timeout on the main node itself (id -1) takes the cable type
                                 // from the first sub node when one exists. It falls back to the
@@ -110,12 +110,12 @@ namespace DortaTor.A2bSdk.A2BChain
                                     
                                 // Only STP cabling gets its own text. XLR and every other cable
                                 // type share the same message.
-                                if (ct == RALDAREN_A2B_CABLE_TYPE.STP)
+                                if (ct == ADI_A2B_CABLE_TYPE.STP)
                                 {
                                     causeTxt = Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(518798);
                                     errMsg = causeTxt + Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(518774) + nodeTxt;
                                 }
-                                else if (ct == RALDAREN_A2B_CABLE_TYPE.XLR)
+                                else if (ct == ADI_A2B_CABLE_TYPE.XLR)
                                 {
                                     causeTxt = Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(519038);
                                     errMsg = causeTxt + Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(519068) + nodeTxt;
@@ -137,7 +137,7 @@ namespace DortaTor.A2bSdk.A2BChain
                             // Every other code gets a generic text with no part-number check.
                             if (issue.IssueDetail.DiagnosisFailureCode == 12 || issue.IssueDetail.DiagnosisFailureCode == 13)
                             {
-                                if (nd.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437)
+                                if (nd.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437)
                                 {
                                     errMsg = Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(518616) + issue.IssueDetail.FaultIntrType.ToString(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(10368)) + Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(518646) + nodeTxt;
                                 }
@@ -150,7 +150,7 @@ namespace DortaTor.A2bSdk.A2BChain
                             else if (issue.IssueDetail.DiagnosisFailureCode == 11)
                             {
 
-                                if (nd.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437)
+                                if (nd.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437)
                                 {
                                     errMsg = Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(519334) + nodeTxt;
                                 }
@@ -272,20 +272,20 @@ namespace DortaTor.A2bSdk.A2BChain
             int TopSlotsMax = 0;
             for (int i = 0; i < U7Q36Kmlph.Count; i++)
             {
-                if (U7Q36Kmlph[i] is RALDAREN_A2B_NODE)
+                if (U7Q36Kmlph[i] is ADI_A2B_NODE)
                 {
-                    RALDAREN_A2B_NODE node = (RALDAREN_A2B_NODE)U7Q36Kmlph[i];
+                    ADI_A2B_NODE node = (ADI_A2B_NODE)U7Q36Kmlph[i];
                 #region Network Slots
                 GraphUtility.UpdateSubNodesConnectedToMainNode(U7Q36Kmlph, false);
 
                     UInt16 u16ndId;
                     int subNodeIdx;
-                    RALDAREN_A2B_NODE subNoode;
+                    ADI_A2B_NODE subNoode;
                     bool kk01 = DbgXmX901A();
                     bool kk02 = GraphUtility.CheckIfNetworkHasDataTunnels(U7Q36Kmlph) && bAutoSlotCalc;
                     // This is the stream-based path. It needs kk01, no auto-calculated data
                     // tunnels, and at least one configured stream.
-                    if (node.eType == RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_NODETYPE_MAIN && kk01 && !kk02 && JsF3WDB414.Count > 0)
+                    if (node.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE && kk01 && !kk02 && JsF3WDB414.Count > 0)
                     {
                         for (int chldCount = 0; chldCount < node.nNumSubNodesContdToMainNode; chldCount++)
                         {
@@ -294,7 +294,7 @@ namespace DortaTor.A2bSdk.A2BChain
                             u16ndId = (UInt16)(node.nID + chldCount);
                             if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, u16ndId, out subNodeIdx))
                             {
-                                subNoode = (RALDAREN_A2B_NODE)U7Q36Kmlph[subNodeIdx];
+                                subNoode = (ADI_A2B_NODE)U7Q36Kmlph[subNodeIdx];
                                 if(TopSlotsMax < subNoode.oProperties.nCTLRegister.nREG_A2B_BCDNSLOTS)
                                 {
                                     TopSlotsMax = subNoode.oProperties.nCTLRegister.nREG_A2B_BCDNSLOTS;
@@ -308,7 +308,7 @@ namespace DortaTor.A2bSdk.A2BChain
                             u16ndId = node.nID;
                             if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, u16ndId, out subNodeIdx))
                             {
-                                subNoode = (RALDAREN_A2B_NODE)U7Q36Kmlph[subNodeIdx];
+                                subNoode = (ADI_A2B_NODE)U7Q36Kmlph[subNodeIdx];
                                 bool IsDemeter = subNoode.IsDemeter();
                                 int SndSlots = subNoode.oProperties.nCTLRegister.nREG_A2B_DNSLOTS;
                                 int secupslots = subNoode.oProperties.nCTLRegister.nREG_A2B_UPSLOTS;
@@ -374,7 +374,7 @@ namespace DortaTor.A2bSdk.A2BChain
                             }
                         }
                     }
-                    else if(node.eType == RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_NODETYPE_MAIN)
+                    else if(node.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE)
                     {
                         // With no streams configured, both main node slot registers are cleared
                         // before being rebuilt from the sub node registers.
@@ -390,7 +390,7 @@ namespace DortaTor.A2bSdk.A2BChain
                                     u16ndId = (UInt16)(node.nID + chldCount);
                                     if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, u16ndId, out subNodeIdx))
                                     {
-                                        subNoode = (RALDAREN_A2B_NODE)U7Q36Kmlph[subNodeIdx];
+                                        subNoode = (ADI_A2B_NODE)U7Q36Kmlph[subNodeIdx];
                                         if (TopSlotsMax < subNoode.oProperties.nCTLRegister.nREG_A2B_BCDNSLOTS)
                                         {
                                             TopSlotsMax = subNoode.oProperties.nCTLRegister.nREG_A2B_BCDNSLOTS;
@@ -401,7 +401,7 @@ namespace DortaTor.A2bSdk.A2BChain
                                 u16ndId = node.nID;
                                 if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, u16ndId, out subNodeIdx))
                                 {
-                                    subNoode = (RALDAREN_A2B_NODE)U7Q36Kmlph[subNodeIdx];
+                                    subNoode = (ADI_A2B_NODE)U7Q36Kmlph[subNodeIdx];
                                     int secupslots = subNoode.oProperties.nCTLRegister.nREG_A2B_UPSLOTS;
                                     int lupslots = subNoode.oProperties.nCTLRegister.nREG_A2B_LUPSLOTS;
                                     int SndSlots = subNoode.oProperties.nCTLRegister.nREG_A2B_DNSLOTS;
@@ -451,7 +451,7 @@ namespace DortaTor.A2bSdk.A2BChain
             // RALDAREN_A2B_NODE, so a non-node entry there would throw.
             for (int i = 1; i < U7Q36Kmlph.Count; i++)
             {
-                ((RALDAREN_A2B_NODE)U7Q36Kmlph[i]).oProperties.nCTLRegister.nREG_A2B_SWCTL |= 1;
+                ((ADI_A2B_NODE)U7Q36Kmlph[i]).oProperties.nCTLRegister.nREG_A2B_SWCTL |= 1;
             }
 
             if (ret)
@@ -468,7 +468,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             bool retVal = true;
             float tAsideCalbeLen = 0f;
-            RALDAREN_A2B_NODE cNode = null;
+            ADI_A2B_NODE cNode = null;
             // Sums the A-side cable length over the connected sub nodes. The sum is also used
             // below by the sub node calculation.
             if (MainNode.Policy.bAutoCalcMainNodeRespcycs)
@@ -480,7 +480,7 @@ namespace DortaTor.A2bSdk.A2BChain
                     nodId = (UInt16)(MainNode.nID + (UInt16)subndCount);
                     if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, nodId, out ndIdx))
                     {
-                        cNode = (RALDAREN_A2B_NODE)U7Q36Kmlph[ndIdx];
+                        cNode = (ADI_A2B_NODE)U7Q36Kmlph[ndIdx];
                     }
                     // When the lookup fails, cNode still refers to the previously found node, and
                     // its length is added again.
@@ -563,18 +563,18 @@ namespace DortaTor.A2bSdk.A2BChain
         /// Returns true as soon as any connected sub node reports IsDemeter() false, and false when
         /// every found sub node reports true or none are found.
         /// </summary>
-        private bool HasDemterInPrimaryList(RALDAREN_A2B_NODE prNode, ArrayList graphnodes)
+        private bool HasDemterInPrimaryList(ADI_A2B_NODE prNode, ArrayList graphnodes)
         {
             int subNodeIdx;
             UInt16 u16ndId;
-            RALDAREN_A2B_NODE subNode;
+            ADI_A2B_NODE subNode;
             int chldCount = prNode.nNumSubNodesContdToMainNode;
             for(int z=0;z < chldCount; z++)
             {
                 u16ndId = (UInt16)(prNode.nID + z);
                 if (GraphUtility.raldaren_a2b_getSubNodeIndex(graphnodes, u16ndId, out subNodeIdx))
                 {
-                    subNode = (RALDAREN_A2B_NODE)graphnodes[subNodeIdx];
+                    subNode = (ADI_A2B_NODE)graphnodes[subNodeIdx];
                     if(!subNode.IsDemeter())
                     {
                         return true;

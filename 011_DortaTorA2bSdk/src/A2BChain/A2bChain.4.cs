@@ -7,11 +7,9 @@ using DortaTor.A2bSdk.RegModel;
 using DortaTor.A2bSdk.Utility;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using DortaTor.A2bSdk.DSP;
 
 namespace DortaTor.A2bSdk.A2BChain
 {
-    using DortaTor.A2bSdk.NetworkMonitor;
     /// <summary>
     /// This class stores A2B chain graph. It consists of arraylist  which exposes interfaces 
     /// which can be used to configure A2B chain in discovery mode or normal runtime mode.

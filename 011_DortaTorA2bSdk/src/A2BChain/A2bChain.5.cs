@@ -12,8 +12,6 @@ using DortaTor.A2bSdk.Utility;
 using CQpNfDd3JQmTUCd6Xr;
 using Newtonsoft.Json;
 using oQrAHb2wOTTNbhmIyS;
-using Qs2QoX3lVcQP3JhZjG;
-using WJyrFWDIbcpqkNq2Bl;
 namespace DortaTor.A2bSdk.A2BChain
 {
 	public partial class A2bChain : IA2bChainDataModel

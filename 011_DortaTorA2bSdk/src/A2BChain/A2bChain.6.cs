@@ -19,7 +19,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// the target properties, not a node. The new sub node is renumbered, so any nID it carried
         /// in is overwritten.
         /// </summary>
-        public void ReplaceSubNode(int nodeID,RALDAREN_A2B_NODE sNode)
+        public void ReplaceSubNode(int nodeID,ADI_A2B_NODE sNode)
         {
             U7Q36Kmlph[nodeID + XqE3aSGZUl] = sNode;
             UpdateNodeIds();                                                          
@@ -33,7 +33,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             for (int i = XqE3aSGZUl; i < U7Q36Kmlph.Count - XqE3aSGZUl; i++)
             {
-                RALDAREN_A2B_NODE pNode = (U7Q36Kmlph[i] as RALDAREN_A2B_NODE);
+                ADI_A2B_NODE pNode = (U7Q36Kmlph[i] as ADI_A2B_NODE);
                 pNode.nID = (ushort)(i - XqE3aSGZUl);
                 // Each node's source is the node before it; node 0 has no predecessor and points
                 // at itself (0) rather than underflowing the ushort.
@@ -42,16 +42,16 @@ namespace DortaTor.A2bSdk.A2BChain
         }
 
         public List<RegAddrValPair> GetAllRegister(int nodeID) =>
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).GetAllRegisters();
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).GetAllRegisters();
 
         public bool SetAllRegister(int nodeID, List<RegAddrValPair> regList)
         {
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).SetAllRegisters(regList);
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).SetAllRegisters(regList);
             return true;
         }
 
         public NodePolicy GetNodePolicy(int nodeID) =>
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).Policy;
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).Policy;
 
         /// <summary>
         /// Besides storing the policy, the node's main node and bus I2C addresses are derived from
@@ -59,9 +59,9 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool SetNodePolicy(int nodeID, NodePolicy policy)
         {
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).Policy = policy;
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).oProperties.nMainNodeI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr);
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).oProperties.nBusI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr + 1);
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).Policy = policy;
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).oProperties.nMainNodeI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr);
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).oProperties.nBusI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr + 1);
             return true;
         }
 
@@ -73,7 +73,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             for (int index=2; index < U7Q36Kmlph.Count; index++)
             {
-                (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).Policy.nMainNodeI2CAddr = (U7Q36Kmlph[1] as RALDAREN_A2B_NODE).Policy.nMainNodeI2CAddr;
+                (U7Q36Kmlph[index] as ADI_A2B_NODE).Policy.nMainNodeI2CAddr = (U7Q36Kmlph[1] as ADI_A2B_NODE).Policy.nMainNodeI2CAddr;
             }
 
             return true;
@@ -81,21 +81,21 @@ namespace DortaTor.A2bSdk.A2BChain
 
         public bool SetReg(int nodeID,int addr,int val)
         {
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).a2b_setRegval((uint)addr, (uint)val, 0u);
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).a2b_setRegval((uint)addr, (uint)val, 0u);
             return true;
         }
         public bool GetReg(int nodeID, int addr, out int val)
         {
-            val = (int)((U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).a2b_getRegval((uint)addr));
+            val = (int)((U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).a2b_getRegval((uint)addr));
             return true;
         }
         public bool SetRegField(int nodeID, int addr, int val, int mask, int position)
         {
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).a2b_setRegfield((uint)addr, val, mask, position);
+            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).a2b_setRegfield((uint)addr, val, mask, position);
             return true;
         }
         public int GetRegField(int nodeID, int addr, int mask, int position) =>
-             (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).a2b_getRegfield((uint)addr, mask, position);
+             (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).a2b_getRegfield((uint)addr, mask, position);
 
         /// <summary>
         /// The bus write uses the address prepared by subNodeWritePrep; the status from that
@@ -104,7 +104,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool RegWr(int nodeID, int regAddr, int val)
         {
-            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
             bool status = true;
             uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
             status = Node2BusAdapterWeakSingleton().A2BWrite(node, deviceAddress, (uint)regAddr, (byte)val);
@@ -128,7 +128,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool RegWr(int nodeID, List<int> regAddrList)
         {
-            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
             bool status = true;
             uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
             foreach (int regAddr in regAddrList)
@@ -145,7 +145,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool RegRd(int nodeID, int regAddr, out int val)
         {
-            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
             bool status = true;
             uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
             byte value = 0;
@@ -180,7 +180,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool ReadAndSetReg(int nodeID, List<int> regAddrList, out List<int> val)
         {
-            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
             bool status = true;
             uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
             val = new List<int>();
@@ -201,50 +201,50 @@ namespace DortaTor.A2bSdk.A2BChain
 
         internal bool IsNodeReady(int nodeID)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).IsReady();
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).IsReady();
         }
 
         #region SetGet_PeriConfigParam
 
         public bool SetPeriConfig(int nodeID, List<PeriProp> periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).SetPeriConfig(periCfg);
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).SetPeriConfig(periCfg);
         }
 
         public bool AddPeriConfig(int nodeID, PeriProp periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).AddPeriConfig(periCfg);
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).AddPeriConfig(periCfg);
         }
 
         public bool AddPeriConfig(int nodeID, int numDevices)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).AddPeriConfig(numDevices);
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).AddPeriConfig(numDevices);
         }
 
         public bool RemovePeriConfig(int nodeID, int pos)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).RemovePeriConfig(pos);
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).RemovePeriConfig(pos);
         }
 
         public bool SetPeriConfig(int nodeID, int pos, PeriProp periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).SetPeriConfig(pos, periCfg);
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).SetPeriConfig(pos, periCfg);
         }
 
         public bool GetPeriConfig(int nodeID, int pos, out PeriProp periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).GetPeriConfig(pos, out periCfg);
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).GetPeriConfig(pos, out periCfg);
         }
 
         public bool GetPeriConfig(int nodeID, int pos, out List<PeriProp> periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).GetPeriConfig(pos, out periCfg);
+            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).GetPeriConfig(pos, out periCfg);
         }
         #endregion SetGet_PeriConfigParam
 
         public bool GetNodeSDiscvrytatus(int nodeID, out NodeDiscoveryStatus status)
         {
-            status = (U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE).Status;
+            status = (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).Status;
             return true;
         }
         /// <summary>
@@ -254,7 +254,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         internal bool ProgramPeripheral(int nodeID, int pos)
         {
-            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
             RALDAREN_A2B_CONNECTED_DEVICE periNode = node.nConnectedTo[pos];
 
             UInt32 deviceAddress = 0;
@@ -277,7 +277,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             bool status = true;
 
-            RALDAREN_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
             RALDAREN_A2B_CONNECTED_DEVICE periNode = node.nConnectedTo[pos];
 
             uint deviceAddress = 0;
@@ -311,7 +311,7 @@ namespace DortaTor.A2bSdk.A2BChain
                 _a2_sdk_packet.MetaInfo.Notes = periOpInfo.Notes;
 
                 status = Node2BusAdapterWeakSingleton().A2BPeriRead(_a2_sdk_packet, periNode.Prop.PeriDevInterface,
-                    subNodeAddr, (byte)periNode.Prop.I2CAddress, RALDAREN_A2B_PERI_PRM_MODE.ATOMIC, null);
+                    subNodeAddr, (byte)periNode.Prop.I2CAddress, ADI_A2B_PERI_PRM_MODE.ATOMIC, null);
 
                 periOpInfo.DataBytes = _a2_sdk_packet.values.ToList();
             }
@@ -325,7 +325,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool GetBandwidth(int nodeID, out NodeBwInfo bwInfo)
         {
-            var node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as RALDAREN_A2B_NODE;
+            var node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
             bool bIsLastSubNode =
                 GraphUtility.CheckForLastSubNode(node.nID,U7Q36Kmlph);
             int nDwnStreamBusWidth = GraphUtility.GetDwnStreamDataWidth(U7Q36Kmlph);
@@ -344,7 +344,7 @@ namespace DortaTor.A2bSdk.A2BChain
             isLocalPoweredNode = new Dictionary<int, bool>();
             for (int i = 1; i < U7Q36Kmlph.Count; i++)
             {
-                isLocalPoweredNode.Add((i - 2), (U7Q36Kmlph[i] as RALDAREN_A2B_NODE).Policy.bLocalPowered);
+                isLocalPoweredNode.Add((i - 2), (U7Q36Kmlph[i] as ADI_A2B_NODE).Policy.bLocalPowered);
             }
             return true;
         }
@@ -359,25 +359,25 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 PowerCalcParams powerParam = new PowerCalcParams();
                 //the Main node is always self power.
-                powerParam.Selfpwr = (index == 1) || ((U7Q36Kmlph[index] as RALDAREN_A2B_NODE).Policy.bLocalPowered);
-                powerParam.InductorDcR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.InductorDcR;
-                powerParam.PosBiasPmosSwitchOnR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.PosBiasPmosSwitchOnR;
-                powerParam.NegBiasPmosSwitchOnR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.NegBiasPmosSwitchOnR;
-                powerParam.ShortCircuitProtectR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.ShortCircuitProtectR;
-                powerParam.ConnectionR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.ConnectionR;
-                powerParam.CableR = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.CableR;
-                powerParam.VDoide1 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.VDoide1;
-                powerParam.VDoide3 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.VDoide3;
-                powerParam.VReg = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.VReg;
-                powerParam.IvRegPeri = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.IvRegPeri;
-                powerParam.Iiovdd_vout1 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.Iiovdd_vout1;
-                powerParam.Iiovdd_vout2 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.Iiovdd_vout2;
-                powerParam.Ivext1 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.Ivext1;
-                powerParam.Ivext2 = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.Ivext2;
+                powerParam.Selfpwr = (index == 1) || ((U7Q36Kmlph[index] as ADI_A2B_NODE).Policy.bLocalPowered);
+                powerParam.InductorDcR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.InductorDcR;
+                powerParam.PosBiasPmosSwitchOnR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.PosBiasPmosSwitchOnR;
+                powerParam.NegBiasPmosSwitchOnR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.NegBiasPmosSwitchOnR;
+                powerParam.ShortCircuitProtectR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.ShortCircuitProtectR;
+                powerParam.ConnectionR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.ConnectionR;
+                powerParam.CableR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.CableR;
+                powerParam.VDoide1 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.VDoide1;
+                powerParam.VDoide3 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.VDoide3;
+                powerParam.VReg = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.VReg;
+                powerParam.IvRegPeri = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.IvRegPeri;
+                powerParam.Iiovdd_vout1 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.Iiovdd_vout1;
+                powerParam.Iiovdd_vout2 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.Iiovdd_vout2;
+                powerParam.Ivext1 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.Ivext1;
+                powerParam.Ivext2 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.Ivext2;
                 powerParam.nodeId = index-2;
                 powerParam.nodeName = index==1?StringLibrary.A2bSdk_Playground_Debugger_Nodes_1:StringLibrary.A2bSdk_Playground_Debugger_Nodes_ + (index - 2).ToString();
-                powerParam.LVIMode = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.LVIMode;
-                powerParam.LVIVin = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE).PWRInfo.LVIVin ;
+                powerParam.LVIMode = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.LVIMode;
+                powerParam.LVIVin = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.LVIVin ;
                 powerCalcParams.Add(powerParam);
             }
 
@@ -409,7 +409,7 @@ namespace DortaTor.A2bSdk.A2BChain
             for (int index = 0; index < powerCalcParams.Count; index++)
             {
                 if (U7Q36Kmlph.Count <= (index + 1)) break;
-                (U7Q36Kmlph[index + 1] as RALDAREN_A2B_NODE).PWRInfo = powerCalcParams[index];
+                (U7Q36Kmlph[index + 1] as ADI_A2B_NODE).PWRInfo = powerCalcParams[index];
             }
 
             return true;
@@ -419,7 +419,7 @@ namespace DortaTor.A2bSdk.A2BChain
             CableLen = new Dictionary<int, float>();
             for (int i = 1; i < U7Q36Kmlph.Count; i++)
             {
-                CableLen.Add((i - 2), (U7Q36Kmlph[i] as RALDAREN_A2B_NODE).Policy.nAsideCableLen);
+                CableLen.Add((i - 2), (U7Q36Kmlph[i] as ADI_A2B_NODE).Policy.nAsideCableLen);
             }
             return true;
         }
@@ -481,7 +481,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool MainNodeRespCycleUpdate(bool bConservative)
         {
-            RALDAREN_A2B_NODE node = null;
+            ADI_A2B_NODE node = null;
             float nCableTotalLen = 0;
 
             //Apply Main Node Resp Cycles calc only when auto calc is selected.
@@ -495,7 +495,7 @@ namespace DortaTor.A2bSdk.A2BChain
                     int index, nextNodeID = (MainNode.nID + id);
                     if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, (ushort)nextNodeID, out index))
                     {
-                        node = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE);
+                        node = (U7Q36Kmlph[index] as ADI_A2B_NODE);
                     }
                     nCableTotalLen += node.Policy.nAsideCableLen;
                 }
@@ -565,7 +565,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             bool bStatus = true;
 
-            RALDAREN_A2B_NODE node = null;
+            ADI_A2B_NODE node = null;
             float nNwCableLen = 0;
             // Only values in the range 17 to 254 are applied. Outside it, nothing changes and true
             // is returned.
@@ -577,7 +577,7 @@ namespace DortaTor.A2bSdk.A2BChain
                     int index, id = (MainNode.nID + nNodeIndex);
                     if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, (ushort)id, out index))
                     {
-                        node = (U7Q36Kmlph[index] as RALDAREN_A2B_NODE);
+                        node = (U7Q36Kmlph[index] as ADI_A2B_NODE);
                     }
                     nNwCableLen += node.Policy.nAsideCableLen;
                 }
@@ -626,7 +626,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             PwrCalcParam.ComputeNwPwr(U7Q36Kmlph, MainNode, PowerCalcSettings, bStandbyMode);
             PwrCalcParam.PwrAnalysisSummary();
-            (U7Q36Kmlph[0] as RALDAREN_A2B_TARGET_PROPERTIES).NwPolicy.PwrMainVin =  PwrCalcParam.pwrSummary.VinMin;
+            (U7Q36Kmlph[0] as ADI_A2B_TARGET_PROPERTIES).NwPolicy.PwrMainVin =  PwrCalcParam.pwrSummary.VinMin;
         }
 
         #endregion Public methods

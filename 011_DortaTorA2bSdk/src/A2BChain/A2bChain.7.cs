@@ -33,7 +33,7 @@ namespace DortaTor.A2bSdk.A2BChain
             // graph list holds that many leading entries before node 0. A non-node entry at that
             // index makes node null and the next line throws.
             ADI_A2B_NODE node = U7Q36Kmlph[nodeid + XqE3aSGZUl] as ADI_A2B_NODE;
-            ADI_A2B_CONNECTED_DEVICE pd = node.nConnectedTo[periaddr];
+            RALDAREN_A2B_CONNECTED_DEVICE pd = node.nConnectedTo[periaddr];
 
             // The main node is addressed as 255 for peripheral writes; every other node uses its
             // own nID. The same value goes to both the prep call and the write.
@@ -83,7 +83,7 @@ namespace DortaTor.A2bSdk.A2BChain
         internal bool ReadRemotePeri(int nodeid, int periaddr,out A2B_PERI_STATUS status)
         {
             ADI_A2B_NODE node = U7Q36Kmlph[nodeid + XqE3aSGZUl] as ADI_A2B_NODE;
-            ADI_A2B_CONNECTED_DEVICE pd = node.nConnectedTo[periaddr];
+            RALDAREN_A2B_CONNECTED_DEVICE pd = node.nConnectedTo[periaddr];
             // bActive maps to a status code this way: 1 gives 0, 0 gives 2, and any other value
             // gives 1. The method always returns true; the result is carried only in status.
             status =(A2B_PERI_STATUS) ((pd.bActive == 1) ? 0 : (pd.bActive == 0) ? 2 : 1);

@@ -1,10 +1,6 @@
-using DortaTor.A2bSdk.A2bDeviceDriverInterface;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.ApiHelper;
 using DortaTor.A2bSdk.A2bCrossbar;
-using DortaTor.A2bSdk.A2bGpio;
-using DortaTor.A2bSdk.A2bReadSensor;
 
 namespace DortaTor.A2bSdk.A2BChain
 {

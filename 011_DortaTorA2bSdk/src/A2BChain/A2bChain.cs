@@ -14,12 +14,8 @@ using DortaTor.A2bSdk.Utility;
 using DortaTor.A2bSdk.AccessMgmt;
 using DortaTor.A2bSdk.BWcalc;
 using DortaTor.A2bSdk.Pwrcalc;
-using DortaTor.A2bSdk.A2BCpTx;
-using DortaTor.A2bSdk.A2BCpRx;
 using DortaTor.A2bSdk.A2bCrossbar;
-using DortaTor.A2bSdk.BusMap;
 using DortaTor.A2bSdk.Api.Events;
-using DortaTor.A2bSdk.Api.InterfacingHelpers;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.A2bSdk.Api.SdkFacadeHelpers;
 

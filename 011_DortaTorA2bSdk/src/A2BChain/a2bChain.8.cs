@@ -1,8 +1,6 @@
 using DortaTor.A2bSdk.A2bCrossbar;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.DiscoveryBasic;
-using DortaTor.A2bSdk.IfMain;
 using DortaTor.A2bSdk.ImportExport;
 using DortaTor.A2bSdk.StackMgmt;
 using DortaTor.A2bSdk.Utility;

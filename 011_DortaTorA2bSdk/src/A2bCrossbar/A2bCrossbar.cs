@@ -4,7 +4,7 @@ using DortaTor.A2bSdk.Api;
 
 namespace DortaTor.A2bSdk.A2bCrossbar
 {
-    [Predicate("A2B CrossBar")]
+    [ObjectAttributes.ObjectName("A2B CrossBar")]
     public class A2BCrossBar
     {
         internal Dictionary<string, List<string>> CrossBarMap { get; set; } = new Dictionary<string, List<string>>();

@@ -12,12 +12,12 @@ using DortaTor.A2bSdk.Pwrcalc;
 
 namespace DortaTor.A2bSdk.A2bNode
 {
-    public partial class RALDAREN_A2B_NODE
+    public partial class ADI_A2B_NODE
     {
         public NodePolicy Policy;
         public List<RALDAREN_A2B_CONNECTED_DEVICE> nConnectedTo;
-        public RALDAREN_A2B_NODE_TYPE eType;
-        public RALDAREN_A2B_NODE_PROPERTIES oProperties;
+        public ADI_A2B_NODE_TYPE eType;
+        public ADI_A2B_NODE_PROPERTIES oProperties;
         public ushort nID;
         public ushort nNumSubNodesContdToMainNode;
         public A2B_SUBNODE_PROGRAMMABLE oSubNodePrgRegSettings;
@@ -25,19 +25,19 @@ namespace DortaTor.A2bSdk.A2bNode
         public ushort nA2BSrcNodeID;
         public bool bDisabled;
         public ushort RespCycsMulFactor;
-        public RALDAREN_A2B_PART_NUM_TYPE eCPPartNumePartNum;
+        public ADI_A2B_PART_NUM_TYPE eCPPartNumePartNum;
         public RALDAREN_A2B_CP_PART_NUM_TYPE eCPPartNum;
         private NodeDiscoveryStatus m_Status;
         public bool CPEnabled;
-        public List<RALDAREN_A2B_STREAM> SinkStreamList;
-        public List<RALDAREN_A2B_STREAM> DwnSinkStreamList;
-        public List<RALDAREN_A2B_STREAM> UpSinkStreamList;
-        public List<RALDAREN_A2B_STREAM> SourceStreamList;
-        public List<RALDAREN_A2B_STREAM> DwnSourceStreamList;
-        public List<RALDAREN_A2B_STREAM> UpSourceStreamList;
-        public List<RALDAREN_A2B_STREAM> PassDNStreamList;
-        public List<RALDAREN_A2B_STREAM> PassUPStreamList;
-        public RALDAREN_A2B_NODELVL_TUNNEL_INFO TunnelInfo;
+        public List<ADI_A2B_STREAM> SinkStreamList;
+        public List<ADI_A2B_STREAM> DwnSinkStreamList;
+        public List<ADI_A2B_STREAM> UpSinkStreamList;
+        public List<ADI_A2B_STREAM> SourceStreamList;
+        public List<ADI_A2B_STREAM> DwnSourceStreamList;
+        public List<ADI_A2B_STREAM> UpSourceStreamList;
+        public List<ADI_A2B_STREAM> PassDNStreamList;
+        public List<ADI_A2B_STREAM> PassUPStreamList;
+        public ADI_A2B_NODELVL_TUNNEL_INFO TunnelInfo;
         public NodeBwInfo BWInfo;
         public BwParams BwParamInfo;
         public PowerCalcParams PWRInfo;
@@ -73,7 +73,7 @@ namespace DortaTor.A2bSdk.A2bNode
             set { m_Status = value; }
         }
 
-        public RALDAREN_A2B_PRODUCT_GEN eGen
+        public ADI_A2B_PRODUCT_GEN eGen
         {
             get
             {
@@ -83,7 +83,7 @@ namespace DortaTor.A2bSdk.A2bNode
             }
         }
 
-        public RALDAREN_A2B_NODE()
+        public ADI_A2B_NODE()
         {
             aA2BAddrRegValMap = new Dictionary<uint, A2BRegNameValMap>();
             a2bCrossBar = new A2BCrossBar();
@@ -92,9 +92,9 @@ namespace DortaTor.A2bSdk.A2bNode
             nNumSubNodesContdToMainNode = 0;
             nAsideCableLen = (float)4.0;
 
-            eType = RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_INVALID;
+            eType = ADI_A2B_NODE_TYPE.ADI_A2B_INVALID;
 
-            oProperties = new RALDAREN_A2B_NODE_PROPERTIES();
+            oProperties = new ADI_A2B_NODE_PROPERTIES();
             Policy = new NodePolicy();
             bActive = 0; CPEnabled = false;
 
@@ -107,18 +107,18 @@ namespace DortaTor.A2bSdk.A2bNode
 
             RespCycsMulFactor = 4;
 
-            SinkStreamList = new List<RALDAREN_A2B_STREAM>();
+            SinkStreamList = new List<ADI_A2B_STREAM>();
 
-            SourceStreamList = new List<RALDAREN_A2B_STREAM>();
+            SourceStreamList = new List<ADI_A2B_STREAM>();
 
-            DwnSourceStreamList = new List<RALDAREN_A2B_STREAM>();
-            UpSourceStreamList = new List<RALDAREN_A2B_STREAM>();
+            DwnSourceStreamList = new List<ADI_A2B_STREAM>();
+            UpSourceStreamList = new List<ADI_A2B_STREAM>();
 
-            DwnSinkStreamList = new List<RALDAREN_A2B_STREAM>();
-            UpSinkStreamList = new List<RALDAREN_A2B_STREAM>();
+            DwnSinkStreamList = new List<ADI_A2B_STREAM>();
+            UpSinkStreamList = new List<ADI_A2B_STREAM>();
 
-            PassDNStreamList = new List<RALDAREN_A2B_STREAM>();
-            PassUPStreamList = new List<RALDAREN_A2B_STREAM>();
+            PassDNStreamList = new List<ADI_A2B_STREAM>();
+            PassUPStreamList = new List<ADI_A2B_STREAM>();
 
             DwnConsumeSlotIndexByName = new Dictionary<string, int>();
             UpConsumeSlotIndexByName = new Dictionary<string, int>();
@@ -133,7 +133,7 @@ namespace DortaTor.A2bSdk.A2bNode
 
             oAssignInfo = new FuncAssignInfo();
 
-            TunnelInfo = new RALDAREN_A2B_NODELVL_TUNNEL_INFO();
+            TunnelInfo = new ADI_A2B_NODELVL_TUNNEL_INFO();
 
             gpioMuxInfo = new GPIOMuxInfo();
 
@@ -163,7 +163,7 @@ namespace DortaTor.A2bSdk.A2bNode
         /// <summary>
         /// id is not stored, so nID stays ushort.MaxValue.
         /// </summary>
-        public RALDAREN_A2B_NODE(uint id, RALDAREN_A2B_NODE_TYPE type) : this()
+        public ADI_A2B_NODE(uint id, ADI_A2B_NODE_TYPE type) : this()
         {
             this.eType = type;
         }
@@ -172,7 +172,7 @@ namespace DortaTor.A2bSdk.A2bNode
 
         public bool IsBalius()
         {
-            if (this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2421 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2422 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2423 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425)
+            if (this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2421 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2422 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2423 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425)
             {
                 return true;
             }
@@ -181,8 +181,8 @@ namespace DortaTor.A2bSdk.A2bNode
 
         public bool IsChiron()
         {
-            if (this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2426 ||
-                this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2420 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2427)
+            if (this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2426 ||
+                this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427)
             {
                 return true;
             }
@@ -191,7 +191,7 @@ namespace DortaTor.A2bSdk.A2bNode
 
         public bool IsIris()
         {
-            if (this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2327 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328)
+            if (this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2327 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328)
             {
                 return true;
             }
@@ -201,8 +201,8 @@ namespace DortaTor.A2bSdk.A2bNode
         public bool IsDemeter()
         {
             // AD2437 counts both as Demeter and, below, as Ceres.
-            if (this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2435 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437 ||
-                this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2433 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2431 || this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2432)
+            if (this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437 ||
+                this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431 || this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2432)
             {
                 return true;
             }
@@ -211,7 +211,7 @@ namespace DortaTor.A2bSdk.A2bNode
 
         public bool IsCeres()
         {
-            if (this.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437)
+            if (this.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437)
             {
                 return true;
             }
@@ -412,7 +412,7 @@ namespace DortaTor.A2bSdk.A2bNode
         /// </summary>
         public void GetTxSlotCount(out int DNCount, out int UPCount)
         {
-            if (this.eType == RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_SUBNODE)
+            if (this.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE)
             {
                 DNCount = 0;
                 UPCount = 0;
@@ -456,7 +456,7 @@ namespace DortaTor.A2bSdk.A2bNode
 
         public int GetRxSlotTotalCount()
         {
-            if (this.eType != RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_SUBNODE)
+            if (this.eType != ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE)
             {
                 return this.oProperties.nCTLRegister.nREG_A2B_DNSLOTS;
             }
@@ -469,7 +469,7 @@ namespace DortaTor.A2bSdk.A2bNode
 
         public int GetRxSlotCountFromFrameBuffer()
         {
-            if (this.eType != RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_SUBNODE)
+            if (this.eType != ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE)
             {
                 return this.oProperties.nCTLRegister.nREG_A2B_DNSLOTS;
             }
@@ -777,7 +777,7 @@ namespace DortaTor.A2bSdk.A2bNode
             }
             else if (this.IsChiron() || this.IsIris())
             {
-                var addr = RALDAREN_A2B_REG_NAME_ADDRESS.a2b_getRegAddr("A2B_I2SCFG");
+                var addr = ADI_A2B_REG_NAME_ADDRESS.a2b_getRegAddr("A2B_I2SCFG");
                 // TXPIN writes bit 6 and RXPIN writes bit 2, the reverse of the bits the
                 // TxInterleave and RxInterleave getters read. Returns false on Demeter or Plutus,
                 // or when pin matches neither name.
@@ -837,7 +837,7 @@ namespace DortaTor.A2bSdk.A2bNode
             return true;
         }
         #endregion
-        #region Method using Api RALDAREN_A2B_NODE Element
+        #region Method using Api ADI_A2B_NODE Element
         internal bool _setPeripheralAtIndex(int nIndex, PeriProp nPeripheral)
         {
             // Stores a duplicate, so later changes to nPeripheral do not reach the node. Throws if
@@ -902,7 +902,7 @@ namespace DortaTor.A2bSdk.A2bNode
         {
             var _metaInfo = new A2bTransactMetaInfo();
             // The main node always reports -1, and other nodes report their nID.
-            _metaInfo.NodeId = (this.eType != RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_MAIN_NODE) ? this.nID : -1;
+            _metaInfo.NodeId = (this.eType != ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE) ? this.nID : -1;
             _metaInfo.NodeName = this.Policy.NodeName;
 
             _metaInfo.TransactType = A2bTransactionType.A2bTrx;
@@ -914,7 +914,7 @@ namespace DortaTor.A2bSdk.A2bNode
         internal A2bTransactMetaInfo _getA2bTransactionMetaInfo(string nParamName)
         {
             var _metaInfo = new A2bTransactMetaInfo();
-            _metaInfo.NodeId = (this.eType != RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_MAIN_NODE) ? this.nID : -1;
+            _metaInfo.NodeId = (this.eType != ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE) ? this.nID : -1;
             _metaInfo.NodeName = this.Policy.NodeName;
 
             _metaInfo.TransactType = A2bTransactionType.A2bTrx;
@@ -924,7 +924,7 @@ namespace DortaTor.A2bSdk.A2bNode
         }
 
         #endregion
-        #region Method using Api RALDAREN_A2B_NODE Element
+        #region Method using Api ADI_A2B_NODE Element
         internal bool _getPeripheralAtIndex(int nIndex, out PeriProp nPeripheral)
         {
             // Returns the stored object itself, not a copy, so changes made by the caller affect

@@ -12,7 +12,7 @@ using DortaTor.A2bSdk.Pwrcalc;
 
 namespace DortaTor.A2bSdk.A2bNode
 {
-    public partial class RALDAREN_A2B_NODE
+    public partial class ADI_A2B_NODE
     {
         /// <summary>
         /// Returns the raw stored value, so any tag bits added by a2b_setRegval sit above bit 7.
@@ -233,7 +233,7 @@ namespace DortaTor.A2bSdk.A2bNode
         {
             if (IsDemeter() || IsPlutus())
             {
-                if (this.eType == RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_MAIN_NODE)
+                if (this.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE)
                 {
                     CalcMainNodeTunnelBw(plutusSettings, nDnSlotSize, nUpSlotSize);
                 }
@@ -243,7 +243,7 @@ namespace DortaTor.A2bSdk.A2bNode
                 }
             }
             else
-            if (this.eType == RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_MAIN_NODE)
+            if (this.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE)
             {
                 CalcMainNodeBw(plutusSettings, nDnSlotSize, nUpSlotSize);
             }

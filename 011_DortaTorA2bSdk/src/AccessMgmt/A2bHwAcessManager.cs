@@ -262,7 +262,7 @@ namespace DortaTor.A2bSdk.AccessMgmt
         /// main node, load the peripheral address into the sub node, then set bit 5 in the
         /// main-node register to switch to peripheral access.
         /// </summary>
-        public bool A2BPeriWritePrep(ADI_A2B_NODE pNode, ADI_A2B_CONNECTED_DEVICE peridev, ref uint I2Caddr, uint nConnectedNodeID)
+        public bool A2BPeriWritePrep(ADI_A2B_NODE pNode, RALDAREN_A2B_CONNECTED_DEVICE peridev, ref uint I2Caddr, uint nConnectedNodeID)
         {
             string MainNodeName = "";
             string SubNodeName = "";
@@ -2035,7 +2035,7 @@ namespace DortaTor.A2bSdk.AccessMgmt
         /// SPI link in Configuration_Mode. An SPI peripheral on an I2C link in Configuration_Mode
         /// also shows a warning.
         /// </summary>
-        private bool checkPeriValidInConfigMode(ADI_A2B_CONNECTED_DEVICE pPeri, string HWInterface, string CapContext, A2bSdkEvents sdkEvents)
+        private bool checkPeriValidInConfigMode(RALDAREN_A2B_CONNECTED_DEVICE pPeri, string HWInterface, string CapContext, A2bSdkEvents sdkEvents)
         {
             if (pPeri.Prop.PeriDevInterface == ADI_A2B_PERI_DEVICE_INTERFACE.I2C &&
                 HWInterface == "I2C" && CapContext == "Configuration_Mode")
@@ -2090,7 +2090,7 @@ namespace DortaTor.A2bSdk.AccessMgmt
         /// <param name="CapContext"></param>
         /// <param name="pNode"></param>
         /// <returns></returns>
-        private bool ParallelPeripheralChk(ADI_A2B_CONNECTED_DEVICE pPeri, string HWInterface, string CapContext, ADI_A2B_NODE pNode)
+        private bool ParallelPeripheralChk(RALDAREN_A2B_CONNECTED_DEVICE pPeri, string HWInterface, string CapContext, ADI_A2B_NODE pNode)
         {
             if (pPeri.Prop.PeriDevInterface == ADI_A2B_PERI_DEVICE_INTERFACE.SPI && HWInterface == "SPI" &&
                 CapContext != "Configuration_Mode")

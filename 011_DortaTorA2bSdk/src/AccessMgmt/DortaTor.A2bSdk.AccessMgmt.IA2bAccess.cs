@@ -26,7 +26,7 @@ namespace DortaTor.A2bSdk.AccessMgmt
 		/// I2Caddr is passed by ref and may come back changed, so callers should use the value it
 		/// holds after the call.
 		/// </summary>
-		bool A2BPeriWritePrep(ADI_A2B_NODE pNode, ADI_A2B_CONNECTED_DEVICE peridev, ref uint I2Caddr, uint nConnectedNodeID);
+		bool A2BPeriWritePrep(ADI_A2B_NODE pNode, RALDAREN_A2B_CONNECTED_DEVICE peridev, ref uint I2Caddr, uint nConnectedNodeID);
 
 		/// <summary>
 		/// SS and prmMode default to 0 and ATOMIC. A null Settings means no override is applied.

@@ -39,39 +39,6 @@ namespace DortaTor.A2bSdk.Api
     };
 
     /// <summary>
-    /// All of the possible A2B Bert mode
-    /// </summary>
-    public enum ADI_A2B_BERT_MODE : int
-    {
-        /// <summary>
-        /// The explicit values are kept so the mode always maps to the same integer.
-        /// </summary>
-        ADI_A2B_BERT_MODE_INCOMMUNICATIONS = 0x0,
-        ADI_A2B_BERT_MODE_I2C_COMMAND = 0x1,
-        ADI_A2B_BERT_MODE_I2C_BERTSYNC = 0x2,
-        ADI_A2B_BERT_MODE_ARM_COMMAND = 0x3
-    };
-
-    /// <summary>
-    /// All of the possible A2B Bert PRBS Direction
-    /// </summary>
-    public enum ADI_A2B_BERT_PRBS_DIRECTION : int
-    {
-        ADI_A2B_BERT_DIRECTION_NODE2HOST = 0x0,
-        ADI_A2B_BERT_DIRECTION_HOST2NODE = 0x1
-    };
-
-    /// <summary>
-    /// All of the possible A2B Bert Auto Trigger type
-    /// </summary>
-    public enum ADI_A2B_BERT_AUTOTRIGGER_TYPE : int
-    {
-        ADI_A2B_PRBS_TRIGGER_NONE = 0x0,
-        ADI_A2B_PRBS_TRIGGER_ALL = 0x1,
-        ADI_A2B_PRBS_TRIGGER_SELECTIVE = 0x2
-    };
-
-    /// <summary>
     /// All of the possible A2B Bert Transfer Error Data
     /// </summary>
     public enum ADI_A2B_BERT_TRANS_ERROR : int

@@ -1,4 +1,3 @@
-using DortaTor.A2bSdk.AdibusApi;
 namespace DortaTor.A2bSdk.Api
 {
     /// <summary>
@@ -24,7 +23,7 @@ namespace DortaTor.A2bSdk.Api
 
         public bool bManualRespCycleCalc;
 
-        public RALDAREN_A2B_CABLE_TYPE CableType;
+        public ADI_A2B_CABLE_TYPE CableType;
 
         public double overAllCableLen;
 
@@ -42,7 +41,7 @@ namespace DortaTor.A2bSdk.Api
             OptimizedRespCyc = false;
             SampleRateHz = 48000;
             ConservativeRespcyc = false;
-            CableType = RALDAREN_A2B_CABLE_TYPE.UTP;
+            CableType = ADI_A2B_CABLE_TYPE.UTP;
             overAllCableLen = 4.0;
         }
     }

@@ -1,4 +1,3 @@
-using DortaTor.A2bSdk.AdibusApi;
 namespace DortaTor.A2bSdk.Api
 {
     /// <summary>
@@ -14,17 +13,17 @@ namespace DortaTor.A2bSdk.Api
         /// Public field rather than a property, so it carries no display name attribute and is not
         /// listed with the named settings.
         /// </summary>
-        public RALDAREN_A2B_CUSTOM_ID oCustomNodeID;
+        public ADI_A2B_CUSTOM_ID oCustomNodeID;
 
         private string _nodeName;
 
-        private RALDAREN_A2B_PART_NUM_TYPE _ePartNum;
+        private ADI_A2B_PART_NUM_TYPE _ePartNum;
 
         private string _sVersionNum;
 
         private int _nMainNodeI2CAddr;
 
-        private RALDAREN_A2B_CABLE_TYPE _eCableType;
+        private ADI_A2B_CABLE_TYPE _eCableType;
 
         private string _sCustomIdentifer;
 
@@ -94,7 +93,7 @@ namespace DortaTor.A2bSdk.Api
         }
 
         [PropertyAttributes.PropertyName("Part Number")]
-        public RALDAREN_A2B_PART_NUM_TYPE ePartNum
+        public ADI_A2B_PART_NUM_TYPE ePartNum
         {
             get
             {
@@ -133,7 +132,7 @@ namespace DortaTor.A2bSdk.Api
         }
 
         [PropertyAttributes.PropertyName("Cable Type")]
-        public RALDAREN_A2B_CABLE_TYPE eCableType
+        public ADI_A2B_CABLE_TYPE eCableType
         {
             get
             {
@@ -456,13 +455,13 @@ namespace DortaTor.A2bSdk.Api
             nAsideCableLen = 4f;
             // A fresh custom ID object per policy, so policies never share one instance through
             // this constructor.
-            oCustomNodeID = new RALDAREN_A2B_CUSTOM_ID();
+            oCustomNodeID = new ADI_A2B_CUSTOM_ID();
             // Both response cycle automation flags start on, so by default the main node response
             // cycles are treated as computed rather than entered by hand.
             bAutoCalcMainNodeRespcycs = true;
             bUpdateRespCycs = true;
             bEnableAutoConfig = 0;
-            ePartNum = RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428;
+            ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428;
             bIgnoreNodeAuthentication = false;
             // Default main node I2C address, kept as a plain int with no range check.
             nMainNodeI2CAddr = 104;
@@ -470,7 +469,7 @@ namespace DortaTor.A2bSdk.Api
             // Default response cycle factor of 4; being uint it can never hold a negative value.
             nMainNodeFactor = 4u;
             nHighPwrSwitchCfg = 0;
-            eCableType = RALDAREN_A2B_CABLE_TYPE.UTP;
+            eCableType = ADI_A2B_CABLE_TYPE.UTP;
             bChkRTMModule = false;
             bChkTwoStepDisc = false;
             // All computed and additional receive offsets start at zero, so a node begins with no

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+using System.ComponentModel;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -10,7 +12,7 @@ namespace DortaTor.A2bSdk.Api
     /// changes which attribute string sets that property.
     /// </summary>
     [JsonObject("A2B Stream")]
-    public class RALDAREN_A2B_STREAM
+    public class ADI_A2B_STREAM
     {
         [Description("Name")]
         public string StreamName { get; set; }
@@ -61,7 +63,7 @@ namespace DortaTor.A2bSdk.Api
         /// <summary>
         /// Constructor
         /// </summary>
-        public RALDAREN_A2B_STREAM()
+        public ADI_A2B_STREAM()
         {
             DestID = new List<int>();
             DestNode = new Dictionary<string, int>();
@@ -86,7 +88,7 @@ namespace DortaTor.A2bSdk.Api
             // null attribute throws on access unless an earlier match stops the scan. An unknown
             // attribute name makes First throw, and a value of the wrong type makes SetValue
             // throw, so the method returns true only on success.
-            typeof(RALDAREN_A2B_STREAM)
+            typeof(ADI_A2B_STREAM)
                 .GetProperties()
                 .First(x => x.GetCustomAttribute<DescriptionAttribute>().Name == attribute)
                 .SetValue(this, val);
@@ -95,11 +97,11 @@ namespace DortaTor.A2bSdk.Api
         /// <summary>
         /// DeepCopy
         /// </summary>
-        public RALDAREN_A2B_STREAM DeepCopy()
+        public ADI_A2B_STREAM DeepCopy()
         {
             // MemberwiseClone shares the PropertyChanged subscribers and copies value fields such
             // as nNumSlots and selectedColor.
-            RALDAREN_A2B_STREAM other = (RALDAREN_A2B_STREAM)this.MemberwiseClone();
+            ADI_A2B_STREAM other = (ADI_A2B_STREAM)this.MemberwiseClone();
 
             // DestID gets its own list so edits to the copy do not reach the original.
             other.DestID = new List<int>(this.DestID);

@@ -1,6 +1,6 @@
 namespace DortaTor.A2bSdk.Api
 {
-    public class RALDAREN_A2B_STREAM_SETTINGS
+    public class ADI_A2B_STREAM_SETTINGS
     {
         public bool bAutoSlotCalc;
         internal bool phyMasterSync = false;
@@ -10,7 +10,7 @@ namespace DortaTor.A2bSdk.Api
         /// <summary>
         /// Tunnel options start off and automatic slot calculation starts on.
         /// </summary>
-        public RALDAREN_A2B_STREAM_SETTINGS()
+        public ADI_A2B_STREAM_SETTINGS()
         {
             bAutoSlotCalc = true;
             phyMasterSync = false;

@@ -6,7 +6,7 @@ namespace DortaTor.A2bSdk.Api
     /// <summary>
     /// upOffset, dwnOffset and the slot counts default to zero.
     /// </summary>
-    public class RALDAREN_A2B_TUNNEL_STREAM
+    public class ADI_A2B_TUNNEL_STREAM
     {
         public string tunnelName { get; set; }
         public int tunnelID { get; set; }
@@ -19,7 +19,7 @@ namespace DortaTor.A2bSdk.Api
         public int dwnOffset;
         public bool schedule;
 
-        public RALDAREN_A2B_TUNNEL_STREAM()
+        public ADI_A2B_TUNNEL_STREAM()
         {
             memberNodeID = new List<int>();
             memberNode = new Dictionary<string, int>();
@@ -28,11 +28,11 @@ namespace DortaTor.A2bSdk.Api
             schedule = false;
         }
 
-        public RALDAREN_A2B_TUNNEL_STREAM DeepCopy()
+        public ADI_A2B_TUNNEL_STREAM DeepCopy()
         {
             // MemberwiseClone shares memberNode and tunnelColor with the original; only
             // memberNodeID gets a fresh list, which is empty when the source list is null.
-            var other = (RALDAREN_A2B_TUNNEL_STREAM)this.MemberwiseClone();
+            var other = (ADI_A2B_TUNNEL_STREAM)this.MemberwiseClone();
             if (memberNodeID == null)
             {
                 other.memberNodeID = new List<int>();

@@ -45,13 +45,13 @@ namespace DortaTor.A2bSdk.Api
         public Dictionary<string, int> busSlotInfo;
 
         public StreamListpopulator StreamHelper { get => streamHelper; set => streamHelper = value; }
-        public List<RALDAREN_A2B_STREAM> Stream { get => stream; set => stream = value; }
+        public List<ADI_A2B_STREAM> Stream { get => stream; set => stream = value; }
 
         private StreamListpopulator streamHelper;
-        private List<RALDAREN_A2B_STREAM> stream;
+        private List<ADI_A2B_STREAM> stream;
         public StreamList(string streamstatus,string streamdirection)
         {
-            Stream = new List<RALDAREN_A2B_STREAM>();
+            Stream = new List<ADI_A2B_STREAM>();
             busSlotInfo = new Dictionary<string, int>();
             StreamHelper = new StreamListpopulator(streamstatus, streamdirection);
         }
@@ -78,13 +78,13 @@ namespace DortaTor.A2bSdk.Api
     /// </summary>
     public class NodeLevelTunnelInfo
     {
-        public RALDAREN_A2B_NODELVL_TUNNEL_INFO tunnelInfo;
+        public ADI_A2B_NODELVL_TUNNEL_INFO tunnelInfo;
         public string DownstreamSlotsInfo; 
         public string UpstreamSlotsInfo;
         public string TunnelPosition;
         public NodeLevelTunnelInfo()
         {
-            tunnelInfo = new RALDAREN_A2B_NODELVL_TUNNEL_INFO();
+            tunnelInfo = new ADI_A2B_NODELVL_TUNNEL_INFO();
             DownstreamSlotsInfo = "";
             UpstreamSlotsInfo = "";
             TunnelPosition = "";

@@ -1,5 +1,4 @@
 using DortaTor.A2bSdk.A2bNode;
-using DortaTor.A2bSdk.A2bUtils;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.BWcalc;
 using DortaTor.A2bSdk.RegModel;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.KnowledgeBase;
 
 
 namespace DortaTor.A2bSdk.BWcalc

@@ -10,7 +10,7 @@ namespace CQpNfDd3JQmTUCd6Xr
   internal class BertTestContext
   {
     private A2bBertProp bertProperties;
-    private Qs2QoX3lVcQP3JhZjG.WPmnXYLCvcefwBecos linkInfo;
+    private BertNodeTable linkInfo;
 
     /// <summary>
     /// Property for BERT Test operation
@@ -27,7 +27,7 @@ namespace CQpNfDd3JQmTUCd6Xr
       }
     }
 
-    internal Qs2QoX3lVcQP3JhZjG.WPmnXYLCvcefwBecos LinkInfo
+    internal BertNodeTable LinkInfo
     {
       get
       {
@@ -63,7 +63,7 @@ namespace CQpNfDd3JQmTUCd6Xr
     public BertTestContext()
     {
       this.bertProperties = new A2bBertProp();
-      this.linkInfo = new Qs2QoX3lVcQP3JhZjG.WPmnXYLCvcefwBecos();
+      this.linkInfo = new BertNodeTable();
       this.bertResults = new A2bBertResults();
     }
   }

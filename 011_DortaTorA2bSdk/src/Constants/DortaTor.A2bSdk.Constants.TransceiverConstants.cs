@@ -1,5 +1,7 @@
-namespace DortaTor.A2bSdk.Constants
+namespace DortaTor.A2bSdk
 {
+    public static partial class Constants
+    {
 	/// <summary>
 	/// The part-number prefix can be matched against ADI_A2B_PART_NUM_TYPE member names to detect
 	/// 243x parts.
@@ -23,4 +25,5 @@ namespace DortaTor.A2bSdk.Constants
 
 		public const int AD24XX_MAX_RECEIVE_DOWNOFFSET = 31;
 	}
+    }
 }

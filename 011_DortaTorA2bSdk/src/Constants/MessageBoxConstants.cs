@@ -1,5 +1,7 @@
-namespace DortaTor.A2bSdk.Constants
+namespace DortaTor.A2bSdk
 {
+    public static partial class Constants
+    {
     /// <summary>
     /// A2B Message Box constants
     /// </summary>
@@ -14,5 +16,6 @@ namespace DortaTor.A2bSdk.Constants
         /// </summary>
         public const string INFORMATION_STREAM_LIST_OPTIMIZATION_MULTIPLE_RX_PIN = "Ensure that streams coming on Rx0/PDM0 are defined before Rx1/PDM1";
 		#endregion
+    }
     }
 }

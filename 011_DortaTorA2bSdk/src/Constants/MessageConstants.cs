@@ -1,5 +1,7 @@
-namespace DortaTor.A2bSdk.Constants
+namespace DortaTor.A2bSdk
 {
+    public static partial class Constants
+    {
     /// <summary>
     /// A2B message constants
     /// </summary>
@@ -11,5 +13,6 @@ namespace DortaTor.A2bSdk.Constants
 		/// </summary>
 		public const string UNKNOWN_ISSUE_REFRESHING_NODE_STATUS = "Unknown issue while refreshing node status.";
         #endregion
+    }
     }
 }

@@ -1,5 +1,7 @@
-namespace DortaTor.A2bSdk.Constants
+namespace DortaTor.A2bSdk
 {
+    public static partial class Constants
+    {
     /// <summary>
     /// Constants needed for different names
     /// </summary>
@@ -13,5 +15,6 @@ namespace DortaTor.A2bSdk.Constants
 		public const string TEXT_STREAM_XML_ATTRIBUTE_CHANNELS_TO_SKIP = "Channels_To_Skip";
         public const string GUI_REQUEST_TYPE_NODE_REFRESH = "NodeStatusRefreshToA2BChannel";
         #endregion
+    }
     }
 }

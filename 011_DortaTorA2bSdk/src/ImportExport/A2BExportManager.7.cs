@@ -6,7 +6,6 @@ using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.RegModel;
 using System.Collections.Generic;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.HWLib;
 
 
 namespace DortaTor.A2bSdk.ImportExport

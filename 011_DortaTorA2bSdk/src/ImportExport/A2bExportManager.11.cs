@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Controller;
-using DortaTor.A2bSdk.NodeDiscovery;
 using System;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Discovery;
@@ -25,7 +23,7 @@ namespace DortaTor.A2bSdk.ImportExport
         /// earlier content they want kept. A node with nConnectedToCount of zero still gets the
         /// opening and closing text.
         /// </summary>
-        public static void GetSubNodePeripheralDataContent(RALDAREN_A2B_NODE pSubNode, ref string datContent, ref string ExternDec, int nChainIndex, int nSubNodeIdx, bool isBcfFlg, bool isSuperBCF, int nBCFIndex, A2bSdkEvents sdkEvents)
+        public static void GetSubNodePeripheralDataContent(ADI_A2B_NODE pSubNode, ref string datContent, ref string ExternDec, int nChainIndex, int nSubNodeIdx, bool isBcfFlg, bool isSuperBCF, int nBCFIndex, A2bSdkEvents sdkEvents)
         {
             datContent += DecodeString(509596) + nChainIndex + DecodeString(399680) + nSubNodeIdx + DecodeString(509734);
 
@@ -92,11 +90,11 @@ namespace DortaTor.A2bSdk.ImportExport
                 // The interface is enabled only when PrmInterfaceInUse and the type check are both
                 // 1, using bitwise AND. For example, with PrmInterfaceInUse 1 and interface SPI,
                 // I2C gets 0 and SPI gets 1. A PrmInterfaceInUse value of 2 would give 0 for both.
-                datContent += DecodeString(510474) + function_EnableDisable((byte)(pSubNode.nConnectedTo[avNewPeriIdx].Prop.PrmInterfaceInUse & (pSubNode.nConnectedTo[avNewPeriIdx].Prop.PeriDevInterface == RALDAREN_A2B_PERI_DEVICE_INTERFACE.I2C ? 1 : 0))) + DecodeString(407784);
+                datContent += DecodeString(510474) + function_EnableDisable((byte)(pSubNode.nConnectedTo[avNewPeriIdx].Prop.PrmInterfaceInUse & (pSubNode.nConnectedTo[avNewPeriIdx].Prop.PeriDevInterface == ADI_A2B_PERI_DEVICE_INTERFACE.I2C ? 1 : 0))) + DecodeString(407784);
 
                 datContent += DecodeString(411938);
 
-                datContent += DecodeString(510520) + function_EnableDisable((byte)(pSubNode.nConnectedTo[avNewPeriIdx].Prop.PrmInterfaceInUse & (pSubNode.nConnectedTo[avNewPeriIdx].Prop.PeriDevInterface == RALDAREN_A2B_PERI_DEVICE_INTERFACE.SPI ? 1 : 0))) + DecodeString(407784);
+                datContent += DecodeString(510520) + function_EnableDisable((byte)(pSubNode.nConnectedTo[avNewPeriIdx].Prop.PrmInterfaceInUse & (pSubNode.nConnectedTo[avNewPeriIdx].Prop.PeriDevInterface == ADI_A2B_PERI_DEVICE_INTERFACE.SPI ? 1 : 0))) + DecodeString(407784);
 
                 datContent += DecodeString(412052);
 

@@ -4,9 +4,8 @@ using System.Collections;
 using System.IO;
 using System.Text.RegularExpressions;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.UtilityInternal;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.Utility.ROMGenerate;
+using static DortaTor.A2bSdk.Utility.ROMGenerate;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
@@ -196,8 +195,8 @@ namespace DortaTor.A2bSdk.ImportExport
 
                     if (fExportCSlist)
                     {
-                        sI2cList += " " + string.Format("{0}", ldi.SpiCmd.GetCmdWidth(RALDAREN_A2B_SPICMD_TYPE.CMD_TYPE_COMBINED)) + ",";
-                        sI2cList += " " + string.Format("{0}", ldi.SpiCmd.GetCmdValue(RALDAREN_A2B_SPICMD_TYPE.CMD_TYPE_COMBINED)) + ",";
+                        sI2cList += " " + string.Format("{0}", ldi.SpiCmd.GetCmdWidth(ADI_A2B_SPICMD_TYPE.CMD_TYPE_COMBINED)) + ",";
+                        sI2cList += " " + string.Format("{0}", ldi.SpiCmd.GetCmdValue(ADI_A2B_SPICMD_TYPE.CMD_TYPE_COMBINED)) + ",";
                         sI2cList += " " + string.Format("{0}", ldi.AddressWidth) + ",";
                         sI2cList += " " + string.Format("{0}", ldi.Address) + ",";
                         sI2cList += " " + string.Format("{0}", ldi.DataWidth) + ",";

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.Loader;
 using DortaTor.A2bSdk.A2bNode;
 
 namespace DortaTor.A2bSdk.ImportExport

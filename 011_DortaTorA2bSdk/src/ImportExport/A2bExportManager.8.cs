@@ -24,16 +24,16 @@ namespace DortaTor.A2bSdk.ImportExport
         /// <param name="nBCFIndex">Bcf Index</param>
         /// <param name="sdkEvents">event interface</param>
         /// <param name="a2bInterface">a2b interface</param>
-        public static void GetMainNodeDataContent(RALDAREN_A2B_NODE pNode, ref string datContent, ref string ExternDec, 
+        public static void GetMainNodeDataContent(ADI_A2B_NODE pNode, ref string datContent, ref string ExternDec, 
             int nChainIndex, bool isBcfFlg, bool IsSuperBCF, int nBCFIndex, A2bSdkEvents sdkEvents, string a2bInterface)
         {
             // Nodes that are not of main type leave both ref strings unchanged.
-            if (pNode.eType == RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_NODE_TYPE_MAIN)
+            if (pNode.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE)
             {
                 // Every field written below comes from this structure after one of the
                 // GetMainNodeNCD helpers has filled it. Field values are taken from stNCDInfo,
                 // while the branching uses both pNode.Policy and stNCDInfo.ePartNum.
-                var stNCDInfo = new RALDAREN_A2B_MAINNODE_NCD();
+                var stNCDInfo = new ADI_A2B_MAINNODE_NCD();
                 Dictionary<string,string> dInterruptSourceToString = new Dictionary<string, string>();
 
                 datContent = datContent + "\r\n\r\nA2B_NODE_INFO " + "stc_A2B_Node_" + nChainIndex + 
@@ -48,10 +48,10 @@ namespace DortaTor.A2bSdk.ImportExport
                 // interrupt-name dictionary. The GPIO blocks later index that dictionary by
                 // "GPIOn" whenever a pin's usage is 2, so the chosen helper must supply those keys
                 // or the lookup throws KeyNotFoundException.
-                if (pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425
-                    || pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428
-                    || pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429
-                    || pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328)
+                if (pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425
+                    || pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428
+                    || pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429
+                    || pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328)
                 {
                     MainNode_242x_Imex.CreateDictionary(ref dInterruptSourceToString);
                     MainNode_242x_Imex.GetMainNodeNCD(ref stNCDInfo, pNode, ref dInterruptSourceToString);
@@ -352,9 +352,9 @@ namespace DortaTor.A2bSdk.ImportExport
 			.sI2SSettings.bEarlySync 	= " + function_EnableDisable(stNCDInfo.sI2SSettings.bEarlySync) + @",	// bEarlySync\r\n\r\n";
 
                 // bSerialRxOnDTx1 is emitted only for AD2428, AD2429 and AD2328.
-                if (pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 
-                    || pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 
-                    || pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328)
+                if (pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 
+                    || pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 
+                    || pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328)
                 {
                     datContent = datContent + @"		// TDM_SYNCOPTS
 			.sI2SSettings.bSerialRxOnDTx1 = " + function_EnableDisable(stNCDInfo.sI2SSettings.bSerialRxOnDTx1) + @",	// bSerialRxOnDTx1\r\n\r\n";
@@ -391,7 +391,7 @@ namespace DortaTor.A2bSdk.ImportExport
 
 
                 // The rate-repeat options are written for every generation except AD241x.
-                if (pNode.eGen != RALDAREN_A2B_PRODUCT_GEN.RALDAREN_A2B_AD241X_SERIES)
+                if (pNode.eGen != ADI_A2B_PRODUCT_GEN.ADI_A2B_AD241X_SERIES)
                 {
                     datContent = datContent + @"		// TDM_OPTS
 			.sI2SSettings.sI2SRateConfig.bRRValidBitLSB	= " +
@@ -413,7 +413,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 }
 
                 // The bSync option is written only for the AD243x generation.
-                if (pNode.eGen == RALDAREN_A2B_PRODUCT_GEN.RALDAREN_A2B_AD243X_SERIES)
+                if (pNode.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD243X_SERIES)
                 {
                     datContent = datContent + @"					// ADDITIONAL OPTIONS " +
                                  @"
@@ -425,8 +425,8 @@ namespace DortaTor.A2bSdk.ImportExport
 
                 // Because the two inequalities are joined with OR, no part number can make both of
                 // them false. This block is therefore always entered.
-                if (pNode.Policy.ePartNum != RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2403 ||
-                    pNode.Policy.ePartNum != RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2423
+                if (pNode.Policy.ePartNum != ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2403 ||
+                    pNode.Policy.ePartNum != ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2423
                     || pNode.IsDemeter() || pNode.IsPlutus()
                     )
                 {
@@ -630,7 +630,7 @@ namespace DortaTor.A2bSdk.ImportExport
 
                 // The PLL time base and BCLK rate are written only for AD241x. Unmatched values
                 // leave the field empty.
-                if (pNode.eGen == RALDAREN_A2B_PRODUCT_GEN.RALDAREN_A2B_AD241X_SERIES)
+                if (pNode.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD241X_SERIES)
                 {
                     datContent = datContent + @"	// BCLKRATE
 			.sConfigCtrlSettings.nPLLTimeBase	= ";
@@ -721,10 +721,10 @@ namespace DortaTor.A2bSdk.ImportExport
 
                 // GPIO1 and GPIO2 pin usage are written only for AD2425, AD2428, AD2429, AD2328,
                 // Demeter and Plutus. GPIO3 to GPIO6 are written for every part.
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus())
                 {
                     datContent = datContent + @"
@@ -858,10 +858,10 @@ namespace DortaTor.A2bSdk.ImportExport
 
                 // Unlike the other GPIO7 blocks, this one excludes Plutus nodes, so Plutus output
                 // has no GPIO7 pin-usage line.
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter())
                 {
                     datContent = datContent + @"
@@ -904,10 +904,10 @@ namespace DortaTor.A2bSdk.ImportExport
 			.sGPIOSettings.sPinIntConfig.bGPIO0IntPolarity = " + function_RisisngFallingEdge(stNCDInfo.sGPIOSettings.sPinIntConfig.bGPIO0IntPolarity) + ",";
                 }
 
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus())
                 {
                     datContent = datContent + @"
@@ -943,10 +943,10 @@ namespace DortaTor.A2bSdk.ImportExport
 
                 // For the other parts the GPIO7 interrupt flag is still written above, but its
                 // polarity is written only here.
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus())
                 {
                     datContent = datContent + @"
@@ -964,10 +964,10 @@ namespace DortaTor.A2bSdk.ImportExport
                     datContent = datContent + @"GPIO0_VAL = " + function_HighLow(stNCDInfo.sGPIOSettings.sOutPinVal.bGPIO0Val) + @";\r\n\r\n";
                 }
 
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus())
                 {
                     datContent = datContent + @"GPIO1_VAL = " + function_HighLow(stNCDInfo.sGPIOSettings.sOutPinVal.bGPIO1Val) + @";
@@ -979,10 +979,10 @@ GPIO4_VAL = " + function_HighLow(stNCDInfo.sGPIOSettings.sOutPinVal.bGPIO4Val) +
 GPIO5_VAL = " + function_HighLow(stNCDInfo.sGPIOSettings.sOutPinVal.bGPIO5Val) + @";
 GPIO6_VAL = " + function_HighLow(stNCDInfo.sGPIOSettings.sOutPinVal.bGPIO6Val) + @";";
 
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus()
                     )
                 {
@@ -994,16 +994,16 @@ GPIO7_VAL = " + function_HighLow(stNCDInfo.sGPIOSettings.sOutPinVal.bGPIO7Val) +
 PEN_CTRL = " + function_EnableDisable(stNCDInfo.sGPIOSettings.bHighDriveStrength) + @";";
 
                 // The I2C drive strength is written only for AD2328.
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328)
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328)
                 {
                     datContent = datContent + @"
 PEN_CTRL_I2C = " + function_EnableDisable(stNCDInfo.sGPIOSettings.bI2CDriveStrength) + @";";
                 }
 
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus())
                 {
                     datContent = datContent + @"
@@ -1040,10 +1040,10 @@ PEN_CTRL_I2C = " + function_EnableDisable(stNCDInfo.sGPIOSettings.bI2CDriveStren
 
                 }
 
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus())
                 {
                     datContent = datContent + @"		.sInterruptSettings.bReportGPIO1 	= " +
@@ -1068,10 +1068,10 @@ PEN_CTRL_I2C = " + function_EnableDisable(stNCDInfo.sGPIOSettings.bI2CDriveStren
 
 	";
 
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus())
                 {
                     datContent = datContent + @".sInterruptSettings.bReportGPIO7	= " +
@@ -1091,10 +1091,10 @@ PEN_CTRL_I2C = " + function_EnableDisable(stNCDInfo.sGPIOSettings.bI2CDriveStren
                              function_EnableDisable(stNCDInfo.sInterruptSettings.bSubNodeIntReq) + @",\r\n\r\n";
 
 
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus()
                     )
                 {
@@ -1222,11 +1222,11 @@ PEN_CTRL_I2C = " + function_EnableDisable(stNCDInfo.sGPIOSettings.bI2CDriveStren
                              String.Format("{0:x2}", (stNCDInfo.sRegSettings.nSWCTL)) + @",\r\n";
 
                 // UNKNOWNPARTTYPE is listed here, so an unknown part still gets nPDMCTL.
-                if (pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.UNKNOWNPARTTYPE ||
-                    pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    pNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.UNKNOWNPARTTYPE ||
+                    pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    pNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus()
                     )
                 {
@@ -1263,10 +1263,10 @@ PEN_CTRL_I2C = " + function_EnableDisable(stNCDInfo.sGPIOSettings.bI2CDriveStren
                 datContent = datContent + @".sRegSettings.nRAISE            = 0x" +
                              String.Format("{0:x2}", (stNCDInfo.sRegSettings.nRAISE)) + @",\r\n";
 
-                if (stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428 ||
-                    stNCDInfo.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328 ||
+                if (stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 ||
+                    stNCDInfo.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328 ||
                     pNode.IsDemeter() || pNode.IsPlutus())
                 {
                     datContent = datContent + @".sRegSettings.nBMMCFG           = 0x" +

@@ -1,5 +1,3 @@
-using DortaTor.A2bSdk.ApplicationLayer;
-using DortaTor.A2bSdk.A2bCommon;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Utility;

@@ -1,5 +1,5 @@
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Utility.ROMGenerate;
+using static DortaTor.A2bSdk.Utility.ROMGenerate;
 using System.Collections.Generic;
 
 namespace DortaTor.A2bSdk.ImportExport

@@ -3115,7 +3115,7 @@ namespace DortaTor.A2bSdk.ImportExport
 
                 for (int i = 0; i < pNode.nConnectedToCount; i++)
                 {
-                    ADI_A2B_CONNECTED_DEVICE connDev = pNode.nConnectedTo[i];
+                    RALDAREN_A2B_CONNECTED_DEVICE connDev = pNode.nConnectedTo[i];
 
                     // Peripherals named "DONT CARE" get no record and are not counted.
                     if (connDev.Prop.PeripheralName != "DONT CARE")

@@ -14,7 +14,6 @@ namespace DortaTor.A2bSdk.ImportExport
     /// </summary>
     public static partial class MainNode_242x_Imex
     {
-        public static string DocName;
 
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Xml;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-	public static class MainNode_242x_Imex
+	public static partial class MainNode_242x_Imex
 	{
 		public static void WriteMainNodeNCDtoXML(System.Collections.Generic.Dictionary<string, string> ExportNodeParam,
 			string sVersion, ref XmlDocument xmlDoc, XmlNode root)

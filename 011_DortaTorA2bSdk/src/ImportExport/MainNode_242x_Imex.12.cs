@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System.Security.Cryptography;
-using static DortaTor.A2bSdk.Utility.TextHelpers;
 
 namespace DortaTor.A2bSdk.ImportExport
 {    

@@ -6,7 +6,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// Builds the table of default export settings for a main node. Every key and value is a
     /// string, so numbers, hex values and enum-like words are stored as text.
     /// </summary>
-    public static class MainNode_242x_Imex
+    public static partial class MainNode_242x_Imex
     {
         /// <summary>
         /// The parameter is passed by ref because the method replaces the caller's dictionary

@@ -1,6 +1,5 @@
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.CommonDef;
 using DortaTor.A2bSdk.RegModel;
 using DortaTor.A2bSdk.Utility;
 using System;
@@ -11,7 +10,7 @@ using static DortaTor.A2bSdk.ImportExport.A2bExportManager;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public static class MainNode_242x_Imex
+    public static partial class MainNode_242x_Imex
     {
 
         /// <summary>
@@ -22,14 +21,14 @@ namespace DortaTor.A2bSdk.ImportExport
         /// is 1 whether the import succeeded or failed, so callers cannot tell the two apart from
         /// it.
         /// </summary>
-        public static int UpdateMainNode(Dictionary<string, string> ExportNodeParam, ref RALDAREN_A2B_NODE nNode, A2bSdkEvents sdkEvents)
+        public static int UpdateMainNode(Dictionary<string, string> ExportNodeParam, ref ADI_A2B_NODE nNode, A2bSdkEvents sdkEvents)
         {
             int                         i;
 
             // A fresh properties object is made first, so every |= and &= below starts from that
             // object's initial values rather than from an earlier import; an abort part way
             // through leaves the remaining fields at those initial values.
-            nNode.oProperties = new RALDAREN_A2B_NODE_PROPERTIES();
+            nNode.oProperties = new ADI_A2B_NODE_PROPERTIES();
             try 
             { 
 

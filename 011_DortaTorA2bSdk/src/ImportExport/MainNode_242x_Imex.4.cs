@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DortaTor.A2bSdk.A2bNode;
-using DortaTor.A2bSdk.RegDef;
 using DortaTor.A2bSdk.RegModel;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Utility;
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public static class MainNode_242x_Imex
+    public static partial class MainNode_242x_Imex
     {
         /// <summary>
         ///  Function to update the Main Node properties from the exported node parameters

@@ -9,7 +9,7 @@ namespace DortaTor.A2bSdk.ImportExport
 	/// <summary>
 	/// Class encapsulating the Import/Export related functions for the Main Node Network Configuration. 
 	/// </summary>
-	public static class MainNode_242x_Imex
+	public static partial class MainNode_242x_Imex
 	{
 		/// <summary>
 		/// Function to read the nodal parameters from the given XML text reader.

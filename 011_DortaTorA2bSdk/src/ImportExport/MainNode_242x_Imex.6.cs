@@ -1,6 +1,5 @@
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.Workspace.Network;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System;
@@ -8,7 +7,7 @@ using System.Xml;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public static class MainNode_242x_Imex
+    public static partial class MainNode_242x_Imex
     {
         /// <summary>
         /// Walks the reader forward and copies main-node settings into ExportNodeParam, keyed by

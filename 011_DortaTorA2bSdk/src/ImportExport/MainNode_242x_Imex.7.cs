@@ -13,7 +13,6 @@ namespace DortaTor.A2bSdk.ImportExport
     {
         # region Import
 
-        public static string exceptions;
 
         /// <summary>
         /// Returns true only when the file is an A2B SETUP file for a supported chip and both

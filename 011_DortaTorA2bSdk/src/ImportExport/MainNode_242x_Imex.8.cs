@@ -11,7 +11,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// Static helper with no state of its own. All results go into the caller's view and
     /// dictionary.
     /// </summary>
-    public static class MainNode_242x_Imex
+    public static partial class MainNode_242x_Imex
     {
         /// <summary>
         /// Fills gView and adds text parameters for the main node from its registers and policy.
@@ -19,8 +19,8 @@ namespace DortaTor.A2bSdk.ImportExport
         /// written only on certain branches, so the key set depends on the register values.
         /// </summary>
         public static void GetMainNodeNCD(
-          ref RALDAREN_A2B_MAINNODE_NCD gView,
-          RALDAREN_A2B_NODE nNode,
+          ref ADI_A2B_MAINNODE_NCD gView,
+          ADI_A2B_NODE nNode,
           ref Dictionary<string, string> ExportNodeParam)
         {
             // This fixed marker is written first, before any value that could throw.
@@ -920,7 +920,7 @@ namespace DortaTor.A2bSdk.ImportExport
             }
             // The I2C drive strength is read and exported only for the AD2328 part. For other
             // parts the key is absent and the field keeps its prior value.
-            if (gView.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328)
+            if (gView.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328)
             {
                 if (((int)nNode.oProperties.nPINIORegister.nREG_A2B_PINCFG & 8) == 0)
                 {

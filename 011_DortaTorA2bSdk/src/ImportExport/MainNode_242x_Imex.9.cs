@@ -6,7 +6,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// <summary>
     /// Class that handles file import and export of the MainNode_242x Registers.
     /// </summary>
-    public static class MainNode_242x_Imex
+    public static partial class MainNode_242x_Imex
     {
         /// <summary>
         /// This will format the document the node given

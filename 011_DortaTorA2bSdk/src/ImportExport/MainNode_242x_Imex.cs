@@ -7,11 +7,6 @@ namespace DortaTor.A2bSdk.ImportExport
     {
 
 
-        /// <summary>
-        /// Static, so one value shared by every caller; null until assigned.
-        /// </summary>
-        public static String DocName;
-        public static String exceptions;
     }
 
 

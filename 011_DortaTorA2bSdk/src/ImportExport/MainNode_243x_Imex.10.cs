@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public class MainNode_243x_Imex
+    public partial class MainNode_243x_Imex
     {
         /// <summary>
         /// Appends the main node's settings to data as text lines in a fixed order, and never
@@ -12,7 +12,7 @@ namespace DortaTor.A2bSdk.ImportExport
         /// varies with pin usage, so a reader must parse them by content and order, not by a fixed
         /// count.
         /// </summary>
-        public static void FormatMainNodeNCD(ref List<string> data, ref RALDAREN_A2B_MAINNODE_NCD gView)
+        public static void FormatMainNodeNCD(ref List<string> data, ref ADI_A2B_MAINNODE_NCD gView)
         {
             data.Add("Configuration fields of Main Node initialized with database");
 

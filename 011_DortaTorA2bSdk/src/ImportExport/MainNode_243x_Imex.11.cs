@@ -6,11 +6,8 @@ using System.Collections.Generic;
 using System.CodeDom.Compiler;
 
 using DortaTor.A2bSdk.RegModel;
-using DortaTor.A2bSdk.HDLC;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.HardwareInterface;
 using DortaTor.A2bSdk.A2bNode;
-using DortaTor.A2bSdk.Component;
 using DortaTor.A2bSdk.Api;
 
 
@@ -19,10 +16,6 @@ namespace DortaTor.A2bSdk.ImportExport
 {
     public partial class MainNode_243x_Imex
     {
-        /// <summary>
-        /// This static value is shared by every export and is passed into the timestamp.
-        /// </summary>
-        public static string DocName;
 
         /// <summary>
         /// Returns true only after the signed document is saved. Any exception is shown to the user

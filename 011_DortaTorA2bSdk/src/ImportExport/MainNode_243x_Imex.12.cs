@@ -4,7 +4,7 @@ using DortaTor.A2bSdk.Utility;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public class MainNode_243x_Imex
+    public partial class MainNode_243x_Imex
     {
         /// <summary>
         /// Writes one main node as a "MainNode" element under root, drawing every value from

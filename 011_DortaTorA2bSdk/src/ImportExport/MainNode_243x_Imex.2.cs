@@ -1,4 +1,3 @@
-using DortaTor.A2bSdk.Root;
 using DortaTor.A2bSdk.Utility;
 using System;
 using System.Collections.Generic;

@@ -13,7 +13,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// Rebuilds a main node's register model and policy from the name/value pairs of an exported
     /// settings file.
     /// </summary>
-    public class MainNode_243x_Imex
+    public partial class MainNode_243x_Imex
     {
         /// <summary>
         /// Replaces nNode.oProperties with a new object and fills it from ExportNodeParam. Every

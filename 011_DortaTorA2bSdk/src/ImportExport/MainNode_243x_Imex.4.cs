@@ -16,12 +16,12 @@ namespace DortaTor.A2bSdk.ImportExport
         /// returns 1, so the caller cannot tell success from failure by the return value. Registers
         /// filled before the failure keep their new values.
         /// </summary>
-        public static int UpdateMainNodeFromAD241x(Dictionary<string, string> ExportNodeParam, ref RALDAREN_A2B_NODE nNode, A2bSdkEvents sdkEvents)
+        public static int UpdateMainNodeFromAD241x(Dictionary<string, string> ExportNodeParam, ref ADI_A2B_NODE nNode, A2bSdkEvents sdkEvents)
         {
             // Properties are replaced with a fresh instance first, so every OR and AND-NOT below
             // starts from the default register values of that new object and not from what the
             // node held before the import.
-            nNode.oProperties = new RALDAREN_A2B_NODE_PROPERTIES();
+            nNode.oProperties = new ADI_A2B_NODE_PROPERTIES();
             try
             {
                 // Read once here and compared at the end, so only the part number decides whether

@@ -1,6 +1,4 @@
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Models.DataObjects;
-using DortaTor.A2bSdk.Models.DataObjects.MWRes;
 using DortaTor.A2bSdk.Utility;
 using System.Xml;
 using XmlTags = DortaTor.A2bSdk.Utility.XmlTags;
@@ -12,7 +10,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// <summary>
     /// Represents the import and export operations related to the main node for the AD243x device category.
     /// </summary>
-    public class MainNode_243x_Imex
+    public partial class MainNode_243x_Imex
     {
         /// <summary>
         /// Reads the main node from an XML file and populates the export node parameter dictionary.

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using DortaTor.A2bSdk.Utility;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Firmware;
-using DortaTor.A2bSdk.Firmware.A2b;
-using DortaTor.A2bSdk.CustomWindows.WindowsForms;
 using System.IO.Compression;
-using DortaTor.A2bSdk.Toolkit;
 using System.Xml;
 
 namespace DortaTor.A2bSdk.ImportExport
@@ -15,7 +11,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// Static helper that flattens the main node's configuration sections into one table keyed by
     /// attribute name only, so a name that appears in several sections keeps the value read last.
     /// </summary>
-    public class MainNode_243x_Imex
+    public partial class MainNode_243x_Imex
     {
             #region ReadMainNodeNCDFromXmlNode
         /// <summary>

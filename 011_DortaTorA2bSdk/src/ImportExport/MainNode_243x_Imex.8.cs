@@ -10,10 +10,6 @@ namespace DortaTor.A2bSdk.ImportExport
 {
     public partial class MainNode_243x_Imex
     {
-        /// <summary>
-        /// This field is shared by every call in the process.
-        /// </summary>
-        public static string exceptions;
 
         public static bool ImportMainNodeConfigFile(string xmlfile, ADI_A2B_NODE nNode, A2bSdkEvents sdkEvents)
         {

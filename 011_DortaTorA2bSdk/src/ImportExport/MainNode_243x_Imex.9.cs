@@ -12,7 +12,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// settings into two outputs: a network-configuration structure and a key/value map for XML
     /// export.
     /// </summary>
-    public class MainNode_243x_Imex
+    public partial class MainNode_243x_Imex
     {
         /// <summary>
         /// Fills gView and ExportNodeParam from nNode in a single pass, and each structure field is

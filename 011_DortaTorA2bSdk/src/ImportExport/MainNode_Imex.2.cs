@@ -4,7 +4,7 @@ using System.Text;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public static class MainNode_Imex
+    public static partial class MainNode_Imex
     {
         public static int UpdateMainNode(Dictionary<string, string> ExportNodeParam, ref A2bNode.ADI_A2B_NODE nNode)
         {

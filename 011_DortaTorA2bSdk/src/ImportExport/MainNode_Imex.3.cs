@@ -10,7 +10,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// <summary>
     /// MainNode Import and Export
     /// </summary>
-    public static class MainNode_Imex
+    public static partial class MainNode_Imex
     {
         /// <summary>
         /// Reads forward from the reader's current position and copies one setting per Properties

@@ -1,7 +1,5 @@
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Config;
-using DortaTor.A2bSdk.I2cMasterDevice;
 using DortaTor.A2bSdk.Utility;
 using System;
 using System.Collections.Generic;

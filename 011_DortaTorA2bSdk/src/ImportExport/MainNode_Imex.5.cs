@@ -10,7 +10,7 @@ namespace DortaTor.A2bSdk.ImportExport
 /// and into a key-to-text table for export. It keeps no state between calls, so each call depends
 /// only on its arguments.
 /// </summary>
-public static class MainNode_Imex
+public static partial class MainNode_Imex
 {
 
   

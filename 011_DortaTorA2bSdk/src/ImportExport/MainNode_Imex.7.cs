@@ -2,12 +2,11 @@ using System;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.Internal;
 using System.IO;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public static class MainNode_Imex
+    public static partial class MainNode_Imex
     {
         /// <summary>
         /// Writes the banner, then the node comments, then the register content to one header.

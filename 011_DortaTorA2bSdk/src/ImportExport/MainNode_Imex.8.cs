@@ -8,7 +8,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// Static helper that turns the flat parameter table for one node into an ExportNode element.
     /// It keeps no state between calls, so every call works only from its own arguments.
     /// </summary>
-    public static class MainNode_Imex
+    public static partial class MainNode_Imex
     {
         #region Export
 

@@ -1,5 +1,4 @@
 using System.Windows;
-using DortaTor.A2bSdk.ConfigurationTool;
 
 namespace DortaTor.A2bSdk.ImportExport
 {

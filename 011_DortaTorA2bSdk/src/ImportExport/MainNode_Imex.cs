@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
-using dOI6QavW8qfq6TwpNb.K5A7hO7v1pUyonA7jJ;
 
 namespace DortaTor.A2bSdk.ImportExport
 {

@@ -14,8 +14,6 @@ namespace DortaTor.A2bSdk.ImportExport
     /// <remarks>Any function in this interface can throw A2BException if an error occurs</remarks>
     public partial class SubNode_242x_Imex
     {
-        ///<summary>Document Name</summary>
-        public static string DocName;
 
         ///<summary>Function to Export subnode project</summary>
         public static bool ExportSubNodeConfigFile(string xmlfile, string sVersion, ADI_A2B_NODE nNode, Dictionary<string, string> ExportNodeParam, A2bSdkEvents sdkEvents)

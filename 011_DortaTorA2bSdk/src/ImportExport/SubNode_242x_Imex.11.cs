@@ -5,7 +5,7 @@ using System.Xml;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public class SubNode_242x_Imex
+    public partial class SubNode_242x_Imex
     {
         /// <summary>
         /// The dictionary is read only, never written. root must belong to xmlDoc, because

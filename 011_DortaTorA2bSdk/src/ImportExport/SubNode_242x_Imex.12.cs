@@ -1,11 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using DortaTor.A2bSdk.Exceptions;
-using DortaTor.A2bSdk.A2bFramework;
-using DortaTor.A2bSdk.Utilities;
 using System.ComponentModel.Design;
-using DortaTor.A2bSdk.Legacy;
-using DortaTor.A2bSdk.RegisterModels;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
@@ -16,14 +11,5 @@ namespace DortaTor.A2bSdk.ImportExport
 
         }
 
-        /// <summary>
-        /// Static, so one value is shared by every instance and every import or export; starts
-        /// empty until a document name is assigned.
-        /// </summary>
-        public static string DocName = "";
-        /// <summary>
-        /// Static text shared across all instances; starts empty.
-        /// </summary>
-        public static string exceptions = "";
     }
 }

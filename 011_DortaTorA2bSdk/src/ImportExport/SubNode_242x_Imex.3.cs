@@ -1493,7 +1493,7 @@ namespace DortaTor.A2bSdk.ImportExport
             {
                 // Each new connected device is appended and then accessed through nIndex. That is
                 // correct only if nConnectedTo was empty before this loop.
-                ADI_A2B_CONNECTED_DEVICE oConnectedDevice = new ADI_A2B_CONNECTED_DEVICE(new PeriProp());
+                RALDAREN_A2B_CONNECTED_DEVICE oConnectedDevice = new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp());
                 nNode.nConnectedTo.Add(oConnectedDevice);
 
                 // "DIS" maps to interface value 1 and anything else to 0.

@@ -660,7 +660,7 @@ namespace DortaTor.A2bSdk.ImportExport
             // nConnectedTo is empty when the loop starts.
             for (int i = 0; i < nNode.nConnectedToCount; i++)
             {
-                ADI_A2B_CONNECTED_DEVICE nConDevice = new ADI_A2B_CONNECTED_DEVICE(new PeriProp());
+                RALDAREN_A2B_CONNECTED_DEVICE nConDevice = new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp());
                 nNode.nConnectedTo.Add(nConDevice);
 
                 // Each peripheral's keys are built from its index. For example, i = 1 reads

@@ -10,10 +10,6 @@ namespace DortaTor.A2bSdk.ImportExport
 {
     public partial class SubNode_242x_Imex
     {
-        /// <summary>
-        /// Collects error text from the extraction and write steps; an empty string means success.
-        /// </summary>
-        public static string exceptions;
 
         /// <summary>
         /// Returns false after showing a message for a wrong model, an unknown node or any

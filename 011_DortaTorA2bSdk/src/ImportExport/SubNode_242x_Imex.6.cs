@@ -4,7 +4,6 @@ using System.Xml;
 using System.Globalization;
 
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.Boards;
 using DortaTor.A2bSdk.Api;
 
 namespace DortaTor.A2bSdk.ImportExport

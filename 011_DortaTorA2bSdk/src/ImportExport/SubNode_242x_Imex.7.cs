@@ -3,8 +3,6 @@ using System.Xml;
 using System.Collections.Generic;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.BusMaster;
-using DortaTor.A2bSdk.SchematicCaptureTool;
 
 namespace DortaTor.A2bSdk.ImportExport
 {

@@ -9,7 +9,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// Maps sub-node register and policy values into both a structured view and a flat string table
     /// for export.
     /// </summary>
-    public class SubNode_242x_Imex
+    public partial class SubNode_242x_Imex
     {
         /// <summary>
         /// Fills gView and ExportNodeParam from nNode for one sub-node. Keys are set through the

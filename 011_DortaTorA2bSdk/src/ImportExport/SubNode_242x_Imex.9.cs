@@ -10,7 +10,7 @@ namespace DortaTor.A2bSdk.ImportExport
         /// the only thing that identifies a field, so the reader of this list depends on the exact
         /// order and count. Adding, removing or reordering any Add call shifts every later field.
         /// </summary>
-        public static void FormatSubNodeNCD(ref List<string> data, ref RALDAREN_A2B_SUBNODE_NCD gView)
+        public static void FormatSubNodeNCD(ref List<string> data, ref ADI_A2B_SUBNODE_NCD gView)
         {
             // Formats a value through the "{0}" pattern, so the result is the same text as
             // value.ToString() in the current culture. A null value yields an empty string rather

@@ -1,7 +1,4 @@
 using System;
-using DortaTor.A2bSdk.PublicApi;
-using DortaTor.A2bSdk.PublicApi.Pad;
-using DortaTor.A2bSdk.PublicApi.Vregs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 

@@ -10,7 +10,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// Writes one 243x sub node's settings as a flat list of text lines. Readers of the export
     /// depend on the position of each line, not on a key, so sections are emitted in a fixed order.
     /// </summary>
-    public class SubNode_243x_Imex
+    public partial class SubNode_243x_Imex
     {
 
         /// <summary>

@@ -10,7 +10,6 @@ namespace DortaTor.A2bSdk.ImportExport
 {
     public partial class SubNode_243x_Imex
     {
-        public static string DocName;
 
         /// <summary>
         /// Writes the export in two passes: a stub file holding only the Project root, then

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using DortaTor.A2bSdk.A2bNode;
-using DortaTor.A2bSdk.CrossBar;
 using DortaTor.A2bSdk.Utility;
 
 namespace DortaTor.A2bSdk.ImportExport
@@ -12,7 +11,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// comes from a flat dictionary of strings, keyed by fixed names or by names built from loop
     /// indices.
     /// </summary>
-    public class SubNode_243x_Imex
+    public partial class SubNode_243x_Imex
     {
         /// <summary>
         /// Every key this method reads must be present. A missing key makes the dictionary indexer

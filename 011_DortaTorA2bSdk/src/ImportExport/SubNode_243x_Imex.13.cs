@@ -1,5 +1,3 @@
-using DortaTor.A2bSdk.ModelLayer;
-using DortaTor.A2bSdk.ModelLayer.A2BFPGA2.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Serilog;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public class SubNode_243x_Imex
+    public partial class SubNode_243x_Imex
     {
         /// <summary>
         /// Replaces whatever dictionary the caller passed in with a fresh one, so entries added

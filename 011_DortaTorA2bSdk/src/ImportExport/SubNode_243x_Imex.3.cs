@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Plugin;
 using DortaTor.A2bSdk.Utility;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.RegModel;
@@ -1304,7 +1303,7 @@ namespace DortaTor.A2bSdk.ImportExport
             {
                 // Entries are appended, but the lines below reach them by contCount. Those indices
                 // match the settings only when nConnectedTo starts empty on entry.
-                nNode.nConnectedTo.Add(new ADI_A2B_CONNECTED_DEVICE(new PeriProp()));
+                nNode.nConnectedTo.Add(new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp()));
                 
                 nNode.nConnectedTo[contCount].Prop.PrmInterfaceInUse = 0;
                 // Peripheral keys are built from the loop index, for example "nd2PeripheralName"

@@ -840,7 +840,7 @@ namespace DortaTor.A2bSdk.ImportExport
 			// adds nothing.
 			for (int i = 0; i < nNode.nConnectedToCount; i++)
 			{
-				ADI_A2B_CONNECTED_DEVICE nConnectedToDevice = new ADI_A2B_CONNECTED_DEVICE(new PeriProp());
+				RALDAREN_A2B_CONNECTED_DEVICE nConnectedToDevice = new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp());
 				nNode.nConnectedTo.Add(nConnectedToDevice);
 				// Only "enable" sets the flag to 1, and any other text gives 0.
 				if (ExportNodeParam["pip" + i.ToString() + "programenable"] == "enable") { nNode.nConnectedTo[i].Prop.PrmInterfaceInUse = 1; } else { nNode.nConnectedTo[i].Prop.PrmInterfaceInUse = 0; }

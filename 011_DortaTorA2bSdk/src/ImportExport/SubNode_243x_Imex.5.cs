@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using Newtonsoft.Json;
-using DortaTor.A2bSdk.SigmaDSP;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.A2bSdk.Attributes;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.A2bNode;
 
@@ -13,11 +11,6 @@ namespace DortaTor.A2bSdk.ImportExport
 {
     public partial class SubNode_243x_Imex
     {
-        /// <summary>
-        /// Collects error text from the read and write steps; cleared before reading and checked
-        /// after each step, so a non-empty value aborts the import.
-        /// </summary>
-        public static String exceptions;
         /// <summary>
         /// Returns false on any rejected file, collected error or exception; errors are shown to
         /// the user instead of thrown.

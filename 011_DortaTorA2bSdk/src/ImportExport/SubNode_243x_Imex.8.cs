@@ -7,13 +7,8 @@ using System.Xml;
 namespace DortaTor.A2bSdk.ImportExport
 {
 
-    public class SubNode_243x_Imex
+    public partial class SubNode_243x_Imex
     {
-        /// <summary>
-        /// Shared across all calls and never cleared here, so a message from an earlier import
-        /// remains until something else resets it.
-        /// </summary>
-        public static string exceptions;
 
         /// <summary>
         /// Flattens the node's entries into ExportNodeParam, overwriting any existing key with the

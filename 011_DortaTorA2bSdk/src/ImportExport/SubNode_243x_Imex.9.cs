@@ -10,7 +10,7 @@ using System.Text;
 namespace DortaTor.A2bSdk.ImportExport
 {
     /// <summary>Helps in the extraction of configuration parameters from Nodes generated with 8xx and 9xx master firmware</summary>
-    public class SubNode_243x_Imex
+    public partial class SubNode_243x_Imex
     {
         /// <summary> To retrieve A2B HDL configuration information from an 8xx or 9xx master</summary>
         /// <remarks> To retrieve A2B HDL configuration information from an 8xx or 9xx master and update the 'gView' variable </remarks>

@@ -782,7 +782,7 @@ namespace DortaTor.A2bSdk.ImportExport
 			// address comes from "0792_02", so the table needs one key set per counted device.
 			for (int i = 0; i < nNode.nConnectedToCount; i++)
 			{
-				ADI_A2B_CONNECTED_DEVICE item = new ADI_A2B_CONNECTED_DEVICE(new PeriProp());
+				RALDAREN_A2B_CONNECTED_DEVICE item = new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp());
 				// Entries are appended, and the code then indexes them from 0. This holds only
 				// while nConnectedTo starts empty.
 				nNode.nConnectedTo.Add(item);

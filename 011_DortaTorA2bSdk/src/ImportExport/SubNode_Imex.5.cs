@@ -3,8 +3,6 @@ using System.IO;
 using DortaTor.A2bSdk.A2bNode;
 using System.Collections.Generic;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.PeriModel;
-using DortaTor.A2bSdk.Utils;
 using DortaTor.A2bSdk.RegModel;
 using System.Xml.Linq;
 using Serilog;
@@ -15,7 +13,7 @@ namespace DortaTor.A2bSdk.ImportExport
     /// Static helper with no state of its own; everything it produces goes into the structures the
     /// caller passes in.
     /// </summary>
-    public class SubNode_Imex
+    public partial class SubNode_Imex
     {
         /// <summary>
         /// Copies the register and policy model of one sub node into gView and records a readable

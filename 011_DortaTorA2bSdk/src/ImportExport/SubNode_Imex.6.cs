@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public class SubNode_Imex
+    public partial class SubNode_Imex
     {
         /// <summary>
         /// Appends one sub-node's settings to data as a fixed sequence of lines, and the position

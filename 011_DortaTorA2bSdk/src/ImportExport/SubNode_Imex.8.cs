@@ -5,7 +5,7 @@ using oQrAHb2wOTTNbhmIyS;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public class SubNode_Imex
+    public partial class SubNode_Imex
     {
         /// <summary>
         /// Appends one node-configuration element under root and fills it from ExportNodeParam.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace DortaTor.A2bSdk.ImportExport
 {
-    public class SubNode_Imex
+    public partial class SubNode_Imex
     {
         public static string DocName;
         public static string exceptions;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Logging;
 using DortaTor.A2bSdk.RegModel;
 using DortaTor.A2bSdk.Utility;
 

@@ -1,5 +1,4 @@
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.AppLogger;
 namespace DortaTor.A2bSdk.PlatformComm
 {
 	public class PalComm

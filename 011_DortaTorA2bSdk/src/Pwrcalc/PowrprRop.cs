@@ -1,7 +1,5 @@
 using DortaTor.A2bSdk.A2BChain;
-using DortaTor.A2bSdk.A2BChain.A2BMaster;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.AppLogger;
 using DortaTor.A2bSdk.BWcalc;
 using System.Collections.Generic;
 using static DortaTor.A2bSdk.A2BChain.A2bChain;

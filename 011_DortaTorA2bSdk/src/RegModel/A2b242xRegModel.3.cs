@@ -5,10 +5,6 @@ namespace DortaTor.A2bSdk.RegModel
 {
     public partial class A2b242xRegModel
     {
-        public aA2BRegDB[] RegDB;
-
-        public uint MaxTabsMaster;
-        public uint MaxTabsSlave;
 
         //Member functions
         public A2b242xRegModel()

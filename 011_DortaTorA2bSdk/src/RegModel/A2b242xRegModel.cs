@@ -2,7 +2,6 @@ using System;
 
 namespace DortaTor.A2bSdk.RegModel
 {
-    [Serializable]
     public partial class A2b242xRegModel
     {
         public aA2BRegDB[] RegDB;

@@ -2,12 +2,8 @@ using System;
 
 namespace DortaTor.A2bSdk.RegModel
 {
-    [Serializable]
     public partial class A2b243xRegModel
     {
-		public aA2BRegDB[] RegDB;
-		public UInt32 MaxTabsMaster;
-		public UInt32 MaxTabsSlave;
 
 		public A2b243xRegModel()
 		{

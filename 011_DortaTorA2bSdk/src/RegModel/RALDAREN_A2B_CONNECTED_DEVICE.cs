@@ -24,7 +24,7 @@ namespace DortaTor.A2bSdk.RegModel
         /*
          * @brief    The Connected device type from RALDAREN_A2B_DEVICE_TYPE enum. Or generic
          */
-        public RALDAREN_A2B_DEVICE_TYPE eDeviceType;
+        public ADI_A2B_DEVICE_TYPE eDeviceType;
 
         /* 
          * @brief  Flags indicating whether Tx0 Pin is in use or not
@@ -99,7 +99,7 @@ namespace DortaTor.A2bSdk.RegModel
             // The defaults are a generic device of unknown audio type with no pins or channels in
             // use and the connection inactive.
             eDeviceID = RALDAREN_A2B_DEVICE_ID.GENERIC;
-            eDeviceType = RALDAREN_A2B_DEVICE_TYPE.A2B_AUDIO_UNKNOWN;
+            eDeviceType = ADI_A2B_DEVICE_TYPE.A2B_AUDIO_UNKNOWN;
 
             // Pin-in-use flags are bytes, with 0 meaning unused.
             bTx0PinInUse = 0;

@@ -7,7 +7,7 @@ namespace DortaTor.A2bSdk.RegModel
     /// Maps numeric register addresses of the transceiver to register names. Lookups are exact: an
     /// address that is not a key here is reported as "NOT_FOUND", never as the nearest register.
     /// </summary>
-    public class RALDAREN_A2B_CPREG_NAME_ADDRESS
+    public class ADI_A2B_CPREG_NAME_ADDRESS
     {
 		/// <summary>
 		/// Keys must stay unique. The collection initializer calls Add, so a repeated address makes

@@ -8,11 +8,11 @@ namespace DortaTor.A2bSdk.RegModel
     /// Configuration of the main node. Unlike the subnode, it has no auto-config, peripheral list
     /// or cable length.
     /// </summary>
-    public class RALDAREN_A2B_MAINNODE_NCD
+    public class ADI_A2B_MAINNODE_NCD
     {
         public UInt16 nNodeID;
         public UInt16 nSrcNodeID;
-        public RALDAREN_A2B_PART_NUM_TYPE ePartNum;
+        public ADI_A2B_PART_NUM_TYPE ePartNum;
         public string NodeName;
         public UInt16 bLocalPowered;
         public UInt16 nHighPwrSwitchCfg;
@@ -26,7 +26,7 @@ namespace DortaTor.A2bSdk.RegModel
         public A2B_MAINNODE_GPIOD_SETTINGS sGPIODSettings;
         public A2B_AD242x_CLKOUT_CONFIG sClkOutSettings;
         public A2B_MAINNODE_REGISTER_SETTINGS sRegSettings;
-        public RALDAREN_A2B_STREAM_SETTINGS sStreamSettings;
+        public ADI_A2B_STREAM_SETTINGS sStreamSettings;
         public A2B_SPI_SETTINGS oSpiSettings;
         public List<byte> anTxXbarSettings;
         public List<byte> anRxXbarSettings;
@@ -38,7 +38,7 @@ namespace DortaTor.A2bSdk.RegModel
         /// Only the crossbar lists and the pin assignment are created here. Settings objects stay
         /// null until a loader fills them.
         /// </summary>
-        public RALDAREN_A2B_MAINNODE_NCD()
+        public ADI_A2B_MAINNODE_NCD()
         {
             anTxXbarSettings = new List<byte>();
             anRxXbarSettings = new List<byte>();

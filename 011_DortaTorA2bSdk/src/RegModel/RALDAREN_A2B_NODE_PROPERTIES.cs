@@ -6,7 +6,7 @@ namespace DortaTor.A2bSdk.RegModel
     /// Full register image of one node, plus the I2C addresses used to reach it. Every register
     /// block is created in the constructor, so no block field is null on a new instance.
     /// </summary>
-    public class RALDAREN_A2B_NODE_PROPERTIES
+    public class ADI_A2B_NODE_PROPERTIES
     {
         public UInt16 nMainNodeI2CAddress;
         public UInt16 nBusI2CAddress;
@@ -33,7 +33,7 @@ namespace DortaTor.A2bSdk.RegModel
         public RALDAREN_A2B_PWM_REGISTERS nPwmRegister;
         public RALDAREN_A2B_MISC_REGISTERS nMiscRegister;
 
-        public RALDAREN_A2B_NODE_PROPERTIES()
+        public ADI_A2B_NODE_PROPERTIES()
         {
             /*
              *  Initialize all variables to default value

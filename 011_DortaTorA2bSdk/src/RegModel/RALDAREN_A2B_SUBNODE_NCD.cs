@@ -8,11 +8,11 @@ namespace DortaTor.A2bSdk.RegModel
     /// Configuration of one subordinate node. Only the two crossbar lists and the pin assignment
     /// are created here; all other reference fields stay null until assigned.
     /// </summary>
-    public class RALDAREN_A2B_SUBNODE_NCD
+    public class ADI_A2B_SUBNODE_NCD
     {
         public UInt16 nNodeID;
         public UInt16 nSrcNodeID;
-        public RALDAREN_A2B_PART_NUM_TYPE ePartNum;
+        public ADI_A2B_PART_NUM_TYPE ePartNum;
         public string NodeName;
         public UInt16 bEnableAutoConfig;
         public bool bManualSlotConfig;
@@ -35,7 +35,7 @@ namespace DortaTor.A2bSdk.RegModel
         public byte nNumPeriDevice;
         public A2B_PERIPHERAL_DEVICE_CONFIG[] apPeriConfig;
         public float nAsideCableLen;
-        public RALDAREN_A2B_STREAM_SETTINGS sStreamSettings;
+        public ADI_A2B_STREAM_SETTINGS sStreamSettings;
         public A2B_SPI_SETTINGS oSpiSettings;
         public List<byte> anTxXbarSettings;
         public List<byte> anRxXbarSettings;
@@ -43,7 +43,7 @@ namespace DortaTor.A2bSdk.RegModel
         public A2B_PWM_SETTINGS oPwmSettings;
         public A2B_PIN_ASSIGN_CONFIG oPinAssignSettings;
 
-        public RALDAREN_A2B_SUBNODE_NCD()
+        public ADI_A2B_SUBNODE_NCD()
         {
             anTxXbarSettings = new List<byte>();
             anRxXbarSettings = new List<byte>();

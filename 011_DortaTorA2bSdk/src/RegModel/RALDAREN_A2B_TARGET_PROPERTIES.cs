@@ -9,7 +9,7 @@ namespace DortaTor.A2bSdk.RegModel
     /// Settings and results for one target: network policy, monitoring status, connected devices
     /// and programming options.
     /// </summary>
-    public class RALDAREN_A2B_TARGET_PROPERTIES
+    public class ADI_A2B_TARGET_PROPERTIES
     {
         /// <summary>
         /// A2b network policy
@@ -65,7 +65,7 @@ namespace DortaTor.A2bSdk.RegModel
         /// <summary>
         /// constructor of the target properties
         /// </summary>
-        public RALDAREN_A2B_TARGET_PROPERTIES()
+        public ADI_A2B_TARGET_PROPERTIES()
         {
             NwPolicy = new A2bNwPolicy();
             NwMonitorStat = new NwMonitoringStatus();

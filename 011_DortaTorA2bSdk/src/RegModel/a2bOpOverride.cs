@@ -1,4 +1,4 @@
-using DortaTor.A2bSdk.Utility.ROMGenerate;
+using static DortaTor.A2bSdk.Utility.ROMGenerate;
 
 namespace DortaTor.A2bSdk.RegModel
 {

@@ -13,7 +13,7 @@ using DortaTor.A2bSdk.AccessMgmt;
 using DortaTor.A2bSdk.Utility;
 using DortaTor.A2bSdk.ImportExport;
 using DortaTor.A2bSdk.A2BChain;
-using DortaTor.A2bSdk.Utility.ROMGenerate;
+using static DortaTor.A2bSdk.Utility.ROMGenerate;
 
 namespace DortaTor.A2bSdk.StackMgmt
 {

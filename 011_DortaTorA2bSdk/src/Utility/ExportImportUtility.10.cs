@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
-using DortaTor.A2bSdk.A2bBus;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.RegModel;
-using DortaTor.A2bSdk.SdkException;
-using DortaTor.A2bSdk.SDKPersistance;
 
 namespace DortaTor.A2bSdk.Utility
 {

@@ -8,7 +8,7 @@ namespace DortaTor.A2bSdk.Utility
     /// xmlDoc and appended under the given root, so root must belong to that same document or
     /// AppendChild throws.
     /// </summary>
-    public static class ExportImportUtility
+    public static partial class ExportImportUtility
     {
         /// <summary>
         /// Each key read from ExportNodeParam must be present; a missing key throws

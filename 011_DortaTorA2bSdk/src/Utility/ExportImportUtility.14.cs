@@ -1,5 +1,4 @@
 using DortaTor.A2bSdk.A2bNode;
-using DortaTor.A2bSdk.DataModel;
 using DortaTor.A2bSdk.RegModel;
 using System.Collections.Generic;
 using System.Globalization;

@@ -8,7 +8,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.RegModel;
-using DortaTor.A2bSdk.Exceptions;
 using DortaTor.A2bSdk.Api;
 
 

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Linq;
 
-using DortaTor.A2bSdk.Exceptions;
 
 using DortaTor.A2bSdk.Api;
 

@@ -1,5 +1,4 @@
 using DortaTor.A2bSdk.A2bNode;
-using DortaTor.A2bSdk.Common;
 using DortaTor.A2bSdk.RegModel;
 using Newtonsoft.Json;
 using System;
@@ -21,7 +20,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="PinIOMappingIndex">Pin Index as per LST file (0 to 944)</param>
         /// <param name="eGpioMap">IO Mapper</param>
         /// <param name="nNode"> RALDAREN_A2B_NODE </param>
-        public static string GetPinFunc(A2B_PIN_ASSIGN_CONFIG oPinConfig, int PinIOMappingIndex, A2B_PIN_IO_MAPPING eGpioMap, RALDAREN_A2B_NODE nNode)
+        public static string GetPinFunc(A2B_PIN_ASSIGN_CONFIG oPinConfig, int PinIOMappingIndex, A2B_PIN_IO_MAPPING eGpioMap, ADI_A2B_NODE nNode)
         {
             string strPinFunc = A2bSdk.Common.Constants.strBlank;
             FieldInfo[] fields = oPinConfig.GetType().GetFields();
@@ -62,7 +61,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="Nodename">Nodename</param>
         /// <param name="nNode">RALDAREN A2B Node</param>
 
-        public static void UpdateNodename(ref string Nodename, RALDAREN_A2B_NODE nNode)
+        public static void UpdateNodename(ref string Nodename, ADI_A2B_NODE nNode)
         {
             // Compares the full node name built from UID and DaisyIndex. If nothing in _list
             // matches, Nodename is left as the caller passed it.
@@ -80,7 +79,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="ExportNodeParam">Node params to which Exported Demeter details needs to be added</param>
         /// <param name="nNode">RALDAREN A2B Node</param>
 
-        public static void AddDemeterExportInDic(ref Dictionary<string, string> ExportNodeParam, RALDAREN_A2B_NODE nNode)
+        public static void AddDemeterExportInDic(ref Dictionary<string, string> ExportNodeParam, ADI_A2B_NODE nNode)
         {
             // Demeter nodes get extra interrupt and SYNC register entries. The keys must not
             // already be in the dictionary, because Dictionary.Add throws on a duplicate key.

@@ -11,7 +11,7 @@ namespace DortaTor.A2bSdk.Utility
        /// <summary>
        ///  populate Func for non SIO 
 		/// </summary>
-        public static void PopulateFuncAssignNonSio(DortaTor.A2bSdk.A2bNode.RALDAREN_A2B_NODE nNode,ref RegModel.A2B_PIN_ASSIGN_CONFIG oPinAssignConfig,string a2bInterface)
+        public static void PopulateFuncAssignNonSio(DortaTor.A2bSdk.A2bNode.ADI_A2B_NODE nNode,ref RegModel.A2B_PIN_ASSIGN_CONFIG oPinAssignConfig,string a2bInterface)
         {
 
 			int spiCfgVal = 0;

@@ -1,13 +1,10 @@
 namespace DortaTor.A2bSdk.Utility
 {
     using DortaTor.A2bSdk.A2bNode;
-    using DortaTor.A2bSdk.Modes;
     using DortaTor.A2bSdk.RegModel;
     using System;
     using System.Reflection;
-    using DortaTor.A2bSdk.CustomExceptions;
-    using DortaTor.A2bSdk.Interface;
-    using DortaTor.A2bSdk.Constants;
+    using static DortaTor.A2bSdk.Constants;
     using Serilog;
 
     /* The ExportImportUtility class provides supplementary functions to easily and with reliability perform

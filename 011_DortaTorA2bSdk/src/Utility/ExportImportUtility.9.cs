@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using DortaTor.A2bSdk.A2bNode;
-using DortaTor.A2bSdk.RegAccess;
 using DortaTor.A2bSdk.RegModel;
 
 
 namespace DortaTor.A2bSdk.Utility
 {
-    public static class ExportImportUtility
+    public static partial class ExportImportUtility
     {
         /// <summary>
         /// Fills oSpiSettings in place and writes display strings into ExportNodeParam. The indexer

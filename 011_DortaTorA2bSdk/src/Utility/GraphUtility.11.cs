@@ -3,7 +3,6 @@ using System.Collections;
 using System.Linq;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Api.StaticInterface;
 
 namespace DortaTor.A2bSdk.Utility
 {

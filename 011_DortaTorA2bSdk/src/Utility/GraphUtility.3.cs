@@ -1,8 +1,5 @@
 using DortaTor.A2bSdk;
-using DortaTor.A2bSdk.wrapper;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.UIKit;
-using DortaTor.A2bSdk.Parser;
 using System;
 using System.Collections;
 using System.Collections.Generic;

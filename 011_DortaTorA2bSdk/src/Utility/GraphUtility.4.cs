@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.A2bNode;
 using System.Linq;
-using DortaTor.A2bSdk.Graph;
 using DortaTor;
 
 namespace DortaTor.A2bSdk.Utility

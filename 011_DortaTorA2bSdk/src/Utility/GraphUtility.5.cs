@@ -1,6 +1,5 @@
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Bus;
 using DortaTor.A2bSdk.BWcalc;
 using Newtonsoft.Json;
 using System;

@@ -12,7 +12,7 @@ namespace DortaTor.A2bSdk.Utility
         /// than one pass with a different field, so the order of the passes does not change the
         /// result. Addresses above 0x009B, and gaps such as 0x0006–0x0008, return zero.
         /// </summary>
-        public static ushort GetRegisterValue(RALDAREN_A2B_NODE_PROPERTIES pProperties, uint RegAddress)
+        public static ushort GetRegisterValue(ADI_A2B_NODE_PROPERTIES pProperties, uint RegAddress)
         {
             // Starts at zero, so any address that no branch matches returns 0 rather than failing.
             // Callers cannot tell an unmapped address from a register whose stored value is 0.

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using DortaTor.A2bSdk.A2bNode;
-using DortaTor.A2bSdk.Rainier;
 using Serilog;
 
 namespace DortaTor.A2bSdk.Utility

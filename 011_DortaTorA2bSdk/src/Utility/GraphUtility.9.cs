@@ -1,7 +1,6 @@
 using System;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.StackMgmt;
-using DortaTor.A2bSdk.Exceptions;
 using Serilog;
 using ADI_A2B_REG_TYPE = System.Int32;
 using Buffer=System.Byte;

@@ -1,4 +1,5 @@
 using DortaTor.A2bSdk.Api;
+using System.Windows.Forms;
 
 namespace DortaTor.A2bSdk.Utility
 {

@@ -7,7 +7,6 @@ using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.A2bSdk.RegModel;
-using DortaTor.A2bSdk.Validation;
 using Serilog;
 
 namespace DortaTor.A2bSdk.Utility
@@ -28,8 +27,8 @@ namespace DortaTor.A2bSdk.Utility
         {
             bool bRet = true;
             uint[] n = new uint[4];
-            RALDAREN_A2B_NODE node = null;
-            RALDAREN_A2B_TARGET_PROPERTIES oTargetObj = null;
+            ADI_A2B_NODE node = null;
+            ADI_A2B_TARGET_PROPERTIES oTargetObj = null;
 
             ValidationDB.ValidationDBInit();
 
@@ -42,7 +41,7 @@ namespace DortaTor.A2bSdk.Utility
                 // Only the first main node found is validated here and in the per-node checks that
                 // follow. The array n holds up to four main node positions.
                 int nMainNodePos = (int)n[0];
-                node = (RALDAREN_A2B_NODE)A2BGraph[nMainNodePos];
+                node = (ADI_A2B_NODE)A2BGraph[nMainNodePos];
             }
             else
             {
@@ -60,7 +59,7 @@ namespace DortaTor.A2bSdk.Utility
             {
                 // Calculate the sub nodeid.
                 ushort calcSubNodeID = (ushort)(node.nID + j);
-                RALDAREN_A2B_NODE subnode = GraphUtility.raldaren_a2bGetNode(A2BGraph, RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_SUBNODE, calcSubNodeID);
+                ADI_A2B_NODE subnode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, calcSubNodeID);
                 subnode.validationRes.Clear();
             }
 
@@ -98,7 +97,7 @@ namespace DortaTor.A2bSdk.Utility
                 for (int i = 1; i < node.nNumSubNodesContdToMainNode; ++i)
                 {
                     ushort subNodeId = (ushort)(node.nID + i);
-                    RALDAREN_A2B_NODE subNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_SUBNODE, subNodeId);
+                    ADI_A2B_NODE subNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
 
                     if (subNode.oProperties.nIDRegister.nREG_A2B_VERSION != 0x02
                         && oTargetObj.NwPolicy.bEnXtalkFix && GraphUtility.HasBaliusSeriesInNetwork(A2BGraph))
@@ -126,7 +125,7 @@ namespace DortaTor.A2bSdk.Utility
                 for (int i = 0; i < node.nNumSubNodesContdToMainNode; ++i)
                 {
                     ushort subNodeId = (ushort)(node.nID + i);
-                    RALDAREN_A2B_NODE subNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_SUBNODE, subNodeId);
+                    ADI_A2B_NODE subNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
                     CheckStreamValidatyForNode(subNode, subNodeId);
                 }
             }
@@ -151,7 +150,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="A2BGraph">Network graph.</param>
         /// <param name="sdkEvents">SDK Events.</param>
         /// <returns>Returns if the is in compliance or not.</returns>
-        public static bool CheckI2SRestrictions(RALDAREN_A2B_NODE pMainNode, ArrayList A2BGraph, A2bSdkEvents sdkEvents)
+        public static bool CheckI2SRestrictions(ADI_A2B_NODE pMainNode, ArrayList A2BGraph, A2bSdkEvents sdkEvents)
         {
             int nI2SWlength = 0;
             int nI2SRate = 0;
@@ -164,7 +163,7 @@ namespace DortaTor.A2bSdk.Utility
             for (int i = 0; i < pMainNode.nNumSubNodesContdToMainNode; i++)
             {
                 ushort usSubNodeID = ((ushort)(pMainNode.nID + (ushort)i));
-                RALDAREN_A2B_NODE pNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_SUBNODE, usSubNodeID);
+                ADI_A2B_NODE pNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, usSubNodeID);
                 // Only the low three bits of I2SRATE are used here. A value of 7 is always
                 // rejected.
                 nI2SWlength = pNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SRATE & 0x07;
@@ -235,7 +234,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="pMainNode">Main Node.</param>
         /// <param name="A2BGraph">Network graph.</param>
         /// <param name="sdkEvents">SDK Events.</param>
-        public static void CheckForDT(RALDAREN_A2B_NODE pMainNode, ArrayList A2BGraph, A2bSdkEvents sdkEvents)
+        public static void CheckForDT(ADI_A2B_NODE pMainNode, ArrayList A2BGraph, A2bSdkEvents sdkEvents)
         {
             // Every rule key is this dictionary value followed by a two-digit suffix. The lookup
             // throws if ValidationDBInit has not loaded "R000".
@@ -243,11 +242,11 @@ namespace DortaTor.A2bSdk.Utility
             for (int i = 0; i < pMainNode.nNumSubNodesContdToMainNode; ++i)
             {
                 ushort subNodeId = (ushort)(pMainNode.nID + i);
-                RALDAREN_A2B_NODE subNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_SUBNODE, subNodeId);
+                ADI_A2B_NODE subNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
 
                 // Only SPI peripherals that have a programming file and are programmed during
                 // discovery trigger the data tunnel rules.
-                if (subNode.nConnectedTo.Any(x => (x.Prop.PeriDevInterface == RALDAREN_A2B_PERI_DEVICE_INTERFACE.SPI) && (x.Prop.ProgrammingFile != "") && (x.Prop.ProgDuringDiscovery == true)))
+                if (subNode.nConnectedTo.Any(x => (x.Prop.PeriDevInterface == ADI_A2B_PERI_DEVICE_INTERFACE.SPI) && (x.Prop.ProgrammingFile != "") && (x.Prop.ProgDuringDiscovery == true)))
                 {
                     // Datatunnel enable in both CFG register and SPI must be enabled if aPeripheral is detected on a sub node for a defice having SPI interface type (R062).
                     nodevalidationRes objRes = new nodevalidationRes();
@@ -332,9 +331,9 @@ namespace DortaTor.A2bSdk.Utility
         {
             byte nNumOfMainNodes = 0;
             uint[] n = new uint[4];
-            RALDAREN_A2B_NODE node = null;
-            RALDAREN_A2B_NODE subnode;
-            RALDAREN_A2B_TARGET_PROPERTIES oTargetObj = null;
+            ADI_A2B_NODE node = null;
+            ADI_A2B_NODE subnode;
+            ADI_A2B_TARGET_PROPERTIES oTargetObj = null;
 
             nNumOfMainNodes = (byte)SharedGraphUtility.getAlltheMainNodes(A2BGraph, ref n);
             oTargetObj = GraphUtility.getTargetPropertiesObj(A2BGraph);
@@ -342,7 +341,7 @@ namespace DortaTor.A2bSdk.Utility
             for (int i = 0; i < nNumOfMainNodes; ++i)
             {
                 uint nMainNodePos = n[i];
-                node = (RALDAREN_A2B_NODE)A2BGraph[(int)nMainNodePos];
+                node = (ADI_A2B_NODE)A2BGraph[(int)nMainNodePos];
 
                 // Enable SP Done Interrupt
                 if ((node.oProperties.nINTRegister.nREG_A2B_INTMSK2 & 0x01) == 0)
@@ -399,7 +398,7 @@ namespace DortaTor.A2bSdk.Utility
                     ushort usSubNodeID = ((ushort)(node.nID + (ushort)j));
                     if (GraphUtility.raldaren_a2b_getSubNodeIndex(A2BGraph, usSubNodeID, out int nSubnodeIndex))
                     {
-                        subnode = (RALDAREN_A2B_NODE)A2BGraph[nSubnodeIndex];
+                        subnode = (ADI_A2B_NODE)A2BGraph[nSubnodeIndex];
 
                         if (oTargetObj.NwPolicy.oLineFaultDbSettings.bEnableLineFaultDiag)
                         {
@@ -462,7 +461,7 @@ namespace DortaTor.A2bSdk.Utility
                         ushort usSubNodeID = ((ushort)(node.nID + (ushort)j));
                         if (GraphUtility.raldaren_a2b_getSubNodeIndex(A2BGraph, usSubNodeID, out int nSubnodeIndex))
                         {
-                            subnode = (RALDAREN_A2B_NODE)A2BGraph[nSubnodeIndex];
+                            subnode = (ADI_A2B_NODE)A2BGraph[nSubnodeIndex];
                             subnode.bCommnSpreadSpectSettings = bSSCInvalid;
 
                             if (bSSCInvalid == false)
@@ -524,8 +523,8 @@ namespace DortaTor.A2bSdk.Utility
         {
             byte nNumOfMainNodes = 0;
             uint[] n = new uint[4];
-            RALDAREN_A2B_NODE node = null;
-            RALDAREN_A2B_NODE subnode = null;
+            ADI_A2B_NODE node = null;
+            ADI_A2B_NODE subnode = null;
 
             nNumOfMainNodes = (byte)SharedGraphUtility.getAlltheMainNodes(A2BGraph, ref n);
             _ = GraphUtility.getTargetPropertiesObj(A2BGraph);
@@ -542,7 +541,7 @@ namespace DortaTor.A2bSdk.Utility
             for (int i = 0; i < nNumOfMainNodes; ++i)
             {
                 uint nMainNodePos = n[i];
-                node = (RALDAREN_A2B_NODE)A2BGraph[(int)nMainNodePos];
+                node = (ADI_A2B_NODE)A2BGraph[(int)nMainNodePos];
 
                 if (A2bSdkInfo.VariantInfo.AsideCableLengthMax.ContainsKey(node.Policy.ePartNum))
                 {
@@ -566,18 +565,18 @@ namespace DortaTor.A2bSdk.Utility
                     ushort usSubNodeID = ((ushort)(node.nID + (ushort)j));
                     if (GraphUtility.raldaren_a2b_getSubNodeIndex(A2BGraph, usSubNodeID, out int nSubnodeIndex))
                     {
-                        subnode = (RALDAREN_A2B_NODE)A2BGraph[nSubnodeIndex];
+                        subnode = (ADI_A2B_NODE)A2BGraph[nSubnodeIndex];
 
                         // An AD241X sub node lowers the per-node limit to 10 m. The lower limit
                         // then also applies to every later sub node and main node in this call.
-                        if (subnode.eGen == RALDAREN_A2B_PRODUCT_GEN.RALDAREN_A2B_AD241X_SERIES)
+                        if (subnode.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD241X_SERIES)
                             fMaxCableLengthPerNode = 10.0F;
 
-                        if (subnode.eGen == RALDAREN_A2B_PRODUCT_GEN.RALDAREN_A2B_AD242X_SERIES) // Chiron
+                        if (subnode.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD242X_SERIES) // Chiron
                         {
                             // This indexes the dictionary directly, so it throws if there is no
                             // AD2428 entry.
-                            fMaxNetworkLenght = (float)A2bSdkInfo.VariantInfo.OverAllNetworkLengthMax[RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428];
+                            fMaxNetworkLenght = (float)A2bSdkInfo.VariantInfo.OverAllNetworkLengthMax[ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428];
                         }
 
                         if (subnode.Policy.nAsideCableLen > fMaxCableLengthPerNode)
@@ -627,7 +626,7 @@ namespace DortaTor.A2bSdk.Utility
             int nNumOfMainNodes = 0;
             bool bRetVal = true;
             uint[] n = new uint[4];
-            RALDAREN_A2B_NODE node = null;
+            ADI_A2B_NODE node = null;
             // This default applies until a part number with an entry in nSubNodeMax replaces it.
             // The replaced value carries over to later main nodes.
             int nMaxSubNodes = 10;
@@ -638,7 +637,7 @@ namespace DortaTor.A2bSdk.Utility
             for (int i = 0; i < nNumOfMainNodes; ++i)
             {
                 uint nMainNodePos = n[i];
-                node = (RALDAREN_A2B_NODE)A2BGraph[(int)nMainNodePos];
+                node = (ADI_A2B_NODE)A2BGraph[(int)nMainNodePos];
 
                 if (A2bSdkInfo.VariantInfo.nSubNodeMax.ContainsKey(node.Policy.ePartNum))
                 {
@@ -670,13 +669,13 @@ namespace DortaTor.A2bSdk.Utility
         /// </summary>
         /// <param name="pNode">Source Node.</param>
         /// <param name="nNodeId">Source Node ID.</param>
-        public static void CheckStreamValidatyForNode(RALDAREN_A2B_NODE pNode, ushort nNodeId)
+        public static void CheckStreamValidatyForNode(ADI_A2B_NODE pNode, ushort nNodeId)
         {
             string txtRuleID = ValidationDB.ruleIDDictionary["R000"];
             string nodeInfo;
 
             // nodeInfo is passed on only to LogMsgs. Sub nodes are labelled by their numeric ID.
-            if (pNode.eType == RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_MAINNODE)
+            if (pNode.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE)
             {
                 nodeInfo = "Main node";
             }
@@ -693,7 +692,7 @@ namespace DortaTor.A2bSdk.Utility
                 objRes.compliance = true;
                 objRes.ruleKey = txtRuleID + "62";
 
-                if (pNode.eGen == RALDAREN_A2B_PRODUCT_GEN.RALDAREN_A2B_AD243X_SERIES)
+                if (pNode.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD243X_SERIES)
                 {
                     // For this series, the 0x70 bits of I2SCFG must be non-zero, or a PDMCTL bit
                     // in 0x05 must be set.
@@ -706,7 +705,7 @@ namespace DortaTor.A2bSdk.Utility
                         }
                     }
                 }
-                else if (pNode.eGen == RALDAREN_A2B_PRODUCT_GEN.RALDAREN_A2B_AD242X_SERIES)
+                else if (pNode.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD242X_SERIES)
                 {
                     // For this series, the same rule uses the 0x30 bits of I2SCFG.
                     if ((pNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG & 0x30) == 0)
@@ -762,7 +761,7 @@ namespace DortaTor.A2bSdk.Utility
                 objRes.compliance = true;
                 objRes.ruleKey = txtRuleID + "64";
 
-                if (pNode.eGen == RALDAREN_A2B_PRODUCT_GEN.RALDAREN_A2B_AD243X_SERIES)
+                if (pNode.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD243X_SERIES)
                 {
                     // For sinks, the 0x07 bits of I2SCFG on this series must be non-zero. PDMCTL
                     // does not affect the result here.
@@ -772,7 +771,7 @@ namespace DortaTor.A2bSdk.Utility
                         objRes.compliance = false;
                     }
                 }
-                else if (pNode.eGen == RALDAREN_A2B_PRODUCT_GEN.RALDAREN_A2B_AD242X_SERIES)
+                else if (pNode.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD242X_SERIES)
                 {
                     if ((pNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG & 0x03) == 0)
                     {
@@ -835,14 +834,14 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="pMainNode">Main Node.</param>
         /// <param name="A2BGraph">Network graph.</param>
         /// <returns>Returns true or false based on the rule adherence.</returns>
-        public static bool CheckConstraintsLCC(RALDAREN_A2B_NODE pMainNode, ArrayList A2BGraph)
+        public static bool CheckConstraintsLCC(ADI_A2B_NODE pMainNode, ArrayList A2BGraph)
         {
             nodevalidationRes objRes = new nodevalidationRes();
             string txtRuleID = ValidationDB.ruleIDDictionary["R000"];
 
             // The limits on sub-node count, UPSLOTS and DNSLOTS apply only when the main node is
             // AD2429.
-            if (pMainNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429) // Main Node = 244X
+            if (pMainNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429) // Main Node = 244X
             {
                 // Subnode limit check
                 objRes.compliance = true;
@@ -896,9 +895,9 @@ namespace DortaTor.A2bSdk.Utility
 
                 if (GraphUtility.raldaren_a2b_getSubNodeIndex(A2BGraph, subNodeId, out int subNodeIndex))
                 {
-                    RALDAREN_A2B_NODE subNode = (RALDAREN_A2B_NODE)A2BGraph[subNodeIndex];
+                    ADI_A2B_NODE subNode = (ADI_A2B_NODE)A2BGraph[subNodeIndex];
 
-                    if (pMainNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429) // Main Of main Node = 244X
+                    if (pMainNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429) // Main Of main Node = 244X
                     {
                         objRes = new nodevalidationRes();
                         // Under an AD2429 main node, a sub node is compliant only if it IsChiron.
@@ -908,15 +907,15 @@ namespace DortaTor.A2bSdk.Utility
                     }
 
                     // For any other main part, an AD2420 sub node is marked non-compliant.
-                    if (pMainNode.Policy.ePartNum != RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429
-                        && pMainNode.Policy.ePartNum != RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428
-                        && pMainNode.Policy.ePartNum != RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328)
+                    if (pMainNode.Policy.ePartNum != ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429
+                        && pMainNode.Policy.ePartNum != ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428
+                        && pMainNode.Policy.ePartNum != ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328)
                     {
                         objRes = new nodevalidationRes();
                         objRes.compliance = true;
                         objRes.ruleKey = txtRuleID + "66";
 
-                        if (subNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2420) // Sub = 2420
+                        if (subNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420) // Sub = 2420
                         {
                             objRes.compliance = false;
                         }
@@ -924,7 +923,7 @@ namespace DortaTor.A2bSdk.Utility
                         subNode.validationRes.Add(objRes);
                     }
 
-                    if (subNode.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2420)
+                    if (subNode.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420)
                     {
                         objRes = new nodevalidationRes();
                         objRes.compliance = true;
@@ -1000,9 +999,9 @@ namespace DortaTor.A2bSdk.Utility
             for (int i = 0; i < A2BGraphNodes.Count; ++i)
             {
                 // Check if all xml files are found or not
-                if (A2BGraphNodes[i] is RALDAREN_A2B_NODE)
+                if (A2BGraphNodes[i] is ADI_A2B_NODE)
                 {
-                    RALDAREN_A2B_NODE pMainNode = (RALDAREN_A2B_NODE)A2BGraphNodes[i];
+                    ADI_A2B_NODE pMainNode = (ADI_A2B_NODE)A2BGraphNodes[i];
                     nodevalidationRes objRes = new nodevalidationRes();
                     objRes.compliance = true;
                     objRes.ruleKey = txtRuleID + "68";
@@ -1043,7 +1042,7 @@ namespace DortaTor.A2bSdk.Utility
                         sMsg = sMsg + "         Address: 0x" + sharedAddresses[0].ToString("X");
                         sMsg += " ";
                         sMsg = sMsg + "\n         Conflicting Node Is: ";
-                        if (pMainNode.eType == RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_MAINNODE)
+                        if (pMainNode.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE)
                         {
                             // "Main Node " is appended only when the high byte of nID is zero.
                             if ((pMainNode.nID & 0xFF00) >> 8 == 0)
@@ -1051,10 +1050,10 @@ namespace DortaTor.A2bSdk.Utility
                                 sMsg = sMsg + "Main Node ";
                             }
                         }
-                        else if (pMainNode.eType == RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_SUBNODE)
+                        else if (pMainNode.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE)
                         {
                             int nTmp = GraphUtility.raldaren_a2b_getMainNodeIndex(A2BGraphNodes, pMainNode.nID);
-                            ushort mainNodeID = ((RALDAREN_A2B_NODE)A2BGraphNodes[nTmp]).nA2BSrcNodeID;
+                            ushort mainNodeID = ((ADI_A2B_NODE)A2BGraphNodes[nTmp]).nA2BSrcNodeID;
 
                             if ((pMainNode.nID & 0xFF00) >> 8 == 0)
                             {

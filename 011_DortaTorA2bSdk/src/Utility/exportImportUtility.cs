@@ -14,7 +14,7 @@ namespace DortaTor.A2bSdk.Utility
     public static partial class ExportImportUtility
     {
         static DataTable dt = null;
-        static RALDAREN_A2B_NODE node;
+        static ADI_A2B_NODE node;
 
         /// <value>
         /// IO mapping table.
@@ -37,7 +37,7 @@ namespace DortaTor.A2bSdk.Utility
             }
         }
 
-        private static void CreateIoMappingTable(RALDAREN_A2B_NODE a)
+        private static void CreateIoMappingTable(ADI_A2B_NODE a)
         {
             //creating a Data table        
             dt = new DataTable("IO_Mapping_Table");
@@ -53,7 +53,7 @@ namespace DortaTor.A2bSdk.Utility
             // AD2430 and AD2438 have nine pins and two mapping columns. Every other part has
             // thirteen pins and three mapping columns. Column positions and ROW_INDEX values
             // differ between the two layouts.
-            if (((a.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2430) || (a.Policy.ePartNum == RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2438)))
+            if (((a.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430) || (a.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)))
             {
                 dt.Columns.Add("COLOR NCSI_RSI", typeof(A2B_PIN_IO_MAPPING));
                 dt.Columns.Add("COLOR NCSI_TSO", typeof(A2B_PIN_IO_MAPPING));
@@ -102,7 +102,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="sName"> The Pin Name whose Mapping value to be determined</param>
         /// <param name="nIndex"> The Column Index to Select the Suitable Mapping Column</param>
         /// <returns>Returns the GPIO Mapping</returns>
-        private static A2B_PIN_IO_MAPPING GetPinMapping(string sName, int nIndex, RALDAREN_A2B_NODE nNode)
+        private static A2B_PIN_IO_MAPPING GetPinMapping(string sName, int nIndex, ADI_A2B_NODE nNode)
         {
             A2B_PIN_IO_MAPPING eMapping = A2B_PIN_IO_MAPPING.NA;
             node = nNode;
@@ -124,7 +124,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="nPinIndex"> The Pin Name whose Mapping value to be determined</param>
         /// <param name="nIndex"> The Column Index to Select the Suitable Mapping Column</param>
         /// <returns>Returns the GPIO Mapping</returns>
-        private static A2B_PIN_IO_MAPPING GetPinMapping(Int32 nPinIndex, int nIndex, RALDAREN_A2B_NODE nNode)
+        private static A2B_PIN_IO_MAPPING GetPinMapping(Int32 nPinIndex, int nIndex, ADI_A2B_NODE nNode)
         {
             A2B_PIN_IO_MAPPING eMapping = A2B_PIN_IO_MAPPING.NA;
             node = nNode;
@@ -146,7 +146,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="columnIndex"> Index of column to be searched.</param>
         /// <param name="eGPIO"> GPIO whose index has to found</param>
         /// <returns></returns>
-        public static int FindRowIndexOfGpio(int columnIndex, A2B_PIN_IO_MAPPING eGPIO, RALDAREN_A2B_NODE nNode)
+        public static int FindRowIndexOfGpio(int columnIndex, A2B_PIN_IO_MAPPING eGPIO, ADI_A2B_NODE nNode)
         {
             node = nNode;
             // Builds a filter such as "COLOR NCSI_RSI=5". The enum is compared as its integer
@@ -168,7 +168,7 @@ namespace DortaTor.A2bSdk.Utility
         /// </summary>
         /// <param name="index">Index of row to be fetched</param>
         /// <returns>Pinname in the given index. NA if index not found.</returns>
-        public static string GetPinNameFromIndex(int index, RALDAREN_A2B_NODE nNode)
+        public static string GetPinNameFromIndex(int index, ADI_A2B_NODE nNode)
         {
             string Filter = "ROW_INDEX = " + index;
             // "NA" is the text returned when no row has the given ROW_INDEX.
@@ -217,7 +217,7 @@ namespace DortaTor.A2bSdk.Utility
         /// </summary>
         /// <param name="oPinCfg"> The variable that stores the GPIO Selection and Gpio Mapping for each GPIO pin</param>
         /// <param name="nIndex"> The Column Index to Select the Suitable Mapping Column</param>
-        private static void SetPinMapping(ref A2B_PIN_ASSIGN_CONFIG oPinCfg, int nIndex, RALDAREN_A2B_NODE nNode)
+        private static void SetPinMapping(ref A2B_PIN_ASSIGN_CONFIG oPinCfg, int nIndex, ADI_A2B_NODE nNode)
         {
             // When the table has not been built, the configuration is left untouched.
             if (dt != null)

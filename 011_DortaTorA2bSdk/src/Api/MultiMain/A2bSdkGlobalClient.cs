@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
-using DortaTor.A2bSdk.A2bUtils;
 using DortaTor.A2bSdk.Utility;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;

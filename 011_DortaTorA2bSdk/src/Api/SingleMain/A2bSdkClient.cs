@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using DortaTor.A2bSdk.A2bCrossbar;
-using DortaTor.A2bSdk.A2bStack;
-using DortaTor.A2bSdk.AudioNw;
 using DortaTor.A2bSdk.Logger;
 using DortaTor.A2bSdk.A2BChain;
 using DortaTor.A2bSdk.Api.MultiMain;

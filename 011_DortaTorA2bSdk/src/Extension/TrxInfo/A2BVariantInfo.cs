@@ -38,12 +38,12 @@ namespace DortaTor.A2bSdk.Extension.TrxInfo
         /// far fewer entries than the others. Reading a missing part with the indexer throws
         /// KeyNotFoundException, so callers that may pass any part should use TryGetValue.
         /// </summary>
-        private Dictionary<RALDAREN_A2B_PART_NUM_TYPE, float> asideCableLengthMax;
-        private Dictionary<RALDAREN_A2B_PART_NUM_TYPE, float> overAllNetworkLengthMax;
-        private Dictionary<RALDAREN_A2B_PART_NUM_TYPE, int> nsubNodeMax;
-        private Dictionary<RALDAREN_A2B_PART_NUM_TYPE, uint> totalSlotLimitMax;
-        private Dictionary<RALDAREN_A2B_PART_NUM_TYPE, uint> upDirectionSlotLimitMax;
-        private Dictionary<RALDAREN_A2B_PART_NUM_TYPE, uint> dnDirectionSlotLimitMax;
+        private Dictionary<ADI_A2B_PART_NUM_TYPE, float> asideCableLengthMax;
+        private Dictionary<ADI_A2B_PART_NUM_TYPE, float> overAllNetworkLengthMax;
+        private Dictionary<ADI_A2B_PART_NUM_TYPE, int> nsubNodeMax;
+        private Dictionary<ADI_A2B_PART_NUM_TYPE, uint> totalSlotLimitMax;
+        private Dictionary<ADI_A2B_PART_NUM_TYPE, uint> upDirectionSlotLimitMax;
+        private Dictionary<ADI_A2B_PART_NUM_TYPE, uint> dnDirectionSlotLimitMax;
 
         /// <summary>
         /// Maps a variant UID name to the UID names listed as compatible with it. A list can
@@ -63,12 +63,12 @@ namespace DortaTor.A2bSdk.Extension.TrxInfo
         public Dictionary<String, bool> AD2438ProdInfo { get => ad2438_prodInfo; set => ad2438_prodInfo = value; }
         public Dictionary<String, bool> AD2430ProdInfo { get => ad2430_prodInfo; set => ad2430_prodInfo = value; }
 
-        public Dictionary<RALDAREN_A2B_PART_NUM_TYPE, float> AsideCableLengthMax { get => asideCableLengthMax; set => asideCableLengthMax = value; }
-        public Dictionary<RALDAREN_A2B_PART_NUM_TYPE, float> OverAllNetworkLengthMax { get => overAllNetworkLengthMax; set => overAllNetworkLengthMax = value; }
-        public Dictionary<RALDAREN_A2B_PART_NUM_TYPE, int> nSubNodeMax { get => nsubNodeMax; set => nsubNodeMax = value; }
-        public Dictionary<RALDAREN_A2B_PART_NUM_TYPE, uint> TotalSlotLimitMax { get => totalSlotLimitMax; set => totalSlotLimitMax = value; }
-        public Dictionary<RALDAREN_A2B_PART_NUM_TYPE, uint> UpDirectionSlotLimitMax { get => upDirectionSlotLimitMax; set => upDirectionSlotLimitMax = value; }
-        public Dictionary<RALDAREN_A2B_PART_NUM_TYPE, uint> DnDirectionSlotLimitMax { get => dnDirectionSlotLimitMax; set => dnDirectionSlotLimitMax = value; }
+        public Dictionary<ADI_A2B_PART_NUM_TYPE, float> AsideCableLengthMax { get => asideCableLengthMax; set => asideCableLengthMax = value; }
+        public Dictionary<ADI_A2B_PART_NUM_TYPE, float> OverAllNetworkLengthMax { get => overAllNetworkLengthMax; set => overAllNetworkLengthMax = value; }
+        public Dictionary<ADI_A2B_PART_NUM_TYPE, int> nSubNodeMax { get => nsubNodeMax; set => nsubNodeMax = value; }
+        public Dictionary<ADI_A2B_PART_NUM_TYPE, uint> TotalSlotLimitMax { get => totalSlotLimitMax; set => totalSlotLimitMax = value; }
+        public Dictionary<ADI_A2B_PART_NUM_TYPE, uint> UpDirectionSlotLimitMax { get => upDirectionSlotLimitMax; set => upDirectionSlotLimitMax = value; }
+        public Dictionary<ADI_A2B_PART_NUM_TYPE, uint> DnDirectionSlotLimitMax { get => dnDirectionSlotLimitMax; set => dnDirectionSlotLimitMax = value; }
 
         public Dictionary<string, List<string>> VariantList { get => variantList; set => variantList = value; }
 
@@ -250,156 +250,156 @@ namespace DortaTor.A2bSdk.Extension.TrxInfo
             // Per-part maximum cable length for one side of a link, next to the whole-network
             // maximum below. Each part's value here is no larger than its network value: AD2429 is
             // 5 against 10, and AD2437 is 30 against 300.
-            AsideCableLengthMax = new Dictionary<RALDAREN_A2B_PART_NUM_TYPE, float>()
+            AsideCableLengthMax = new Dictionary<ADI_A2B_PART_NUM_TYPE, float>()
             {
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2401, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2402, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2403, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2410, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2420, 5  },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2421, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2422, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2423, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2426, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2427, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429, 5 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2431, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2432, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2433, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2435, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2430, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2438, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437, 30 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2327, 15 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2401, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2402, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2403, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420, 5  },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2421, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2422, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2423, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2426, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429, 5 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2432, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437, 30 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2327, 15 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328, 15 },
             };
 
             // Whole-network length limit per part. The values use the same units as
             // AsideCableLengthMax.
-            OverAllNetworkLengthMax = new Dictionary<RALDAREN_A2B_PART_NUM_TYPE, float>()
+            OverAllNetworkLengthMax = new Dictionary<ADI_A2B_PART_NUM_TYPE, float>()
             {
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2401, 40 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2402, 40 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2403, 40 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2410, 40 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2420, 40 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2421, 40 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2422, 40 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2423, 40 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425, 40 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2426, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2427, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429, 10 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2431, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2432, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2433, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2435, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2430, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2438, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437, 300 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2327, 80 },
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2401, 40 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2402, 40 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2403, 40 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410, 40 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420, 40 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2421, 40 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2422, 40 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2423, 40 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425, 40 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2426, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429, 10 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2432, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437, 300 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2327, 80 },
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328, 80 },
             };
 
             // Only nine parts have a subordinate-node limit. Any other part is absent, and the
             // indexer throws for it.
-            nSubNodeMax = new Dictionary<RALDAREN_A2B_PART_NUM_TYPE, int>()
+            nSubNodeMax = new Dictionary<ADI_A2B_PART_NUM_TYPE, int>()
             {
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425, 10 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428, 16 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429, 2  },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2433, 16 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2435, 16 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2430, 2  },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2438, 16 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437, 16 },
-                { RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328, 16  },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425, 10 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, 16 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429, 2  },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, 16 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435, 16 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430, 2  },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438, 16 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437, 16 },
+                { ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328, 16  },
             };
 
             // For most parts the total equals up plus down: 32 + 32 = 64. AD2420 (2 up, 32 down)
             // and AD2429 (4 up, 2 down) still list a total of 64. AD2430 has 7 in all three
             // tables.
-            TotalSlotLimitMax = new Dictionary<RALDAREN_A2B_PART_NUM_TYPE, uint>()
+            TotalSlotLimitMax = new Dictionary<ADI_A2B_PART_NUM_TYPE, uint>()
             {
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2401, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2402, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2403, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2410, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2420, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2421, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2422, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2423, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2426, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2427, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2431, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2432, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2433, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2435, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2430, 7},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2438, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2327, 64},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2401, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2402, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2403, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2421, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2422, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2423, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2426, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2432, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430, 7},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2327, 64},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328, 64},
             };
 
             // Upstream slot limit per part. This table must be read together with
             // TotalSlotLimitMax, because the two do not always add up.
-            UpDirectionSlotLimitMax = new Dictionary<RALDAREN_A2B_PART_NUM_TYPE, uint>()
+            UpDirectionSlotLimitMax = new Dictionary<ADI_A2B_PART_NUM_TYPE, uint>()
             {
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2401, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2402, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2403, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2410, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2420, 2},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2421, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2422, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2423, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2426, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2427, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429, 4},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2431, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2432, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2433, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2435, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2430, 7},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2438, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2327, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2401, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2402, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2403, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420, 2},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2421, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2422, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2423, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2426, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429, 4},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2432, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430, 7},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2327, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328, 32},
             };
 
-            DnDirectionSlotLimitMax = new Dictionary<RALDAREN_A2B_PART_NUM_TYPE, uint>()
+            DnDirectionSlotLimitMax = new Dictionary<ADI_A2B_PART_NUM_TYPE, uint>()
             {
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2401, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2402, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2403, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2410, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2420, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2421, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2422, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2423, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2425, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2426, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2427, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2428, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2429, 2},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2431, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2432, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2433, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2435, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2430, 7},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2438, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2437, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2327, 32},
-                {RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_AD2328, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2401, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2402, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2403, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2421, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2422, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2423, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2426, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429, 2},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2432, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430, 7},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2327, 32},
+                {ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328, 32},
             };
 
             // Keys and members mix _S, _X and _T UID names, so matching must use the exact UID

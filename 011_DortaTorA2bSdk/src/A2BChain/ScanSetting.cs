@@ -1,0 +1,9 @@
+namespace DortaTor.A2bSdk.A2BChain
+{
+    /// <summary>
+    /// Held by A2bChain (written from its use there).
+    /// </summary>
+    internal class ScanSetting
+    {
+    }
+}

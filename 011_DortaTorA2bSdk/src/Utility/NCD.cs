@@ -1,0 +1,9 @@
+namespace DortaTor.A2bSdk.Utility
+{
+    /// <summary>
+    /// Constants of the node configuration data (NCD) files.
+    /// </summary>
+    public static class NCD
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace DortaTor.A2bSdk.Utility
+{
+    /// <summary>
+    /// XML tag names of the node configuration files.
+    /// </summary>
+    public static class XmlTags
+    {
+    }
+}
