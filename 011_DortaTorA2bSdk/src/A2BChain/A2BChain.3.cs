@@ -28,33 +28,33 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <param name="bMonitorThread">selects the message caption</param>
         void ProcessPostDiscFailures(bool bMonitorThread)
         {
-            if (StackSrvc().NwMonitorStat.PostDiscIssueFound && A2bBusSetting().bEnableLineFaultDiag)
+            if (TargetData.NwMonitorStat.PostDiscIssueFound && LineFaultDbSettings.bEnableLineFaultDiag)
             {
                 string mesgcaption = bMonitorThread ? Properties.strings.StringN : Properties.strings.StringDiag_EN;
                 // The message depends on the failure type. None gives a general fault message,
                 // which includes the reporting node and interrupt type when the fault was traced
                 // to a node. BusDrop gives a bus-drop message. Any other type shows nothing.
-                if (StackSrvc().NwMonitorStat.PostDiscFailureType == A2bPostDiscFailureType.None)
+                if (TargetData.NwMonitorStat.PostDiscFailureType == A2bPostDiscFailureType.None)
                 {
-                    if (!StackSrvc().NwMonitorStat.PostDiscIssueLocalized)
+                    if (!TargetData.NwMonitorStat.PostDiscIssueLocalized)
                     {
                         // post discovery fault without no issue reported node
-                        MessageBox.Show(Properties.strings.PostDiscFltGenMesg, mesgcaption, m_A2BSdkEvents);
+                        MessageBox.Show(Properties.strings.PostDiscFltGenMesg, mesgcaption, GraphEvents);
                     }
                     else
                     {
                         // Post Discovery Fault with issue reported
-                        string nodetxt = StackSrvc().NwMonitorStat.IssueReportNode == -1 ? Properties.strings.MasterNode : Properties.strings.SltNode +
-                            StackSrvc().NwMonitorStat.IssueReportNode.ToString();
-                        MessageBox.Show(Properties.strings.PostDiscFltGenMesg + nodetxt + Properties.strings.FaultInterEx + StackSrvc().NwMonitorStat.FaultIntrType.ToString(Consts.FmtDec), mesgcaption, m_A2BSdkEvents);
+                        string nodetxt = TargetData.NwMonitorStat.IssueReportNode == -1 ? Properties.strings.MasterNode : Properties.strings.SltNode +
+                            TargetData.NwMonitorStat.IssueReportNode.ToString();
+                        MessageBox.Show(Properties.strings.PostDiscFltGenMesg + nodetxt + Properties.strings.FaultInterEx + TargetData.NwMonitorStat.FaultIntrType.ToString(Consts.FmtDec), mesgcaption, GraphEvents);
                     }
                 }
-                else if (StackSrvc().NwMonitorStat.PostDiscFailureType == A2bPostDiscFailureType.BusDrop)
+                else if (TargetData.NwMonitorStat.PostDiscFailureType == A2bPostDiscFailureType.BusDrop)
                 {
                     // BUs drop is special case
-                    string nodetxt = StackSrvc().NwMonitorStat.IssueReportNode == -1 ? Properties.strings.MasterNode : Properties.strings.SltNode +
-                    StackSrvc().NwMonitorStat.IssueReportNode.ToString();
-                    MessageBox.Show(Properties.strings.PostDiskFltBusDrop + nodetxt, mesgcaption, m_A2BSdkEvents);
+                    string nodetxt = TargetData.NwMonitorStat.IssueReportNode == -1 ? Properties.strings.MasterNode : Properties.strings.SltNode +
+                    TargetData.NwMonitorStat.IssueReportNode.ToString();
+                    MessageBox.Show(Properties.strings.PostDiskFltBusDrop + nodetxt, mesgcaption, GraphEvents);
                 }
             }
         }
@@ -64,12 +64,12 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         void PerformPostDiscoveryNwMonitor()
         {
-            PauseNwMonitor(false);
-            threadNwMonitor = new BackgroundWorker();
-            threadNwMonitor.DoWork += new DoWorkEventHandler(threadNwMonitor_DoWork);
-            threadNwMonitor.RunWorkerCompleted += new RunWorkerCompletedEventHandler(threadNwMonitor_RunWorkerCompleted);
-            threadNwMonitor.WorkerSupportsCancellation = true;
-            threadNwMonitor.RunWorkerAsync();
+            PauseNetworkMonitoring(false);
+            backgroundWorker = new BackgroundWorker();
+            backgroundWorker.DoWork += new DoWorkEventHandler(threadNwMonitor_DoWork);
+            backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(manualDiscWkr_RunWorkerCompleted);
+            backgroundWorker.WorkerSupportsCancellation = true;
+            backgroundWorker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -77,9 +77,9 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         void TerminateNwMonitor()
         {
-            if (threadNwMonitor != null)
+            if (backgroundWorker != null)
             {
-                threadNwMonitor.CancelAsync();
+                backgroundWorker.CancelAsync();
                 int i = 0;
                 // The wait loop runs at most 7250 iterations of a 1 ms sleep, so the worker gets
                 // roughly 7.25 s or more to exit, since Thread.Sleep(1) often lasts longer than 1
@@ -91,7 +91,7 @@ namespace DortaTor.A2bSdk.A2BChain
                     if (IsBkGrndWorkerExited())
                         break;
                 }
-                threadNwMonitor.Dispose();
+                backgroundWorker.Dispose();
             }
         }
 
@@ -104,26 +104,26 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             // Turning off either diagnostic setting ends the loop at its next check, and the
             // worker then completes without being cancelled.
-            while (A2bBusSetting().bEnableLineFaultDiag && A2bBusSetting().bEnablePostDiscFaultDiag)
+            while (LineFaultDbSettings.bEnableLineFaultDiag && LineFaultDbSettings.bEnablePostDiscFaultDiag)
             {
                 // The worker checks for a cancel only once per pass, so a cancel can wait out up
                 // to the 1 s sleep and one full status update. TerminateNwMonitor allows about
                 // 7.25 s for that.
-                if (threadNwMonitor.CancellationPending)
+                if (backgroundWorker.CancellationPending)
                 {
                     e.Cancel = true;
                     return;
                 }
-                UpdatePostDiscoveryNetworkMonitorStatuses();
+                StackMgr.UpdatePostDiscoveryNetworkMonitorStatuses();
                 ProcessPostDiscFailures(true);
 
                 // The worker stops as soon as a rediscovery is requested or an active fault or bus
                 // drop is confirmed, and a loop without a rediscovery request handles it from
                 // there. Faults are reported before this check, so each one is shown at least
                 // once.
-                if (StackSrvc().NwMonitorStat.ReDiscoveryTriggered ||
-                    m_StackManager.PcApplicationRequisiteData.hasPostDiscoveryActiveFault && StackSrvc().NwMonitorStat.PostDiscIssueFound ||
-                    m_StackManager.PcApplicationRequisiteData.hasBusDrop && StackSrvc().NwMonitorStat.PostDiscIssueFound)
+                if (TargetData.NwMonitorStat.ReDiscoveryTriggered ||
+                    StackMgr.PcApplicationRequisiteData.hasPostDiscoveryActiveFault && TargetData.NwMonitorStat.PostDiscIssueFound ||
+                    StackMgr.PcApplicationRequisiteData.hasBusDrop && TargetData.NwMonitorStat.PostDiscIssueFound)
                     break;
                 // wait for every 1 sec after first tick
                 Thread.Sleep(1000);
@@ -140,15 +140,15 @@ namespace DortaTor.A2bSdk.A2BChain
             int nFailedNode = 0;
             try
             {
-                ChangeAppState(ADI_A2B_SDK_STATE.REDISCOVERY, null, 0);
+                changeSdkStateTo(ADI_A2B_SDK_STATE.REDISCOVERY, null, 0);
                 bTriggerRediscovery = true;
                 // update disc fault window
                 ShowRediscoveryFaultDiagWindow();
                 NwDiscvryStatus nw = new NwDiscvryStatus();
                 // save the state of physical connection
-                nFailedNode = StackSrvc().NwMonitorStat.IssueReportNode;
+                nFailedNode = TargetData.NwMonitorStat.IssueReportNode;
                 // settings allow attempting partial
-                if (A2bBusSetting().CanPerformPartialDiscovery &&
+                if (LineFaultDbSettings.CanPerformPartialDiscovery &&
                     nFailedNode != -1)
                 {
                     bretstatus = PerformPartialRediscovery();
@@ -161,7 +161,7 @@ namespace DortaTor.A2bSdk.A2BChain
             catch (Exception)
             {
                 // received exception
-                MessageBox.Show(Properties.strings.RedisAttEx, Properties.strings.StringN, MessageBoxButtons.OK, MessageBoxIcon.Error, m_A2BSdkEvents);
+                MessageBox.Show(Properties.strings.RedisAttEx, Properties.strings.StringN, MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
             }
             // Diagnostics are enabled again whether the attempt succeeded, failed or threw an
             // exception.
@@ -177,12 +177,12 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             bool bretstatus = false;
             bool bTryAgain = true;
-            int nRetryCnt = A2bBusSetting().nNumAttemptsCritical;
+            int nRetryCnt = LineFaultDbSettings.nNumAttemptsCritical;
             // A setting of -1 means retry without limit. Any other value counts down by one for
             // each rediscovery, so a value of 0 or 1 still lets the loop body run once.
             bool bInfinteMode = nRetryCnt == -1;
             uint attempts = 0;
-            int nIntervalms = A2bBusSetting().RediscoveryInterval;
+            int nIntervalms = LineFaultDbSettings.RediscoveryInterval;
             bool bNwstat = false;
             // number of ticks process to be called
             // in during each iteration.
@@ -192,20 +192,20 @@ namespace DortaTor.A2bSdk.A2BChain
 
             // Partial rediscovery keeps the existing stack header, while full rediscovery sets
             // this flag to true and releases stack resources before every attempt.
-            m_StackManager.NeedsInitialization = false;
+            StackMgr.NeedsInitialization = false;
             do
             {
                 // Discovery runs only when a rediscovery request is pending. Clearing the flags
                 // first means a new fault found during the ticks below has to raise them again.
-                if (StackSrvc().NwMonitorStat.ReDiscoveryTriggered)
+                if (TargetData.NwMonitorStat.ReDiscoveryTriggered)
                 {
-                    StackSrvc().NwMonitorStat.ReDiscoveryTriggered = false;
-                    StackSrvc().NwMonitorStat.PostDiscIssueFound = false;
+                    TargetData.NwMonitorStat.ReDiscoveryTriggered = false;
+                    TargetData.NwMonitorStat.PostDiscIssueFound = false;
                     // same as power on: reset pcapplicationrequistie data 
                     // before rediscovery
-                    m_StackManager.ResetPCApplicationRequisiteData();
+                    StackMgr.ResetPCApplicationRequisiteData();
                     // discover
-                    bTryAgain = DiscoverStack(true);
+                    bTryAgain = performNetworkDiscovery(true);
                     // decrement count
                     nRetryCnt--; attempts++;
                     // allow physical connection to ready itself.
@@ -215,28 +215,28 @@ namespace DortaTor.A2bSdk.A2BChain
                 for (int i = 1; i <= tickcnt; i++)
                 {
                     // call tick
-                    m_StackManager.Tick();
+                    StackMgr.Tick();
                     // sleep
                     Thread.Sleep(tickwait);
                     // after second run 
                     if (i % 2 == 0)
                     {
                         // update post dis statuses
-                        m_StackManager.UpdatePostDiscoveryNetworkMonitorStatuses();
+                        StackMgr.UpdatePostDiscoveryNetworkMonitorStatuses();
                     }
                 }
                 // The ticks above let the stack refresh its monitor data twice, after the 2nd and
                 // 4th tick, before this refresh and the fault report read it.
-                UpdatePostDiscoveryNetworkMonitorStatuses();
+                StackMgr.UpdatePostDiscoveryNetworkMonitorStatuses();
                 ProcessPostDiscFailures(false);
-                PostDiscoveryNetworkProcessing();
+                CheckAndTriggerNWRediscover();
                 // network node count and post disc faults
-                bNwstat = StackSrvc().NwMonitorStat.NumberOfNodesDiscovered == NumberofSubNodes &&
-                            !StackSrvc().NwMonitorStat.PostDiscIssueFound;
-            } while (!bNwstat && (nRetryCnt > 0 | bInfinteMode) && !threadNwMonitor.CancellationPending);// loop while attempts are over or not met discover address         
+                bNwstat = TargetData.NwMonitorStat.NumberOfNodesDiscovered == NumberofSubNodes &&
+                            !TargetData.NwMonitorStat.PostDiscIssueFound;
+            } while (!bNwstat && (nRetryCnt > 0 | bInfinteMode) && !backgroundWorker.CancellationPending);// loop while attempts are over or not met discover address         
 
             // skip next steps if user cancelled the operation
-            if (threadNwMonitor.CancellationPending)
+            if (backgroundWorker.CancellationPending)
             {
                 // Returning early here skips InitAppSettings, the monitor resume and any message,
                 // and the result stays false.
@@ -252,21 +252,21 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 // initialize all transceiver registers
                 // which were messed up before rediscovery
-                IEnumerable<ADI_A2B_NODE> allTxnodes = this.m_a2bNodes.OfType<ADI_A2B_NODE>().Where(x => x.bActive != 0);
+                IEnumerable<ADI_A2B_NODE> allTxnodes = this.Nodes.OfType<ADI_A2B_NODE>().Where(x => x.bActive != 0);
                 // Where() never returns null, so this check always passes. An empty selection
                 // simply does nothing.
                 if (allTxnodes != null)
-                    allTxnodes.ToList()?.ForEach(x => x.SetInitialTransceiverRegisters());
+                    allTxnodes.ToList()?.ForEach(x => x.Initialize());
 
                 // resume monitoring applicable here
                 ResumeNwMonitor();
 
                 // change state to post discovery
-                ChangeAppState(ADI_A2B_SDK_STATE.POST_DISCOVERY, null, 0);
+                changeSdkStateTo(ADI_A2B_SDK_STATE.POST_DISCOVERY, null, 0);
                 bretstatus = true; // successful
                 try
                 {
-                    MessageBox.Show(Properties.strings.RedisSuccAttpt + attempts.ToString() + Properties.strings.RedisSuccAttpts, Properties.strings.StringAppName, MessageBoxButtons.OK, MessageBoxIcon.Information, m_A2BSdkEvents);
+                    MessageBox.Show(Properties.strings.RedisSuccAttpt + attempts.ToString() + Properties.strings.RedisSuccAttpts, Properties.strings.StringAppName, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 }
                 catch
                 {
@@ -276,17 +276,18 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 // ultimately failed in providing physical topology.
                 // read busdrop statuses
-                bool pcictr; List<ushort> busdropnodeids;
-                // The bus-drop node IDs limit teardown to active nodes that dropped off the bus.
-                // Other active nodes keep their transceiver mode.
-                m_StackManager.GetBusDropStatus(out pcictr, out busdropnodeids);
+                bool pcictr; int busdropnode;
+                // The stack reports the dropped node one higher than its sub node index: the
+                // active sub nodes from there on are off the bus and are torn down. Other active
+                // nodes keep their transceiver mode.
+                StackMgr.GetBusDropStatus(out pcictr, out busdropnode);
                 // clean up nodes intialized before attempting to break connectivity
-                IEnumerable<ADI_A2B_NODE> allTxnodes = this.m_a2bNodes.OfType<ADI_A2B_NODE>().Where(x => x.bActive != 0 && busdropnodeids.Contains(x.nID));
+                IEnumerable<ADI_A2B_NODE> allTxnodes = this.Nodes.OfType<ADI_A2B_NODE>().Where(x => x.bActive != 0 && pcictr && x.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE && x.nID >= busdropnode - 1);
                 if (allTxnodes != null)
-                    allTxnodes.ToList()?.ForEach(x => x.DestroyTransceiverOpMode());
+                    allTxnodes.ToList()?.ForEach(x => x.NodeDiscovered());
                 // shut down tick otherwise
-                m_StackManager.a2b_StopAppTick();
-                MessageBox.Show(Properties.strings.RedisFltAtt, Properties.strings.StringN, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, m_A2BSdkEvents);
+                StackMgr.a2b_StopAppTick();
+                MessageBox.Show(Properties.strings.RedisFltAtt, Properties.strings.StringN, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, GraphEvents);
                 bretstatus = false; // No luck
             }
 
@@ -301,44 +302,44 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             bool bretstatus = false;
             bool bTryAgain = true;
-            int nRetryCnt = A2bBusSetting().nNumAttemptsCritical;
+            int nRetryCnt = LineFaultDbSettings.nNumAttemptsCritical;
             bool bInfinteMode = nRetryCnt == -1;
             uint attempts = 0;
-            int nIntervalms = A2bBusSetting().RediscoveryInterval;
+            int nIntervalms = LineFaultDbSettings.RediscoveryInterval;
             bool bNwstat = false;
             // Setting the flag here and again inside the loop means every attempt starts from a
             // freshly initialized header after its resources are released.
-            m_StackManager.NeedsInitialization = true;
+            StackMgr.NeedsInitialization = true;
             NwDiscvryStatus stat_res = new NwDiscvryStatus();
             // stop app tick
-            m_StackManager.a2b_StopAppTick();
+            StackMgr.a2b_StopAppTick();
             do
             {
                 // release any prior mem allocations to network
-                m_StackManager.ReleaseStackResource();
+                StackMgr.ReleaseStackResource();
                 // header needs init
-                m_StackManager.NeedsInitialization = true;
+                StackMgr.NeedsInitialization = true;
                 // rediscover
-                bTryAgain = DiscoverStack(true);
+                bTryAgain = performNetworkDiscovery(true);
                 // decrement count
                 nRetryCnt--; attempts++;
                 // allow physical connection to ready itself.
                 Thread.Sleep(nIntervalms);
-                UpdatePostDiscoveryNetworkMonitorStatuses();
+                StackMgr.UpdatePostDiscoveryNetworkMonitorStatuses();
                 ProcessPostDiscFailures(false);
                 // status. we need this online to emulate post discovery
                 // fault occurs during power on.
                 GetNwDiscvryRes(out stat_res);
-                UpdateDiscoveredResultInGUI(stat_res, false);
+                HandleNodeDiscoveryFailure(stat_res, false);
                 // Unlike partial rediscovery, this checks the failure flag from the fresh
                 // discovery result rather than the monitor's post-discovery flag. It also
                 // refreshes the GUI on every attempt, so a power-on style fault shows up each time
                 // round.
-                bNwstat = StackSrvc().NwMonitorStat.NumberOfNodesDiscovered == NumberofSubNodes && !stat_res.HasAnyFailure;
-            } while (!bNwstat && (nRetryCnt > 0 | bInfinteMode) && !threadNwMonitor.CancellationPending);// loop while attempts are over or did not discover address         
+                bNwstat = TargetData.NwMonitorStat.NumberOfNodesDiscovered == NumberofSubNodes && !stat_res.HasAnyFailure;
+            } while (!bNwstat && (nRetryCnt > 0 | bInfinteMode) && !backgroundWorker.CancellationPending);// loop while attempts are over or did not discover address         
 
             // skip next steps if user cancelled the operation
-            if (threadNwMonitor.CancellationPending)
+            if (backgroundWorker.CancellationPending)
             {
                 // After a cancel the tick stays stopped and the monitor is not resumed.
                 return bretstatus;
@@ -348,11 +349,11 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 ResumeNwMonitor();
                 // change state to post discovery
-                ChangeAppState(ADI_A2B_SDK_STATE.POST_DISCOVERY, null, 0);
+                changeSdkStateTo(ADI_A2B_SDK_STATE.POST_DISCOVERY, null, 0);
                 bretstatus = true; // successful
                 try
                 {
-                    MessageBox.Show(Properties.strings.RedisSuccAttpt + attempts.ToString() + Properties.strings.RedisSuccAttpts, Properties.strings.StringAppName, MessageBoxButtons.OK, MessageBoxIcon.Information, m_A2BSdkEvents);
+                    MessageBox.Show(Properties.strings.RedisSuccAttpt + attempts.ToString() + Properties.strings.RedisSuccAttpts, Properties.strings.StringAppName, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 }
                 catch
                 {
@@ -361,8 +362,8 @@ namespace DortaTor.A2bSdk.A2BChain
             else
             {
                 // shut down tick as well otherwise
-                m_StackManager.a2b_StopAppTick();
-                MessageBox.Show(Properties.strings.RedisFltAtt, Properties.strings.StringN, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, m_A2BSdkEvents);
+                StackMgr.a2b_StopAppTick();
+                MessageBox.Show(Properties.strings.RedisFltAtt, Properties.strings.StringN, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, GraphEvents);
                 bretstatus = false; // No luck
             }
 
@@ -375,17 +376,17 @@ namespace DortaTor.A2bSdk.A2BChain
         void ShowRediscoveryFaultDiagWindow()
         {
             String str_mesg = String.Empty;
-            string s = Properties.strings.SoftRetryMesg1 + A2bBusSetting().nNumAttemptsCritical.ToString() + Properties.strings.SoftRetryMesg2;
+            string s = Properties.strings.SoftRetryMesg1 + LineFaultDbSettings.nNumAttemptsCritical.ToString() + Properties.strings.SoftRetryMesg2;
             // substitute line breaks
             s = s.Replace(Environment.NewLine, "\n");
             // A message appears only for the BusDrop and None failure types. For any other type
             // the string stays empty and nothing is shown.
-            if (StackSrvc().NwMonitorStat.PostDiscFailureType == A2bPostDiscFailureType.BusDrop)
+            if (TargetData.NwMonitorStat.PostDiscFailureType == A2bPostDiscFailureType.BusDrop)
             {
                 str_mesg = Properties.strings.CritErrCaption + s + Properties.strings.SoftRetryMesg3;
-                str_mesg += A2bBusSetting().CanPerformPartialDiscovery ? Properties.strings.SoftRetryMesg4 : Properties.strings.SoftRetryMesg5;
+                str_mesg += LineFaultDbSettings.CanPerformPartialDiscovery ? Properties.strings.SoftRetryMesg4 : Properties.strings.SoftRetryMesg5;
             }
-            else if (StackSrvc().NwMonitorStat.PostDiscFailureType == A2bPostDiscFailureType.None)
+            else if (TargetData.NwMonitorStat.PostDiscFailureType == A2bPostDiscFailureType.None)
             {
                 str_mesg = Properties.strings.CritErrCaption1 + s;
             }
@@ -394,7 +395,7 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 try
                 {
-                    MessageBox.Show(str_mesg, Properties.strings.StringAppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, m_A2BSdkEvents);
+                    MessageBox.Show(str_mesg, Properties.strings.StringAppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, GraphEvents);
                     // This short pause after the message comes before the rediscovery work starts.
                     Thread.Sleep(500);
                 }
@@ -412,7 +413,7 @@ namespace DortaTor.A2bSdk.A2BChain
             int regnodes = 0;
             bool addrack = true;
             A2bTransactMetaInfo metaInfo = new A2bTransactMetaInfo();
-            IEnumerable<ADI_A2B_NODE> allnodes = this.m_a2bNodes.OfType<ADI_A2B_NODE>().ToList();
+            IEnumerable<ADI_A2B_NODE> allnodes = this.Nodes.OfType<ADI_A2B_NODE>().ToList();
             foreach (ADI_A2B_NODE nodeItem in allnodes)
             {
                 A2bSdkPackage packet = new A2bSdkPackage(metaInfo);
@@ -420,10 +421,10 @@ namespace DortaTor.A2bSdk.A2BChain
                 packet.values = new byte[1];
                 if (nodeItem.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MASTER)
                 {
-                    UInt32 writepktack = StackHwAccess().subNodeWritePrep(nodeItem, ref addrack);
+                    UInt32 writepktack = A2bInstanceObj.subNodeWritePrep(nodeItem, ref addrack);
                     byte readval = 0;
                     /* reg write and read */
-                    addrack = StackHwAccess().A2BRead(nodeItem, writepktack, 0x14u, ref readval);
+                    addrack = A2bInstanceObj.A2BRead(nodeItem, writepktack, 0x14u, ref readval);
                     // reset bactive to 0
                     nodeItem.bActive = 0;
                     // A failed register read stops the whole scan, so nodes later in the list stay
@@ -446,10 +447,10 @@ namespace DortaTor.A2bSdk.A2BChain
                 }
                 else if (nodeItem.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE)
                 {
-                    UInt32 writepktack = StackHwAccess().subNodeWritePrep(nodeItem, ref addrack);
+                    UInt32 writepktack = A2bInstanceObj.subNodeWritePrep(nodeItem, ref addrack);
                     byte readval = 0;
                     /* reg write and read */
-                    addrack = StackHwAccess().A2BRead(nodeItem, writepktack, 0x29u, ref readval);
+                    addrack = A2bInstanceObj.A2BRead(nodeItem, writepktack, 0x29u, ref readval);
                     // reset bactive to 0
                     nodeItem.bActive = 0;
                     if (!addrack)
@@ -478,10 +479,10 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         void MarkAllNodesEnRW()
         {
-            if (!m_StackHwAcessManager.IsReady)
+            if (!AccessMgr.IsReady)
             {
                 MessageBox.Show(Properties.strings.CritErrPhyConn, Properties.strings.StringN,
-                    MessageBoxButtons.OK, MessageBoxIcon.Error, m_A2BSdkEvents);
+                    MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
                 return;
             }
             int regnodes = MarkAllNodesActive();
@@ -491,14 +492,14 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 // When any node answered, line fault diagnostics are turned off, which also stops
                 // the monitor worker loop from running.
-                A2bBusSetting().bEnableLineFaultDiag = false;
+                LineFaultDbSettings.bEnableLineFaultDiag = false;
                 MessageBox.Show(Properties.strings.NodesReconnTip, Properties.strings.NodesSpiderResultTitle,
-                   MessageBoxButtons.OK, MessageBoxIcon.Information, m_A2BSdkEvents);
+                   MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
             }
             else
             {
                 MessageBox.Show(Properties.strings.NodesNoReconn, Properties.strings.NodesSpiderResultTitle,
-                    MessageBoxButtons.OK, MessageBoxIcon.Information, m_A2BSdkEvents);
+                    MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
             }
         }
 
@@ -520,8 +521,8 @@ namespace DortaTor.A2bSdk.A2BChain
                 byte nActive_Prod = (byte)(node.oProperties.nIDRegister.nREG_A2B_PRODUCT & 0xFF);
                 byte nVendor = (byte)((node.oProperties.nIDRegister.nREG_A2B_VENDOR & 0xFF00) >> 8);
                 byte nActive_vendor = (byte)(node.oProperties.nIDRegister.nREG_A2B_VENDOR & 0xFF);
-                int nMainIndex = GraphUtility.adi_a2b_getMainNodeIndex(m_a2bNodes, node.nID);
-                UInt16 nA2BSrcNodeID = ((ADI_A2B_NODE)m_a2bNodes[nMainIndex]).nA2BSrcNodeID;
+                int nMainIndex = GraphUtility.adi_a2b_getMainNodeIndex(Nodes, node.nID);
+                UInt16 nA2BSrcNodeID = ((ADI_A2B_NODE)Nodes[nMainIndex]).nA2BSrcNodeID;
                 // debug information
                 if (((node.nID & 0xFF00) >> 8) == 0)
                 {
@@ -545,21 +546,21 @@ namespace DortaTor.A2bSdk.A2BChain
                 {
                     MessageBox.Show(bintxt + Properties.strings.SltNodeVendorIDMismatchMsg1 + nVendor.ToString(Consts.FmtDec) +
                        Properties.strings.SltNodeVendorIDMismatchMsg2 + nActive_vendor.ToString(Consts.FmtDec),
-                        Properties.strings.SltNodeVendorIDMismatchMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error, m_A2BSdkEvents);
+                        Properties.strings.SltNodeVendorIDMismatchMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
                     return;
                 }
                 else if (nProduct != nActive_Prod)
                 {
                     MessageBox.Show(bintxt + Properties.strings.SltNodeProdIDMismatchMsg1 + nProduct.ToString(Consts.FmtDec) +
                         Properties.strings.SltNodeProdIDMismatchMsg2 + nActive_Prod.ToString(Consts.FmtDec),
-                        Properties.strings.SltNodeVendorIDMismatchMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error, m_A2BSdkEvents);
+                        Properties.strings.SltNodeVendorIDMismatchMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
                     return;
                 }
                 else if (nVersion != nActive_ver)
                 {
                     MessageBox.Show(bintxt + Properties.strings.SltNodeRevIDMismatchMsg1 + IntBitVersion.ToString(Consts.FmtDec) + "." + FlBitVersion.ToString(Consts.FmtDec) +
                         Properties.strings.SltNodeRevIDMismatchMsg2 + IntBitVersion_curr.ToString(Consts.FmtDec) + "." + FlBitVersion_curr.ToString(Consts.FmtDec),
-                        Properties.strings.SltNodeVendorIDMismatchMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error, m_A2BSdkEvents);
+                        Properties.strings.SltNodeVendorIDMismatchMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
                     return;
                 }
             }
@@ -568,7 +569,7 @@ namespace DortaTor.A2bSdk.A2BChain
             {            
                bintxt += Properties.strings.SltNodeIDonDup + (node.nID & 0xFF).ToString() + ".";
                mesgcaption += Properties.strings.SltNodeIDonDupTitle;
-               MessageBox.Show(bintxt, mesgcaption, MessageBoxButtons.OK, MessageBoxIcon.Error, m_A2BSdkEvents);
+               MessageBox.Show(bintxt, mesgcaption, MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
             }
         }
         #endregion

@@ -233,13 +233,13 @@ namespace DortaTor.A2bSdk.A2BChain
                 }
 
                 if (issue.IssueReportedNodeId != -2)
-                    MessageBox.Show(errMsg, errCap, MDd3LKOyhh);
+                    MessageBox.Show(errMsg, errCap, GraphEvents);
             }
         }
 
         public ArrayList GetA2BGraphnodes()
         {
-            return U7Q36Kmlph;
+            return Nodes;
         }
 
         /// <summary>
@@ -254,47 +254,47 @@ namespace DortaTor.A2bSdk.A2BChain
                 // Order matters: the sub node links must be current before the stream sync, and
                 // streams are applied before tunnels. Any exception in this block is swallowed, so
                 // later steps can run on a partly updated graph.
-                GraphUtility.UpdateSubNodesConnectedToMainNode(U7Q36Kmlph, false);
-                GraphUtility.StreamGraphSync(ref JsF3WDB414, ref U7Q36Kmlph, ref sFg3JxlGsc);
-                GraphUtility.GraphUpdateFromStreamInfo(ref JsF3WDB414, ref U7Q36Kmlph, true);
-                GraphUtility.GraphUpdateFromTunnelInfo(ref sFg3JxlGsc, ref U7Q36Kmlph, !GraphUtility.CheckIfNetworkHasAD241x(U7Q36Kmlph) && bAutoSlotCalc);
+                GraphUtility.UpdateSubNodesConnectedToMainNode(Nodes, false);
+                GraphUtility.StreamGraphSync(ref STREAMS_2_ADSP, ref Nodes, ref TUNNELS_2_ADSP);
+                GraphUtility.GraphUpdateFromStreamInfo(ref STREAMS_2_ADSP, ref Nodes, true);
+                GraphUtility.GraphUpdateFromTunnelInfo(ref TUNNELS_2_ADSP, ref Nodes, !GraphUtility.CheckIfNetworkHasAD241x(Nodes) && bAutoSlotCalc);
             }
             catch (Exception) { }
             // Automatic slot calculation runs only when no AD241x part is present and auto slot
             // calculation is on. The same condition gates the tunnel update above.
-            if (!GraphUtility.CheckIfNetworkHasAD241x(U7Q36Kmlph) && bAutoSlotCalc)
+            if (!GraphUtility.CheckIfNetworkHasAD241x(Nodes) && bAutoSlotCalc)
             {
-                GraphUtility.AutoSlotCalcFromStream(U7Q36Kmlph, sFg3JxlGsc, Afn3juvbxv, MDd3LKOyhh, true);
+                GraphUtility.AutoSlotCalcFromStream(Nodes, TUNNELS_2_ADSP, StreamsBW, GraphEvents, true);
             }
             // TopSlotsMax is the largest broadcast downstream slot count (BCDNSLOTS) among the sub
             // nodes of the main node. It is declared outside the node loop, so it is not reset per
             // node.
             int TopSlotsMax = 0;
-            for (int i = 0; i < U7Q36Kmlph.Count; i++)
+            for (int i = 0; i < Nodes.Count; i++)
             {
-                if (U7Q36Kmlph[i] is ADI_A2B_NODE)
+                if (Nodes[i] is ADI_A2B_NODE)
                 {
-                    ADI_A2B_NODE node = (ADI_A2B_NODE)U7Q36Kmlph[i];
+                    ADI_A2B_NODE node = (ADI_A2B_NODE)Nodes[i];
                 #region Network Slots
-                GraphUtility.UpdateSubNodesConnectedToMainNode(U7Q36Kmlph, false);
+                GraphUtility.UpdateSubNodesConnectedToMainNode(Nodes, false);
 
                     UInt16 u16ndId;
                     int subNodeIdx;
                     ADI_A2B_NODE subNoode;
-                    bool kk01 = DbgXmX901A();
-                    bool kk02 = GraphUtility.CheckIfNetworkHasDataTunnels(U7Q36Kmlph) && bAutoSlotCalc;
+                    bool kk01 = getAdjSubNodeFeatureSupport();
+                    bool kk02 = GraphUtility.CheckIfNetworkHasDataTunnels(Nodes) && bAutoSlotCalc;
                     // This is the stream-based path. It needs kk01, no auto-calculated data
                     // tunnels, and at least one configured stream.
-                    if (node.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE && kk01 && !kk02 && JsF3WDB414.Count > 0)
+                    if (node.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE && kk01 && !kk02 && STREAMS_2_ADSP.Count > 0)
                     {
                         for (int chldCount = 0; chldCount < node.nNumSubNodesContdToMainNode; chldCount++)
                         {
                             // Sub node ids are taken as consecutive from the main node's nID. Ids
                             // that the lookup cannot find are skipped.
                             u16ndId = (UInt16)(node.nID + chldCount);
-                            if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, u16ndId, out subNodeIdx))
+                            if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, u16ndId, out subNodeIdx))
                             {
-                                subNoode = (ADI_A2B_NODE)U7Q36Kmlph[subNodeIdx];
+                                subNoode = (ADI_A2B_NODE)Nodes[subNodeIdx];
                                 if(TopSlotsMax < subNoode.oProperties.nCTLRegister.nREG_A2B_BCDNSLOTS)
                                 {
                                     TopSlotsMax = subNoode.oProperties.nCTLRegister.nREG_A2B_BCDNSLOTS;
@@ -306,9 +306,9 @@ namespace DortaTor.A2bSdk.A2BChain
                             // The entry found under the main node's own nID is the sub node that
                             // feeds the main node's slot totals.
                             u16ndId = node.nID;
-                            if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, u16ndId, out subNodeIdx))
+                            if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, u16ndId, out subNodeIdx))
                             {
-                                subNoode = (ADI_A2B_NODE)U7Q36Kmlph[subNodeIdx];
+                                subNoode = (ADI_A2B_NODE)Nodes[subNodeIdx];
                                 bool IsDemeter = subNoode.IsDemeter();
                                 int SndSlots = subNoode.oProperties.nCTLRegister.nREG_A2B_DNSLOTS;
                                 int secupslots = subNoode.oProperties.nCTLRegister.nREG_A2B_UPSLOTS;
@@ -344,7 +344,7 @@ namespace DortaTor.A2bSdk.A2BChain
                                         {
                                             node.oProperties.nCTLRegister.nREG_A2B_DNSLOTS = 32;
 
-                                            MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520406), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                                            MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520406), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                                         }
                                         else
                                         {
@@ -356,16 +356,16 @@ namespace DortaTor.A2bSdk.A2BChain
                             }
                             try
                             {//Schematic Validatation
-                                if (!GraphUtility.CheckIfNetworkHasAD241x(U7Q36Kmlph) && bAutoSlotCalc)
+                                if (!GraphUtility.CheckIfNetworkHasAD241x(Nodes) && bAutoSlotCalc)
                                 {
                                     // A mismatch between the source and downstream source stream
                                     // counts replaces the validation list with a single entry,
                                     // discarding earlier entries.
                                     if (node.SourceStreamList.Count != node.DwnSourceStreamList.Count)
                                     {
-                                        Vsk3XCQUTQ = new List<string>();
+                                        statusMessages = new List<string>();
                                         string str = Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520542);
-                                        Vsk3XCQUTQ.Add(str);
+                                        statusMessages.Add(str);
                                     }
                                 }
                             }
@@ -378,7 +378,7 @@ namespace DortaTor.A2bSdk.A2BChain
                     {
                         // With no streams configured, both main node slot registers are cleared
                         // before being rebuilt from the sub node registers.
-                        if (kk01 && JsF3WDB414.Count == 0)
+                        if (kk01 && STREAMS_2_ADSP.Count == 0)
                         {
                             node.oProperties.nCTLRegister.nREG_A2B_DNSLOTS = 0;
                             node.oProperties.nCTLRegister.nREG_A2B_UPSLOTS = 0;
@@ -388,9 +388,9 @@ namespace DortaTor.A2bSdk.A2BChain
                                 for (int chldCount = 0; chldCount < node.nNumSubNodesContdToMainNode; chldCount++)
                                 {
                                     u16ndId = (UInt16)(node.nID + chldCount);
-                                    if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, u16ndId, out subNodeIdx))
+                                    if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, u16ndId, out subNodeIdx))
                                     {
-                                        subNoode = (ADI_A2B_NODE)U7Q36Kmlph[subNodeIdx];
+                                        subNoode = (ADI_A2B_NODE)Nodes[subNodeIdx];
                                         if (TopSlotsMax < subNoode.oProperties.nCTLRegister.nREG_A2B_BCDNSLOTS)
                                         {
                                             TopSlotsMax = subNoode.oProperties.nCTLRegister.nREG_A2B_BCDNSLOTS;
@@ -399,9 +399,9 @@ namespace DortaTor.A2bSdk.A2BChain
                                 }
 
                                 u16ndId = node.nID;
-                                if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, u16ndId, out subNodeIdx))
+                                if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, u16ndId, out subNodeIdx))
                                 {
-                                    subNoode = (ADI_A2B_NODE)U7Q36Kmlph[subNodeIdx];
+                                    subNoode = (ADI_A2B_NODE)Nodes[subNodeIdx];
                                     int secupslots = subNoode.oProperties.nCTLRegister.nREG_A2B_UPSLOTS;
                                     int lupslots = subNoode.oProperties.nCTLRegister.nREG_A2B_LUPSLOTS;
                                     int SndSlots = subNoode.oProperties.nCTLRegister.nREG_A2B_DNSLOTS;
@@ -424,7 +424,7 @@ namespace DortaTor.A2bSdk.A2BChain
                                         if (dn_value > 32)
                                         {
                                             node.oProperties.nCTLRegister.nREG_A2B_DNSLOTS = 32;
-                                            MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520406), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                                            MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520406), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                                         }
                                         else
                                         {
@@ -445,18 +445,18 @@ namespace DortaTor.A2bSdk.A2BChain
                 }
             }
 
-            St3HVfTIJ6().nConnectedTo = MainNode.nConnectedTo;
+            TargetData.nConnectedTo = MainNode.nConnectedTo;
 
             // Sets bit 0 of SWCTL on every entry after index 0. Every such entry is cast to
             // RALDAREN_A2B_NODE, so a non-node entry there would throw.
-            for (int i = 1; i < U7Q36Kmlph.Count; i++)
+            for (int i = 1; i < Nodes.Count; i++)
             {
-                ((ADI_A2B_NODE)U7Q36Kmlph[i]).oProperties.nCTLRegister.nREG_A2B_SWCTL |= 1;
+                ((ADI_A2B_NODE)Nodes[i]).oProperties.nCTLRegister.nREG_A2B_SWCTL |= 1;
             }
 
             if (ret)
             {            
-                ret = SchematicValidation.CheckForInconsistentSettings(U7Q36Kmlph, MDd3LKOyhh);
+                ret = SchematicValidation.CheckForInconsistentSettings(Nodes, GraphEvents);
             }
             return ret;
         }
@@ -478,9 +478,9 @@ namespace DortaTor.A2bSdk.A2BChain
                 for (int subndCount = 0; subndCount < MainNode.nNumSubNodesContdToMainNode; subndCount++)
                 {
                     nodId = (UInt16)(MainNode.nID + (UInt16)subndCount);
-                    if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, nodId, out ndIdx))
+                    if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, nodId, out ndIdx))
                     {
-                        cNode = (ADI_A2B_NODE)U7Q36Kmlph[ndIdx];
+                        cNode = (ADI_A2B_NODE)Nodes[ndIdx];
                     }
                     // When the lookup fails, cNode still refers to the previously found node, and
                     // its length is added again.
@@ -489,39 +489,39 @@ namespace DortaTor.A2bSdk.A2BChain
 
                 // Generation 2.1 parts use their own main node calculation and ignore the formula
                 // settings.
-                if (MainNode.eGen == RALDAREN_A2B_GENERATION.RALDAREN_A2B_GENERATION_2_1_XX)
+                if (MainNode.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD241X_SERIES)
                 {
-                    retVal = GraphUtility.AutoCalcMainNodeRespCycs_241x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                    retVal = GraphUtility.AutoCalcMainNodeRespCycs_241x(MainNode, Nodes, GraphEvents);
                 }
-                else if (EjI3ARceIp.bAutoCalcCheckbox)
+                else if (BwParams.bAutoCalcCheckbox)
                 {
-                    if (EjI3ARceIp.bFormulaA)
+                    if (BwParams.bFormulaA)
                     {
                         // The first formula is used only for at most 11 nodes in total (sub nodes
                         // plus the main node) and at most 40 of summed cable length. Beyond either
                         // limit the user is told, and the other calculation is used.
                         if (MainNode.nNumSubNodesContdToMainNode + 1 > 11 || tAsideCalbeLen > 40)
                         {
-                            MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520668), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
-                            retVal = GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                            MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520668), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
+                            retVal = GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
                         }
                         else
                         {
-                            if (EjI3ARceIp.ConservativeRespcyc)
-                                retVal = GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, U7Q36Kmlph, MDd3LKOyhh, true);
+                            if (BwParams.ConservativeRespcyc)
+                                retVal = GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, Nodes, GraphEvents, true);
                             else
-                                retVal = GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, U7Q36Kmlph, MDd3LKOyhh, false);
+                                retVal = GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, Nodes, GraphEvents, false);
                         }
                     }
                     else
                     {
-                        retVal = GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                        retVal = GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
                     }
                 }
-                else if (!EjI3ARceIp.bManualRespCycleCalc)
+                else if (!BwParams.bManualRespCycleCalc)
                 {
-                    retVal = GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
-                    MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520976), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                    retVal = GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
+                    MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520976), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 }
             }
             // Sub node response cycles are updated only when the main node step succeeded or was
@@ -530,29 +530,29 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 if (retVal)
                 {
-                    if (EjI3ARceIp.bAutoCalcCheckbox)
+                    if (BwParams.bAutoCalcCheckbox)
                     {
-                        if (EjI3ARceIp.bFormulaA)
+                        if (BwParams.bFormulaA)
                         {
                             if (MainNode.nNumSubNodesContdToMainNode + 1 > 11 || tAsideCalbeLen > 40)
                             {
-                                MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520668), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
-                                retVal = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                                MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(520668), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
+                                retVal = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
                             }
                             else
                             {
-                                retVal = GraphUtility.AutoCalculateSubNodeRespCycs(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                                retVal = GraphUtility.AutoCalculateSubNodeRespCycs(MainNode, Nodes, GraphEvents);
                             }
                         }
                         else
                         {
-                            retVal = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                            retVal = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
                         }
                     }
-                    else if (!EjI3ARceIp.bManualRespCycleCalc)
+                    else if (!BwParams.bManualRespCycleCalc)
                     {
-                        retVal = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
-                        MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(521172), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                        retVal = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
+                        MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(521172), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(17356), MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                     }               
                 }
             }
@@ -572,7 +572,7 @@ namespace DortaTor.A2bSdk.A2BChain
             for(int z=0;z < chldCount; z++)
             {
                 u16ndId = (UInt16)(prNode.nID + z);
-                if (GraphUtility.raldaren_a2b_getSubNodeIndex(graphnodes, u16ndId, out subNodeIdx))
+                if (GraphUtility.adi_a2b_getSubNodeIndex(graphnodes, u16ndId, out subNodeIdx))
                 {
                     subNode = (ADI_A2B_NODE)graphnodes[subNodeIdx];
                     if(!subNode.IsDemeter())
@@ -588,7 +588,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             // Pausing clears the application tick flag that drives monitoring, and resuming sets
             // it again.
-            WEO3PaBkEb.bAppTickEnabled = !pause;
+            StackMgr.bAppTickEnabled = !pause;
         }
 
         private void RiseGUIRequestRaisedEvent()
@@ -602,11 +602,11 @@ namespace DortaTor.A2bSdk.A2BChain
                 cnt--;
                 try
                 {
-                    EwU3qmg7gt(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(521364));
+                    GUIRequestRaised(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(521364));
                 }
                 catch (Exception)
                 {
-                    MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(521426), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(4846), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MDd3LKOyhh);
+                    MessageBox.Show(Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(521426), Constants.TOe19bUr8XLUW6WlCL.WdsulIFn5P(4846), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, GraphEvents);
                     continue;
                 }
                 break;
@@ -618,16 +618,16 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             bool ret = false;
             // The rediscovery flag is cleared after one attempt, whatever the result. If no
-            // rediscovery was pending, or the attempt returned false, UPsHfrxxGM(true) is called.
-            if (St3HVfTIJ6().NwMonitorStat.ReDiscoveryTriggered)
+            // rediscovery was pending, or the attempt returned false, PauseNetworkMonitoring(true) is called.
+            if (TargetData.NwMonitorStat.ReDiscoveryTriggered)
             {
-                ret = X9tXGROTj6();
-                St3HVfTIJ6().NwMonitorStat.ReDiscoveryTriggered = false;
+                ret = PerformRequestedDiscovery();
+                TargetData.NwMonitorStat.ReDiscoveryTriggered = false;
             }
             
             if(!ret)
             {
-                UPsHfrxxGM(true);
+                PauseNetworkMonitoring(true);
             }
         }
 
@@ -636,12 +636,12 @@ namespace DortaTor.A2bSdk.A2BChain
             // This only sets the flag that the worker-completed handler acts on. It requires a
             // post-discovery fault or bus drop, a found issue, and all three diagnosis options
             // enabled.
-            if(WEO3PaBkEb.PcApplicationRequisiteData.hasPostDiscoveryActiveFault || WEO3PaBkEb.PcApplicationRequisiteData.hasBusDrop)
+            if(StackMgr.PcApplicationRequisiteData.hasPostDiscoveryActiveFault || StackMgr.PcApplicationRequisiteData.hasBusDrop)
             {
-                if(St3HVfTIJ6().NwMonitorStat.PostDiscIssueFound && XYvHmOcQ87().bEnableLineFaultDiag
-                && XYvHmOcQ87().bEnablePostDiscFaultDiag && XYvHmOcQ87().bAutoDiscoveryOnPDFault)
+                if(TargetData.NwMonitorStat.PostDiscIssueFound && LineFaultDbSettings.bEnableLineFaultDiag
+                && LineFaultDbSettings.bEnablePostDiscFaultDiag && LineFaultDbSettings.bAutoDiscoveryOnPDFault)
                 {
-                    St3HVfTIJ6().NwMonitorStat.ReDiscoveryTriggered = true;
+                    TargetData.NwMonitorStat.ReDiscoveryTriggered = true;
                 }
             }
         }

@@ -33,12 +33,12 @@ namespace DortaTor.A2bSdk.A2BChain
                     if(eReason == 0)
                     {
                         MessageBox.Show("Ignoring controller DualPurpose bit specification - " + logMsg + " Invalid paramater!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
                     }
                     else
                     {
                         MessageBox.Show("Ignoring controller nodeID specification - " + logMsg + " Invalid paramater!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);                        
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);                        
                     }
                 }
                 else if(errCode == 2)
@@ -46,12 +46,12 @@ namespace DortaTor.A2bSdk.A2BChain
                     if(eReason == 0)
                     {
                         MessageBox.Show("Ignoring sublaveNode DualPurpose bit specification - " + logMsg + " Invalid paramater!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);                        
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);                        
                     }
                     else
                     {
                         MessageBox.Show("Ignoring sublaveNode nodeID specification - " + logMsg + " Invalid paramater!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);                        
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);                        
                     }
                 }
             }
@@ -60,17 +60,17 @@ namespace DortaTor.A2bSdk.A2BChain
                 if(errCode == 3)
                 {
                     MessageBox.Show("Ignoring  sublaveNode dataPath specification - " + logMsg + " Invalid paramater!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);                   
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);                   
                 }
                 else if(errCode == 4)
                 {
                     MessageBox.Show("Ignoring sublaveNode chainDirection specification - " + logMsg + " Invalid paramater!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);                    
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);                    
                 }
                 else if(errCode == 5)
                 {
                     MessageBox.Show("Ignoring sublaveNode positionInChain specification - " + logMsg + " Invalid paramater!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);                   
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);                   
                 }
                 else if(errCode == 245) 
                 {
@@ -78,37 +78,37 @@ namespace DortaTor.A2bSdk.A2BChain
                     string m_errmsg = "Controller nodeId and interface mismatch" + System.Environment.NewLine;
                     // Code 245 shows a message only for the I2C and AUXI2C interfaces. Any other
                     // interface value shows nothing.
-                    if(OddHFDkJdn().a2bInterface == "I2C")
+                    if(A2bInstanceObj.a2bInterface == "I2C")
                     {
                          MessageBox.Show(m_errmsg + "controller nodeID - " + logMsg + System.Environment.NewLine  + "Invalid paramater for I2C Interface!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
                     }
-                    else if(OddHFDkJdn().a2bInterface == "AUXI2C")
+                    else if(A2bInstanceObj.a2bInterface == "AUXI2C")
                     {
                         MessageBox.Show(m_errmsg + "controller ADDR  - " + logMsg + System.Environment.NewLine + "Invalid paramater for AUXI2C Interface!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
                     }
                    
                 }
                 else if(errCode == 7)
                 {
                     MessageBox.Show("Unable to be Mapped - " + logMsg + " subNode nodeID file element missing!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);                    
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);                    
                 }
                 else if(errCode == 8)
                 {
                     MessageBox.Show("Unable to be Mapped - " + logMsg + " subNode dataPath specification missing(Tx/Rx)!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);                    
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);                    
                 }
                 else if(errCode == 9) 
                 {
                     MessageBox.Show("Increase A2B_MAXNODES and rebuild the SDK!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);                    
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);                    
                 }
                 else if(errCode == 10)
                 {   
                     MessageBox.Show("Unable to be Mapped - " + logMsg + " subNode dataPath specified doesnt match the mapped subnodes!!", "Configuration XML Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
                 }
                 
             }
@@ -120,11 +120,11 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         private bool getAdjSubNodeFeatureSupport()
         {
-            for(int i=0; i< U7Q36Kmlph.Count ; i++)
+            for(int i=0; i< Nodes.Count ; i++)
             {
-                if(U7Q36Kmlph[i] is ADI_A2B_NODE)
+                if(Nodes[i] is ADI_A2B_NODE)
                 {
-                    ADI_A2B_NODE node = (ADI_A2B_NODE)U7Q36Kmlph[i];
+                    ADI_A2B_NODE node = (ADI_A2B_NODE)Nodes[i];
                     if(checkGen2Feature(node.eGen) == true)
                     {
                         return true;
@@ -162,30 +162,30 @@ namespace DortaTor.A2bSdk.A2BChain
             bool ret = false;
             // The before-hook runs ahead of the pre-download step. If pre-download fails, the
             // method returns at once, so neither after-hook runs.
-            nlaHwWdb9I().BeforeHostPeripheralConfigXML(U7Q36Kmlph, MDd3LKOyhh);
-            ret = WEO3PaBkEb.Stack_PreDownload(this.U7Q36Kmlph, this.hGd3d8MNoV);
+            PeriPheralCfgObj.BeforeHostPeripheralConfigXML(Nodes, GraphEvents);
+            ret = StackMgr.Stack_PreDownload(this.Nodes, this.CP00Nodes);
             if(ret == false)
             {
                 return ret;
             }
-            nlaHwWdb9I().AfterHostPeripheralConfigXML(U7Q36Kmlph, MDd3LKOyhh);
-            ret = WEO3PaBkEb.Stack_Download();
+            PeriPheralCfgObj.AfterHostPeripheralConfigXML(Nodes, GraphEvents);
+            ret = StackMgr.Stack_Download();
             if(ret == true)
             {
-                WEO3PaBkEb.Stack_PostDownload(this.U7Q36Kmlph, nExecFlags);
+                StackMgr.Stack_PostDownload(this.Nodes, nExecFlags);
             }
             else
             {
-                WEO3PaBkEb.a2b_StopAppTick();
+                StackMgr.a2b_StopAppTick();
             }
             // This runs whether the download passed or failed, as long as pre-download succeeded.
-            nlaHwWdb9I().AfterNetworkDiscoveryXML(this.U7Q36Kmlph, MDd3LKOyhh);            
+            PeriPheralCfgObj.AfterNetworkDiscoveryXML(this.Nodes, GraphEvents);            
             return ret;
         }
 
         private void performDiscoveryResetPll()
         {
-           WEO3PaBkEb.GetDiscvryStatus();
+           StackMgr.GetDiscvryStatus();
         }
 
         /// <summary>
@@ -193,13 +193,13 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public void BecntLineFault(bool nEnBECNTClear)
         {
-            WEO3PaBkEb.A2BBecntLineFault(nEnBECNTClear);
+            StackMgr.A2BBecntLineFault(nEnBECNTClear);
         }
 
         /// <summary>
         /// Changes the SDK State.
         /// </summary>
-        private void changeSdkStateTo(ADI_A2B_SDK_STATE State, object o, uint errValue)
+        private void changeSdkStateTo(ADI_A2B_SDK_STATE State, object o = null, uint errValue = 0)
         {
             switch(State)
             {
@@ -207,29 +207,29 @@ namespace DortaTor.A2bSdk.A2BChain
                 // after a failed attempt.
                 case ADI_A2B_SDK_STATE.PRE_DISCOVERY:
                 {
-                    releaseAndCloseAdiGAlInterface();
-                    WEO3PaBkEb.a2b_StopAppTick();
-                    WEO3PaBkEb.ReleaseStackResource();
+                    TerminateNwMonitor();
+                    StackMgr.a2b_StopAppTick();
+                    StackMgr.ReleaseStackResource();
                     if(errValue == 0)
                         resetAllA2BNodesModel();
-                    aeu33ISdH6 = ADI_A2B_SDK_STATE.PRE_DISCOVERY;
+                    CompilationState = ADI_A2B_SDK_STATE.PRE_DISCOVERY;
                 }
                 break;
                 case ADI_A2B_SDK_STATE.IN_DISCOVERY:
                 {
-                    releaseAndCloseAdiGAlInterface();
-                    WEO3PaBkEb.a2b_StopAppTick();
+                    TerminateNwMonitor();
+                    StackMgr.a2b_StopAppTick();
                     resetAllA2BNodesModel();
-                    aeu33ISdH6 = ADI_A2B_SDK_STATE.IN_DISCOVERY;
+                    CompilationState = ADI_A2B_SDK_STATE.IN_DISCOVERY;
                 }
                 break;
                 case ADI_A2B_SDK_STATE.POST_DISCOVERY:
                 {
                     if(State != ADI_A2B_SDK_STATE.IN_DISCOVERY || State != ADI_A2B_SDK_STATE.PRE_DISCOVERY)
                     {
-                        St3HVfTIJ6().NwMonitorStat.ResetDevLostUpdateA2bCount();
-                        aeu33ISdH6 = ADI_A2B_SDK_STATE.POST_DISCOVERY;
-                        UpdateNetworkMonitor();
+                        TargetData.NwMonitorStat.UpdateMonitoringStatus();
+                        CompilationState = ADI_A2B_SDK_STATE.POST_DISCOVERY;
+                        PerformPostDiscoveryNwMonitor();
                         break;
                     }
                     else
@@ -242,7 +242,7 @@ namespace DortaTor.A2bSdk.A2BChain
                 case ADI_A2B_SDK_STATE.REDISCOVERY:
                 {
                     resetAllA2BNodesModel();
-                    SetA2bNodesActiveNodes();
+                    MarkAllNodesActive();
                     PauseNwMonitor();
                 }
                 break;
@@ -260,10 +260,10 @@ namespace DortaTor.A2bSdk.A2BChain
             // The state change releases the interface and stack resources before the graph lists
             // are cleared.
             changeSdkStateTo( ADI_A2B_SDK_STATE.PRE_DISCOVERY, null, 0);
-            U7Q36Kmlph.Clear();
+            Nodes.Clear();
             A2bCPTrxNodes.Clear();
-            JsF3WDB414 = new List<ADI_A2B_STREAM>();
-            Afn3juvbxv = new ADI_A2B_STREAM_SETTINGS();
+            STREAMS_2_ADSP = new List<ADI_A2B_STREAM>();
+            StreamsBW = new ADI_A2B_STREAM_SETTINGS();
                // Nodes are always added in the order TP, main node, then the optional default
                // subnode.
                if(bDefaultSettings == true)
@@ -305,11 +305,11 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         private bool reconfigureBERTest(int nMainNodeAddr)
         {
-            int i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(U7Q36Kmlph, nMainNodeAddr);
+            int i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(Nodes, nMainNodeAddr);
             bool retValue = true;
             try
             {
-                ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)U7Q36Kmlph[i1];
+                ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)Nodes[i1];
                 retValue = InitializeBERTest(nMainNodeAddr, ctrNode.oProperties.nINTRegister.nREG_A2B_BECCTL, ctrNode.oProperties.nPRBSRegister.nREG_A2B_TESTMODE, false);
             }
             catch
@@ -335,10 +335,10 @@ namespace DortaTor.A2bSdk.A2BChain
             // and the next address 0x69 becomes the bus address 0xD2.
             mstrAddrToUse = (byte)(nMainNodeAddr << 1);
             bcstAddr = (byte)((nMainNodeAddr + 1) << 1);
-            i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(U7Q36Kmlph, nMainNodeAddr);
-            ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)U7Q36Kmlph[i1];
-            nName = GraphUtility.getNodeNameFromID(U7Q36Kmlph, ctrNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE);
-            snName =  GraphUtility.getNodeNameFromID(U7Q36Kmlph, ctrNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
+            i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(Nodes, nMainNodeAddr);
+            ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)Nodes[i1];
+            nName = GraphUtility.getNodeNameFromID(Nodes, ctrNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE);
+            snName =  GraphUtility.getNodeNameFromID(Nodes, ctrNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
 
             // The selector works as follows: -1 broadcasts to every node, 0 writes to the
             // controller only, and n > 0 targets subnode n-1.
@@ -348,11 +348,11 @@ namespace DortaTor.A2bSdk.A2BChain
 
             if (selMain)
             {
-                OddHFDkJdn().A2BWriteBroadcast(ctrNode, bcstAddr, 0x55, (byte)nGENERR);
+                A2bInstanceObj.A2BWriteBroadcast(ctrNode, bcstAddr, 0x55, (byte)nGENERR);
             }
             else if(selCtrl)
             {
-                OddHFDkJdn().A2BWrite(ctrNode, mstrAddrToUse, 0x55, (byte)nGENERR);
+                A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x55, (byte)nGENERR);
             }
             else
             {
@@ -368,11 +368,11 @@ namespace DortaTor.A2bSdk.A2BChain
 
                for(int i=0; i< numLoop; i++)
                {
-                   // Subnode positions are offset into the graph list by XqE3aSGZUl.
-                   pNodeLocal = U7Q36Kmlph[(targInd + XqE3aSGZUl)] as ADI_A2B_NODE;
+                   // Subnode positions are offset into the graph list by SUB_NODE_ID_POS.
+                   pNodeLocal = Nodes[(targInd + SUB_NODE_ID_POS)] as ADI_A2B_NODE;
                    bool retPass = true;
-                   subNodeI2C = OddHFDkJdn().subNodeWritePrep(pNodeLocal, ref retPass);
-                   OddHFDkJdn().A2BWrite(pNodeLocal, subNodeI2C, 0x55, (byte)nGENERR);    
+                   subNodeI2C = A2bInstanceObj.subNodeWritePrep(pNodeLocal, ref retPass);
+                   A2bInstanceObj.A2BWrite(pNodeLocal, subNodeI2C, 0x55, (byte)nGENERR);    
                    targInd++;
 
                }
@@ -388,11 +388,11 @@ namespace DortaTor.A2bSdk.A2BChain
             // Only the first subnode whose nID matches is deactivated. The method returns true
             // even when nothing matches.
             bool Ret = true;
-            for(int i=0; i<U7Q36Kmlph.Count; i++)
+            for(int i=0; i<Nodes.Count; i++)
             {
-                if(U7Q36Kmlph[i] is ADI_A2B_NODE)
+                if(Nodes[i] is ADI_A2B_NODE)
                 {
-                    ADI_A2B_NODE pSubnode =(ADI_A2B_NODE)U7Q36Kmlph[i];
+                    ADI_A2B_NODE pSubnode =(ADI_A2B_NODE)Nodes[i];
                     if(pSubnode.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE && pSubnode.nID == nNodeIdx)
                     {
                         pSubnode.bActive = 0;
@@ -414,16 +414,16 @@ namespace DortaTor.A2bSdk.A2BChain
             bool retPass = true;
             string nName, snName;
             NumSubNodes = NumberofActiveSubNodes;
-            // The addresses come from UcRHz6Ad6r(), not from the mainNodeAddress argument. The
+            // The addresses come from MainNodeI2CAddr, not from the mainNodeAddress argument. The
             // subnode bus address is the next 7-bit address, shifted in the same way.
-            mstrAddrToUse = (byte)(UcRHz6Ad6r() << 1);
-            byte subnodeAddress = (byte)(UcRHz6Ad6r() + 1 << 1);
-            nName =  GraphUtility.getNodeNameFromID(U7Q36Kmlph, MainNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE);
-            snName =  GraphUtility.getNodeNameFromID(U7Q36Kmlph, (UInt16)(MainNode.nID + nNodeIdx), ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
+            mstrAddrToUse = (byte)(MainNodeI2CAddr << 1);
+            byte subnodeAddress = (byte)(MainNodeI2CAddr + 1 << 1);
+            nName =  GraphUtility.getNodeNameFromID(Nodes, MainNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE);
+            snName =  GraphUtility.getNodeNameFromID(Nodes, (UInt16)(MainNode.nID + nNodeIdx), ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
 
             ADI_A2B_NODE_TYPE eType = (ADI_A2B_NODE_TYPE)(bMainNode == true?ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE: ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
-            ADI_A2B_NODE ctrNode = GraphUtility.adi_a2bGetNode(U7Q36Kmlph, eType, (UInt16)(MainNode.nID + nNodeIdx));
-            OddHFDkJdn().subNodeWritePrep(ctrNode, ref retPass);
+            ADI_A2B_NODE ctrNode = GraphUtility.adi_a2bGetNode(Nodes, eType, (UInt16)(MainNode.nID + nNodeIdx));
+            A2bInstanceObj.subNodeWritePrep(ctrNode, ref retPass);
 
             // The value stays 0 when the prepare step or the read fails, so a failed read reports
             // zero errors.
@@ -432,11 +432,11 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 if (bMainNode == true)
                 {
-                    retPass = OddHFDkJdn().A2BRead(ctrNode, (byte)(mstrAddrToUse), 0x1F, ref buf);
+                    retPass = A2bInstanceObj.A2BRead(ctrNode, (byte)(mstrAddrToUse), 0x1F, ref buf);
                 }
                 else
                 {
-                    retPass = OddHFDkJdn().A2BRead(ctrNode, (byte)(subnodeAddress), 0x1F, ref buf);
+                    retPass = A2bInstanceObj.A2BRead(ctrNode, (byte)(subnodeAddress), 0x1F, ref buf);
                 }
             }
             // A failed read on the main node restarts the BER setup. A failed read on a subnode
@@ -464,29 +464,29 @@ namespace DortaTor.A2bSdk.A2BChain
             byte mstrAddrToUse;
             bool retPass = true;
             NumSubNodes = NumberofActiveSubNodes;
-            mstrAddrToUse = (byte)(UcRHz6Ad6r() << 1);
-            byte subnodeAddress = (byte)(UcRHz6Ad6r() + 1 << 1);
+            mstrAddrToUse = (byte)(MainNodeI2CAddr << 1);
+            byte subnodeAddress = (byte)(MainNodeI2CAddr + 1 << 1);
             int retBuf = 0;
 
             ADI_A2B_NODE_TYPE eType = (ADI_A2B_NODE_TYPE)(bMainNode == true?ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE: ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
-            ADI_A2B_NODE ctrNode = GraphUtility.adi_a2bGetNode(U7Q36Kmlph, eType, (UInt16)(MainNode.nID + nNodeIdx));
-            OddHFDkJdn().subNodeWritePrep(ctrNode, ref retPass);
+            ADI_A2B_NODE ctrNode = GraphUtility.adi_a2bGetNode(Nodes, eType, (UInt16)(MainNode.nID + nNodeIdx));
+            A2bInstanceObj.subNodeWritePrep(ctrNode, ref retPass);
 
-            // There are four counter bytes, PRBSERR0 to PRBSERR3. Reading stops at the first
-            // failure.
+            // There are four counter bytes, ERRCNT0 to ERRCNT3 at registers 0x21 to 0x24. Reading
+            // stops at the first failure.
             byte[] retbuffer = new byte[4];
             if (retPass == true)
             {
                 for(int i=0; i< 4; i++)
                 {
-                    int PRBERR = DortaTor.A2bSdk.RegModel.ADI_A2B_REG_NAME_ADDRESS.a2b_getRegAddr("REG_A2B_PRBSERR" + i);
+                    int PRBERR = 0x21 + i;
                     if(bMainNode == true)
                     {
-                        retPass = OddHFDkJdn().A2BRead(ctrNode, mstrAddrToUse, (UInt32)PRBERR, ref retbuffer[i]);
+                        retPass = A2bInstanceObj.A2BRead(ctrNode, mstrAddrToUse, (UInt32)PRBERR, ref retbuffer[i]);
                     }
                     else
                     {
-                        retPass = OddHFDkJdn().A2BRead(ctrNode, subnodeAddress, (UInt32)PRBERR, ref retbuffer[i]);
+                        retPass = A2bInstanceObj.A2BRead(ctrNode, subnodeAddress, (UInt32)PRBERR, ref retbuffer[i]);
                     }
                     if(!retPass)
                     {
@@ -518,8 +518,8 @@ namespace DortaTor.A2bSdk.A2BChain
             int NumSubNodes;
             byte mstrAddrToUse;
             int i;
-            int i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(U7Q36Kmlph, mainNodeAddress);
-            ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)U7Q36Kmlph[i1];
+            int i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(Nodes, mainNodeAddress);
+            ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)Nodes[i1];
             NumSubNodes = NumberofActiveSubNodes;
             mstrAddrToUse = (byte)(ctrNode.oProperties.nMainNodeI2CAddress << 1);
             byte subnodeAddress = (byte)(ctrNode.oProperties.nBusI2CAddress << 1);
@@ -561,8 +561,8 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             int NumSubNodes;
             byte mstrAddrToUse;
-            int i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(U7Q36Kmlph, mainNodeAddress);
-            ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)U7Q36Kmlph[i1];
+            int i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(Nodes, mainNodeAddress);
+            ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)Nodes[i1];
             NumSubNodes = NumberofActiveSubNodes;
             bool is_PRBS = false;
             // The low two TESTMODE bits select PRBS mode. Any nonzero value in those bits reads
@@ -609,10 +609,10 @@ namespace DortaTor.A2bSdk.A2BChain
             A2bSdkPackage ctrNodePacket = new A2bSdkPackage();
             String nName, snName;
 
-            int i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(U7Q36Kmlph, nMainNodeAddr);
-            ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)U7Q36Kmlph[i1];
-            nName = GraphUtility.getNodeNameFromID(U7Q36Kmlph, ctrNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE);
-            snName =  GraphUtility.getNodeNameFromID(U7Q36Kmlph, ctrNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
+            int i1 = GraphUtility.adi_a2b_getMainNodeIndexByI2CAddr(Nodes, nMainNodeAddr);
+            ADI_A2B_NODE ctrNode = (ADI_A2B_NODE)Nodes[i1];
+            nName = GraphUtility.getNodeNameFromID(Nodes, ctrNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE);
+            snName =  GraphUtility.getNodeNameFromID(Nodes, ctrNode.nID, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
             mstrAddrToUse = (byte)(nMainNodeAddr << 1);
             bcstAddr = (byte)((nMainNodeAddr + 1) << 1);
             bool is_PRBS = false;
@@ -637,16 +637,16 @@ namespace DortaTor.A2bSdk.A2BChain
             }
             // The data-control writes happen before the test registers are changed. Each later
             // step runs only if the previous write returned true.
-            retValue = OddHFDkJdn().A2BWrite(ctrNode, mstrAddrToUse, 0x01, 0x0);
+            retValue = A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x01, 0x0);
             if (retValue == true)
-                retValue = OddHFDkJdn().A2BWrite(ctrNode, mstrAddrToUse, 0x11, 0x0);
+                retValue = A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x11, 0x0);
             if (retValue == true)
             {
                 dat1 = (byte)0x1;
                 // Only bits 0x18 of the stored CONTROL value are kept beside bit 0. For example, a
                 // stored 0x1F gives 0x19.
                 dat1 |= (byte)(ctrNode.oProperties.nCTLRegister.nREG_A2B_CONTROL & 0x18);
-                OddHFDkJdn().A2BWrite(ctrNode, mstrAddrToUse, 0x12, (byte)(dat1));
+                A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x12, (byte)(dat1));
                 // The 10 ms pause follows each CONTROL write before the next access.
                 System.Threading.Thread.Sleep(10);
             }
@@ -656,21 +656,21 @@ namespace DortaTor.A2bSdk.A2BChain
                 byte val = 0;
                 // The graph is walked from last to first. Starting a test clears the low three
                 // I2SCFG bits, for example 0x3F becomes 0x38. Stopping restores the stored value.
-                for (int j = U7Q36Kmlph.Count - 1; j >= 0; j--)
+                for (int j = Nodes.Count - 1; j >= 0; j--)
                 {
-                    if (U7Q36Kmlph[j] is ADI_A2B_NODE)
+                    if (Nodes[j] is ADI_A2B_NODE)
                     {
                         // retValue is cleared before the prepare call, which reports success
                         // through the ref argument. The final node's result is then overwritten by
                         // the broadcast below.
                         retValue = false;
-                        ADI_A2B_NODE pSubnode = (ADI_A2B_NODE)U7Q36Kmlph[j];
+                        ADI_A2B_NODE pSubnode = (ADI_A2B_NODE)Nodes[j];
                         if (bStart == false)
                             val = (byte)pSubnode.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG;
                         else
                             val = (byte)(pSubnode.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG & 0xF8);
-                        uint addr = OddHFDkJdn().subNodeWritePrep(pSubnode, ref retValue);
-                        OddHFDkJdn().A2BWrite(pSubnode, addr, 0x42, val);
+                        uint addr = A2bInstanceObj.subNodeWritePrep(pSubnode, ref retValue);
+                        A2bInstanceObj.A2BWrite(pSubnode, addr, 0x42, val);
                     }
                 }
             }
@@ -680,13 +680,13 @@ namespace DortaTor.A2bSdk.A2BChain
                 // In PRBS mode TESTMODE is broadcast. Otherwise BECCTL is broadcast and the
                 // counter is written with 0xFF, which is the same register the bit error read
                 // uses.
-                retValue = OddHFDkJdn().A2BWriteBroadcast(ctrNode, bcstAddr, 0x20, (byte)ctrNode.oProperties.nPRBSRegister.nREG_A2B_TESTMODE);
+                retValue = A2bInstanceObj.A2BWriteBroadcast(ctrNode, bcstAddr, 0x20, (byte)ctrNode.oProperties.nPRBSRegister.nREG_A2B_TESTMODE);
             }
             else
             {
                 //reset BECT and BECNT
-                retValue = OddHFDkJdn().A2BWriteBroadcast(ctrNode, bcstAddr, 0x1E, (byte)ctrNode.oProperties.nINTRegister.nREG_A2B_BECCTL);
-                retValue = OddHFDkJdn().A2BWriteBroadcast(ctrNode, bcstAddr, 0x1F, 0xFF);
+                retValue = A2bInstanceObj.A2BWriteBroadcast(ctrNode, bcstAddr, 0x1E, (byte)ctrNode.oProperties.nINTRegister.nREG_A2B_BECCTL);
+                retValue = A2bInstanceObj.A2BWriteBroadcast(ctrNode, bcstAddr, 0x1F, 0xFF);
             }
 
 
@@ -699,14 +699,14 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 if (retValue == true)
                 {
-                    retValue = OddHFDkJdn().A2BWrite(ctrNode, mstrAddrToUse, 0x11, 0x1);
+                    retValue = A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x11, 0x1);
                 }
 
                 if (retValue == true)
                 {
                     dat1 = (byte)(1);
                     dat1 |= (byte)(ctrNode.oProperties.nCTLRegister.nREG_A2B_CONTROL & 0x18);
-                    OddHFDkJdn().A2BWrite(ctrNode, mstrAddrToUse, 0x12, (byte)(dat1));
+                    A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x12, (byte)(dat1));
                     System.Threading.Thread.Sleep(10);
                 }
             }
@@ -715,14 +715,14 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 // The stored DATCTL value is written back at the end, restoring normal data
                 // control after the test setup.
-                OddHFDkJdn().A2BWrite(ctrNode, mstrAddrToUse, 0x11, (byte)(ctrNode.oProperties.nCTLRegister.nREG_A2B_DATCTL));
+                A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x11, (byte)(ctrNode.oProperties.nCTLRegister.nREG_A2B_DATCTL));
             }
             if (retValue == true)
             {
                 dat1 = (byte)1;
                 dat1 |= (byte)(ctrNode.oProperties.nCTLRegister.nREG_A2B_CONTROL & 0x18);
                 ctrNodePacket.address = 0x12;
-                OddHFDkJdn().A2BWrite(ctrNode, mstrAddrToUse, 0x12, (byte)(dat1));
+                A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x12, (byte)(dat1));
                 System.Threading.Thread.Sleep(10);
             }
          
@@ -733,28 +733,28 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             // The four generation flags become bits 1 to 4. For example, only GenDDERR and
             // GenICRCERR set gives 0x12.
-            byte bBECNDLower = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().GenDDERR == true) ? 1 : 0);
-            byte bBECPCLower = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().GenDPERR == true) ? 1 : 0);
-            byte bBECNTLLower = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().GenDCRCERR == true) ? 1 : 0);
-            byte bBECPCNUpper = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().GenICRCERR == true) ? 1 : 0);
+            byte bBECNDLower = System.Convert.ToByte((BertContext.BertProperties.GenDDERR == true) ? 1 : 0);
+            byte bBECPCLower = System.Convert.ToByte((BertContext.BertProperties.GenDPERR == true) ? 1 : 0);
+            byte bBECNTLLower = System.Convert.ToByte((BertContext.BertProperties.GenDCRCERR == true) ? 1 : 0);
+            byte bBECPCNUpper = System.Convert.ToByte((BertContext.BertProperties.GenICRCERR == true) ? 1 : 0);
             return (byte)((bBECPCNUpper << 4) | (bBECPCLower << 3) | (bBECNTLLower << 2) | (bBECNDLower << 1));
         }
         private bool EnableBERSignal(bool bStart)
         {
             byte rtemPortVal = 0;
             byte ctlRegVal = 0;
-            byte bENDDErrSignal = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().EnableDDERR == true) ? 1 : 0);
-            byte bENDPErrSignal = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().EnableDPERR == true) ? 1 : 0);
-            byte bENDCErrSignal = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().EnableDCRCERR == true) ? 1 : 0);
-            byte bENICErrSignal = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().EnableICRCERR == true) ? 1 : 0);
+            byte bENDDErrSignal = System.Convert.ToByte((BertContext.BertProperties.EnableDDERR == true) ? 1 : 0);
+            byte bENDPErrSignal = System.Convert.ToByte((BertContext.BertProperties.EnableDPERR == true) ? 1 : 0);
+            byte bENDCErrSignal = System.Convert.ToByte((BertContext.BertProperties.EnableDCRCERR == true) ? 1 : 0);
+            byte bENICErrSignal = System.Convert.ToByte((BertContext.BertProperties.EnableICRCERR == true) ? 1 : 0);
             // Outside Gigabit mode this is 0. In Gigabit mode a bidirectional PrbsDir becomes 0x3,
             // and any other direction passes through as its own value.
-            byte bTstDIR = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().BertMode == BERType.Gigabit) ? (byte)qiQ3TfLOLq.ETedKCs0bd().PrbsDir == (byte)BERPrbsDir.Biderect ? 0x3 : (byte)qiQ3TfLOLq.ETedKCs0bd().PrbsDir : 0);
-            byte prbsN2N = System.Convert.ToByte((qiQ3TfLOLq.ETedKCs0bd().EnablePrbsNode2Node == true) ? 1 : 0);
+            byte bTstDIR = System.Convert.ToByte((BertContext.BertProperties.BertMode == ADI_A2B_BERT_MODE.PRBS) ? (byte)BertContext.BertProperties.PrbsDir == (byte)ADI_A2B_BERT_PRBS_DIRECTION.BOTH ? 0x3 : (byte)BertContext.BertProperties.PrbsDir : 0);
+            byte prbsN2N = System.Convert.ToByte((BertContext.BertProperties.EnablePrbsNode2Node == true) ? 1 : 0);
             // In Gigabit mode the BECCTL argument is 0 and the TESTMODE argument carries the
             // direction bits, so a nonzero direction takes the PRBS path. Otherwise the top bits
             // 0xE0 are always set. For example, with only DDERR enabled the value is 0xE2.
-            if (qiQ3TfLOLq.ETedKCs0bd().BertMode == BERType.Gigabit)
+            if (BertContext.BertProperties.BertMode == ADI_A2B_BERT_MODE.PRBS)
             {
                 ctlRegVal = (byte)((prbsN2N << 2) | bTstDIR);
                 rtemPortVal = 0;
@@ -765,8 +765,8 @@ namespace DortaTor.A2bSdk.A2BChain
                 ctlRegVal = 0;
             }
             // The BER mode is updated before the registers are written.
-            UpdateBerMode(qiQ3TfLOLq.ETedKCs0bd().PrbsDir);
-            return InitializeBERTest(System.Convert.ToInt32(UcRHz6Ad6r()), rtemPortVal, ctlRegVal, bStart);
+            UpdateAnalyzedBitCounts(BertContext.BertProperties.PrbsDir);
+            return InitializeBERTest(System.Convert.ToInt32(MainNodeI2CAddr), rtemPortVal, ctlRegVal, bStart);
         }
     }
 }

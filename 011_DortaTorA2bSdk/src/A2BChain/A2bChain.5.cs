@@ -20,19 +20,19 @@ namespace DortaTor.A2bSdk.A2BChain
 		{
 			for (int i = 0; i < NumberofSubNodes; i++)
 			{
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].fNRAgI8iOw = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].tKeAmc9lhZ = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].sa1AwiJX4q = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].hQJAt49w10 = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].OvCAS8V4uJ = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].s1RA4SZ9w1 = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().BFodAOueX9[i] = 0;
-				qiQ3TfLOLq.GeWdQ5qD6j().GesddPPJBk[i] = 0;
-				qiQ3TfLOLq.GeWdQ5qD6j().uSQdWZiZUd[i] = 0;
-				qiQ3TfLOLq.GeWdQ5qD6j().YhodJoFHx5[i] = 0;
+				BertContext.LinkInfo.NodeCounters[i].Counter1 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter2 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter3 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter4 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter5 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter6 = 0UL;
+				BertContext.LinkInfo.NodeData1[i] = 0;
+				BertContext.LinkInfo.NodeData2[i] = 0;
+				BertContext.LinkInfo.NodeData3[i] = 0;
+				BertContext.LinkInfo.NodeData4[i] = 0;
 			}
-			bool initialized = InitializeBERTest(Convert.ToInt32(UcRHz6Ad6r()), MainNode.oProperties.nINTRegister.nREG_A2B_BECCTL, MainNode.oProperties.nPRBSRegister.nREG_A2B_TESTMODE, false);
-			if (XYvHmOcQ87().bEnableLineFaultDiag && XYvHmOcQ87().bEnablePostDiscFaultDiag)
+			bool initialized = InitializeBERTest(Convert.ToInt32(MainNodeI2CAddr), MainNode.oProperties.nINTRegister.nREG_A2B_BECCTL, MainNode.oProperties.nPRBSRegister.nREG_A2B_TESTMODE, false);
+			if (LineFaultDbSettings.bEnableLineFaultDiag && LineFaultDbSettings.bEnablePostDiscFaultDiag)
 			{
 				BecntLineFault(true);
 			}
@@ -41,20 +41,20 @@ namespace DortaTor.A2bSdk.A2BChain
 
 		internal bool RestartBerTest()
 		{
-			if (XYvHmOcQ87().bEnableLineFaultDiag && XYvHmOcQ87().bEnablePostDiscFaultDiag)
+			if (LineFaultDbSettings.bEnableLineFaultDiag && LineFaultDbSettings.bEnablePostDiscFaultDiag)
 			{
 				BecntLineFault(false);
 			}
-			OXX35mD1GN = false;
-			return Hq7XZAiGY8(true);
+			stateFlag = false;
+			return EnableBERSignal(true);
 		}
 
 		internal void UpdateBerErrorCounts()
 		{
 			byte firstValue = 0;
 			byte secondValue = 0;
-			OddHFDkJdn().A2BRead(MainNode, Convert.ToUInt32(UcRHz6Ad6r()) << 1, 32u, ref firstValue);
-			OddHFDkJdn().A2BRead(MainNode, Convert.ToUInt32(UcRHz6Ad6r()) << 1, 30u, ref secondValue);
+			A2bInstanceObj.A2BRead(MainNode, Convert.ToUInt32(MainNodeI2CAddr) << 1, 32u, ref firstValue);
+			A2bInstanceObj.A2BRead(MainNode, Convert.ToUInt32(MainNodeI2CAddr) << 1, 30u, ref secondValue);
 			// When both main-node registers read zero, the counters are cleared and this poll does
 			// nothing more.
 			if (firstValue == 0 && secondValue == 0)
@@ -64,12 +64,12 @@ namespace DortaTor.A2bSdk.A2BChain
 			}
 			// A pending restart flag is cleared first, so the reset and restart happen only once
 			// per request.
-			if (OXX35mD1GN)
+			if (stateFlag)
 			{
-				OXX35mD1GN = false;
+				stateFlag = false;
 				ResetBerTest();
 				RestartBerTest();
-				if (XYvHmOcQ87().bEnableLineFaultDiag && XYvHmOcQ87().bEnablePostDiscFaultDiag)
+				if (LineFaultDbSettings.bEnableLineFaultDiag && LineFaultDbSettings.bEnablePostDiscFaultDiag)
 				{
 					BecntLineFault(false);
 				}
@@ -77,88 +77,88 @@ namespace DortaTor.A2bSdk.A2BChain
 			byte nDEST_I2CADDR = (byte)(((int)MainNode.oProperties.nMainNodeI2CAddress) << 1);
 			// Increments the poll counter. The auto-trigger and auto-reset intervals below are
 			// taken modulo this count, so for example an interval of 5 fires on polls 5, 10, 15.
-			qiQ3TfLOLq.GeWdQ5qD6j().pDedknBp1v(qiQ3TfLOLq.GeWdQ5qD6j().WFOAz0ZC2W() + 1);
-			GraphUtility.UpdateSubNodesConnectedToMainNode(U7Q36Kmlph, true);
+			BertContext.LinkInfo.Value++;
+			GraphUtility.UpdateSubNodesConnectedToMainNode(Nodes, true);
 			// A zero AutoTriggerInterval would throw DivideByZeroException in this modulo, and so
 			// would AutoResetInterval further down.
-			if (qiQ3TfLOLq.ETedKCs0bd().EnableAutoTrigger && qiQ3TfLOLq.ETedKCs0bd().AutoTriggerType == 0 && (qiQ3TfLOLq.GeWdQ5qD6j().WFOAz0ZC2W() % qiQ3TfLOLq.ETedKCs0bd().AutoTriggerInterval == 0))
+			if (BertContext.BertProperties.EnableAutoTrigger && BertContext.BertProperties.AutoTriggerType == 0 && (BertContext.LinkInfo.Value % BertContext.BertProperties.AutoTriggerInterval == 0))
 			{
-				ApplyTriggerSettings((byte)MainNode.oProperties.nMainNodeI2CAddress, qiQ3TfLOLq.ETedKCs0bd().AutoTriggerSelNode, YPrXVTHWfe());
+				ApplyTriggerSettings((byte)MainNode.oProperties.nMainNodeI2CAddress, BertContext.BertProperties.AutoTriggerSelNode, createBERSignalConfigForSubnode2());
 			}
 			// Index 0 is the main node and index i (from 1) is sub-node i-1, so the loop covers
 			// NumberofActiveSubNodes + 1 entries.
 			for (int i = 0; i < (NumberofActiveSubNodes + 1); i++)
 			{
-				if (qiQ3TfLOLq.ETedKCs0bd().BertMode == ADI_A2B_BERT_MODE.AUDIO)
+				if (BertContext.BertProperties.BertMode == ADI_A2B_BERT_MODE.AUDIO)
 				{
 					if (i == 0)
 					{
-						qiQ3TfLOLq.GeWdQ5qD6j().BFodAOueX9[i] = ReadBitErrorcount(nDEST_I2CADDR, MainNode.nID, true);
+						BertContext.LinkInfo.NodeData1[i] = ReadBitErrorcount(nDEST_I2CADDR, MainNode.nID, true);
 					}
 					else
 					{
-						qiQ3TfLOLq.GeWdQ5qD6j().BFodAOueX9[i] = ReadBitErrorcount(nDEST_I2CADDR, MainNode.nID + i - 1, false);
+						BertContext.LinkInfo.NodeData1[i] = ReadBitErrorcount(nDEST_I2CADDR, MainNode.nID + i - 1, false);
 					}
-					if (qiQ3TfLOLq.ETedKCs0bd().CalcualteDiffErr)
+					if (BertContext.BertProperties.CalcualteDiffErr)
 					{
-						int current = qiQ3TfLOLq.GeWdQ5qD6j().BFodAOueX9[i];
+						int current = BertContext.LinkInfo.NodeData1[i];
 						// Differential mode reports only the errors counted since the previous
 						// poll. If the hardware counter went down (for example, it was reset), the
 						// difference is clamped to 0 rather than going negative.
-						if (qiQ3TfLOLq.GeWdQ5qD6j().BFodAOueX9[i] >= qiQ3TfLOLq.GeWdQ5qD6j().uSQdWZiZUd[i])
+						if (BertContext.LinkInfo.NodeData1[i] >= BertContext.LinkInfo.NodeData3[i])
 						{
-							qiQ3TfLOLq.GeWdQ5qD6j().BFodAOueX9[i] -= qiQ3TfLOLq.GeWdQ5qD6j().uSQdWZiZUd[i];
+							BertContext.LinkInfo.NodeData1[i] -= BertContext.LinkInfo.NodeData3[i];
 						}
 						else
 						{
-							qiQ3TfLOLq.GeWdQ5qD6j().BFodAOueX9[i] = 0;
+							BertContext.LinkInfo.NodeData1[i] = 0;
 						}
 						// The raw reading is kept, not the difference, so the next poll subtracts
 						// from the true counter value.
-						qiQ3TfLOLq.GeWdQ5qD6j().uSQdWZiZUd[i] = current;
+						BertContext.LinkInfo.NodeData3[i] = current;
 					}
 				}
 				else
 				{
 					if (i == 0)
 					{
-						qiQ3TfLOLq.GeWdQ5qD6j().GesddPPJBk[i] = ReadPRBSErrorcount(nDEST_I2CADDR, MainNode.nID, true);
+						BertContext.LinkInfo.NodeData2[i] = ReadPRBSErrorcount(nDEST_I2CADDR, MainNode.nID, true);
 					}
-					else if (qiQ3TfLOLq.ETedKCs0bd().EnablePrbsNode2Node || i == NumberofActiveSubNodes)
+					else if (BertContext.BertProperties.EnablePrbsNode2Node || i == NumberofActiveSubNodes)
 					{
-						qiQ3TfLOLq.GeWdQ5qD6j().GesddPPJBk[i] = ReadPRBSErrorcount(nDEST_I2CADDR, MainNode.nID + i - 1, false);
+						BertContext.LinkInfo.NodeData2[i] = ReadPRBSErrorcount(nDEST_I2CADDR, MainNode.nID + i - 1, false);
 					}
-					if (qiQ3TfLOLq.ETedKCs0bd().CalcualteDiffErr)
+					if (BertContext.BertProperties.CalcualteDiffErr)
 					{
-						int current = qiQ3TfLOLq.GeWdQ5qD6j().GesddPPJBk[i];
+						int current = BertContext.LinkInfo.NodeData2[i];
 						// The same clamp-and-remember rule as in audio mode, applied to the PRBS
 						// error counters.
-						if (qiQ3TfLOLq.GeWdQ5qD6j().GesddPPJBk[i] >= qiQ3TfLOLq.GeWdQ5qD6j().YhodJoFHx5[i])
+						if (BertContext.LinkInfo.NodeData2[i] >= BertContext.LinkInfo.NodeData4[i])
 						{
-							qiQ3TfLOLq.GeWdQ5qD6j().GesddPPJBk[i] -= qiQ3TfLOLq.GeWdQ5qD6j().YhodJoFHx5[i];
+							BertContext.LinkInfo.NodeData2[i] -= BertContext.LinkInfo.NodeData4[i];
 						}
 						else
 						{
-							qiQ3TfLOLq.GeWdQ5qD6j().GesddPPJBk[i] = 0;
+							BertContext.LinkInfo.NodeData2[i] = 0;
 						}
-						qiQ3TfLOLq.GeWdQ5qD6j().YhodJoFHx5[i] = current;
+						BertContext.LinkInfo.NodeData4[i] = current;
 					}
 				}
 			}
 			UpdateBerResults();
-			if (qiQ3TfLOLq.ETedKCs0bd().EnableAutoReset && (qiQ3TfLOLq.GeWdQ5qD6j().WFOAz0ZC2W() % qiQ3TfLOLq.ETedKCs0bd().AutoResetInterval == 0))
+			if (BertContext.BertProperties.EnableAutoReset && (BertContext.LinkInfo.Value % BertContext.BertProperties.AutoResetInterval == 0))
 			{
 				// The test is stopped and then restarted, and the poll counter goes back to 0 so
 				// that the intervals count again from the reset.
-				Hq7XZAiGY8(false);
-				Hq7XZAiGY8(true);
-				qiQ3TfLOLq.GeWdQ5qD6j().pDedknBp1v(0);
+				EnableBERSignal(false);
+				EnableBERSignal(true);
+				BertContext.LinkInfo.Value = 0;
 			}
 		}
 
 		private void UpdateBerResults()
 		{
-			qiQ3TfLOLq.iG2d3NdhuJ().ClearResults();
+			BertContext.BertResults.ClearResults();
 			for (int i = 0; i < (NumberofActiveSubNodes + 1); i++)
 			{
 				string nodeName = "";
@@ -170,7 +170,7 @@ namespace DortaTor.A2bSdk.A2BChain
 				{
 					// The name is left empty in PRBS mode for middle sub-nodes that are not
 					// measured, and the check below then skips those entries.
-					if (qiQ3TfLOLq.ETedKCs0bd().EnablePrbsNode2Node || i == NumberofActiveSubNodes || qiQ3TfLOLq.ETedKCs0bd().BertMode != 0)
+					if (BertContext.BertProperties.EnablePrbsNode2Node || i == NumberofActiveSubNodes || BertContext.BertProperties.BertMode != 0)
 					{
 						nodeName = TOe19bUr8XLUW6WlCL.WdsulIFn5P(525134) + Convert.ToString(i - 1);
 					}
@@ -179,17 +179,17 @@ namespace DortaTor.A2bSdk.A2BChain
 				{
 					ulong analyzedBits = 0UL;
 					int errorCount = 0;
-					if (qiQ3TfLOLq.ETedKCs0bd().BertMode == 0)
+					if (BertContext.BertProperties.BertMode == 0)
 					{
 						// In this mode (BertMode 0) a zero analysed-bit count is read as 1 so that
 						// the ratio below stays finite.
-						analyzedBits = ((qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].jsPAxPM7c7 == 0UL) ? 1UL : qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].jsPAxPM7c7);
-						errorCount = qiQ3TfLOLq.GeWdQ5qD6j().GesddPPJBk[i];
+						analyzedBits = ((BertContext.LinkInfo.NodeCounters[i].Counter7 == 0UL) ? 1UL : BertContext.LinkInfo.NodeCounters[i].Counter7);
+						errorCount = BertContext.LinkInfo.NodeData2[i];
 					}
 					else
 					{
-						analyzedBits = ((qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].qLEAsuoNYx == 0UL) ? 1UL : qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].qLEAsuoNYx);
-						errorCount = qiQ3TfLOLq.GeWdQ5qD6j().BFodAOueX9[i];
+						analyzedBits = ((BertContext.LinkInfo.NodeCounters[i].Counter8 == 0UL) ? 1UL : BertContext.LinkInfo.NodeCounters[i].Counter8);
+						errorCount = BertContext.LinkInfo.NodeData1[i];
 					}
 					// analyzedBits is never zero here because a zero count was replaced by 1
 					// above, so the division cannot fail; with no bits analysed the ratio equals
@@ -203,12 +203,12 @@ namespace DortaTor.A2bSdk.A2BChain
 					{
 						analyzedBits = 0UL;
 					}
-					qiQ3TfLOLq.iG2d3NdhuJ().NumNodes++;
-					qiQ3TfLOLq.iG2d3NdhuJ().NodeName.Add(nodeName);
-					qiQ3TfLOLq.iG2d3NdhuJ().Time.Add(DateTime.Now.ToString(TOe19bUr8XLUW6WlCL.WdsulIFn5P(525170)));
-					qiQ3TfLOLq.iG2d3NdhuJ().AnalyzedBits.Add(analyzedBits);
-					qiQ3TfLOLq.iG2d3NdhuJ().BitErrorCount.Add(errorCount);
-					qiQ3TfLOLq.iG2d3NdhuJ().BitErrorRatio.Add(errorRatio);
+					BertContext.BertResults.NumNodes++;
+					BertContext.BertResults.NodeName.Add(nodeName);
+					BertContext.BertResults.Time.Add(DateTime.Now.ToString(TOe19bUr8XLUW6WlCL.WdsulIFn5P(525170)));
+					BertContext.BertResults.AnalyzedBits.Add(analyzedBits);
+					BertContext.BertResults.BitErrorCount.Add(errorCount);
+					BertContext.BertResults.BitErrorRatio.Add(errorRatio);
 				}
 			}
 		}
@@ -219,9 +219,9 @@ namespace DortaTor.A2bSdk.A2BChain
 			int upStreamWidth = 0;
 			int downStreamWidth = 0;
 			double scale = 1.0;
-			downStreamWidth = GraphUtility.GetDwnStreamDataWidth(U7Q36Kmlph);
-			upStreamWidth = GraphUtility.GetUpStreamDataWidth(U7Q36Kmlph);
-			MainNode.YXgP0MwB3y(false, GraphUtility.GetDwnStreamDataWidth(U7Q36Kmlph), GraphUtility.GetUpStreamDataWidth(U7Q36Kmlph));
+			downStreamWidth = GraphUtility.GetDwnStreamDataWidth(Nodes);
+			upStreamWidth = GraphUtility.GetUpStreamDataWidth(Nodes);
+			MainNode.CalcBandwidth(false, GraphUtility.GetDwnStreamDataWidth(Nodes), GraphUtility.GetUpStreamDataWidth(Nodes));
 			// Bit 2 of I2CCFG selects the frame rate: 0 gives 48000 and 1 gives 44100.
 			if (((MainNode.oProperties.nI2CI2SRegister.nREG_A2B_I2CCFG & 4) >> 2) == 0)
 			{
@@ -233,19 +233,19 @@ namespace DortaTor.A2bSdk.A2BChain
 			}
 			for (int i = 0; i <= NumberofActiveSubNodes; i++)
 			{
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].fNRAgI8iOw = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].tKeAmc9lhZ = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].sa1AwiJX4q = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].hQJAt49w10 = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].OvCAS8V4uJ = 0UL;
-				qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].s1RA4SZ9w1 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter1 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter2 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter3 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter4 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter5 = 0UL;
+				BertContext.LinkInfo.NodeCounters[i].Counter6 = 0UL;
 				// The list holds the target properties at index 0 and the main node at index 1, so
 				// chain position i maps to list index i + 1.
-				ADI_A2B_NODE node = (ADI_A2B_NODE)U7Q36Kmlph[i + 1];
+				ADI_A2B_NODE node = (ADI_A2B_NODE)Nodes[i + 1];
 				if (node != null)
 				{
-					node.YXgP0MwB3y(GraphUtility.CheckForLastSubNode(node.nID, U7Q36Kmlph), GraphUtility.GetDwnStreamDataWidth(U7Q36Kmlph), GraphUtility.GetUpStreamDataWidth(U7Q36Kmlph));
-					if (qiQ3TfLOLq.ETedKCs0bd().BertMode == ADI_A2B_BERT_MODE.AUDIO)
+					node.CalcBandwidth(GraphUtility.CheckForLastSubNode(node.nID, Nodes), GraphUtility.GetDwnStreamDataWidth(Nodes), GraphUtility.GetUpStreamDataWidth(Nodes));
+					if (BertContext.BertProperties.BertMode == ADI_A2B_BERT_MODE.AUDIO)
 					{
 						// Bits per second are slots times width times rate. For example, 4
 						// downstream slots of 24 bits at 48000 give 4608000 bits.
@@ -253,26 +253,26 @@ namespace DortaTor.A2bSdk.A2BChain
 						int upBits = node.BWInfo.nTotalUP_B * upStreamWidth;
 						if (i == 0)
 						{
-							qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].fNRAgI8iOw += (ulong)(scale * (double)sampleRate * (double)qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].L4MAZ7r928);
+							BertContext.LinkInfo.NodeCounters[i].Counter1 += (ulong)(scale * (double)sampleRate * (double)BertContext.LinkInfo.NodeCounters[i].Setting1);
 						}
 						else if (i == NumberofActiveSubNodes)
 						{
-							qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].fNRAgI8iOw += (ulong)(scale * (double)sampleRate * (double)qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].qLoAVg8SCx);
+							BertContext.LinkInfo.NodeCounters[i].Counter1 += (ulong)(scale * (double)sampleRate * (double)BertContext.LinkInfo.NodeCounters[i].Setting2);
 						}
 						else
 						{
-							qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].fNRAgI8iOw += (ulong)(scale * (double)sampleRate * (double)(qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].qLoAVg8SCx + qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].L4MAZ7r928));
+							BertContext.LinkInfo.NodeCounters[i].Counter1 += (ulong)(scale * (double)sampleRate * (double)(BertContext.LinkInfo.NodeCounters[i].Setting2 + BertContext.LinkInfo.NodeCounters[i].Setting1));
 						}
-						qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].tKeAmc9lhZ += (ulong)(scale * (double)sampleRate * (double)(downBits + upBits));
-						qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].sa1AwiJX4q += (ulong)(scale * (double)sampleRate * (double)(qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].hQZAYZweAV));
-						qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].hQJAt49w10 += (ulong)(scale * (double)sampleRate * (double)(downBits + upBits));
-						byte enableDdErr = Convert.ToByte(qiQ3TfLOLq.ETedKCs0bd().EnableDDERR ? 1 : 0);
-						byte enableDpErr = Convert.ToByte(qiQ3TfLOLq.ETedKCs0bd().EnableDPERR ? 1 : 0);
-						byte enableDCrcErr = Convert.ToByte(qiQ3TfLOLq.ETedKCs0bd().EnableDCRCERR ? 1 : 0);
-						byte enableICrcErr = Convert.ToByte(qiQ3TfLOLq.ETedKCs0bd().EnableICRCERR ? 1 : 0);
+						BertContext.LinkInfo.NodeCounters[i].Counter2 += (ulong)(scale * (double)sampleRate * (double)(downBits + upBits));
+						BertContext.LinkInfo.NodeCounters[i].Counter3 += (ulong)(scale * (double)sampleRate * (double)(BertContext.LinkInfo.NodeCounters[i].Setting3));
+						BertContext.LinkInfo.NodeCounters[i].Counter4 += (ulong)(scale * (double)sampleRate * (double)(downBits + upBits));
+						byte enableDdErr = Convert.ToByte(BertContext.BertProperties.EnableDDERR ? 1 : 0);
+						byte enableDpErr = Convert.ToByte(BertContext.BertProperties.EnableDPERR ? 1 : 0);
+						byte enableDCrcErr = Convert.ToByte(BertContext.BertProperties.EnableDCRCERR ? 1 : 0);
+						byte enableICrcErr = Convert.ToByte(BertContext.BertProperties.EnableICRCERR ? 1 : 0);
 						// Each enabled error class adds its own bit count to the total. An enable
 						// flag of 0 leaves that class out.
-						qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].qLEAsuoNYx = qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].fNRAgI8iOw * (ulong)enableDCrcErr + qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].tKeAmc9lhZ * (ulong)enableDdErr + qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].sa1AwiJX4q * (ulong)enableICrcErr + qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].hQJAt49w10 * (ulong)enableDpErr;
+						BertContext.LinkInfo.NodeCounters[i].Counter8 = BertContext.LinkInfo.NodeCounters[i].Counter1 * (ulong)enableDCrcErr + BertContext.LinkInfo.NodeCounters[i].Counter2 * (ulong)enableDdErr + BertContext.LinkInfo.NodeCounters[i].Counter3 * (ulong)enableICrcErr + BertContext.LinkInfo.NodeCounters[i].Counter4 * (ulong)enableDpErr;
 					}
 					else
 					{
@@ -290,14 +290,14 @@ namespace DortaTor.A2bSdk.A2BChain
 						int upBits = ((direction == ADI_A2B_BERT_PRBS_DIRECTION.BOTH || direction == ADI_A2B_BERT_PRBS_DIRECTION.UPSTREAM) ? node.BWInfo.nTotalUP_B : 0);
 						downBits *= downStreamWidth;
 						upBits *= upStreamWidth;
-						qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].s1RA4SZ9w1 += (ulong)(scale * (double)sampleRate * (double)downBits);
-						qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].OvCAS8V4uJ += (ulong)(scale * (double)sampleRate * (double)upBits);
-						qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].jsPAxPM7c7 = qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].s1RA4SZ9w1 + qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].OvCAS8V4uJ;
+						BertContext.LinkInfo.NodeCounters[i].Counter6 += (ulong)(scale * (double)sampleRate * (double)downBits);
+						BertContext.LinkInfo.NodeCounters[i].Counter5 += (ulong)(scale * (double)sampleRate * (double)upBits);
+						BertContext.LinkInfo.NodeCounters[i].Counter7 = BertContext.LinkInfo.NodeCounters[i].Counter6 + BertContext.LinkInfo.NodeCounters[i].Counter5;
 						// Stored as 1 rather than 0 so that the later ratio division is always by
 						// a non-zero number.
-						if (qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].jsPAxPM7c7 == 0UL)
+						if (BertContext.LinkInfo.NodeCounters[i].Counter7 == 0UL)
 						{
-							qiQ3TfLOLq.GeWdQ5qD6j().tfvd6K26rw[i].jsPAxPM7c7 = 1UL;
+							BertContext.LinkInfo.NodeCounters[i].Counter7 = 1UL;
 						}
 					}
 				}
@@ -306,15 +306,15 @@ namespace DortaTor.A2bSdk.A2BChain
 
 		internal void TriggerBerCapture()
 		{
-			byte triggerValue = YPrXVTHWfe();
+			byte triggerValue = createBERSignalConfigForSubnode2();
 			// A trigger value of 0 means there is nothing to apply, so the node graph is not
 			// refreshed either.
 			if (triggerValue == 0)
 			{
 				return;
 			}
-			GraphUtility.UpdateSubNodesConnectedToMainNode(U7Q36Kmlph, true);
-			ApplyTriggerSettings((byte)MainNode.oProperties.nMainNodeI2CAddress, qiQ3TfLOLq.ETedKCs0bd().AutoTriggerSelNode, triggerValue);
+			GraphUtility.UpdateSubNodesConnectedToMainNode(Nodes, true);
+			ApplyTriggerSettings((byte)MainNode.oProperties.nMainNodeI2CAddress, BertContext.BertProperties.AutoTriggerSelNode, triggerValue);
 		}
 
 		private void ExportI2CCommandList()
@@ -323,34 +323,34 @@ namespace DortaTor.A2bSdk.A2BChain
 			// The order matters in the steps below. Hardware access is switched off and custom
 			// node IDs are suspended before the commands are generated, and every policy change is
 			// undone afterwards in reverse order.
-			WEO3PaBkEb.ReadyForMainNodeRunningInt = 1;
-			St3HVfTIJ6().vdNo8H2YxJ = true;
-			TwC3K9QuXZ.ClearCmds();
-			r9EHxGT835().SetHwAccess(false);
-			SuspendOrRestoreCustomNodeIds(ref U7Q36Kmlph, ref savedNodeIdFlags, true);
-			GraphUtility.UpdateSubNodesConnectedToMainNode(U7Q36Kmlph, false);
-			St3HVfTIJ6().CtDose5elo = (TwC3K9QuXZ.ExportPolicy.bI2CModifiedA2BRegOnly ? (byte)0 : (byte)1);
-			St3HVfTIJ6().G3joxJk1rZ = (TwC3K9QuXZ.ExportPolicy.bI2CAddPeriI2Ccmmds ? 0 : 1) != 0;
-			WEO3PaBkEb.NeedsInitialization = true;
+			StackMgr.ReadyForMainNodeRunningInt = 1;
+			TargetData.RemoteConfig = true;
+			ImpExpMgr.ClearCmds();
+			HwInstanceObj.SetHwAccess(false);
+			SuspendOrRestoreCustomNodeIds(ref Nodes, ref savedNodeIdFlags, true);
+			GraphUtility.UpdateSubNodesConnectedToMainNode(Nodes, false);
+			TargetData.BddOptions = (ImpExpMgr.ExportPolicy.bI2CModifiedA2BRegOnly ? (byte)0 : (byte)1);
+			TargetData.SkipPeripheralConfig = (ImpExpMgr.ExportPolicy.bI2CAddPeriI2Ccmmds ? 0 : 1) != 0;
+			StackMgr.NeedsInitialization = true;
 			// Saved here so the user's self-discovery override comes back after the export changes
 			// it.
-			bool bOverrideSelfDisc = St3HVfTIJ6().NwPolicy.bOverrideSelfDisc;
-			St3HVfTIJ6().NwPolicy.bOverrideSelfDisc = !TwC3K9QuXZ.ExportPolicy.bI2CForSelfDisc;
-			Cn5X46k6WF(false);
-			dsvXSgFJUN();
-			WEO3PaBkEb.a2b_StopAppTick();
-			St3HVfTIJ6().NwPolicy.bOverrideSelfDisc = bOverrideSelfDisc;
-			St3HVfTIJ6().CtDose5elo = 0;
-			St3HVfTIJ6().G3joxJk1rZ = false;
-			TwC3K9QuXZ.saveI2ClistAsXMLandHfile(MDd3LKOyhh);
-			r9EHxGT835().SetHwAccess(true);
-			SuspendOrRestoreCustomNodeIds(ref U7Q36Kmlph, ref savedNodeIdFlags, false);
-			St3HVfTIJ6().vdNo8H2YxJ = false;
+			bool bOverrideSelfDisc = TargetData.NwPolicy.bOverrideSelfDisc;
+			TargetData.NwPolicy.bOverrideSelfDisc = !ImpExpMgr.ExportPolicy.bI2CForSelfDisc;
+			performNetworkDiscoveryFirstPass(false);
+			performDiscoveryResetPll();
+			StackMgr.a2b_StopAppTick();
+			TargetData.NwPolicy.bOverrideSelfDisc = bOverrideSelfDisc;
+			TargetData.BddOptions = 0;
+			TargetData.SkipPeripheralConfig = false;
+			ImpExpMgr.saveI2ClistAsXMLandHfile(GraphEvents);
+			HwInstanceObj.SetHwAccess(true);
+			SuspendOrRestoreCustomNodeIds(ref Nodes, ref savedNodeIdFlags, false);
+			TargetData.RemoteConfig = false;
 		}
 
 		private void ExportBranchingClf()
 		{
-			TwC3K9QuXZ.ExportBranchingCLF(MDd3LKOyhh);
+			ImpExpMgr.ExportBranchingCLF(GraphEvents);
 		}
 
 		private bool VerifyNodeIdentity(ref ADI_A2B_NODE node, ref string message)
@@ -359,19 +359,19 @@ namespace DortaTor.A2bSdk.A2BChain
 			byte productId = 0;
 			byte versionId = 0;
 			bool isValid = true;
-			uint nDEST_I2CADDR = OddHFDkJdn().subNodeWritePrep(node, ref isValid);
+			uint nDEST_I2CADDR = A2bInstanceObj.subNodeWritePrep(node, ref isValid);
 			// Only the last of the three reads decides readOk. Failures on the vendor or product
 			// reads are overwritten.
-			bool readOk = OddHFDkJdn().A2BRead(node, nDEST_I2CADDR, 2u, ref vendorId);
-			readOk = OddHFDkJdn().A2BRead(node, nDEST_I2CADDR, 3u, ref productId);
-			readOk = OddHFDkJdn().A2BRead(node, nDEST_I2CADDR, 4u, ref versionId);
+			bool readOk = A2bInstanceObj.A2BRead(node, nDEST_I2CADDR, 2u, ref vendorId);
+			readOk = A2bInstanceObj.A2BRead(node, nDEST_I2CADDR, 3u, ref productId);
+			readOk = A2bInstanceObj.A2BRead(node, nDEST_I2CADDR, 4u, ref versionId);
 			// While the command-list export is running (flag set), the identity check is skipped
 			// and the result is valid.
-			if (!St3HVfTIJ6().vdNo8H2YxJ)
+			if (!TargetData.RemoteConfig)
 			{
 				if (!readOk)
 				{
-					MessageBox.Show(TOe19bUr8XLUW6WlCL.WdsulIFn5P(525188), TOe19bUr8XLUW6WlCL.WdsulIFn5P(4846), MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);
+					MessageBox.Show(TOe19bUr8XLUW6WlCL.WdsulIFn5P(525188), TOe19bUr8XLUW6WlCL.WdsulIFn5P(4846), MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
 				}
 				// Only the low byte of each register is compared with the byte read from hardware.
 				node.oProperties.nIDRegister.nREG_A2B_VENDOR &= byte.MaxValue;
@@ -394,7 +394,7 @@ namespace DortaTor.A2bSdk.A2BChain
 					isValid = false;
 					if (productId == 41)
 					{
-						MessageBox.Show(TOe19bUr8XLUW6WlCL.WdsulIFn5P(525660) + expectedProduct.ToString(TOe19bUr8XLUW6WlCL.WdsulIFn5P(10368)), TOe19bUr8XLUW6WlCL.WdsulIFn5P(4846), MessageBoxButtons.OK, MessageBoxIcon.Error, MDd3LKOyhh);
+						MessageBox.Show(TOe19bUr8XLUW6WlCL.WdsulIFn5P(525660) + expectedProduct.ToString(TOe19bUr8XLUW6WlCL.WdsulIFn5P(10368)), TOe19bUr8XLUW6WlCL.WdsulIFn5P(4846), MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
 					}
 					return isValid;
 				}
@@ -451,7 +451,7 @@ namespace DortaTor.A2bSdk.A2BChain
 			// The notice appears only when suspending actually turned off at least one custom ID.
 			if (customIdDisabled)
 			{
-				MessageBox.Show(TOe19bUr8XLUW6WlCL.WdsulIFn5P(525984), TOe19bUr8XLUW6WlCL.WdsulIFn5P(4846), MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+				MessageBox.Show(TOe19bUr8XLUW6WlCL.WdsulIFn5P(525984), TOe19bUr8XLUW6WlCL.WdsulIFn5P(4846), MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
 			}
 		}
 
@@ -459,16 +459,16 @@ namespace DortaTor.A2bSdk.A2BChain
 		{
 			get
 			{
-				return (U7Q36Kmlph[0] as ADI_A2B_TARGET_PROPERTIES).NwPolicy;
+				return (Nodes[0] as ADI_A2B_TARGET_PROPERTIES).NwPolicy;
 			}
 			set
 			{
-				(U7Q36Kmlph[0] as ADI_A2B_TARGET_PROPERTIES).NwPolicy = value;
-				// Setting the policy also refreshes the dependent view when one is attached. A
-				// null view is skipped.
-				kel3OGHnUW?.TxajgELa3K(U7Q36Kmlph, (U7Q36Kmlph[0] as ADI_A2B_TARGET_PROPERTIES).NwPolicy);
-				kel3OGHnUW?.wnTjw4cVkd();
-				kel3OGHnUW?.twmjSkaJ2E(MDd3LKOyhh);
+				(Nodes[0] as ADI_A2B_TARGET_PROPERTIES).NwPolicy = value;
+				// Setting the policy also hands it to the scan settings, which then recount the
+				// chain; the calls are skipped while the settings are null.
+				A2bSdkSetting?.Compile(Nodes, (Nodes[0] as ADI_A2B_TARGET_PROPERTIES).NwPolicy);
+				A2bSdkSetting?.RecalculateBK();
+				A2bSdkSetting?.Validate(GraphEvents);
 			}
 		}
 
@@ -476,12 +476,12 @@ namespace DortaTor.A2bSdk.A2BChain
 		{
 			// Index 0 is reserved for the target properties. An existing one is replaced,
 			// otherwise the properties are appended.
-			if (U7Q36Kmlph.Count > 0 && U7Q36Kmlph[0] is ADI_A2B_TARGET_PROPERTIES)
+			if (Nodes.Count > 0 && Nodes[0] is ADI_A2B_TARGET_PROPERTIES)
 			{
-				U7Q36Kmlph[0] = tp;
+				Nodes[0] = tp;
 				return;
 			}
-			U7Q36Kmlph.Add(tp);
+			Nodes.Add(tp);
 		}
 
 		public void AddTP()
@@ -494,12 +494,12 @@ namespace DortaTor.A2bSdk.A2BChain
 		{
 			// Index 1 is reserved for the main node. Appending puts it at index 1 only if the
 			// target properties were added first.
-			if (U7Q36Kmlph.Count > 1 && U7Q36Kmlph[1] is ADI_A2B_NODE)
+			if (Nodes.Count > 1 && Nodes[1] is ADI_A2B_NODE)
 			{
-				U7Q36Kmlph[1] = mainNode;
+				Nodes[1] = mainNode;
 				return;
 			}
-			U7Q36Kmlph.Add(mainNode);
+			Nodes.Add(mainNode);
 		}
 
 		public NodeProp AddMainNode()
@@ -519,9 +519,9 @@ namespace DortaTor.A2bSdk.A2BChain
 			node.eType = ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE;
 			// Sub-node IDs start at 0 at list index 2, so the ID is Count - 2 before the node is
 			// added.
-			node.nID = (ushort)(U7Q36Kmlph.Count - 2);
-			node.nA2BSrcNodeID = ((node.nID == 0) ? ((ushort)0) : node.nID);
-			U7Q36Kmlph.Add(node);
+			node.nID = (ushort)(Nodes.Count - 2);
+			node.nA2BSrcNodeID = ((node.nID == 0) ? ((ushort)0) : (ushort)(node.nID - 1));
+			Nodes.Add(node);
 			return GetNodeProp(node.nID);
 		}
 
@@ -529,9 +529,9 @@ namespace DortaTor.A2bSdk.A2BChain
 		{
 			ADI_A2B_NODE node = new ADI_A2B_NODE();
 			node.eType = ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE;
-			node.nID = (ushort)(U7Q36Kmlph.Count - 2);
-			node.nA2BSrcNodeID = ((node.nID == 0) ? ((ushort)0) : node.nID);
-			U7Q36Kmlph.Add(node);
+			node.nID = (ushort)(Nodes.Count - 2);
+			node.nA2BSrcNodeID = ((node.nID == 0) ? ((ushort)0) : (ushort)(node.nID - 1));
+			Nodes.Add(node);
 			return SetNodeProp(node.nID, prop);
 		}
 
@@ -553,16 +553,16 @@ namespace DortaTor.A2bSdk.A2BChain
 			new NodePropertyHelper(A2bNodes[nodeID + 1].eType)
 			{
 				NodeProperty = prop
-			}.WrmKR8o1Zd();
+			}.ADSCbackUpdate();
 			return true;
 		}
 
 		public bool RemoveSubNode(int nodeID)
 		{
-			// The offset XqE3aSGZUl maps a node ID to its list position, and the call that follows
+			// The offset SUB_NODE_ID_POS maps a node ID to its list position, and the call that follows
 			// runs after each structural change.
-			U7Q36Kmlph.RemoveAt(nodeID + XqE3aSGZUl);
-			bDgHo47UKA();
+			Nodes.RemoveAt(nodeID + SUB_NODE_ID_POS);
+			UpdateNodeIds();
 			return true;
 		}
 
@@ -577,14 +577,14 @@ namespace DortaTor.A2bSdk.A2BChain
 
 		public bool RefreshNetworkStatus()
 		{
-			gLnX7dmTld();
+			MarkAllNodesEnRW();
 			return true;
 		}
 
 		public NodeProp InsertSubNode(int nodeID, ADI_A2B_NODE sNode)
 		{
-			U7Q36Kmlph.Insert(nodeID + XqE3aSGZUl, sNode);
-			bDgHo47UKA();
+			Nodes.Insert(nodeID + SUB_NODE_ID_POS, sNode);
+			UpdateNodeIds();
 			return GetNodeProp(nodeID);
 		}
 	}

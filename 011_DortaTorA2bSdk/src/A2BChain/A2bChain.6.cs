@@ -15,26 +15,26 @@ namespace DortaTor.A2bSdk.A2BChain
         #region Public methods
 
         /// <summary>
-        /// Public node IDs are offset by XqE3aSGZUl to get the list index; the entry at index 0 is
+        /// Public node IDs are offset by SUB_NODE_ID_POS to get the list index; the entry at index 0 is
         /// the target properties, not a node. The new sub node is renumbered, so any nID it carried
         /// in is overwritten.
         /// </summary>
         public void ReplaceSubNode(int nodeID,ADI_A2B_NODE sNode)
         {
-            U7Q36Kmlph[nodeID + XqE3aSGZUl] = sNode;
+            Nodes[nodeID + SUB_NODE_ID_POS] = sNode;
             UpdateNodeIds();                                                          
         }
         /// <summary>
         /// Renumbers nodes from their list position so nID and nA2BSrcNodeID stay consistent after
-        /// a replacement. The upper bound stops XqE3aSGZUl entries before the end, so those
+        /// a replacement. The upper bound stops SUB_NODE_ID_POS entries before the end, so those
         /// trailing entries keep their existing IDs.
         /// </summary>
         private void UpdateNodeIds()
         {
-            for (int i = XqE3aSGZUl; i < U7Q36Kmlph.Count - XqE3aSGZUl; i++)
+            for (int i = SUB_NODE_ID_POS; i < Nodes.Count - SUB_NODE_ID_POS; i++)
             {
-                ADI_A2B_NODE pNode = (U7Q36Kmlph[i] as ADI_A2B_NODE);
-                pNode.nID = (ushort)(i - XqE3aSGZUl);
+                ADI_A2B_NODE pNode = (Nodes[i] as ADI_A2B_NODE);
+                pNode.nID = (ushort)(i - SUB_NODE_ID_POS);
                 // Each node's source is the node before it; node 0 has no predecessor and points
                 // at itself (0) rather than underflowing the ushort.
                 pNode.nA2BSrcNodeID = (pNode.nID == 0) ? (ushort)0 : (ushort)(pNode.nID - 1);
@@ -42,16 +42,16 @@ namespace DortaTor.A2bSdk.A2BChain
         }
 
         public List<RegAddrValPair> GetAllRegister(int nodeID) =>
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).GetAllRegisters();
+            (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).GetAllRegisters();
 
         public bool SetAllRegister(int nodeID, List<RegAddrValPair> regList)
         {
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).SetAllRegisters(regList);
+            (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).SetAllRegisters(regList);
             return true;
         }
 
         public NodePolicy GetNodePolicy(int nodeID) =>
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).Policy;
+            (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).Policy;
 
         /// <summary>
         /// Besides storing the policy, the node's main node and bus I2C addresses are derived from
@@ -59,9 +59,9 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool SetNodePolicy(int nodeID, NodePolicy policy)
         {
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).Policy = policy;
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).oProperties.nMainNodeI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr);
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).oProperties.nBusI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr + 1);
+            (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).Policy = policy;
+            (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).oProperties.nMainNodeI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr);
+            (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).oProperties.nBusI2CAddress = Convert.ToUInt16(policy.nMainNodeI2CAddr + 1);
             return true;
         }
 
@@ -71,9 +71,9 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool SetNodeI2CAddr()
         {
-            for (int index=2; index < U7Q36Kmlph.Count; index++)
+            for (int index=2; index < Nodes.Count; index++)
             {
-                (U7Q36Kmlph[index] as ADI_A2B_NODE).Policy.nMainNodeI2CAddr = (U7Q36Kmlph[1] as ADI_A2B_NODE).Policy.nMainNodeI2CAddr;
+                (Nodes[index] as ADI_A2B_NODE).Policy.nMainNodeI2CAddr = (Nodes[1] as ADI_A2B_NODE).Policy.nMainNodeI2CAddr;
             }
 
             return true;
@@ -81,21 +81,21 @@ namespace DortaTor.A2bSdk.A2BChain
 
         public bool SetReg(int nodeID,int addr,int val)
         {
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).a2b_setRegval((uint)addr, (uint)val, 0u);
+            (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).a2b_setRegval((uint)addr, (uint)val, 0u);
             return true;
         }
         public bool GetReg(int nodeID, int addr, out int val)
         {
-            val = (int)((U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).a2b_getRegval((uint)addr));
+            val = (int)((Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).a2b_getRegval((uint)addr));
             return true;
         }
         public bool SetRegField(int nodeID, int addr, int val, int mask, int position)
         {
-            (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).a2b_setRegfield((uint)addr, val, mask, position);
+            (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).a2b_setRegfield((uint)addr, val, mask, position);
             return true;
         }
         public int GetRegField(int nodeID, int addr, int mask, int position) =>
-             (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).a2b_getRegfield((uint)addr, mask, position);
+             (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).a2b_getRegfield((uint)addr, mask, position);
 
         /// <summary>
         /// The bus write uses the address prepared by subNodeWritePrep; the status from that
@@ -104,10 +104,10 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool RegWr(int nodeID, int regAddr, int val)
         {
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             bool status = true;
-            uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
-            status = Node2BusAdapterWeakSingleton().A2BWrite(node, deviceAddress, (uint)regAddr, (byte)val);
+            uint deviceAddress = A2bInstanceObj.subNodeWritePrep(node, ref status);
+            status = A2bInstanceObj.A2BWrite(node, deviceAddress, (uint)regAddr, (byte)val);
             return status;
         }
 
@@ -128,30 +128,30 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool RegWr(int nodeID, List<int> regAddrList)
         {
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             bool status = true;
-            uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
+            uint deviceAddress = A2bInstanceObj.subNodeWritePrep(node, ref status);
             foreach (int regAddr in regAddrList)
             {
                 int val;
                 GetReg(nodeID, regAddr, out val);
-                status = Node2BusAdapterWeakSingleton().A2BWrite(node, deviceAddress, (uint)regAddr, (byte)val);
+                status = A2bInstanceObj.A2BWrite(node, deviceAddress, (uint)regAddr, (byte)val);
             }
             return status;
         }
 
         /// <summary>
-        /// Always returns true. The read result is ignored, so a failed read yields 0 in val.
+        /// Returns the result of the read; a failed read yields 0 in val.
         /// </summary>
         public bool RegRd(int nodeID, int regAddr, out int val)
         {
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             bool status = true;
-            uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
+            uint deviceAddress = A2bInstanceObj.subNodeWritePrep(node, ref status);
             byte value = 0;
-            Node2BusAdapterWeakSingleton().A2BRead(node, deviceAddress, (uint)regAddr, ref value);
+            status = A2bInstanceObj.A2BRead(node, deviceAddress, (uint)regAddr, ref value);
             val = value;
-            return true;
+            return status;
         }
 
         /// <summary>
@@ -180,18 +180,18 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool ReadAndSetReg(int nodeID, List<int> regAddrList, out List<int> val)
         {
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             bool status = true;
-            uint deviceAddress = Node2BusAdapterWeakSingleton().subNodeWritePrep(node, ref status);
+            uint deviceAddress = A2bInstanceObj.subNodeWritePrep(node, ref status);
             val = new List<int>();
             foreach (int i in regAddrList)
             {
                 uint regAddr = (uint)i;
                 byte value = 0;
-                status = Node2BusAdapterWeakSingleton().A2BRead(node, deviceAddress, regAddr, ref value);
+                status = A2bInstanceObj.A2BRead(node, deviceAddress, regAddr, ref value);
                 if (!status)
                 {
-                    MessageBox.Show(StringLibrary.A2bSdk_Hardware_0, MDd3LKOyhh);
+                    MessageBox.Show(StringLibrary.A2bSdk_Hardware_0, GraphEvents);
                 }
 
                 val.Add((int)value);
@@ -201,50 +201,50 @@ namespace DortaTor.A2bSdk.A2BChain
 
         internal bool IsNodeReady(int nodeID)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).IsReady();
+            return (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).Status.ReadWriteEn;
         }
 
         #region SetGet_PeriConfigParam
 
         public bool SetPeriConfig(int nodeID, List<PeriProp> periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).SetPeriConfig(periCfg);
+            return (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).SetPeriConfig(periCfg);
         }
 
         public bool AddPeriConfig(int nodeID, PeriProp periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).AddPeriConfig(periCfg);
+            return (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).AddPeriConfig(periCfg);
         }
 
         public bool AddPeriConfig(int nodeID, int numDevices)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).AddPeriConfig(numDevices);
+            return (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).AddPeriConfig(numDevices);
         }
 
         public bool RemovePeriConfig(int nodeID, int pos)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).RemovePeriConfig(pos);
+            return (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).RemovePeriConfig(pos);
         }
 
         public bool SetPeriConfig(int nodeID, int pos, PeriProp periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).SetPeriConfig(pos, periCfg);
+            return (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).SetPeriConfig(pos, periCfg);
         }
 
         public bool GetPeriConfig(int nodeID, int pos, out PeriProp periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).GetPeriConfig(pos, out periCfg);
+            return (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).GetPeriConfig(pos, out periCfg);
         }
 
         public bool GetPeriConfig(int nodeID, int pos, out List<PeriProp> periCfg)
         {
-            return (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).GetPeriConfig(pos, out periCfg);
+            return (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).GetPeriConfig(pos, out periCfg);
         }
         #endregion SetGet_PeriConfigParam
 
         public bool GetNodeSDiscvrytatus(int nodeID, out NodeDiscoveryStatus status)
         {
-            status = (U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE).Status;
+            status = (Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE).Status;
             return true;
         }
         /// <summary>
@@ -254,18 +254,18 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         internal bool ProgramPeripheral(int nodeID, int pos)
         {
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             RALDAREN_A2B_CONNECTED_DEVICE periNode = node.nConnectedTo[pos];
 
             UInt32 deviceAddress = 0;
-            UInt32 subNodeAddr = (uint)((eA2BRole.eA2BMainNode != node.eType) ? node.nID : 255);
-            Node2BusAdapterWeakSingleton().A2BPeriWritePrep(node, periNode, ref deviceAddress, subNodeAddr);
+            UInt32 subNodeAddr = (uint)((ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE != node.eType) ? node.nID : 255);
+            A2bInstanceObj.A2BPeriWritePrep(node, periNode, ref deviceAddress, subNodeAddr);
 
             string[] programmingFiles = periNode.Prop.ProgrammingFile.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             // deviceAddress is shifted right by one, turning the prepared 8-bit form into a 7-bit
             // I2C address.
-            return PeripheralAdapter().ProgramPeripheral(programmingFiles[0],
-                deviceAddress >> 1, periNode.Prop.DeviceName, MDd3LKOyhh, (int)subNodeAddr, periNode.Prop.PeriDevInterface,
+            return PeriPheralCfgObj.ProgramPeripheral(programmingFiles[0],
+                deviceAddress >> 1, periNode.Prop.DeviceName, GraphEvents, (int)subNodeAddr, periNode.Prop.PeriDevInterface,
                 periNode.Prop.ProgMode, (byte)periNode.Prop.I2CAddress);
         }
 
@@ -277,12 +277,12 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             bool status = true;
 
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             RALDAREN_A2B_CONNECTED_DEVICE periNode = node.nConnectedTo[pos];
 
             uint deviceAddress = 0;
-            uint subNodeAddr = (uint)((eA2BRole.eA2BMainNode != node.eType) ? node.nID : 255);
-            status = Node2BusAdapterWeakSingleton().A2BPeriWritePrep(node, periNode, ref deviceAddress, subNodeAddr);
+            uint subNodeAddr = (uint)((ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE != node.eType) ? node.nID : 255);
+            status = A2bInstanceObj.A2BPeriWritePrep(node, periNode, ref deviceAddress, subNodeAddr);
 
             if (status)
             {
@@ -310,7 +310,7 @@ namespace DortaTor.A2bSdk.A2BChain
                 _a2_sdk_packet.AddLogEntry(StringLibrary.PackageLogger_VerboseLogInfo_ABSdk_Common_AddData_Data_DecsbasVoTbB);
                 _a2_sdk_packet.MetaInfo.Notes = periOpInfo.Notes;
 
-                status = Node2BusAdapterWeakSingleton().A2BPeriRead(_a2_sdk_packet, periNode.Prop.PeriDevInterface,
+                status = A2bInstanceObj.A2BPeriRead(_a2_sdk_packet, periNode.Prop.PeriDevInterface,
                     subNodeAddr, (byte)periNode.Prop.I2CAddress, ADI_A2B_PERI_PRM_MODE.ATOMIC, null);
 
                 periOpInfo.DataBytes = _a2_sdk_packet.values.ToList();
@@ -325,12 +325,12 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool GetBandwidth(int nodeID, out NodeBwInfo bwInfo)
         {
-            var node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            var node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             bool bIsLastSubNode =
-                GraphUtility.CheckForLastSubNode(node.nID,U7Q36Kmlph);
-            int nDwnStreamBusWidth = GraphUtility.GetDwnStreamDataWidth(U7Q36Kmlph);
-            int nUpStreamBusWidth = GraphUtility.GetUpStreamDataWidth(U7Q36Kmlph);
-            node.GetNodeBw(bIsLastSubNode, nDwnStreamBusWidth, nUpStreamBusWidth);
+                GraphUtility.CheckForLastSubNode(node.nID,Nodes);
+            int nDwnStreamBusWidth = GraphUtility.GetDwnStreamDataWidth(Nodes);
+            int nUpStreamBusWidth = GraphUtility.GetUpStreamDataWidth(Nodes);
+            node.CalcBandwidth(bIsLastSubNode, nDwnStreamBusWidth, nUpStreamBusWidth);
 
             bwInfo = node.BWInfo;
             return true;
@@ -342,9 +342,9 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool GetNodePowerInfo(out Dictionary<int, bool> isLocalPoweredNode)
         {
             isLocalPoweredNode = new Dictionary<int, bool>();
-            for (int i = 1; i < U7Q36Kmlph.Count; i++)
+            for (int i = 1; i < Nodes.Count; i++)
             {
-                isLocalPoweredNode.Add((i - 2), (U7Q36Kmlph[i] as ADI_A2B_NODE).Policy.bLocalPowered);
+                isLocalPoweredNode.Add((i - 2), (Nodes[i] as ADI_A2B_NODE).Policy.bLocalPowered);
             }
             return true;
         }
@@ -355,29 +355,29 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool GetNodesPowerParams(out List<PowerCalcParams> powerCalcParams)
         {
             powerCalcParams = new List<PowerCalcParams>();
-            for (int index = 1; index < U7Q36Kmlph.Count; index++)
+            for (int index = 1; index < Nodes.Count; index++)
             {
                 PowerCalcParams powerParam = new PowerCalcParams();
                 //the Main node is always self power.
-                powerParam.Selfpwr = (index == 1) || ((U7Q36Kmlph[index] as ADI_A2B_NODE).Policy.bLocalPowered);
-                powerParam.InductorDcR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.InductorDcR;
-                powerParam.PosBiasPmosSwitchOnR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.PosBiasPmosSwitchOnR;
-                powerParam.NegBiasPmosSwitchOnR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.NegBiasPmosSwitchOnR;
-                powerParam.ShortCircuitProtectR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.ShortCircuitProtectR;
-                powerParam.ConnectionR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.ConnectionR;
-                powerParam.CableR = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.CableR;
-                powerParam.VDoide1 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.VDoide1;
-                powerParam.VDoide3 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.VDoide3;
-                powerParam.VReg = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.VReg;
-                powerParam.IvRegPeri = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.IvRegPeri;
-                powerParam.Iiovdd_vout1 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.Iiovdd_vout1;
-                powerParam.Iiovdd_vout2 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.Iiovdd_vout2;
-                powerParam.Ivext1 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.Ivext1;
-                powerParam.Ivext2 = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.Ivext2;
+                powerParam.Selfpwr = (index == 1) || ((Nodes[index] as ADI_A2B_NODE).Policy.bLocalPowered);
+                powerParam.InductorDcR = (Nodes[index] as ADI_A2B_NODE).PWRInfo.InductorDcR;
+                powerParam.PosBiasPmosSwitchOnR = (Nodes[index] as ADI_A2B_NODE).PWRInfo.PosBiasPmosSwitchOnR;
+                powerParam.NegBiasPmosSwitchOnR = (Nodes[index] as ADI_A2B_NODE).PWRInfo.NegBiasPmosSwitchOnR;
+                powerParam.ShortCircuitProtectR = (Nodes[index] as ADI_A2B_NODE).PWRInfo.ShortCircuitProtectR;
+                powerParam.ConnectionR = (Nodes[index] as ADI_A2B_NODE).PWRInfo.ConnectionR;
+                powerParam.CableR = (Nodes[index] as ADI_A2B_NODE).PWRInfo.CableR;
+                powerParam.VDoide1 = (Nodes[index] as ADI_A2B_NODE).PWRInfo.VDoide1;
+                powerParam.VDoide3 = (Nodes[index] as ADI_A2B_NODE).PWRInfo.VDoide3;
+                powerParam.VReg = (Nodes[index] as ADI_A2B_NODE).PWRInfo.VReg;
+                powerParam.IvRegPeri = (Nodes[index] as ADI_A2B_NODE).PWRInfo.IvRegPeri;
+                powerParam.Iiovdd_vout1 = (Nodes[index] as ADI_A2B_NODE).PWRInfo.Iiovdd_vout1;
+                powerParam.Iiovdd_vout2 = (Nodes[index] as ADI_A2B_NODE).PWRInfo.Iiovdd_vout2;
+                powerParam.Ivext1 = (Nodes[index] as ADI_A2B_NODE).PWRInfo.Ivext1;
+                powerParam.Ivext2 = (Nodes[index] as ADI_A2B_NODE).PWRInfo.Ivext2;
                 powerParam.nodeId = index-2;
                 powerParam.nodeName = index==1?StringLibrary.A2bSdk_Playground_Debugger_Nodes_1:StringLibrary.A2bSdk_Playground_Debugger_Nodes_ + (index - 2).ToString();
-                powerParam.LVIMode = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.LVIMode;
-                powerParam.LVIVin = (U7Q36Kmlph[index] as ADI_A2B_NODE).PWRInfo.LVIVin ;
+                powerParam.LVIMode = (Nodes[index] as ADI_A2B_NODE).PWRInfo.LVIMode;
+                powerParam.LVIVin = (Nodes[index] as ADI_A2B_NODE).PWRInfo.LVIVin ;
                 powerCalcParams.Add(powerParam);
             }
 
@@ -386,15 +386,15 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool GetNodesBwParams(out BwParams BwCalcParams)
         {
             BwParams calcParam = new BwParams();
-            calcParam.bFormulaB = EjI3ARceIp.bFormulaB;
-            calcParam.bFormulaA = EjI3ARceIp.bFormulaA;
-            calcParam.OptimizedRespCyc = EjI3ARceIp.OptimizedRespCyc;
-            calcParam.ConservativeRespcyc = EjI3ARceIp.ConservativeRespcyc;
-            calcParam.bAutoCalcCheckbox = EjI3ARceIp.bAutoCalcCheckbox;
-            calcParam.bManualRespCycleCalc = EjI3ARceIp.bManualRespCycleCalc;
-            calcParam.cableDelayns = EjI3ARceIp.cableDelayns;
-            calcParam.CableType = EjI3ARceIp.CableType;
-            calcParam.SampleRateHz = EjI3ARceIp.SampleRateHz;
+            calcParam.bFormulaB = BwParams.bFormulaB;
+            calcParam.bFormulaA = BwParams.bFormulaA;
+            calcParam.OptimizedRespCyc = BwParams.OptimizedRespCyc;
+            calcParam.ConservativeRespcyc = BwParams.ConservativeRespcyc;
+            calcParam.bAutoCalcCheckbox = BwParams.bAutoCalcCheckbox;
+            calcParam.bManualRespCycleCalc = BwParams.bManualRespCycleCalc;
+            calcParam.cableDelayns = BwParams.cableDelayns;
+            calcParam.CableType = BwParams.CableType;
+            calcParam.SampleRateHz = BwParams.SampleRateHz;
 
             BwCalcParams = calcParam;
             return true;
@@ -408,8 +408,8 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             for (int index = 0; index < powerCalcParams.Count; index++)
             {
-                if (U7Q36Kmlph.Count <= (index + 1)) break;
-                (U7Q36Kmlph[index + 1] as ADI_A2B_NODE).PWRInfo = powerCalcParams[index];
+                if (Nodes.Count <= (index + 1)) break;
+                (Nodes[index + 1] as ADI_A2B_NODE).PWRInfo = powerCalcParams[index];
             }
 
             return true;
@@ -417,9 +417,9 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool GetNodeCableLen(out Dictionary<int, float> CableLen)
         {
             CableLen = new Dictionary<int, float>();
-            for (int i = 1; i < U7Q36Kmlph.Count; i++)
+            for (int i = 1; i < Nodes.Count; i++)
             {
-                CableLen.Add((i - 2), (U7Q36Kmlph[i] as ADI_A2B_NODE).Policy.nAsideCableLen);
+                CableLen.Add((i - 2), (Nodes[i] as ADI_A2B_NODE).Policy.nAsideCableLen);
             }
             return true;
         }
@@ -453,9 +453,9 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public bool GetNwBwInfo()
         {
-            if (U7Q36Kmlph.Count > 2)
+            if (Nodes.Count > 2)
             {
-                CalculatedBandwidth.ComputeBw(U7Q36Kmlph, MainNode);
+                CalculatedBandwidth.ComputeBw(Nodes, MainNode);
                 return true;
             }
             return false;
@@ -469,7 +469,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             CalculatedBandwidth.SetBwParams(Params.cableDelayns, Params.SampleRateHz);
             CalculatedBandwidth.SetBwParamsInfo(Params);
-            EjI3ARceIp = Params;
+            BwParams = Params;
 
             return true;
         }
@@ -493,51 +493,51 @@ namespace DortaTor.A2bSdk.A2BChain
                     // If the lookup fails, node keeps its previous value. When the first lookup
                     // fails, node is still null.
                     int index, nextNodeID = (MainNode.nID + id);
-                    if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, (ushort)nextNodeID, out index))
+                    if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, (ushort)nextNodeID, out index))
                     {
-                        node = (U7Q36Kmlph[index] as ADI_A2B_NODE);
+                        node = (Nodes[index] as ADI_A2B_NODE);
                     }
                     nCableTotalLen += node.Policy.nAsideCableLen;
                 }
 
-                if (eA2BVer.A2B_241 == MainNode.eGen)
+                if (ADI_A2B_PRODUCT_GEN.ADI_A2B_AD241X_SERIES == MainNode.eGen)
                 {
-                    GraphUtility.AutoCalcMainNodeRespCycs_241x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                    GraphUtility.AutoCalcMainNodeRespCycs_241x(MainNode, Nodes, GraphEvents);
                 }
                 else
                 {
-                    if (EjI3ARceIp.bAutoCalcCheckbox)
+                    if (BwParams.bAutoCalcCheckbox)
                     {
-                        if (EjI3ARceIp.bFormulaA)
+                        if (BwParams.bFormulaA)
                         {
                             if ((MainNode.nNumSubNodesContdToMainNode + 1) > 11 || nCableTotalLen > 40)
                             {
-                                MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesWarning, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
-                                GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                                MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesWarning, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
+                                GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
                             }
                             else
                             {
-                                if (EjI3ARceIp.ConservativeRespcyc)
+                                if (BwParams.ConservativeRespcyc)
                                 {
-                                    GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, U7Q36Kmlph, MDd3LKOyhh, true);
+                                    GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, Nodes, GraphEvents, true);
                                 }
                                 else
                                 {
-                                    GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, U7Q36Kmlph, MDd3LKOyhh, false);
+                                    GraphUtility.AutoCalcMainNodeRespCycs_242x(MainNode, Nodes, GraphEvents, false);
 
                                 }
                             }
                         }
                         else
                         {
-                            GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                            GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
                         }
                     }
-                    else if (!EjI3ARceIp.bManualRespCycleCalc)
+                    else if (!BwParams.bManualRespCycleCalc)
                     {
-                        GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                        GraphUtility.AutoCalcMainNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
 
-                        MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_DEFAULT_CALC_MAINNODE_RESPCYCS, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                        MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_DEFAULT_CALC_MAINNODE_RESPCYCS, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                     }
                 }
             }
@@ -575,9 +575,9 @@ namespace DortaTor.A2bSdk.A2BChain
                 for (ushort nNodeIndex = 0; nNodeIndex < MainNode.nNumSubNodesContdToMainNode; nNodeIndex++)
                 {
                     int index, id = (MainNode.nID + nNodeIndex);
-                    if (GraphUtility.raldaren_a2b_getSubNodeIndex(U7Q36Kmlph, (ushort)id, out index))
+                    if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, (ushort)id, out index))
                     {
-                        node = (U7Q36Kmlph[index] as ADI_A2B_NODE);
+                        node = (Nodes[index] as ADI_A2B_NODE);
                     }
                     nNwCableLen += node.Policy.nAsideCableLen;
                 }
@@ -587,31 +587,31 @@ namespace DortaTor.A2bSdk.A2BChain
                 // Sub node cycles are first computed with the default method. The branches below
                 // may then recompute them, and bStatus ends up holding the result of the last
                 // calculation run.
-                bStatus = GraphUtility.AutoCalculateSubNodeRespCycs(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                bStatus = GraphUtility.AutoCalculateSubNodeRespCycs(MainNode, Nodes, GraphEvents);
 
-                if (EjI3ARceIp.bAutoCalcCheckbox)
+                if (BwParams.bAutoCalcCheckbox)
                 {
-                    if (EjI3ARceIp.bFormulaA)
+                    if (BwParams.bFormulaA)
                     {
                         if ((MainNode.nNumSubNodesContdToMainNode + 1) > 11 || nNwCableLen > 40)
                         {
-                            MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesWarning, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
-                            bStatus = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                            MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesWarning, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
+                            bStatus = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
                         }
                         else
                         {
-                            bStatus = GraphUtility.AutoCalculateSubNodeRespCycs(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                            bStatus = GraphUtility.AutoCalculateSubNodeRespCycs(MainNode, Nodes, GraphEvents);
                         }
                     }
                     else
                     {
-                        bStatus = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
+                        bStatus = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
                     }
                 }
-                else if (!EjI3ARceIp.bManualRespCycleCalc)
+                else if (!BwParams.bManualRespCycleCalc)
                 {
-                    bStatus = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, U7Q36Kmlph, MDd3LKOyhh);
-                    MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_DEFAULT_CALC_MAINNODE_RESPCYCS, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                    bStatus = GraphUtility.AutoCalculateSubNodeRespCycs_243x(MainNode, Nodes, GraphEvents);
+                    MessageBox.Show(StringLibrary.RALDAREN_A2B_GRAPH_DEFAULT_CALC_MAINNODE_RESPCYCS, StringLibrary.RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 }
             }
 
@@ -624,9 +624,9 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </summary>
         public void PowerCompute(List<PowerCalcParams> PowerCalcSettings, bool bStandbyMode)
         {
-            PwrCalcParam.ComputeNwPwr(U7Q36Kmlph, MainNode, PowerCalcSettings, bStandbyMode);
+            PwrCalcParam.ComputeNwPwr(Nodes, MainNode, PowerCalcSettings, bStandbyMode);
             PwrCalcParam.PwrAnalysisSummary();
-            (U7Q36Kmlph[0] as ADI_A2B_TARGET_PROPERTIES).NwPolicy.PwrMainVin =  PwrCalcParam.pwrSummary.VinMin;
+            (Nodes[0] as ADI_A2B_TARGET_PROPERTIES).NwPolicy.PwrMainVin =  PwrCalcParam.pwrSummary.VinMin;
         }
 
         #endregion Public methods

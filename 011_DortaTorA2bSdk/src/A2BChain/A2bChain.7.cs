@@ -29,17 +29,17 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             bool status = true;
             uint deviceaddress = 0;
-            // Node ids from callers are offset by XqE3aSGZUl before indexing U7Q36Kmlph, so the
+            // Node ids from callers are offset by SUB_NODE_ID_POS before indexing Nodes, so the
             // graph list holds that many leading entries before node 0. A non-node entry at that
             // index makes node null and the next line throws.
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeid + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeid + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             RALDAREN_A2B_CONNECTED_DEVICE pd = node.nConnectedTo[periaddr];
 
             // The main node is addressed as 255 for peripheral writes; every other node uses its
             // own nID. The same value goes to both the prep call and the write.
             uint nodeID = (uint) ((node.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAIN) ? 255 : node.nID);
             //Step1 : Determine Peripheral device addr
-            status = GetDataOperation().A2BPeriWritePrep(node, pd, ref deviceaddress, nodeID);
+            status = A2bInstanceObj.A2BPeriWritePrep(node, pd, ref deviceaddress, nodeID);
 
             // The write packet is built and sent only when the address prep succeeded, so a failed
             // prep returns false without touching the bus.
@@ -75,14 +75,14 @@ namespace DortaTor.A2bSdk.A2BChain
                 // The values array is sized from DataBytes just above, so the copy fills it
                 // exactly.
                 writeJob.DataBytes.CopyTo(paket.values);
-                status = GetDataOperation().A2BPeriWrite(paket, pd.Prop.PeriDevInterface, nodeID, (byte) pd.Prop.I2CAddress, pd.Prop.ProgMode, null);
+                status = A2bInstanceObj.A2BPeriWrite(paket, pd.Prop.PeriDevInterface, nodeID, (byte) pd.Prop.I2CAddress, pd.Prop.ProgMode, null);
             }
 
             return status;
         }
         internal bool ReadRemotePeri(int nodeid, int periaddr,out A2B_PERI_STATUS status)
         {
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeid + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeid + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             RALDAREN_A2B_CONNECTED_DEVICE pd = node.nConnectedTo[periaddr];
             // bActive maps to a status code this way: 1 gives 0, 0 gives 2, and any other value
             // gives 1. The method always returns true; the result is carried only in status.
@@ -103,7 +103,7 @@ namespace DortaTor.A2bSdk.A2BChain
             busSlotInfo = new Dictionary<string, int>();
             // The returned list and dictionary are the node's own collections, not copies, so
             // changes made by the caller show up in the node.
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             if (direction == A2BDataDirection.DN)
             {
                 srcStream = node.DwnSourceStreamList;
@@ -129,7 +129,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             List<ADI_A2B_STREAM> snkStream = new List<ADI_A2B_STREAM>();
             busSlotInfo = new Dictionary<string, int>();
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             if (direction == A2BDataDirection.DN)
             {
                 snkStream = node.DwnSinkStreamList;
@@ -154,7 +154,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             List<ADI_A2B_STREAM> passStream = new List<ADI_A2B_STREAM>();
             busSlotInfo = new Dictionary<string, int>();
-            ADI_A2B_NODE node = U7Q36Kmlph[nodeID + XqE3aSGZUl] as ADI_A2B_NODE;
+            ADI_A2B_NODE node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             if (direction == A2BDataDirection.DN)
             {
                 passStream = node.PassDNStreamList;
@@ -178,25 +178,25 @@ namespace DortaTor.A2bSdk.A2BChain
             // The slot widths and graph are recalculated before the validity check result is acted
             // on and before the duplicate check. An invalid or duplicate stream is still rejected,
             // but only after this recalculation has run.
-            SlotAllocator().GetMaxStreamDataWidth(stream);
-            bool stat = SlotAllocator().CheckIfStreamIsValid(stream);
+            GetMaxStreamDataWidth(stream);
+            bool stat = CheckIfStreamIsValid(stream);
             if (stat == false)
             {
                 return false;
             }
-            SlotAllocator().CalcStreamSlotAllocation();
-            SlotAllocator().GraphUpdateFromStreamInfo();
+            CalcStreamSlotAllocation();
+            GraphUpdateFromStreamInfo();
 
             // A stream counts as a duplicate only when both sink and source match an existing
             // stream, compared as case-sensitive ordinal strings. On a duplicate the list is left
             // unchanged and false is returned.
-            if (JsF3WDB414.Any(ss => string.Equals(ss.StreamSink, stream.StreamSink) && string.Equals(ss.StreamSource, stream.StreamSource)))
+            if (STREAMS_2_ADSP.Any(ss => string.Equals(ss.StreamSink, stream.StreamSink) && string.Equals(ss.StreamSource, stream.StreamSource)))
             {
-                MessageBox.Show("Stream " + stream.StreamID + " or its Reverse Stream already exist! Nothing will be changed.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                MessageBox.Show("Stream " + stream.StreamID + " or its Reverse Stream already exist! Nothing will be changed.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 return false;
             }
             else
-                JsF3WDB414.Add(stream);
+                STREAMS_2_ADSP.Add(stream);
 
             return true;
         }
@@ -220,7 +220,7 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             // First() throws InvalidOperationException when no stream has this id, and only the
             // first match is removed.
-            JsF3WDB414.Remove(JsF3WDB414.Where(s => s.StreamID == sID).ToList().First());
+            STREAMS_2_ADSP.Remove(STREAMS_2_ADSP.Where(s => s.StreamID == sID).ToList().First());
 
         }
 
@@ -231,7 +231,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool RemoveStreamByPos(int Pos)
         {
-            JsF3WDB414.RemoveAt(Pos);
+            STREAMS_2_ADSP.RemoveAt(Pos);
             return true;
         }
 
@@ -241,11 +241,11 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <param name="sID"></param>
         public void MoveStreamUp(int sID)
         {
-            int pos = JsF3WDB414.FindIndex(s => s.StreamID == sID);
+            int pos = STREAMS_2_ADSP.FindIndex(s => s.StreamID == sID);
             // The new position wraps around. For example, with 4 streams, moving position 0 up
             // gives (0 - 1 + 4) % 4 = 3, so the first stream becomes the last. An empty list makes
             // the modulo divide by zero.
-            ChangePos(pos, ((pos - 1 + JsF3WDB414.Count) % JsF3WDB414.Count));
+            ChangePos(pos, ((pos - 1 + STREAMS_2_ADSP.Count) % STREAMS_2_ADSP.Count));
         }
 
         /// <summary>
@@ -255,10 +255,10 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool MoveStreamDown(int sID)
         {
-            int pos = JsF3WDB414.FindIndex(s => s.StreamID == sID);
+            int pos = STREAMS_2_ADSP.FindIndex(s => s.StreamID == sID);
             // The new position wraps around the end. For example, with 4 streams, moving position
             // 3 down gives (3 + 1) % 4 = 0.
-            ChangePos(pos, ((pos + 1) % JsF3WDB414.Count));
+            ChangePos(pos, ((pos + 1) % STREAMS_2_ADSP.Count));
             return true;
         }
 
@@ -269,7 +269,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool MoveStreamUpByPos(int currPos)
         {
-            ChangePos(currPos, ((currPos - 1 + JsF3WDB414.Count) % JsF3WDB414.Count));
+            ChangePos(currPos, ((currPos - 1 + STREAMS_2_ADSP.Count) % STREAMS_2_ADSP.Count));
             return true;
         }
         /// <summary>
@@ -280,7 +280,7 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool MoveStreamDownByPos(int currPos)
         {
 
-            ChangePos(currPos, ((currPos + 1) % JsF3WDB414.Count));
+            ChangePos(currPos, ((currPos + 1) % STREAMS_2_ADSP.Count));
             return true;
         }
 
@@ -293,17 +293,17 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             // Only positions past the end are rejected here. A negative position, such as -1 from
             // FindIndex when the id is missing, goes through and makes the indexer throw.
-            if (currPos > JsF3WDB414?.Count - 1 || nextPos > JsF3WDB414?.Count - 1)
+            if (currPos > STREAMS_2_ADSP?.Count - 1 || nextPos > STREAMS_2_ADSP?.Count - 1)
             {
                 return false;
             }
 
-            ADI_A2B_STREAM strm = JsF3WDB414[currPos];
-            ADI_A2B_STREAM nextStrm = JsF3WDB414[nextPos];
+            ADI_A2B_STREAM strm = STREAMS_2_ADSP[currPos];
+            ADI_A2B_STREAM nextStrm = STREAMS_2_ADSP[nextPos];
             // This is a remove-then-insert, not a swap. Moving an item from the last position to 0
             // shifts every other stream down by one.
-            JsF3WDB414.RemoveAt(currPos);
-            JsF3WDB414.Insert(nextPos, strm);
+            STREAMS_2_ADSP.RemoveAt(currPos);
+            STREAMS_2_ADSP.Insert(nextPos, strm);
             return true;
         }
 
@@ -314,11 +314,11 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <param name="stream">ADI_A2B_STREAM object to contain new parameters</param>
         public void ReplaceStream(int sID, ADI_A2B_STREAM stream)
         {
-            int pos = JsF3WDB414.FindIndex(s => s.StreamID == sID);
+            int pos = STREAMS_2_ADSP.FindIndex(s => s.StreamID == sID);
             // The incoming object takes over the old id. If the id is not found, pos is -1 and the
             // assignment throws.
             stream.StreamID = sID;
-            JsF3WDB414[pos] = stream;
+            STREAMS_2_ADSP[pos] = stream;
         }
 
         /// <summary>
@@ -331,10 +331,10 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             // The slots are recalculated before the stream is stored at currPos, so that
             // recalculation does not yet include the new stream.
-            SlotAllocator().GetMaxStreamDataWidth(stream);
-            SlotAllocator().CalcStreamSlotAllocation();
-            SlotAllocator().GraphUpdateFromStreamInfo();
-            JsF3WDB414[currPos] = stream;
+            GetMaxStreamDataWidth(stream);
+            CalcStreamSlotAllocation();
+            GraphUpdateFromStreamInfo();
+            STREAMS_2_ADSP[currPos] = stream;
             return true;
         }
 
@@ -345,7 +345,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public ADI_A2B_STREAM GetStreamByPos(int pos)
         {
-            return JsF3WDB414[pos];
+            return STREAMS_2_ADSP[pos];
         }
 
         /// <summary>
@@ -355,8 +355,8 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public ADI_A2B_STREAM GetStreamByID(int ID)
         {
-            if (JsF3WDB414.Any(s => s.StreamID == ID))
-                return JsF3WDB414.FindLast(s => s.StreamID == ID);
+            if (STREAMS_2_ADSP.Any(s => s.StreamID == ID))
+                return STREAMS_2_ADSP.FindLast(s => s.StreamID == ID);
             else
                 return null;
         }
@@ -372,13 +372,13 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             // When the position is out of range, a message is shown but the method still returns
             // true.
-            if ((JsF3WDB414.Count > 0) && (pos < JsF3WDB414.Count))
+            if ((STREAMS_2_ADSP.Count > 0) && (pos < STREAMS_2_ADSP.Count))
             {
-                JsF3WDB414[pos].UpdatePropByAttr(propAtt, val);
-                GraphUtility.GraphUpdateFromStreamInfo(ref JsF3WDB414, ref U7Q36Kmlph, true);
+                STREAMS_2_ADSP[pos].UpdatePropByAttr(propAtt, val);
+                GraphUtility.GraphUpdateFromStreamInfo(ref STREAMS_2_ADSP, ref Nodes, true);
             }
             else
-                MessageBox.Show("Invalid Stream position! ", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                MessageBox.Show("Invalid Stream position! ", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
 
             return true;
         }
@@ -391,8 +391,8 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool UpdateStreamSourceName(int pos, string sourceName)
         {
-            JsF3WDB414[pos].StreamSource = sourceName;
-            GraphUtility.GraphUpdateFromStreamInfo(ref JsF3WDB414, ref U7Q36Kmlph, true);
+            STREAMS_2_ADSP[pos].StreamSource = sourceName;
+            GraphUtility.GraphUpdateFromStreamInfo(ref STREAMS_2_ADSP, ref Nodes, true);
             return true;
         }
 
@@ -411,12 +411,12 @@ namespace DortaTor.A2bSdk.A2BChain
                     // upstream width from its upstream sinks, overwriting any earlier value.
                     // Subnodes only raise these widths, so the main node must be visited first for
                     // the maximum to hold.
-                    x9a3D2xcAT = (byte) node.DwnSourceStreamList.Max(stream => stream.SlotReq);
+                    mabyMaxDwnSlotSize = (byte) node.DwnSourceStreamList.Max(stream => stream.SlotReq);
                 }
 
                 if (node.UpSinkStreamList.Count > 0)
                 {
-                    tWb30VYjup = (byte) node.UpSinkStreamList.Max(stream => stream.SlotReq);
+                    mabyMaxUpSlotSize = (byte) node.UpSinkStreamList.Max(stream => stream.SlotReq);
                 }
             }
             else if (node.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE)
@@ -424,36 +424,36 @@ namespace DortaTor.A2bSdk.A2BChain
                 if (node.DwnSinkStreamList.Count > 0)
                 {
                     tmpSlot = (byte) node.DwnSinkStreamList.Max(stream => stream.SlotReq);
-                    if (tmpSlot > x9a3D2xcAT)
+                    if (tmpSlot > mabyMaxDwnSlotSize)
                     {
-                        x9a3D2xcAT = tmpSlot;
+                        mabyMaxDwnSlotSize = tmpSlot;
                     }
                 }
 
                 if (node.DwnSourceStreamList.Count > 0)
                 {
                     tmpSlot = (byte) node.DwnSourceStreamList.Max(stream => stream.SlotReq);
-                    if (tmpSlot > x9a3D2xcAT)
+                    if (tmpSlot > mabyMaxDwnSlotSize)
                     {
-                        x9a3D2xcAT = tmpSlot;
+                        mabyMaxDwnSlotSize = tmpSlot;
                     }
                 }
 
                 if (node.UpSourceStreamList.Count > 0)
                 {
                     tmpSlot = (byte) node.UpSourceStreamList.Max(stream => stream.SlotReq);
-                    if (tmpSlot > tWb30VYjup)
+                    if (tmpSlot > mabyMaxUpSlotSize)
                     {
-                        tWb30VYjup = tmpSlot;
+                        mabyMaxUpSlotSize = tmpSlot;
                     }
                 }
 
                 if (node.UpSinkStreamList.Count > 0)
                 {
                     tmpSlot = (byte) node.UpSinkStreamList.Max(stream => stream.SlotReq);
-                    if (tmpSlot > tWb30VYjup)
+                    if (tmpSlot > mabyMaxUpSlotSize)
                     {
-                        tWb30VYjup = tmpSlot;
+                        mabyMaxUpSlotSize = tmpSlot;
                     }
                 }
             }
@@ -467,7 +467,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// </returns>
         internal bool GetAvailableNwDatawidthAD243x()
         {
-            return GraphUtility.CheckIfNwHasMainNodeAD243x(U7Q36Kmlph);
+            return GraphUtility.CheckIfNwHasMainNodeAD243x(Nodes);
         }
 
         /// <summary>
@@ -476,7 +476,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public IList<ADI_A2B_STREAM> GetAllStreams()
         {
-            return JsF3WDB414;
+            return STREAMS_2_ADSP;
         }
 
         /// <summary>
@@ -485,7 +485,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool GetAutoCalcState()
         {
-            return Afn3juvbxv.bAutoSlotCalc;
+            return StreamsBW.bAutoSlotCalc;
         }
 
         /// <summary>
@@ -507,12 +507,12 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 // The allocator is run once per incoming stream before the list is assigned, so
                 // these passes work on the previous stream list.
-                SlotAllocator().GetMaxStreamDataWidth(strm);
-                SlotAllocator().CalcStreamSlotAllocation();
-                SlotAllocator().GraphUpdateFromStreamInfo();
+                GetMaxStreamDataWidth(strm);
+                CalcStreamSlotAllocation();
+                GraphUpdateFromStreamInfo();
             }
 
-            JsF3WDB414 = streamList;
+            STREAMS_2_ADSP = streamList;
 
         }
 
@@ -525,10 +525,10 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool AddDestIDtoStream(int pos, int nodeID)
         {
             // Only an empty list is guarded against; a position past the end still throws.
-            if (JsF3WDB414.Count > 0)
+            if (STREAMS_2_ADSP.Count > 0)
             {
-                JsF3WDB414[pos].DestID.Add(nodeID);
-                GraphUtility.GraphUpdateFromStreamInfo(ref JsF3WDB414, ref U7Q36Kmlph, true);
+                STREAMS_2_ADSP[pos].DestID.Add(nodeID);
+                GraphUtility.GraphUpdateFromStreamInfo(ref STREAMS_2_ADSP, ref Nodes, true);
             }
 
             return true;
@@ -542,7 +542,7 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool CheckForValidPosToEdit(int pos)
         {
             bool status = false;
-            if ((JsF3WDB414.Count > 0) && (pos < JsF3WDB414.Count))
+            if ((STREAMS_2_ADSP.Count > 0) && (pos < STREAMS_2_ADSP.Count))
             {
                 status = true;
             }
@@ -558,15 +558,15 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool AddDestIDtoStream(int pos, List<int> destID)
         {
-            if ((JsF3WDB414.Count > 0) && (pos < JsF3WDB414.Count))
+            if ((STREAMS_2_ADSP.Count > 0) && (pos < STREAMS_2_ADSP.Count))
             {
                 // The destination list is deep-copied, so later changes to the caller's list do
                 // not reach the stream.
-                JsF3WDB414[pos].DestID = DeepCopier.Duplicate(destID);
-                GraphUtility.GraphUpdateFromStreamInfo(ref JsF3WDB414, ref U7Q36Kmlph, true);
+                STREAMS_2_ADSP[pos].DestID = DeepCopier.Duplicate(destID);
+                GraphUtility.GraphUpdateFromStreamInfo(ref STREAMS_2_ADSP, ref Nodes, true);
             }
             else
-                MessageBox.Show("Invalid Stream position! ", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                MessageBox.Show("Invalid Stream position! ", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
 
             return true;
         }
@@ -579,10 +579,10 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool RemoveDestIDFromStream(int pos, int nodeID)
         {
-            if (JsF3WDB414.Count > 0)
+            if (STREAMS_2_ADSP.Count > 0)
             {
-                JsF3WDB414[pos].DestID.Remove(nodeID);
-                GraphUtility.GraphUpdateFromStreamInfo(ref JsF3WDB414, ref U7Q36Kmlph, true);
+                STREAMS_2_ADSP[pos].DestID.Remove(nodeID);
+                GraphUtility.GraphUpdateFromStreamInfo(ref STREAMS_2_ADSP, ref Nodes, true);
             }
 
             return true;
@@ -601,7 +601,7 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 // Max throws on an empty list. The catch leaves strmID at 0, so the first stream
                 // gets id 0.
-                strmID = JsF3WDB414.Select(s => s.StreamID).Max();
+                strmID = STREAMS_2_ADSP.Select(s => s.StreamID).Max();
                 strmID++;
             }
             catch
@@ -621,14 +621,14 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             EnterPreDiscovery();
             bool exportStatus = false;
-            if (TwC3K9QuXZ.ExportStreamConfigFile(file, this.MDd3LKOyhh))
+            if (ImpExpMgr.ExportStreamConfigFile(file, this.GraphEvents))
             {
-                MessageBox.Show("Stream Config exported to stream file ! ", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                MessageBox.Show("Stream Config exported to stream file ! ", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 exportStatus = true;
             }
             else
             {
-                MessageBox.Show("Exporting Stream failed!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MDd3LKOyhh);
+                MessageBox.Show("Exporting Stream failed!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents);
                 exportStatus = false;
             }
             return exportStatus;
@@ -643,15 +643,15 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             EnterPreDiscovery();
             bool importStatus = false;
-            if (TwC3K9QuXZ.ImportStreamConfigFile(file, this.MDd3LKOyhh))
+            if (ImpExpMgr.ImportStreamConfigFile(file, this.GraphEvents))
             {
-                this.sFg3JxlGsc = TwC3K9QuXZ.TunnelList;
-                MessageBox.Show("Imported Stream successfully! ", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                this.TUNNELS_2_ADSP = ImpExpMgr.TunnelList;
+                MessageBox.Show("Imported Stream successfully! ", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 importStatus = true;
             }
             else
             {
-                MessageBox.Show("Importing Stream failed!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MDd3LKOyhh);
+                MessageBox.Show("Importing Stream failed!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents);
                 importStatus = false;
             }
             return importStatus;
@@ -665,7 +665,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// 
         public bool ChangeAutoCalcPolicy(bool autoSlotCalc)
         {
-            this.Afn3juvbxv.bAutoSlotCalc = autoSlotCalc;
+            this.StreamsBW.bAutoSlotCalc = autoSlotCalc;
             return true;
         }
 
@@ -676,7 +676,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// 
         public bool DwnloadSlots()
         {
-            GetDataOperation().WriteCurrentSlots(U7Q36Kmlph, true);
+            A2bInstanceObj.WriteCurrentSlots(Nodes, true);
             return true;
         }
 
@@ -688,10 +688,10 @@ namespace DortaTor.A2bSdk.A2BChain
         public void SortStreamListFor(StreamListSortOrder streamListSortOrder)
         {
             // Sorting is skipped unless the graph list holds more than two entries.
-            if (U7Q36Kmlph.Count > 2)
+            if (Nodes.Count > 2)
             {
-                this.yWo3urRcky.Load(JsF3WDB414, U7Q36Kmlph, sFg3JxlGsc, Afn3juvbxv, this.MDd3LKOyhh);
-                this.yWo3urRcky.Sort(streamListSortOrder);
+                this.streamApis.Init(STREAMS_2_ADSP, Nodes, TUNNELS_2_ADSP, StreamsBW, this.GraphEvents);
+                this.streamApis.SortStreamList(streamListSortOrder);
             }
         }
 
@@ -703,16 +703,16 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool SetExportPolicy(A2bSystemExportPolicy policy)
         {
             EnterPreDiscovery();
-            TwC3K9QuXZ.ExportPolicy = policy;
+            ImpExpMgr.ExportPolicy = policy;
             // The policy is stored in two places so that exporter and the other holder stay in
             // agreement.
-            GVL3o6HGA5.A2BSystemExportPolicy = policy;
+            eepromExpManager.A2BSystemExportPolicy = policy;
             return true;
         }
 
         public A2bSystemExportPolicy GetExportPolicy()
         {
-            return TwC3K9QuXZ.ExportPolicy;
+            return ImpExpMgr.ExportPolicy;
         }
 
         /// <summary>
@@ -721,7 +721,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <param name="_list"></param>
         public void SetNodeLabel(IDictionary<string, string> _list)
         {
-            TwC3K9QuXZ.AddNodeLabel(_list);
+            ImpExpMgr.AddNodeLabel(_list);
         }
 
         /// <summary>
@@ -732,14 +732,14 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             EnterPreDiscovery();
 
-            if (TwC3K9QuXZ.ExportBusConfigFile(this.MDd3LKOyhh))
+            if (ImpExpMgr.ExportBusConfigFile(this.GraphEvents))
             {
-                MessageBox.Show("Exported Sucessfully", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, MDd3LKOyhh);
+                MessageBox.Show("Exported Sucessfully", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 return true;
             }
             else
             {
-                MessageBox.Show("Export has failed! Check the log for the details", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MDd3LKOyhh);
+                MessageBox.Show("Export has failed! Check the log for the details", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents);
                 return false;
             }
         }
@@ -749,15 +749,15 @@ namespace DortaTor.A2bSdk.A2BChain
             // The multi-main exports take a caller-given node list in place of this chain's own
             // graph nodes, so the parameterless EnterPreDiscovery is not used here.
             EnterPreDiscovery(0u);
-            TwC3K9QuXZ.ExportPreConfig(JsF3WDB414, multiMainA2BGraphNodes, GetPolicy(), GetDataOperation().a2bInterface, Afn3juvbxv, sFg3JxlGsc);
-            return TwC3K9QuXZ.ExportBusConfigFile(this.MDd3LKOyhh);
+            ImpExpMgr.ExportPreConfig(STREAMS_2_ADSP, multiMainA2BGraphNodes, MainNodeI2CAddr, A2bInstanceObj.a2bInterface, StreamsBW, TUNNELS_2_ADSP);
+            return ImpExpMgr.ExportBusConfigFile(this.GraphEvents);
         }
 
         public bool ExportMultiMainDATFile(ArrayList multiMainA2BGraphNodes, string datFile)
         {
             EnterPreDiscovery(0u);
-            mra31fmTu3.ExportPreConfig(JsF3WDB414, multiMainA2BGraphNodes, GetPolicy(), GetDataOperation().a2bInterface);
-            return EepromExportFile(true, false, string.Empty, true, datFile, true);
+            eepromExpManager.ExportPreConfig(STREAMS_2_ADSP, multiMainA2BGraphNodes, MainNodeI2CAddr, A2bInstanceObj.a2bInterface);
+            return SaveConfigAS(true, false, string.Empty, true, datFile, true);
         }
 
         /// <summary>
@@ -766,7 +766,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public ArrayList GetA2BGraphNodes()
         {
-            return U7Q36Kmlph;
+            return Nodes;
         }
 
         /// <summary>
@@ -822,13 +822,13 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool ExportCmdList()
         {
             EnterPreDiscovery();
-            ExportCommanList();
+            ExportI2CCommandList();
             return true;
         }
 
         public bool ExportBranchCmdList()
         {
-            ExportBranchCommanList();
+            ExportBranchingClf();
             return true;
         }
 
@@ -842,13 +842,13 @@ namespace DortaTor.A2bSdk.A2BChain
         {
             EnterPreDiscovery();
 
-            bool importStatus = TwC3K9QuXZ.ImportBusConfigFile(file, ignoreSign, this.MDd3LKOyhh);
+            bool importStatus = ImpExpMgr.ImportBusConfigFile(file, ignoreSign, this.GraphEvents);
             // The chain state is replaced from the importer even when the import returned false.
-            this.JsF3WDB414 = TwC3K9QuXZ.StreamInfo;
-            this.Afn3juvbxv = TwC3K9QuXZ.StreamSettings;
-            this.U7Q36Kmlph = TwC3K9QuXZ.A2BGraphNodes;
-            this.sFg3JxlGsc = TwC3K9QuXZ.TunnelList;
-            (this.U7Q36Kmlph[1] as ADI_A2B_NODE).oProperties.nMainNodeI2CAddress = (ushort)TwC3K9QuXZ.nA2BMainNodeI2CAddress;
+            this.STREAMS_2_ADSP = ImpExpMgr.StreamInfo;
+            this.StreamsBW = ImpExpMgr.StreamSettings;
+            this.Nodes = ImpExpMgr.A2BGraphNodes;
+            this.TUNNELS_2_ADSP = ImpExpMgr.TunnelList;
+            (this.Nodes[1] as ADI_A2B_NODE).oProperties.nMainNodeI2CAddress = (ushort)ImpExpMgr.nA2BMainNodeI2CAddress;
             return importStatus;
         }
 
@@ -861,7 +861,7 @@ namespace DortaTor.A2bSdk.A2BChain
             // Pushes the current streams, graph, policy, interface, settings and tunnels into the
             // exporter. The public export and import calls run this first, so the file always
             // matches the live chain.
-            TwC3K9QuXZ.ExportPreConfig(JsF3WDB414, U7Q36Kmlph, GetPolicy(), GetDataOperation().a2bInterface, Afn3juvbxv, sFg3JxlGsc);
+            ImpExpMgr.ExportPreConfig(STREAMS_2_ADSP, Nodes, MainNodeI2CAddr, A2bInstanceObj.a2bInterface, StreamsBW, TUNNELS_2_ADSP);
         }
 
         /// <summary>
@@ -880,7 +880,7 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool ExportNCF(int nodeID)
         {
             EnterPreDiscovery();
-            return TwC3K9QuXZ.ExportNodeConfigFile(nodeID, this.MDd3LKOyhh);
+            return ImpExpMgr.ExportNodeConfigFile(nodeID, this.GraphEvents);
         }
     }
 }

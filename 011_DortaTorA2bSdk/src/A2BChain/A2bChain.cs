@@ -122,7 +122,7 @@ namespace DortaTor.A2bSdk.A2BChain
         public ArrayList SysNodes { get { return Nodes; } }
         public ArrayList A2bCPTrxNodes { get { return CP00Nodes; } }
 
-        public int NumberofActiveSubNodes { get { return A2bNodes.OfType<ADI_A2B_NODE>().ToList().Where(x => x.Properties.IsDisconnectedNode == 0).Count(); } }
+        public int NumberofActiveSubNodes { get { return A2bNodes.OfType<ADI_A2B_NODE>().ToList().Where(x => x.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE && x.bActive != 0).Count(); } }
         /// <summary>
         /// 
         /// This method returns the count of connected subnodes excluding the main node
@@ -484,10 +484,10 @@ namespace DortaTor.A2bSdk.A2BChain
             try {
                 // The state is moved to IN_DISCOVERY before hardware access and moves to
                 // POST_DISCOVERY only on success.
-                SetSdkState(ADI_A2B_SDK_STATE.IN_DISCOVERY);
-                retVal = DownloadProgramInternal(startNwMonitor);
+                changeSdkStateTo(ADI_A2B_SDK_STATE.IN_DISCOVERY);
+                retVal = performNetworkDiscovery(startNwMonitor);
                 if (retVal == true)
-                    SetSdkState(ADI_A2B_SDK_STATE.POST_DISCOVERY);
+                    changeSdkStateTo(ADI_A2B_SDK_STATE.POST_DISCOVERY);
                 else
                     MessageBox.Show(A2bSdkResStrings.information_invalid_network_information,A2bSdkResStrings.error_header_error, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, GraphEvents);
             }
@@ -497,7 +497,7 @@ namespace DortaTor.A2bSdk.A2BChain
             // Discovery results are fetched and processed on every path, including after a failure
             // or an exception.
             GetNwDiscvryRes(out status);
-            ProcessNwDiscoveryErrors(status, true);
+            HandleNodeDiscoveryFailure(status, true);
             return retVal;
         }
 

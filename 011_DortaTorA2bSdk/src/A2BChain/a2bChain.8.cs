@@ -23,7 +23,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <param name="nodeID">Integer id of node. 0 for main node. 1 - 15 for subnodes </param>
         public bool WriteModuleInfo(int nodeID, A2BModuleInfoPolicy policy)
         {
-            GetHwInterface().currentInterface = AdiConstants.kCHipID_I2C;
+            HwInstanceObj.currentInterface = AdiConstants.kCHipID_I2C;
 
             if (policy.EepromAddr == null)
             {
@@ -35,7 +35,7 @@ namespace DortaTor.A2bSdk.A2BChain
             // instead of returning false.
             int e2promAddress = Int32.Parse(policy.EepromAddr.Substring(2), NumberStyles.HexNumber);
             // The chip is set up at the parsed address, whereas SaveConfigAS always uses 0x50.
-            mE2PromExportManager.E2PromPreCfg(GetHwInterface(), this, e2promAddress, null);
+            eepromExpManager.E2PromPreCfg(HwInstanceObj, this, e2promAddress, null);
 
             ArrayList e2promInfoBytes = new ArrayList();
             // Only action "1" (program the module info) and "3" (build it and dump it to a .dat
@@ -44,14 +44,14 @@ namespace DortaTor.A2bSdk.A2BChain
             if (policy.Action == "1")
             {
                 // Get Current Values from prompt and configure the register values
-                return mE2PromExportManager.ProgramModuleInfo(nodeID, GetWhoAmI(), policy, false, mEvents, e2promInfoBytes);
+                return eepromExpManager.ProgramModuleInfo(nodeID, A2bInstanceObj, policy, false, GraphEvents, e2promInfoBytes);
             }
             else if (policy.Action == "3")
             {
                 // In this branch the result of ProgramModuleInfo is ignored, and the method
                 // returns true once the dump is saved.
-                mE2PromExportManager.ProgramModuleInfo(nodeID, GetWhoAmI(), policy, true, mEvents, e2promInfoBytes);
-                mE2PromExportManager.SaveToDat(e2promInfoBytes, policy.ModuleInfoDatDumpPath);
+                eepromExpManager.ProgramModuleInfo(nodeID, A2bInstanceObj, policy, true, GraphEvents, e2promInfoBytes);
+                eepromExpManager.SaveToDat(e2promInfoBytes, policy.ModuleInfoDatDumpPath);
                 return true;
             }
 
@@ -61,23 +61,23 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool ImportNCF(int nodeID)
         {
             UpdateDiscoveredNodeList();
-            // This uses kA2bSubNodeIndex to offset into A2bNodes, while the policy and tunnel
-            // methods use kA2bNodeIndex into mAllA2bNodes. The two lists are indexed differently.
-            return A2bNodes[nodeID + kA2bSubNodeIndex].ImportNCF(string.Empty, mEvents);
+            // This uses MAIN_NODE_ID to offset into A2bNodes, while the policy and tunnel
+            // methods use SUB_NODE_ID_POS into Nodes. The two lists are indexed differently.
+            return A2bNodes[nodeID + MAIN_NODE_ID].ImportNCF(string.Empty, GraphEvents);
         }
 
         public bool SetExportPolicy(int nodeID, A2bNodeExportPolicy policy)
         {
             // The "as" cast yields null for an entry that is not an ADI_A2B_NODE, and the next
             // line then throws a NullReferenceException.
-            var node = mAllA2bNodes[nodeID + kA2bNodeIndex] as ADI_A2B_NODE;
+            var node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             node.UpdateExportPolicy(policy);
             return true;
         }
 
         public bool SetImportPolicy(int nodeID, A2bNodeImportPolicy policy)
         {
-            var node = mAllA2bNodes[nodeID + kA2bNodeIndex] as ADI_A2B_NODE;
+            var node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             node.UpdateImportPolicy(policy);
             return true;
         }
@@ -98,7 +98,7 @@ namespace DortaTor.A2bSdk.A2BChain
             // true.
             if (ValidateDataTunnel(ref tunnelInfo))
             {
-                mLstTunnelStreams.Add(tunnelInfo.Duplicate<ADI_A2B_TUNNEL_STREAM>());
+                TUNNELS_2_ADSP.Add(tunnelInfo.Duplicate<ADI_A2B_TUNNEL_STREAM>());
             }
 
             return true;
@@ -115,11 +115,11 @@ namespace DortaTor.A2bSdk.A2BChain
             // The validation result is not checked here. A rejected tunnel is still stored,
             // possibly with its member list cleared by ValidateDataTunnel.
             ValidateDataTunnel(ref tunnelInfo);
-            mLstTunnelStreams[index] = tunnelInfo.Duplicate<ADI_A2B_TUNNEL_STREAM>();
+            TUNNELS_2_ADSP[index] = tunnelInfo.Duplicate<ADI_A2B_TUNNEL_STREAM>();
 
             // The graph is rebuilt from the tunnel list after every edit so that node data stays
             // in step with the tunnels.
-            GraphUtility.GraphUpdateFromTunnelInfo(ref mLstTunnelStreams, ref mAllA2bNodes, isMain: false);
+            GraphUtility.GraphUpdateFromTunnelInfo(ref TUNNELS_2_ADSP, ref Nodes, bAutoSlotCalc: false);
             return true;
         }
 
@@ -133,7 +133,7 @@ namespace DortaTor.A2bSdk.A2BChain
             bool isUnique = true;
             // This is a linear scan comparing against every stored tunnel, including the one being
             // edited.
-            foreach (var item in mLstTunnelStreams)
+            foreach (var item in TUNNELS_2_ADSP)
             {
                 if (item.tunnelID == tunnelIndex)
                 {
@@ -161,7 +161,7 @@ namespace DortaTor.A2bSdk.A2BChain
             {
                 tunnelInfo.memberNodeID.Clear();
                 MessageBox.Show(Constants.kstrErrDTMenu_Discard, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK,
-                    MessageBoxIcon.Information, mEvents);
+                    MessageBoxIcon.Information, GraphEvents);
                 return false;
             }
 
@@ -169,7 +169,7 @@ namespace DortaTor.A2bSdk.A2BChain
             if (!CheckTunnelIDUniqueness(tunnelInfo.tunnelID))
             {
                 MessageBox.Show(Constants.kstrErrDTMenu_RepeatCreate, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK,
-                    MessageBoxIcon.Information, mEvents);
+                    MessageBoxIcon.Information, GraphEvents);
                 return false;
             }
 
@@ -199,25 +199,25 @@ namespace DortaTor.A2bSdk.A2BChain
 
         internal IList<ADI_A2B_TUNNEL_STREAM> GetTunnelStreams()
         {
-            return mLstTunnelStreams.Duplicate<List<ADI_A2B_TUNNEL_STREAM>>();
+            return TUNNELS_2_ADSP.Duplicate<List<ADI_A2B_TUNNEL_STREAM>>();
         }
 
         internal void SetTunnelStreams(List<ADI_A2B_TUNNEL_STREAM> value)
         {
-            mLstTunnelStreams = value.Duplicate<List<ADI_A2B_TUNNEL_STREAM>>();
+            TUNNELS_2_ADSP = value.Duplicate<List<ADI_A2B_TUNNEL_STREAM>>();
         }
 
         internal bool DeleteDataTunnel(int index)
         {
             // RemoveAt throws ArgumentOutOfRangeException for an index outside the list.
-            mLstTunnelStreams.RemoveAt(index);
+            TUNNELS_2_ADSP.RemoveAt(index);
             return true;
         }
 
         internal bool SetNodeIDofTunnel(int index, List<int> memberIDs)
         {
             // An index past the end returns false without showing any message.
-            if (mLstTunnelStreams.Count() > index)
+            if (TUNNELS_2_ADSP.Count() > index)
             {
                 if (memberIDs == null)
                 {
@@ -230,7 +230,7 @@ namespace DortaTor.A2bSdk.A2BChain
                 if (memberIDs.Count() == 1)
                 {
                     MessageBox.Show(Constants.kstrErrDTMenu_Discard, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK,
-                        MessageBoxIcon.Information, mEvents);
+                        MessageBoxIcon.Information, GraphEvents);
                 }
                 List<bool[]> validResult = new List<bool[]>();
                 ValidateUnlimitedGraph(out validResult);
@@ -243,13 +243,13 @@ namespace DortaTor.A2bSdk.A2BChain
                     if (!validResult[index][memberID + 1])
                     {
                         MessageBox.Show(Constants.kstrErrDTMenu_826371, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK,
-                        MessageBoxIcon.Information, mEvents);
+                        MessageBoxIcon.Information, GraphEvents);
                         return false;
                     }
                 }
-                mLstTunnelStreams[index].memberNodeID = memberIDs.Duplicate<List<int>>();
+                TUNNELS_2_ADSP[index].memberNodeID = memberIDs.Duplicate<List<int>>();
 
-                GraphUtility.GraphUpdateFromTunnelInfo(ref mLstTunnelStreams, ref mAllA2bNodes, isMain: false);
+                GraphUtility.GraphUpdateFromTunnelInfo(ref TUNNELS_2_ADSP, ref Nodes, bAutoSlotCalc: false);
                 return true;
             }
 
@@ -258,7 +258,7 @@ namespace DortaTor.A2bSdk.A2BChain
 
         internal ADI_A2B_TUNNEL_STREAM GetSingleDataTunnel(int index)
         {
-            return mLstTunnelStreams[index].Duplicate<ADI_A2B_TUNNEL_STREAM>();
+            return TUNNELS_2_ADSP[index].Duplicate<ADI_A2B_TUNNEL_STREAM>();
         }
 
         internal ADI_A2B_TUNNEL_STREAM CreateNewDataTunnel()
@@ -269,14 +269,14 @@ namespace DortaTor.A2bSdk.A2BChain
         internal bool SetManualAssignTunnel(bool value)
         {
             // The flag is inverted: manual assignment on means the workaround is off.
-            mSysStreamSettings.bApplyTunnelWorkAround = !value;
+            StreamsBW.bApplyTunnelWorkAround = !value;
             return true;
         }
 
         internal bool GetNodeTunnelInfo(int nodeID, ref ADI_A2B_NODELVL_TUNNEL_INFO nodeTunnelInfo, 
             ref Dictionary<string, string> writeInfo, ref string tunnelOptions)
         {
-            var node = mAllA2bNodes[nodeID + kA2bNodeIndex] as ADI_A2B_NODE;
+            var node = Nodes[nodeID + SUB_NODE_ID_POS] as ADI_A2B_NODE;
             nodeTunnelInfo = node.TunnelInfo.Duplicate<ADI_A2B_NODELVL_TUNNEL_INFO>();
 
             // If the node has no tunnel info, writeInfo keeps whatever TX and RX entries it
@@ -373,27 +373,27 @@ namespace DortaTor.A2bSdk.A2BChain
             bool hasOperationResult;
             // The current interface is saved because EEPROM access needs I2C. An exception before
             // the restore at the end would leave I2C selected.
-            string currentInterface = GetHwInterface().currentInterface;
-            GetHwInterface().currentInterface = AdiConstants.kCHipID_I2C;
+            string currentInterface = HwInstanceObj.currentInterface;
+            HwInstanceObj.currentInterface = AdiConstants.kCHipID_I2C;
 
             // Set ExportPolicy and stream/tunnel list information
-            mE2PromExportManager.A2BSystemExportPolicy = mExportManager.ExportPolicy;
-            mE2PromExportManager.StreamInformationList = mLstStreams;
-            mE2PromExportManager.TunnelStreamList = mLstTunnelStreams;
+            eepromExpManager.A2BSystemExportPolicy = ImpExpMgr.ExportPolicy;
+            eepromExpManager.StreamInformationList = STREAMS_2_ADSP;
+            eepromExpManager.TunnelStreamList = TUNNELS_2_ADSP;
 
             // Sequence configure E2PROM
-            mE2PromExportManager.E2PromPreCfg(GetHwInterface(), this, 0x50, null);
+            eepromExpManager.E2PromPreCfg(HwInstanceObj, this, 0x50, null);
 
             // Program E2Prom: get the return data.
             ArrayList e2promtInfoBytes = new ArrayList();
             if (!isMultiMain)
             {
                 // The multi-main path is chosen only when isMultiMain is true.
-                hasOperationResult = mE2PromExportManager.ProgramE2Prom(isSave, GetWhoAmI(), mEvents, e2promtInfoBytes);
+                hasOperationResult = eepromExpManager.ProgramE2Prom(isSave, A2bInstanceObj, GraphEvents, e2promtInfoBytes);
             }
             else
             {
-                hasOperationResult = mE2PromExportManager.ProgramE2PromMultiMain(isSave, GetWhoAmI(), mEvents, e2promtInfoBytes, isMultiMain);
+                hasOperationResult = eepromExpManager.ProgramE2PromMultiMain(isSave, A2bInstanceObj, GraphEvents, e2promtInfoBytes, isMultiMain);
             }
 
             // Compose NCF xml and dat file
@@ -402,19 +402,19 @@ namespace DortaTor.A2bSdk.A2BChain
                 // The "programmed only" message is shown only when no file export was requested.
                 if (!isExport && !isNCFDatExport)
                 {
-                    MessageBox.Show(Constants.kstrSuccessProgrameE2promOnly, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, mEvents);
+                    MessageBox.Show(Constants.kstrSuccessProgrameE2promOnly, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 }
 
                 if (isExport)
                 {
-                    hasOperationResult = mE2PromExportManager.SaveToXML(e2promtInfoBytes, exportPath);
+                    hasOperationResult = eepromExpManager.SaveToXML(e2promtInfoBytes, exportPath);
                     if (hasOperationResult)
                     {
-                        MessageBox.Show(Constants.kstrSuccessProgrameE2prom, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, mEvents);
+                        MessageBox.Show(Constants.kstrSuccessProgrameE2prom, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                     }
                     else
                     {
-                        MessageBox.Show(Constants.kstrErrExportNCF, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, mEvents);
+                        MessageBox.Show(Constants.kstrErrExportNCF, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                     }
                 }
 
@@ -422,14 +422,14 @@ namespace DortaTor.A2bSdk.A2BChain
                 {
                     // When both exports are requested, the .dat result overwrites the XML result,
                     // so the return value reflects the .dat write alone.
-                    hasOperationResult = mE2PromExportManager.SaveToDat(e2promtInfoBytes, ncfDatFilePath);
+                    hasOperationResult = eepromExpManager.SaveToDat(e2promtInfoBytes, ncfDatFilePath);
                     if (hasOperationResult)
                     {
-                        MessageBox.Show(Constants.kstrSuccessProgrameE2promNCFDat, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, mEvents);
+                        MessageBox.Show(Constants.kstrSuccessProgrameE2promNCFDat, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                     }
                     else
                     {
-                        MessageBox.Show(Constants.kstrErrExportNCFDat, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, mEvents);
+                        MessageBox.Show(Constants.kstrErrExportNCFDat, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                     }
                 }
             }
@@ -439,20 +439,20 @@ namespace DortaTor.A2bSdk.A2BChain
                 // export, then plain programming.
                 if (isNCFDatExport)
                 {
-                    MessageBox.Show(Constants.kstrErrExportNCFDat, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, mEvents);
+                    MessageBox.Show(Constants.kstrErrExportNCFDat, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 }
                 else if (isExport)
                 {
-                    MessageBox.Show(Constants.kstrErrExportNCF, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, mEvents);
+                    MessageBox.Show(Constants.kstrErrExportNCF, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 }
                 else
                 {
-                    MessageBox.Show(Constants.kstrErrProgramE2prom, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, mEvents);
+                    MessageBox.Show(Constants.kstrErrProgramE2prom, Constants.kMsgBoxTitle_Info, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 }
             }
 
             // Restore original interface setting.
-            GetHwInterface().currentInterface = currentInterface;
+            HwInstanceObj.currentInterface = currentInterface;
             return hasOperationResult;
         }
         #endregion
@@ -469,7 +469,7 @@ namespace DortaTor.A2bSdk.A2BChain
             // index is a node ID plus one.
             validResult = new List<bool[]>();
 
-            for (int tunnelIndex = 0; tunnelIndex < mLstTunnelStreams.Count; tunnelIndex++)
+            for (int tunnelIndex = 0; tunnelIndex < TUNNELS_2_ADSP.Count; tunnelIndex++)
             {
                 bool[] graphArrayCurrentTunnel = new bool[A2bNodes.Count];
 
@@ -501,9 +501,9 @@ namespace DortaTor.A2bSdk.A2BChain
 
             // This second pass lets each node belong to at most one tunnel. A member of a tunnel
             // is marked false in every other tunnel's row but stays valid in its own.
-            for (int tunnelIndex = 0; tunnelIndex < mLstTunnelStreams.Count; tunnelIndex++)
+            for (int tunnelIndex = 0; tunnelIndex < TUNNELS_2_ADSP.Count; tunnelIndex++)
             {
-                if (mLstTunnelStreams[tunnelIndex].memberNodeID.Count != 0)
+                if (TUNNELS_2_ADSP[tunnelIndex].memberNodeID.Count != 0)
                 {
                     foreach (var node in validResult)
                     {
@@ -513,12 +513,12 @@ namespace DortaTor.A2bSdk.A2BChain
                         {
                             // The range runs from the first to the last listed member. With an
                             // unsorted list, members outside that range are not marked.
-                            for (int invalidIndex = mLstTunnelStreams[tunnelIndex].memberNodeID.First() + 1;
-                                invalidIndex <= mLstTunnelStreams[tunnelIndex].memberNodeID.Last() + 1; invalidIndex++)
+                            for (int invalidIndex = TUNNELS_2_ADSP[tunnelIndex].memberNodeID.First() + 1;
+                                invalidIndex <= TUNNELS_2_ADSP[tunnelIndex].memberNodeID.Last() + 1; invalidIndex++)
                             {
-                                for (var memberIndex = 0; memberIndex < mLstTunnelStreams[tunnelIndex].memberNodeID.Count; memberIndex++)
+                                for (var memberIndex = 0; memberIndex < TUNNELS_2_ADSP[tunnelIndex].memberNodeID.Count; memberIndex++)
                                 {
-                                    if (invalidIndex == mLstTunnelStreams[tunnelIndex].memberNodeID[memberIndex] + 1)
+                                    if (invalidIndex == TUNNELS_2_ADSP[tunnelIndex].memberNodeID[memberIndex] + 1)
                                     {
                                         node[invalidIndex] = false;
                                     }
@@ -540,7 +540,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool GetNwMonitorStatus(out NwMonitoringStatus nwStatus)
         {
-            nwStatus = GetChainInfo().NwMonitorStat;
+            nwStatus = TargetData.NwMonitorStat;
             return true;
         }
 
@@ -550,7 +550,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool PauseNwMonitor()
         {
-            mStackManager.PauseNetworkMonitor();
+            StackMgr.targetApptick_Disable();
             return true;
         }
 
@@ -560,7 +560,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool ResumeNwMonitor()
         {
-            mStackManager.ResumeNetworkMonitor();
+            StackMgr.targetApptick_Enable();
             return true;
         }
 
@@ -570,7 +570,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool EnterPreDiscovery(uint nErr)
         {
-            SetSdkState(ADI_A2B_SDK_STATE.PRE_DISCOVERY, null, nErr);
+            changeSdkStateTo(ADI_A2B_SDK_STATE.PRE_DISCOVERY, null, nErr);
             return true;
         }
 
@@ -581,7 +581,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool GetSdkState(out ADI_A2B_SDK_STATE state)
         {
-            state = mSdkState;
+            state = CompilationState;
             return true;
         }
 
@@ -591,13 +591,13 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool AutoSlotCalc()
         {
-            GraphUtility.GraphUpdateFromStreamInfo(ref mLstStreams, ref mAllA2bNodes, isMain: true);
+            GraphUtility.GraphUpdateFromStreamInfo(ref STREAMS_2_ADSP, ref Nodes, bClrDstNodes: true);
             // Stream info is pushed into the graph first so that slot calculation sees the current
             // streams.
-            GraphUtility.AutoSlotCalcFromStream(mAllA2bNodes, mLstTunnelStreams, mSysStreamSettings, 
-                mEvents, isModeSafe: true);
+            GraphUtility.AutoSlotCalcFromStream(Nodes, TUNNELS_2_ADSP, StreamsBW, 
+                GraphEvents, bApplyConfig: true);
 
-            List<ADI_A2B_NODE> listA2BNodes = mAllA2bNodes.OfType<ADI_A2B_NODE>().ToList();
+            List<ADI_A2B_NODE> listA2BNodes = Nodes.OfType<ADI_A2B_NODE>().ToList();
             // If no node has type ADI_NODE_MAIN, a fresh default node is used and the SLOTFMT
             // fields read below come from it.
             ADI_A2B_NODE mainNode = new ADI_A2B_NODE();
@@ -609,7 +609,7 @@ namespace DortaTor.A2bSdk.A2BChain
 
             foreach (var node in listA2BNodes)
             {
-                if (node.eType == ADI_NODE_TYPE.ADI_NODE_MAIN)
+                if (node.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE)
                 {
                     mainNode = node;
                 }
@@ -632,15 +632,15 @@ namespace DortaTor.A2bSdk.A2BChain
 
             if (bUpTDM4Pin && bDwnTDM4Pin)
             {
-                MessageBox.Show(Constants.kstrAutoSlotSize_bUpDwnTDM4, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK, MessageBoxIcon.Warning, mEvents);
+                MessageBox.Show(Constants.kstrAutoSlotSize_bUpDwnTDM4, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents);
             }
             else if (bDwnTDM4Pin)
             {
-                MessageBox.Show(Constants.kstrAutoSlotSize_bDwnTDM4, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK, MessageBoxIcon.Warning, mEvents);
+                MessageBox.Show(Constants.kstrAutoSlotSize_bDwnTDM4, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents);
             }
             else if (bUpTDM4Pin)
             {
-                MessageBox.Show(Constants.kstrAutoSlotSize_bUpTDM4, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK, MessageBoxIcon.Warning, mEvents);
+                MessageBox.Show(Constants.kstrAutoSlotSize_bUpTDM4, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents);
             }
 
             // (width - 8) >> 2 turns a bit width into its size code; for example, 24 bits gives 4.
@@ -725,7 +725,7 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <param name="nodeNames"></param>
         public bool GetAllNodeNames(out List<string> nodeNames)
         {
-            nodeNames = A2bNodes.Select(node => node.sName).ToList();
+            nodeNames = A2bNodes.Select(node => node.Policy.NodeName).ToList();
             return true;
         }
         #endregion
@@ -733,13 +733,13 @@ namespace DortaTor.A2bSdk.A2BChain
         internal bool SetChainInterface(A2bTransactProtocol protocol)
         {
             // Update the Transaction mode for updating the register access
-            GetWhoAmI().a2bInterface = (int)protocol == 0 ? AdiConstants.kCHipID_I2C : AdiConstants.kCHipID_SPI;
+            A2bInstanceObj.a2bInterface = (int)protocol == 0 ? AdiConstants.kCHipID_I2C : AdiConstants.kCHipID_SPI;
             return true;
         }
 
         internal A2bTransactProtocol GetChainInterface()
         {
-            A2bTransactProtocol activeInterface = (GetWhoAmI().a2bInterface == AdiConstants.kCHipID_I2C) 
+            A2bTransactProtocol activeInterface = (A2bInstanceObj.a2bInterface == AdiConstants.kCHipID_I2C) 
                 ? A2bTransactProtocol.A2B_I2C : A2bTransactProtocol.A2B_SPI;
 
             return activeInterface;
@@ -750,18 +750,18 @@ namespace DortaTor.A2bSdk.A2BChain
         // Bert Config function
         internal A2bBertProp GetBertProperties()
         {
-            return mA2BIOInfoMgmt.GetBertProperties();
+            return BertContext.BertProperties;
         }
 
         internal bool SetBertProperties(A2bBertProp property)
         {
-            mA2BIOInfoMgmt.SetBertProperties(property.Duplicate<A2bBertProp>());
+            BertContext.BertProperties = property.Duplicate<A2bBertProp>();
             return true;
         }
 
         internal A2bBertResults GetBertResults()
         {
-            return mA2BIOInfoMgmt.GetBertResults();
+            return BertContext.BertResults;
         }
         #endregion
 
@@ -769,7 +769,7 @@ namespace DortaTor.A2bSdk.A2BChain
         public A2BCrossBar GetFrameBuffer(int nodeID)
         {
             var retFB = new A2BCrossBar();
-            var tmpNode = (ADI_A2B_NODE)mAllA2bNodes[nodeID + kA2bNodeIndex];
+            var tmpNode = (ADI_A2B_NODE)Nodes[nodeID + SUB_NODE_ID_POS];
 
             return tmpNode.a2bCrossBar;
         }
@@ -777,7 +777,7 @@ namespace DortaTor.A2bSdk.A2BChain
         public bool CBTxSet(int nodeID, String sSlotNo, uint nCBPos, String sTxRxPin)
         {
             bool retVal = false;
-            var tmpNode = (ADI_A2B_NODE)mAllA2bNodes[nodeID + kA2bNodeIndex];
+            var tmpNode = (ADI_A2B_NODE)Nodes[nodeID + SUB_NODE_ID_POS];
 
             int tdmCh = tmpNode.GetTDMCh();
 
@@ -785,7 +785,7 @@ namespace DortaTor.A2bSdk.A2BChain
             // false and nothing changes.
             if (sTxRxPin.StartsWith(Constants.kstrCB_Tx)) // TX
             {
-                retVal = mA2BCrossbarInt.ProgramTxCrossbar(nodeID, sSlotNo, nCBPos, sTxRxPin, tdmCh, mEvents);
+                retVal = a2bCrossBar.ProgramTxCrossbar(nodeID, sSlotNo, nCBPos, sTxRxPin, tdmCh, GraphEvents);
             }
 
             return retVal;
@@ -793,15 +793,15 @@ namespace DortaTor.A2bSdk.A2BChain
 
         public bool CBTxChng(int nodeID, String sSrc, uint nCBPos, String sDest)
         {
-            var tmpNode = (ADI_A2B_NODE)mAllA2bNodes[nodeID + kA2bNodeIndex];
+            var tmpNode = (ADI_A2B_NODE)Nodes[nodeID + SUB_NODE_ID_POS];
             int tdmCh = tmpNode.GetTDMCh();
 
-            return mA2BCrossbarInt._ChngTxCrossbar(nodeID, sSrc, nCBPos, sDest, tdmCh, mEvents);
+            return a2bCrossBar._ChngTxCrossbar(nodeID, sSrc, nCBPos, sDest, tdmCh, GraphEvents);
         }
 
         public bool CBTXChReset(int nodeID, uint nCBPos, string sTxRxPin)
         {
-            return mA2BCrossbarInt.ChannelReset(nodeID, nCBPos, sTxRxPin, mEvents);
+            return a2bCrossBar.ChannelReset(nodeID, nCBPos, sTxRxPin, GraphEvents);
         }
         #endregion
     }

@@ -486,11 +486,11 @@ namespace DortaTor.A2bSdk.A2bNode
             int ncnt = NumRxPins();
             // PDMCTL bits 0-3 feed the frame-buffer slot count. Each field that is set adds 1 or 2
             // extra slots.
-            int nMultPF = RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL, 0x1, 0);
+            int nMultPF = ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL, 0x1, 0);
             int nDecim;
-            int nNPdmPins = RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL, 0x4, 2);
-            int nNPf = RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL, 0x2, 1) + 1;
-            int nNPdm = RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL, 0x8, 3) + 1;
+            int nNPdmPins = ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL, 0x4, 2);
+            int nNPf = ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL, 0x2, 1) + 1;
+            int nNPdm = ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL, 0x8, 3) + 1;
             nDecim = (nMultPF * nNPf) + (nNPdmPins * nNPdm);
             // For example, 8 TDM channels, 2 pins and nDecim 0 give 16.
             int extraslots = GetTDMCh() * ncnt + nDecim;
@@ -686,7 +686,7 @@ namespace DortaTor.A2bSdk.A2bNode
             int nNum;
             if (IsDemeter() || IsPlutus())
             {
-                nNum = RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x70, 4);
+                nNum = ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x70, 4);
                 // In this 3-bit field, the value 7 means two interleaved pins.
                 if (nNum == 7)
                 {
@@ -696,11 +696,11 @@ namespace DortaTor.A2bSdk.A2bNode
             else
             {
                 // On the older parts, each enable bit adds one pin, so the result is 0 to 2.
-                nNum = RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x10, 4)
-                        + RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x20, 5);
+                nNum = ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x10, 4)
+                        + ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x20, 5);
                 if (IsChiron() || IsIris())
                 {
-                    int nInterleave = (RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x08, 3));
+                    int nInterleave = (ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x08, 3));
                 }
             }
             return nNum;
@@ -711,7 +711,7 @@ namespace DortaTor.A2bSdk.A2bNode
             int nNum;
             if (IsDemeter() || IsPlutus())
             {
-                nNum = RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x7, 0);
+                nNum = ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x7, 0);
                 if (nNum == 7)
                 {
                     nNum = 2;
@@ -719,8 +719,8 @@ namespace DortaTor.A2bSdk.A2bNode
             }
             else
             {
-                nNum = RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x1, 0)
-                        + RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x2, 1);
+                nNum = ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x1, 0)
+                        + ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x2, 1);
             }
             return nNum;
         }
@@ -732,7 +732,7 @@ namespace DortaTor.A2bSdk.A2bNode
                 var bInterLv = false;
                 if (IsDemeter() || IsPlutus())
                 {
-                    if (RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x7, 0) == 7)
+                    if (ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x7, 0) == 7)
                     {
                         bInterLv = true;
                     }
@@ -754,7 +754,7 @@ namespace DortaTor.A2bSdk.A2bNode
                 var bInterLv = false;
                 if (IsDemeter() || IsPlutus())
                 {
-                    if (RALDAREN_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x70, 4) == 7)
+                    if (ADI_A2B_REG_UTILITY.GetRegfield(this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, 0x70, 4) == 7)
                     {
                         bInterLv = true;
                     }
@@ -783,12 +783,12 @@ namespace DortaTor.A2bSdk.A2bNode
                 // or when pin matches neither name.
                 if (pin == A2BRegConsts.REG_FLAT_A2B_I2SCFG_TXPIN)
                 {
-                    RALDAREN_A2B_REG_UTILITY.SetRegField(ref this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, (ushort)value, 0x40, 6);
+                    ADI_A2B_REG_UTILITY.SetRegField(ref this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, (ushort)value, 0x40, 6);
                     bRes = true;
                 }
                 else if (pin == A2BRegConsts.REG_FLAT_A2B_I2SCFG_RXPIN)
                 {
-                    RALDAREN_A2B_REG_UTILITY.SetRegField(ref this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, (ushort)value, 0x04, 2);
+                    ADI_A2B_REG_UTILITY.SetRegField(ref this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, (ushort)value, 0x04, 2);
                     bRes = true;
                 }
             }
@@ -816,7 +816,7 @@ namespace DortaTor.A2bSdk.A2bNode
 
         #region GROUP4: Setter For Extended Class
         #region Method using Properties feilds.
-        internal void SetRegisterValFromList(List<RegAddrValPair> nList)
+        internal void SetAllRegisters(List<RegAddrValPair> nList)
         {
             foreach (var item in nList)
             {
@@ -825,20 +825,20 @@ namespace DortaTor.A2bSdk.A2bNode
             }
         }
 
-        internal bool _configExportNode(A2bNodeExportPolicy nPolicy)
+        internal bool UpdateExportPolicy(A2bNodeExportPolicy nPolicy)
         {
             this.ExportConfigPolicy = nPolicy;
             return true;
         }
 
-        internal bool _configImportNode(A2bNodeImportPolicy nPolicy)
+        internal bool UpdateImportPolicy(A2bNodeImportPolicy nPolicy)
         {
             this.ImportConfigPolicy = nPolicy;
             return true;
         }
         #endregion
         #region Method using Api ADI_A2B_NODE Element
-        internal bool _setPeripheralAtIndex(int nIndex, PeriProp nPeripheral)
+        internal bool SetPeriConfig(int nIndex, PeriProp nPeripheral)
         {
             // Stores a duplicate, so later changes to nPeripheral do not reach the node. Throws if
             // nIndex is out of range.
@@ -846,7 +846,7 @@ namespace DortaTor.A2bSdk.A2bNode
             return true;
         }
 
-        internal bool _setConnectedToVector(List<PeriProp> nConnectedVector)
+        internal bool SetPeriConfig(List<PeriProp> nConnectedVector)
         {
             this.nConnectedTo = new List<RALDAREN_A2B_CONNECTED_DEVICE>();
             foreach (var item in nConnectedVector)
@@ -856,7 +856,7 @@ namespace DortaTor.A2bSdk.A2bNode
             return true;
         }
 
-        internal bool _addConnectedDevice(PeriProp nPeripheral)
+        internal bool AddPeriConfig(PeriProp nPeripheral)
         {
             this.nConnectedTo.Add(new RALDAREN_A2B_CONNECTED_DEVICE(nPeripheral));
             return true;
@@ -866,7 +866,7 @@ namespace DortaTor.A2bSdk.A2bNode
         /// Drops all existing devices and makes nValue new default ones. A value of 0 or less
         /// leaves an empty list.
         /// </summary>
-        internal bool _resizeConnectedDevice(int nValue)
+        internal bool AddPeriConfig(int nValue)
         {
             this.nConnectedTo = new List<RALDAREN_A2B_CONNECTED_DEVICE>();
             for (int i = 0; i < nValue; i++)
@@ -876,13 +876,13 @@ namespace DortaTor.A2bSdk.A2bNode
             return true;
         }
 
-        internal bool _connectedDeviceErase(int nIndex)
+        internal bool RemovePeriConfig(int nIndex)
         {
             this.nConnectedTo.RemoveAt(nIndex);
             return true;
         }
 
-        internal bool _connectedDeviceClear()
+        internal bool RemovePeriAll()
         {
             this.nConnectedTo.Clear();
             return true;
@@ -898,7 +898,7 @@ namespace DortaTor.A2bSdk.A2bNode
             return true;
         }
 
-        internal A2bTransactMetaInfo _getA2bTransactionMetaInfo(int nAddr)
+        internal A2bTransactMetaInfo Get_a2b_API_Parameter_Info(int nAddr)
         {
             var _metaInfo = new A2bTransactMetaInfo();
             // The main node always reports -1, and other nodes report their nID.
@@ -911,7 +911,7 @@ namespace DortaTor.A2bSdk.A2bNode
             return _metaInfo;
         }
 
-        internal A2bTransactMetaInfo _getA2bTransactionMetaInfo(string nParamName)
+        internal A2bTransactMetaInfo Get_a2b_API_Parameter_Info(string nParamName)
         {
             var _metaInfo = new A2bTransactMetaInfo();
             _metaInfo.NodeId = (this.eType != ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE) ? this.nID : -1;
@@ -925,7 +925,7 @@ namespace DortaTor.A2bSdk.A2bNode
 
         #endregion
         #region Method using Api ADI_A2B_NODE Element
-        internal bool _getPeripheralAtIndex(int nIndex, out PeriProp nPeripheral)
+        internal bool GetPeriConfig(int nIndex, out PeriProp nPeripheral)
         {
             // Returns the stored object itself, not a copy, so changes made by the caller affect
             // the node.
@@ -936,7 +936,7 @@ namespace DortaTor.A2bSdk.A2bNode
         /// <summary>
         /// nIndex is ignored, and every connected device's Prop is returned.
         /// </summary>
-        internal bool _getPeripheralVector(int nIndex, out List<PeriProp> nPeripheral)
+        internal bool GetPeriConfig(int nIndex, out List<PeriProp> nPeripheral)
         {
             nPeripheral = (from item in this.nConnectedTo
                            select item.Prop).ToList();

@@ -165,7 +165,7 @@ namespace DortaTor.A2bSdk.A2bNode
             a2b_LoadResetValuesFromDbToNode(RegAddr);
         }
 
-        internal List<RegAddrValPair> getRegisterAddrValList()
+        internal List<RegAddrValPair> GetAllRegisters()
         {
             // Refreshes the map from the settings first, so direct edits to oProperties appear in
             // the returned list.
@@ -181,7 +181,7 @@ namespace DortaTor.A2bSdk.A2bNode
             return regAddrValSet;
         }
 
-        internal bool _exportNodeConfig(string bliuReferenceToGraph, A2bSdkEvents bliUReferenceToEvents)
+        internal bool ExportNodeConfigFile(string bliuReferenceToGraph, A2bSdkEvents bliUReferenceToEvents)
         {
             // If no export policy is set, this returns false and nothing is written.
             if (ExportConfigPolicy == null)
@@ -192,16 +192,16 @@ namespace DortaTor.A2bSdk.A2bNode
             return ExportImportUtility.ExportNodeConfigFile(ExportConfigPolicy.XmlFilePath, ExportConfigPolicy.Version, this, bliuReferenceToGraph, bliUReferenceToEvents);
         }
 
-        internal bool _importNode(string bliuReferenceToGraph, A2bSdkEvents bliUReferenceToEvents)
+        internal bool ImportNCF(string bliuReferenceToGraph, A2bSdkEvents bliUReferenceToEvents)
         {
-            // ImportConfigPolicy is created in the constructor, and _configImportNode replaces it
+            // ImportConfigPolicy is created in the constructor, and UpdateImportPolicy replaces it
             // with whatever is passed in.
             return ExportImportUtility.ImportNodeConfigFile(ImportConfigPolicy.XmlFilePath, ImportConfigPolicy.Version, this, bliuReferenceToGraph, bliUReferenceToEvents);
         }
 
         /// <summary>
         /// Despite the name, this puts the node back to the not-yet-discovered, inactive state with
-        /// reads and writes off. Activate is its opposite.
+        /// reads and writes off. Initialize is its opposite.
         /// </summary>
         internal void NodeDiscovered()
         {
@@ -214,7 +214,7 @@ namespace DortaTor.A2bSdk.A2bNode
             Status.ReadWriteEn = false;
         }
 
-        internal void Activate()
+        internal void Initialize()
         {
             bActive = 1;
 
@@ -229,7 +229,7 @@ namespace DortaTor.A2bSdk.A2bNode
         /// Demeter and Plutus parts have data-tunnel support. Their tunnel versions run the plain
         /// calculation first and then add the tunnel slots on top.
         /// </summary>
-        internal void CalcBw(bool plutusSettings, int nDnSlotSize, int nUpSlotSize)
+        internal void CalcBandwidth(bool plutusSettings, int nDnSlotSize, int nUpSlotSize)
         {
             if (IsDemeter() || IsPlutus())
             {

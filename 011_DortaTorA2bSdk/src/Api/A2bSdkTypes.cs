@@ -21,7 +21,9 @@ namespace DortaTor.A2bSdk.Api
         //A2B_I2C
         A2B_I2C = 0,
         //A2B_SPI
-        A2B_SPI = 1
+        A2B_SPI = 1,
+        A2B_TRANSACT_VIA_USB = A2B_I2C,
+        A2B_TRANSACT_VIA_SPI = A2B_SPI
     };
 
     /// <summary>
@@ -116,7 +118,7 @@ namespace DortaTor.A2bSdk.Api
 
 
     //Package to send to A2B Bus Manager
-    public class A2bSdkPackage
+    public partial class A2bSdkPackage
     {
 
         /// <summary>

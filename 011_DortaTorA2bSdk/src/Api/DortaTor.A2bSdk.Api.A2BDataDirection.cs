@@ -3,6 +3,11 @@ namespace DortaTor.A2bSdk.Api
 	public enum A2BDataDirection
 	{
 		Downsteam,
-		UpStream
+		UpStream,
+		ADI_A2B_STREAM_DIRECTION_DOWNSTREAM = Downsteam,
+		ADI_A2B_STREAM_DIRECTION_UPSTREAM = UpStream,
+		DOWNSTREAM = Downsteam,
+		UPSTREAM = UpStream,
+		DN = Downsteam,
 	}
 }

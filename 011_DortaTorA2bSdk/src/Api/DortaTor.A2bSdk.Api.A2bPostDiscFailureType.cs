@@ -3,6 +3,7 @@ namespace DortaTor.A2bSdk.Api
 	public enum A2bPostDiscFailureType
 	{
 		LineFault,
-		BusDrop
+		BusDrop,
+		None = LineFault,
 	}
 }

@@ -5,6 +5,8 @@ namespace DortaTor.A2bSdk.Api
 		UTP,
 		XLR,
 		RJ45,
-		MIXED
+		MIXED,
+		UNKNOWN,
+		STP,
 	}
 }

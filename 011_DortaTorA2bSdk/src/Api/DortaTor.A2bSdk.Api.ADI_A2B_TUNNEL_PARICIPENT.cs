@@ -4,6 +4,7 @@ namespace DortaTor.A2bSdk.Api
 	{
 		ACTIVE,
 		PASSIVE,
-		NON_PARTICIPATION
+		NON_PARTICIPATION,
+		INITIATOR = ACTIVE,
 	}
 }

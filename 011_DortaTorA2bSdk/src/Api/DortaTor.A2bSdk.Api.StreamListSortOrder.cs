@@ -3,6 +3,7 @@ namespace DortaTor.A2bSdk.Api
 	public enum StreamListSortOrder
 	{
 		AscendingStreamID,
-		OptimalBandwidth
+		OptimalBandwidth,
+		Default = AscendingStreamID,
 	}
 }

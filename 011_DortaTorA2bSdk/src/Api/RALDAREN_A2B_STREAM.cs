@@ -12,7 +12,7 @@ namespace DortaTor.A2bSdk.Api
     /// changes which attribute string sets that property.
     /// </summary>
     [JsonObject("A2B Stream")]
-    public class ADI_A2B_STREAM
+    public partial class ADI_A2B_STREAM
     {
         [Description("Name")]
         public string StreamName { get; set; }
@@ -90,7 +90,7 @@ namespace DortaTor.A2bSdk.Api
             // throw, so the method returns true only on success.
             typeof(ADI_A2B_STREAM)
                 .GetProperties()
-                .First(x => x.GetCustomAttribute<DescriptionAttribute>().Name == attribute)
+                .First(x => x.GetCustomAttribute<DescriptionAttribute>().Description == attribute)
                 .SetValue(this, val);
             return true;
         }

@@ -107,12 +107,12 @@ namespace DortaTor.A2bSdk.Api
                 if (x.DestID.Any(t => t > x.StreamSourceNodeID))
                     xNotGreater = false;
 
-                var maxX = x.DestID.Max(), minX = x.DestID.Min();
+                int maxX = x.DestID.Max(), minX = x.DestID.Min();
 
                 if (y.DestID.Any(t => t > y.StreamSourceNodeID))
                     yNotGreater = false;
 
-                var maxY = y.DestID.Max(), minY = y.DestID.Min();
+                int maxY = y.DestID.Max(), minY = y.DestID.Min();
                 if (!xNotGreater & yNotGreater)
                     return -1;
                 if (!yNotGreater & xNotGreater)
@@ -267,7 +267,7 @@ namespace DortaTor.A2bSdk.Api
                                         {
                                             if (aBW.Policy.bAutoCalcMainNodeRespcycs)
                                             {
-                                                if (aBW.eGen == ADI_A2B_DISCOVERY_MODE.A2B_DISCOVERY_241X)
+                                                if (aBW.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD241X_SERIES)
                                                 {
                                                     GraphUtility.AutoCalcMainNodeRespCycs_241x(aBW, nodeList, _sdkEventHandlers);
                                                 }
@@ -301,7 +301,7 @@ namespace DortaTor.A2bSdk.Api
                                         {
                                             if (aBW.Policy.bAutoCalcMainNodeRespcycs)
                                             {
-                                                if (aBW.eGen == ADI_A2B_DISCOVERY_MODE.A2B_DISCOVERY_241X)
+                                                if (aBW.eGen == ADI_A2B_PRODUCT_GEN.ADI_A2B_AD241X_SERIES)
                                                 {
                                                     GraphUtility.AutoCalcMainNodeRespCycs_241x(aBW, nodeList, _sdkEventHandlers);
                                                 }
@@ -340,7 +340,7 @@ namespace DortaTor.A2bSdk.Api
             // It must run after every reorder, before ComputeBw reads the nodes.
             void updateNodeAndStream()
             {
-                GraphUtility.GraphUpdateFromStreamInfo(ref streamList, ref nodeList, updateRespCycles: true);
+                GraphUtility.GraphUpdateFromStreamInfo(ref streamList, ref nodeList, bClrDstNodes: true);
                 GraphUtility.AutoSlotCalcFromStream(nodeList, tunnelStreamList, streamSettings, _sdkEventHandlers, true);
             }
         }

@@ -9,6 +9,11 @@ namespace DortaTor.A2bSdk.Api
     [DisplayName("A2B Network Policy")]
     public class A2bNwPolicy
     {
+        /// <summary>
+        /// Interface a new policy programs the network through.
+        /// </summary>
+        private const string ADI_A2B_BUS_POLICY_DEFAULT_DIRECT_PRM_INTERFACE = "I2C";
+
         private ADI_A2B_DISCOVERY_MODE muxDiscoveryMode;
         private ushort nDelayDscvryCompselfDscvry;
         private bool bSelfDiscover;

@@ -67,10 +67,10 @@ namespace DortaTor.A2bSdk.BWcalc
             double SrfCurrent, SrfCurrent_a, sumtotalupb, sumtotalupb_a;
             ushort nID = pMainNode.nID;
             double smallestRespCycleAdjustedDelay, smallestRespCycleAdjustedCableDelay;
-            ADI_A2B_NODE pCurrNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
+            ADI_A2B_NODE pCurrNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
             // Upstream is computed from the last subnode in the chain backwards.
             nID = (ushort)(pMainNode.nID + pMainNode.nNumSubNodesContdToMainNode - 1);
-            pCurrNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
+            pCurrNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
             // Total cable delay plus one A-to-B transceiver hop per link, plus one. For example, 3
             // subnodes with cable delays 2, 3, 4 give 9 + 2*TRXAtoBDelay + 1.
             smallestRespCycleAdjustedCableDelay = (nCableDelay.Sum()) + ((pMainNode.nNumSubNodesContdToMainNode - 1) * BwCalcConsts.TRXAtoBDelay) + 1;
@@ -103,7 +103,7 @@ namespace DortaTor.A2bSdk.BWcalc
             for (chaincount = 0; chaincount < pMainNode.nNumSubNodesContdToMainNode - 1; chaincount++)
             {
                 nID = (ushort)(pMainNode.nID + chaincount);
-                pCurrNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
+                pCurrNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
                 // The remaining cable delay covers only links beyond the current node.
                 RespCableDelay = RespCableDelay - pCurrNode.BWInfo.CableDelayBw;
                 // Values are rounded to one decimal each step, so accumulated delay does not drift
@@ -124,7 +124,7 @@ namespace DortaTor.A2bSdk.BWcalc
                     ScfCurrent = ScfCurrent_a = respcycrawdata;
                 }
                 nID = (ushort)(pMainNode.nID + chaincount + 1);
-                GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
+                GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
                 pCurrNode.BWInfo.nDSMarginB = (int)(Math.Round(smallestRespCycleAdjustedDelay + ((pMainNode.nNumSubNodesContdToMainNode - 1 - (chaincount + 1)) * BwCalcConsts.TRXBtoADelay) + RespCableDelay - ScfCurrent_a - BwCalcConsts.TT - 1));
                 pCurrNode.BWInfo.nDSDelayA = (int)Math.Round(chaincount_a);
                 pCurrNode.BWInfo.nDSDelayB = (int)Math.Round(DSDelayAcc);
@@ -132,7 +132,7 @@ namespace DortaTor.A2bSdk.BWcalc
 
                 // Mirrored index: at chaincount 0 this picks the second-to-last subnode.
                 nID = (ushort)(pMainNode.nID + pMainNode.nNumSubNodesContdToMainNode - (chaincount + 2));
-                pCurrNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
+                pCurrNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
                 sumtotalupb = upperSrfFraction + currentcableDelay;
                 sumtotalupb_a = SrfCurrent_a + currentcableDelay;
 
@@ -179,7 +179,7 @@ namespace DortaTor.A2bSdk.BWcalc
             // The main node's upstream B margin uses subnode nID's port A margin, less its cable
             // delay and the idle time.
             nID = pMainNode.nID;
-            pCurrNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
+            pCurrNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
             if (BwParamInfoForCalc.bFormulaB && BwParamInfoForCalc.bAutoCalcCheckbox)
             {
                 if (pMainNode.BWInfo.AccurateRespOffset == 254)
@@ -200,7 +200,7 @@ namespace DortaTor.A2bSdk.BWcalc
             // The last subnode's port A downstream values are finished after the loop, using the
             // final accumulated delay.
             nID = (ushort)(pMainNode.nID + pMainNode.nNumSubNodesContdToMainNode - 1);
-            pCurrNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
+            pCurrNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID);
             chaincount_a = Math.Round(DSDelayAcc + pCurrNode.BWInfo.CableDelayBw, 1);
             pCurrNode.BWInfo.nDSDelayA = (int)(Math.Round(chaincount_a));
             // The last subnode drives nothing on port B, so its downstream B margin is the full
@@ -286,7 +286,7 @@ namespace DortaTor.A2bSdk.BWcalc
             for (int index = 0; index < pMainNode.nNumSubNodesContdToMainNode; index++)
             {
                 ushort subNodeId = (ushort)(pMainNode.nID + index);
-                ADI_A2B_NODE pSubNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
+                ADI_A2B_NODE pSubNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
                 NodeInfoA.Add(GetBusData(A2BGraph, pSubNode, Constants.NameConstants.PORT_A));
                 if (!GraphUtility.CheckForLastSubNode(subNodeId, A2BGraph))
                 {
@@ -351,8 +351,7 @@ namespace DortaTor.A2bSdk.BWcalc
             nCableDelay.Clear();
             for (int index = 0; index < pMainNode.nNumSubNodesContdToMainNode; index++)
             {
-                // Looks up subnodes by index from 0, not from pMainNode.nID.
-                ADI_A2B_NODE pSubNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)index);
+                ADI_A2B_NODE pSubNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(pMainNode.nID + index));
                 // Rounded up, so a partial bit of delay still takes a whole bit.
                 pSubNode.BWInfo.CableDelayBw = Math.Ceiling((CablePropDelay * CablePropbuf * pSubNode.Policy.nAsideCableLen));
                 nCableDelay.Add(pSubNode.BWInfo.CableDelayBw);

@@ -46,5 +46,13 @@ namespace DortaTor.A2bSdk.BWcalc
             {ADI_A2B_CABLE_TYPE.XLR, 7.0},
             {ADI_A2B_CABLE_TYPE.RJ45, 8.0}
         };
+
+        /// <summary>
+        /// Texts of the verbose bandwidth locations: "Node 2, Port A"; node -1 (the main node) is
+        /// shown as InvalidNodeString.
+        /// </summary>
+        public const string NodeConst = "Node ";
+        public const string PortConst = ", Port ";
+        public const string InvalidNodeString = "Main Node";
     }
 }

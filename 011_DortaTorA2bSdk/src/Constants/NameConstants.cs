@@ -14,6 +14,11 @@ namespace DortaTor.A2bSdk
 		/// </summary>
 		public const string TEXT_STREAM_XML_ATTRIBUTE_CHANNELS_TO_SKIP = "Channels_To_Skip";
         public const string GUI_REQUEST_TYPE_NODE_REFRESH = "NodeStatusRefreshToA2BChannel";
+        /// <summary>
+        /// Port names of a transceiver, as the bandwidth results report them.
+        /// </summary>
+        public const string PORT_A = "A";
+        public const string PORT_B = "B";
         #endregion
     }
     }

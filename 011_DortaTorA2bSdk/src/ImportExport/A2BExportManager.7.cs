@@ -6,6 +6,7 @@ using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.RegModel;
 using System.Collections.Generic;
 using DortaTor.A2bSdk.Utility;
+using DortaTor.A2bSdk.Properties;
 
 
 namespace DortaTor.A2bSdk.ImportExport
@@ -401,7 +402,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         BCDdescription += "";
                         BCDdescription += "" + nRRateDiv.ToString() + "";
                         BCDdescription += "";
-                        BCDdescription += "" + sConfigTag + "";
+                        BCDdescription += "" + sInterface + "";
                         BCDdescription += "";
                     }
                     else
@@ -435,7 +436,7 @@ namespace DortaTor.A2bSdk.ImportExport
                             BCDdescription += "" + nMain + "";
                         }
                         BCDdescription += "";
-                        BCDdescription += "" + sConfigTag + "";
+                        BCDdescription += "" + sInterface + "";
                         BCDdescription += "";
                         BCDdescription += "" + nSubNodeCount + "";
                         BCDdescription += "";
@@ -536,7 +537,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         uint mainNodeIndex = MainNodeIndex[i];
                         oNodeMain = (ADI_A2B_NODE)A2BGraph[(int)mainNodeIndex];
 
-                        GetMainNodeDataContent(oNodeMain, ref BCDdescription, ref BCDnetNodeType, i, true, bSuperBCFEnable, nCurrBCFIndex, sdkEvents, sConfigTag);
+                        GetMainNodeDataContent(oNodeMain, ref BCDdescription, ref BCDnetNodeType, i, true, bSuperBCFEnable, nCurrBCFIndex, sdkEvents, sInterface);
 
                         // get Subnode data 
                         for (int s = 0; s < oNodeMain.nNumSubNodesContdToMainNode; s++)

@@ -51,9 +51,8 @@ namespace DortaTor.A2bSdk.ImportExport
                     // made only of separators gives an empty array, and aryStr[0] then throws.
                     var aryStr = pSubNode.nConnectedTo[avNewPeriIdx].Prop.ProgrammingFile.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                    
-                    // Programming happens while the text is being built, so an export with these
-                    // flags set also talks to the device. The returned time is what gets written
-                    // for this entry.
+                    // The returned value (the size of the data the programming file writes to the
+                    // device) is what gets written for this entry.
                     programTimeMs = ProgramDeviceNew(aryStr[0], srDeviceInstanceName, pSubNode.nConnectedTo[avNewPeriIdx].Prop.I2CAddress,sdkEvents);
                     isDevProgrammed = 1;
                 }

@@ -401,7 +401,7 @@ namespace DortaTor.A2bSdk.ImportExport
 			{
 				// On this unsigned path, the error text returned by the import is not checked, so
 				// the call reports success whatever the file held.
-				ExportImportUtility.ImportBusConfigFile(file, ref A2BGraphNodes, ref nMainI2CaddressInXml, ref StreamInfo, ref aI0Q1ykTXH, sdkEvents, ref StreamSettings, ref TunnelList);
+				ExportImportUtility.ImportBusConfigFile(file, ref A2BGraphNodes, ref nMainI2CaddressInXml, ref StreamInfo, ref sInterface, sdkEvents, ref StreamSettings, ref TunnelList);
 				nA2BMainNodeI2CAddress = nMainI2CaddressInXml;
 			}
 			else
@@ -410,7 +410,7 @@ namespace DortaTor.A2bSdk.ImportExport
 				// leaves the graph and stream data untouched.
 				if (XmlSign.VerifyXml(file))
 				{
-					string sXmlErrorMsg = ExportImportUtility.ImportBusConfigFile(file, ref A2BGraphNodes, ref nMainI2CaddressInXml, ref StreamInfo, ref aI0Q1ykTXH, sdkEvents, ref StreamSettings, ref TunnelList);
+					string sXmlErrorMsg = ExportImportUtility.ImportBusConfigFile(file, ref A2BGraphNodes, ref nMainI2CaddressInXml, ref StreamInfo, ref sInterface, sdkEvents, ref StreamSettings, ref TunnelList);
 					nA2BMainNodeI2CAddress = nMainI2CaddressInXml;
 					if (!string.IsNullOrEmpty(sXmlErrorMsg))
 					{
@@ -432,7 +432,7 @@ namespace DortaTor.A2bSdk.ImportExport
 			string[] UpdatedBCFName = new string[1];
 			ExportImportUtility.ExportBusConfigXMLFile(sProjectname, xmlFileName, sVersion, A2BGraphNodes,
 															  false, 0, 0, -1, ref UpdatedBCFName,
-															  StreamInfo, aI0Q1ykTXH, sdkEvents, StreamSettings, TunnelList);
+															  StreamInfo, sInterface, sdkEvents, StreamSettings, TunnelList);
 			return bExportResult;
 		}
 		public bool ImportStreamConfigFile(string xmlFilename, A2bSdkEvents sdkEvents)

@@ -179,7 +179,7 @@ namespace DortaTor.A2bSdk.ImportExport
             byte[] buffer = new byte[4096];
             string ContentString = "";
             bdd_Network NetworkPtr = new bdd_Network();
-            GraphUtility.PopulateBDD(ref NetworkPtr, graph, nChain, fixedNodePtr, aI0Q1ykTXH);
+            GraphUtility.PopulateBDD(ref NetworkPtr, graph, nChain, fixedNodePtr, sInterface);
             if (UnsafeNativeA2BStackMethods.a2b_network_pb2_encode(NetworkPtr, buffer, ref size))
             {
                 ContentString += "\nconst uint8_t* p_" + sNodeName + "=(uint8_t *)(uint8_t[" + nMaxMTUs + "]){";

@@ -227,7 +227,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 // set the user sees two messages.
                 if (sHFilePath != "" && sHFilePath.Length > 0)
                 {
-                    if (!writeHfile(ExportPolicy))
+                    if (!ExportCSlistROMtoHfile(ExportPolicy))
                     {
                         MessageBox.Show("Export failed!", sdkEvents);
                     }
@@ -245,7 +245,7 @@ namespace DortaTor.A2bSdk.ImportExport
         }
         public void ExportBranchingCLF(A2bSdkEvents sdkEvents)
         {
-            clfFileBranching(ExportPolicy, sdkEvents);
+            ExportI2C(ExportPolicy, sdkEvents);
         }
 
         private bool filterRemoveFlag(ROMInfo.CommandInfo info)

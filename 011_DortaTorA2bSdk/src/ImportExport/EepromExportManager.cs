@@ -1211,7 +1211,7 @@ namespace DortaTor.A2bSdk.ImportExport
                     }
 
                     //TUNNEL
-                    if (pMainNode.TunnelInfo.role == ADI_A2B_TUNNEL_ROLE.Tunnel_Main && TunnelIDOffsetDict.Count > 0)
+                    if (pMainNode.TunnelInfo.role == ADI_A2B_TUNNEL_PARICIPENT.ACTIVE && TunnelIDOffsetDict.Count > 0)
                     {
                         nPackValuesList3[index].Add((byte)0x1); // number of data tunnel
 
@@ -1338,7 +1338,7 @@ namespace DortaTor.A2bSdk.ImportExport
                             }
 
                             //TUNNEL
-                            if (pSubNode.TunnelInfo.role == ADI_A2B_TUNNEL_ROLE.Tunnel_Main)
+                            if (pSubNode.TunnelInfo.role == ADI_A2B_TUNNEL_PARICIPENT.ACTIVE)
                             {
                                 nPackValuesList3[index].Add((byte)0x1); // number of data tunnel
 
@@ -2141,7 +2141,7 @@ namespace DortaTor.A2bSdk.ImportExport
                     }
 
                     //TUNNEL
-                    if (pMainNode.TunnelInfo.role == ADI_A2B_TUNNEL_ROLE.Tunnel_Main)
+                    if (pMainNode.TunnelInfo.role == ADI_A2B_TUNNEL_PARICIPENT.ACTIVE)
                     {
                         nPackValuesList3[index].Add((byte)0x1); // number of data tunnel
 
@@ -2268,7 +2268,7 @@ namespace DortaTor.A2bSdk.ImportExport
                             }
 
                             //TUNNEL
-                            if (pSubNode.TunnelInfo.role == ADI_A2B_TUNNEL_ROLE.Tunnel_Main)
+                            if (pSubNode.TunnelInfo.role == ADI_A2B_TUNNEL_PARICIPENT.ACTIVE)
                             {
                                 nPackValuesList3[index].Add((byte)0x1); // number of data tunnel
 

@@ -970,7 +970,7 @@ namespace DortaTor.A2bSdk.ImportExport
             {
                 // Any exception raised in the try block ends up here. The user is warned, but the
                 // partly filled nNode is kept.
-                A2bSdk.Utility.MessageBox.Show("Import complete.But not all context were imported.\r\nTo check what's missing, run xml check tool.\r\n", "Import XML", Utility.MessageBoxButtons.OK, Utility.MessageBoxIcon.Exclamation, sdkEvents);
+                A2bSdk.Utility.MessageBox.Show("Import complete.But not all context were imported.\r\nTo check what's missing, run xml check tool.\r\n", "Import XML", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, sdkEvents);
             }
             
             // Returns 1 whether the import completed or stopped early, so callers cannot tell

@@ -608,7 +608,7 @@ namespace DortaTor.A2bSdk.ImportExport
                                 // with the next node rather than stopping.
                                 if (!isFound)
                                 {
-                                    DortaTor.A2bSdk.Utility.MessageBox.Show("Couldn't find " + strXmlTagContent + " register within framework. Hence skipping this register.", "Warning!",A2bSdk.Utility.MessageBoxButtons.OK,A2bSdk.Utility.MessageBoxIcon.Warning, sdkEvents);
+                                    DortaTor.A2bSdk.Utility.MessageBox.Show("Couldn't find " + strXmlTagContent + " register within framework. Hence skipping this register.", "Warning!",MessageBoxButtons.OK,MessageBoxIcon.Warning, sdkEvents);
                                 }
                             }
                         }
@@ -624,7 +624,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 // sdkEvents. The tag text in the message is whatever strXmlTagContent last held,
                 // which may be the value of an earlier attribute rather than the element being
                 // parsed.
-                DortaTor.A2bSdk.Utility.MessageBox.Show("There is some issue with the .xml file, at tag " + strXmlTagContent + ", Please check the xml file.", "Error parsing .ncd file !", A2bSdk.Utility.MessageBoxButtons.OK, A2bSdk.Utility.MessageBoxIcon.Exclamation, sdkEvents);
+                DortaTor.A2bSdk.Utility.MessageBox.Show("There is some issue with the .xml file, at tag " + strXmlTagContent + ", Please check the xml file.", "Error parsing .ncd file !", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, sdkEvents);
             }
         }
     }

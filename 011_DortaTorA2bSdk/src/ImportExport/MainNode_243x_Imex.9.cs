@@ -140,7 +140,7 @@ namespace DortaTor.A2bSdk.ImportExport
                     ExportNodeParam[ExportConstants.XML_NODE_AUTH_ENABLE] = A2bExportManager.function_EnableDisable(gView.sCustomNodeAuthSettings.bCustomNodeIdAuth);
 
                     gView.sCustomNodeAuthSettings.bReadFrmMemory = Convert.ToByte(nNode.Policy.oCustomNodeID.bReadFromMem);
-                    ExportNodeParam[ExportConstants.XML_NODE_AUTH_READMEM] = A2bConstants.UCHAR_DISABLE;
+                    ExportNodeParam[ExportConstants.XML_NODE_AUTH_READMEM] = A2bConstants.UCHAR_ENABLE;
 
                     gView.sCustomNodeAuthSettings.nDeviceAddr = nNode.Policy.oCustomNodeID.nMemDevAddr;
                     ExportNodeParam[ExportConstants.XML_NODE_AUTH_MEMADDR] = A2bConstants.UCHAR_0X + string.Format(A2bConstants.UCHAR_FORMAT_8_16_INT, gView.sCustomNodeAuthSettings.nDeviceAddr);
@@ -166,7 +166,7 @@ namespace DortaTor.A2bSdk.ImportExport
                     ExportNodeParam[ExportConstants.XML_NODE_AUTH_ENABLE] = A2bExportManager.function_EnableDisable(gView.sCustomNodeAuthSettings.bCustomNodeIdAuth);
 
                     gView.sCustomNodeAuthSettings.bReadGpioPins = Convert.ToByte(nNode.Policy.oCustomNodeID.bReadFromGpio);
-                    ExportNodeParam[ExportConstants.XML_NODE_AUTH_READGPIO] = A2bConstants.UCHAR_DISABLE;
+                    ExportNodeParam[ExportConstants.XML_NODE_AUTH_READGPIO] = A2bConstants.UCHAR_ENABLE;
 
                     for (int inx = 0; inx < 8; inx++)
                     {
@@ -182,7 +182,7 @@ namespace DortaTor.A2bSdk.ImportExport
                     ExportNodeParam[ExportConstants.XML_NODE_AUTH_ENABLE] = A2bExportManager.function_EnableDisable(gView.sCustomNodeAuthSettings.bCustomNodeIdAuth);
 
                     gView.sCustomNodeAuthSettings.bReadFrmCommFw = Convert.ToByte(nNode.Policy.oCustomNodeID.bReadFromMailbox);
-                    ExportNodeParam[ExportConstants.XML_NODE_AUTH_READCOMM] = A2bConstants.UCHAR_DISABLE;
+                    ExportNodeParam[ExportConstants.XML_NODE_AUTH_READCOMM] = A2bConstants.UCHAR_ENABLE;
 
                     gView.sCustomNodeAuthSettings.nMaxTimeOut = nNode.Policy.oCustomNodeID.nMaxTimeOut;
                     ExportNodeParam[ExportConstants.XML_NODE_AUTH_TIMEOUT] = A2bConstants.UCHAR_0X + string.Format(A2bConstants.UCHAR_FORMAT_8_16_INT, gView.sCustomNodeAuthSettings.nMaxTimeOut);

@@ -31,9 +31,9 @@ public static partial class MainNode_Imex
         ExportNodeParam["Node_Name"] = ":" + String.Format("{0}", nNode.nID);
         gView.nSrcNodeID = nNode.nA2BSrcNodeID;
         ExportNodeParam["Sourcenode_id"] = ":" + String.Format("{0}", nNode.nA2BSrcNodeID);
-        // This cast goes by numeric value from the policy part number to ADI_A2B_PART_ID. The
+        // The policy part number is copied into the record as is. The
         // exported text is the enum member name, or the bare number if no member has that value.
-        gView.ePartNum = (ADI_A2B_PART_ID)nNode.Policy.ePartNum;
+        gView.ePartNum = (Api.ADI_A2B_PART_NUM_TYPE)nNode.Policy.ePartNum;
         ExportNodeParam["Part_Number"] = gView.ePartNum.ToString();
         // A node name the caller already put in the record is kept, and only a null name is filled
         // from the policy. If both are null, the ToString call on the next line throws

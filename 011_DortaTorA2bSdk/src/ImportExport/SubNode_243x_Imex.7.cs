@@ -362,7 +362,7 @@ namespace DortaTor.A2bSdk.ImportExport
 								// as the last lookup found nothing.
 								DortaTor.A2bSdk.Utility.MessageBox.Show(Constants.MSG_IN_NODE_TAG_UNRECOGNIZED + documentVersion + Constants.MSG_SPECIFIED,
 													  Constants.ERROR,
-													  DortaTor.A2bSdk.Utility.MessageBoxButtons.OK, MessageBoxIcon.Warning, sdkEvents);
+													  MessageBoxButtons.OK, MessageBoxIcon.Warning, sdkEvents);
 							}
 
 						}
@@ -488,7 +488,7 @@ namespace DortaTor.A2bSdk.ImportExport
 				// table.
 				DortaTor.A2bSdk.Utility.MessageBox.Show(Constants.MSG_IN_TAG_CURR_TAG + documentVersion + Constants.MSG_FILE_HAS_NOT_SUPPORTED_CONTENT,
 									  Constants.MSG_ERROR_IN_XML,
-									  DortaTor.A2bSdk.Utility.MessageBoxButtons.OK, MessageBoxIcon.Exclamation, sdkEvents);
+									  MessageBoxButtons.OK, MessageBoxIcon.Exclamation, sdkEvents);
 			}
 
 

@@ -773,7 +773,7 @@ namespace DortaTor.A2bSdk.ImportExport
 				// Appends to the shared exceptions text, so earlier messages are included in the
 				// dialog.
 				exceptions = exceptions + "ERROR: Encountered connection count mismatch discrepancy during\nNode Settings Import for Node: " + text2 + ".\nNode Settings import failed. Please manually disconnect and reconnect this node\nand attempt a Node Settings Import.";
-				Utility.MessageBox.Show(exceptions, "Import Settings Error", Utility.MessageBoxButtons.OK, Utility.MessageBoxIcon.Error,sdkEvents);
+				Utility.MessageBox.Show(exceptions, "Import Settings Error", MessageBoxButtons.OK, MessageBoxIcon.Error,sdkEvents);
 				return;
 			}
 			// The exported count decides how many entries the loop below adds to nConnectedTo.

@@ -34,7 +34,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         // the target gets the same prefix with its index appended.
                         sw.WriteLine(G8RKZaSRmO.RBp18Inn3I(4468), G8RKZaSRmO.RBp18Inn3I(4478), 0,
                             target.sDevicename);
-                        for (uint j = 0; j < target.nConnectedToCount; j++)
+                        for (int j = 0; j < target.nConnectedToCount; j++)
                         {
                             var connectedDevice = target.nConnectedTo[j];
                             sw.WriteLine(G8RKZaSRmO.RBp18Inn3I(4468),
@@ -46,7 +46,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         var node = (ADI_A2B_NODE) A2BGraphNodes[i];
                         // Child nodes get a single line with their own id and no lines for
                         // connected devices.
-                        if (node.eType == ADI_A2B_DISCOVERY_NODE_TYPE.ADI_A2B_CHILD_NODE)
+                        if (node.eType == ADI_A2B_NODE_TYPE.ADI_A2B_CHILD_NODE)
                         {
                             sw.WriteLine(G8RKZaSRmO.RBp18Inn3I(4468), G8RKZaSRmO.RBp18Inn3I(5389),
                                 node.nID, node.Policy.NodeName);
@@ -57,7 +57,7 @@ namespace DortaTor.A2bSdk.ImportExport
                             // is labelled with 0, index 3 with 1, and so on.
                             sw.WriteLine(G8RKZaSRmO.RBp18Inn3I(4468), G8RKZaSRmO.RBp18Inn3I(5445) + (i - 2),
                                 node.nID, node.Policy.NodeName);
-                            for (uint j = 0; j < node.nConnectedToCount; j++)
+                            for (int j = 0; j < node.nConnectedToCount; j++)
                             {
                                 var connectedDevice = node.nConnectedTo[j];
                                 // A connected device's label is the node label followed by a
@@ -155,7 +155,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         0,
                         -1,
                         ref pbRetriggerRun,
-                        StreamInfo, aI0Q1ykTXH,
+                        StreamInfo, sInterface,
                         sdkEvents,
                         StreamSettings, TunnelList);
                 }
@@ -172,7 +172,7 @@ namespace DortaTor.A2bSdk.ImportExport
         public bool ExportNodeConfigFile(int nodeId, A2bSdkEvents sdkEvents)
         {
             // The graph index is nodeId + 2, the same offset that the name export subtracts.
-            return (A2BGraphNodes[nodeId + 2] as ADI_A2B_NODE).ExportNodeConfigFile(aI0Q1ykTXH, sdkEvents);
+            return (A2BGraphNodes[nodeId + 2] as ADI_A2B_NODE).ExportNodeConfigFile(sInterface, sdkEvents);
         }
 
         /// <summary>

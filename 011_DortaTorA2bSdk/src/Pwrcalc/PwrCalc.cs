@@ -52,7 +52,7 @@ namespace DortaTor.A2bSdk.Pwrcalc
             for (byte dwnStrm = 1; dwnStrm < dwnStrmNodes + 1; dwnStrm++)
             {
                 ADI_A2B_NODE tempnode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE,
-                    (ushort)(dwnStrm - 1));
+                    (ushort)(lclNode.nID + dwnStrm - 1));
                 // Only the final subnode in the chain is tagged LastNode; every other subnode is
                 // an InterNode.
                 A2bChain.A2BNodePos pos = dwnStrm == dwnStrmNodes ? A2bChain.A2BNodePos.LastNode : A2bChain.A2BNodePos.InterNode;
@@ -150,7 +150,7 @@ namespace DortaTor.A2bSdk.Pwrcalc
             }
             else if (ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433 == PartNum ||
                     ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2432 == PartNum || ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431 == PartNum ||
-                    ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435 == PartNum)
+                    ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435 == PartNum || ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437 == PartNum)
                 this.ThetaJA = 23.256f;
             else if (ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 == PartNum ||
                     ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427 == PartNum || ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429 == PartNum ||

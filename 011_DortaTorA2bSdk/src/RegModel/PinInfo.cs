@@ -9,7 +9,7 @@ namespace DortaTor.A2bSdk.RegModel
         /// Pairs a pin name with the function assigned to it. Both strings default to empty rather
         /// than null.
         /// </summary>
-        public string         PinName;
+        public string         Name;
         public string         Functionality;
 
         /// <summary>
@@ -17,7 +17,7 @@ namespace DortaTor.A2bSdk.RegModel
         /// </summary>
         public PinInfo()
         {
-            PinName = "";
+            Name = "";
             Functionality = "";
         }
 
@@ -26,7 +26,7 @@ namespace DortaTor.A2bSdk.RegModel
         /// </summary>
         public PinInfo(string val1, string val2)
         {
-            PinName = val1;
+            Name = val1;
             Functionality = val2;
         }
 

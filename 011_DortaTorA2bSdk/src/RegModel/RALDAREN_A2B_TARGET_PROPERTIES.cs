@@ -9,7 +9,7 @@ namespace DortaTor.A2bSdk.RegModel
     /// Settings and results for one target: network policy, monitoring status, connected devices
     /// and programming options.
     /// </summary>
-    public class ADI_A2B_TARGET_PROPERTIES
+    public partial class ADI_A2B_TARGET_PROPERTIES
     {
         /// <summary>
         /// A2b network policy
@@ -21,13 +21,28 @@ namespace DortaTor.A2bSdk.RegModel
         /// </summary>
         public NwMonitoringStatus     NwMonitorStat;
 
-        internal String sTargetDetails;
+        public String sDeviceName;
 
-        internal byte nTargetValue;
+        /// <summary>
+        /// Same device name; the BCF writer reads it under this spelling.
+        /// </summary>
+        public String sDevicename { get => sDeviceName; set => sDeviceName = value; }
 
-        internal bool bTargetFlag1;
+        public byte BddOptions;
 
-        internal bool bTargetFlag2;
+        public bool bisEval;
+
+        public bool bisGenConfig;
+
+        /// <summary>
+        /// target is configured remotely (host without direct access to the bus)
+        /// </summary>
+        public bool RemoteConfig;
+
+        /// <summary>
+        /// skip peripheral configuration during discovery
+        /// </summary>
+        public bool SkipPeripheralConfig;
 
         /// <summary>
         /// A2B_OPCODE_TARGET_CONNECT command response
@@ -72,10 +87,10 @@ namespace DortaTor.A2bSdk.RegModel
             nConnectedTo = new List<RALDAREN_A2B_CONNECTED_DEVICE>();
             sProgrammingFile = "";
             bProgDuringDiscovery = false;
-            sTargetDetails = "";
-            nTargetValue = 0;
-            bTargetFlag1 = false;
-            bTargetFlag2 = false;
+            sDeviceName = "";
+            BddOptions = 0;
+            bisEval = false;
+            bisGenConfig = false;
         }
     }
 }

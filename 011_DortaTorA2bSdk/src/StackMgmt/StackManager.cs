@@ -732,9 +732,9 @@ namespace DortaTor.A2bSdk.StackMgmt
                     {
                         // This filter decides which writes are exported. It compares the CP
                         // register names (CPa2b_ prefix) against GetReg and the plain names
-                        // against MetaInfo.NodeName.
-                        if (!((GetReg == "CPa2b_SWNTFCTL") || (GetReg == "CPa2b_SWCNFG") || (GetReg == "CPa2b_STDNTL") || (GetReg == "CPa2b_INTTYPE")) || (!((request.MetaInfo.NodeName == "SWNTFCTL") ||
-                            (request.MetaInfo.NodeName == "SWCNFG") || (request.MetaInfo.NodeName == "STDNTL"))))
+                        // against MetaInfo.ParamName; a write to any of them is not exported.
+                        if (!((GetReg == "CPa2b_SWNTFCTL") || (GetReg == "CPa2b_SWCNFG") || (GetReg == "CPa2b_STDNTL") || (GetReg == "CPa2b_INTTYPE")) && (!((request.MetaInfo.ParamName == "SWNTFCTL") ||
+                            (request.MetaInfo.ParamName == "SWCNFG") || (request.MetaInfo.ParamName == "STDNTL"))))
                         {
                             exportImportSvc.AddCmd("a2b_I2CWrite", request, 1, CellName, hwAccessSvc.currentInterface);
                         }

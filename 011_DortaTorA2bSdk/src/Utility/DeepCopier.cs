@@ -8,7 +8,7 @@ namespace DortaTor.A2bSdk.Utility
     /// </summary>
     public static class DeepCopier
     {
-        public static T Duplicate<T>(T source)
+        public static T Duplicate<T>(this T source)
         {
             if (ReferenceEquals(source, null))
             {

@@ -66,7 +66,7 @@ namespace DortaTor.A2bSdk.Utility
 
             // The node is stored in a class field before GetPinNameFromIndex is called, so any
             // shared state that reads it sees this node during the loop.
-            kKiuEw8Yu = nNode;
+            node = nNode;
             // One XmlPageElem is written for each row of IO_Mapping_Table. ExportNodeParam must
             // contain both the "<pin>_function" and "<pin>_iomapping" keys for every row, or the
             // indexer throws KeyNotFoundException.

@@ -359,7 +359,7 @@ namespace DortaTor.A2bSdk.Utility
         /// Appends four child elements to configNode in this order: Streams, TunnelStreams,
         /// PauseTags, and ConnectedCodecs when a 243x node is present.
         /// </summary>
-        private static void ConstructConfigurationList(List<ADI_A2B_STREAM> oStreamList, Dictionary<string, int> nStreamTags, ref XmlDocument xmlDoc, XmlNode configNode, ADI_A2B_STREAM_SETTINGS stSettings, ArrayList oNodeList, List<ADI_A2B_TUNNEL_STREAM> oTunnelStreamList)
+        private static void ExportStream(List<ADI_A2B_STREAM> oStreamList, Dictionary<string, int> nStreamTags, ref XmlDocument xmlDoc, XmlNode configNode, ADI_A2B_STREAM_SETTINGS stSettings, ArrayList oNodeList, List<ADI_A2B_TUNNEL_STREAM> oTunnelStreamList)
         {
             XmlElement rootNode = xmlDoc.CreateElement("Streams");
             configNode.AppendChild(rootNode);

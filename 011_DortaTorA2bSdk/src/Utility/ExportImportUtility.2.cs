@@ -579,7 +579,7 @@ namespace DortaTor.A2bSdk.Utility
                     ConnectedToIndex.AppendChild(NodeNameElement);
                     // Reported as enabled only when the PRM interface is in use and that interface
                     // is I2C. The SPI element below follows the same rule for SPI.
-                    if (targetProperties.nConnectedTo[i].Prop.PrmInterfaceInUse == 1 && targetProperties.nConnectedTo[i].Prop.PeriDevInterface == ADI_A2B_PERI_DEVICE_INTERFACE.PDI_0_I2C)
+                    if (targetProperties.nConnectedTo[i].Prop.PrmInterfaceInUse == 1 && targetProperties.nConnectedTo[i].Prop.PeriDevInterface == ADI_A2B_PERI_DEVICE_INTERFACE.I2C)
                     {
                         NodeNameElement.SetAttribute("INTERFACE_SNSR_PRM", "Enabled");
                     }
@@ -720,8 +720,8 @@ namespace DortaTor.A2bSdk.Utility
                 Configurationnode.AppendChild(Streams);
 
                 // Runs with the target properties back in the graph, so GetStreamSourceIdByName
-                // and XMLTunnelStreams see the full graph, not only the nodes.
-                XMLTunnelStreams(StreamList, GetStreamSourceIdByName(A2BGraph), ref oDoc, Streams, StreamSettings, A2BGraph, TunnelList);
+                // and ExportStream see the full graph, not only the nodes.
+                ExportStream(StreamList, GetStreamSourceIdByName(A2BGraph), ref oDoc, Streams, StreamSettings, A2BGraph, TunnelList);
 
                 // In group mode only the last backup configuration (index nMaxBCF - 1) sets the
                 // flag. A single configuration always sets it. I2CAddressConflict is used only as

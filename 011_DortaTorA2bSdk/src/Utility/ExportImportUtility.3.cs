@@ -22,7 +22,7 @@ namespace DortaTor.A2bSdk.Utility
         /// Writes one Tunnel element per entry under BusDiscovery, in list order. An empty list
         /// adds nothing, and xmlDoc is only used to create elements.
         /// </summary>
-        private static void BuildArrayOfTunnel(List<ADI_A2B_TUNNEL_STREAM> Tunnel_details, ref XmlDocument xmlDoc, XmlNode BusDiscovery)
+        private static void PopulateConnectedCodecInfo(List<ADI_A2B_TUNNEL_STREAM> Tunnel_details, ref XmlDocument xmlDoc, XmlNode BusDiscovery)
         {
             for (int i = 0; i < Tunnel_details.Count; i++)
             {

@@ -171,10 +171,10 @@ namespace DortaTor.A2bSdk.Utility
                                 // section in the file with the k-th main node found in the graph.
                                 objMainNode = (ADI_A2B_NODE)A2BGraph[nFoundIndex[nTmp++]];
 
-                                // The part attribute must equal sPART_ADAU1978 exactly. A missing
-                                // attribute fails the same way.
+                                // A missing part attribute, or one naming the codec
+                                // sPART_ADAU1978 instead of a transceiver, is rejected.
                                 if (reader.GetAttribute(ADI_A2B_XML.sATTR_PART) == null
-                                    || reader.GetAttribute(ADI_A2B_XML.sATTR_PART) != ADI_A2B_XML.sPART_ADAU1978)
+                                    || reader.GetAttribute(ADI_A2B_XML.sATTR_PART) == ADI_A2B_XML.sPART_ADAU1978)
                                 {
                                     sErrorInUserCfg = sErrorInUserCfg + "Incorrect Node Part Number specified with Node ID: " + ((ADI_A2B_NODE)objMainNode).nID.ToString() + ". Please check the configuration file.";
                                     return sErrorInUserCfg;
@@ -382,7 +382,7 @@ namespace DortaTor.A2bSdk.Utility
                                 objSubNode.Policy.nHighPwrSwitchCfg = Convert.ToUInt16(reader.GetAttribute(ADI_A2B_XML.sHIGH_PWR_SWITCH_CFG));
 
                                 if ((reader.GetAttribute(ADI_A2B_XML.sATTR_PART) == null)
-                                    || reader.GetAttribute(ADI_A2B_XML.sATTR_PART) != ADI_A2B_XML.sPART_ADAU1978)
+                                    || reader.GetAttribute(ADI_A2B_XML.sATTR_PART) == ADI_A2B_XML.sPART_ADAU1978)
                                 {
                                     sErrorInUserCfg = sErrorInUserCfg + "Incorrect Node Part Number specified with Node ID: " + objSubNode.nID.ToString() + ". Please check the configuration file.";
                                     return sErrorInUserCfg;

@@ -79,7 +79,7 @@ namespace DortaTor.A2bSdk.Utility
                         // at them are dropped on import.
                         if(node2.Policy.NodeName != null)
                         {
-                            if(node2.eType == ADI_A2B_NODETYPE.ADI_A2B_NODETYPE_MASTER)
+                            if(node2.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE)
                             {
                                 // The master is stored under the fixed key -1 rather than its nID,
                                 // so saved files must refer to the master member as -1. Every

@@ -22,12 +22,12 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="nNode"> RALDAREN_A2B_NODE </param>
         public static string GetPinFunc(A2B_PIN_ASSIGN_CONFIG oPinConfig, int PinIOMappingIndex, A2B_PIN_IO_MAPPING eGpioMap, ADI_A2B_NODE nNode)
         {
-            string strPinFunc = A2bSdk.Common.Constants.strBlank;
+            string strPinFunc = Constants.strBlank;
             FieldInfo[] fields = oPinConfig.GetType().GetFields();
 
-            // Sets the shared _nNode before the row lookup, so any later code that reads it sees
+            // Sets the shared node before the row lookup, so any later code that reads it sees
             // this node.
-            _nNode = nNode;
+            node = nNode;
             // Passes the index plus one, so the lookup uses a one-based index while the
             // PinIOMappingIndex parameter is zero-based.
             int RowNo = FindRowIndexOfGpio(PinIOMappingIndex + 1, eGpioMap, nNode);
@@ -165,10 +165,10 @@ namespace DortaTor.A2bSdk.Utility
             ExportNodeParam.Add("REG_GPIODS_SEC", "0x00");
 
 
-            // Empties _Table only when it exists and has rows. Its columns are kept.
-            if (_Table != null && _Table.Rows.Count != 0)
+            // Empties dt only when it exists and has rows. Its columns are kept.
+            if (dt != null && dt.Rows.Count != 0)
             {
-                _Table.Clear();
+                dt.Clear();
             }
 
 
@@ -176,8 +176,8 @@ namespace DortaTor.A2bSdk.Utility
             ExportNodeParam.Add("TOTAL_NUM_OF_MAPPINGS", "0x00");
 
 
-            // Sets the shared _nNode before the pin names are read in the loop below.
-            _nNode = nNode;
+            // Sets the shared node before the pin names are read in the loop below.
+            node = nNode;
 
             // Adds one MODE entry and one FUNC entry for each row of the mapping table. If two
             // rows give the same pin name, Add throws ArgumentException.

@@ -22,32 +22,32 @@ namespace DortaTor.A2bSdk.Utility
 			// Each flag is one bit read with a mask and shift pair; (0x01u << 0x04) with shift 4
 			// isolates bit 4, so a register value of 0x10 yields 1 and Convert.ToBoolean makes it
 			// true.
-			bool bRightRxStrobeFunc = Convert.ToBoolean(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nI2CI2SRegister.nREG_AD242X0_I2SRRCTL, (0x01u << 0x04), 0x04));
-			bool bPDMInp = Convert.ToBoolean(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL2, (0x01u << 0x04), 0x04));
+			bool bRightRxStrobeFunc = Convert.ToBoolean(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nI2CI2SRegister.nREG_AD242X0_I2SRRCTL, (0x01u << 0x04), 0x04));
+			bool bPDMInp = Convert.ToBoolean(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nI2CI2SRegister.nREG_A2B_PDMCTL2, (0x01u << 0x04), 0x04));
 			if (nNode.IsDemeter())
 			{
-				spiCfgVal = RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPICFG, (0x03u << 0), (0u << 0));
+				spiCfgVal = RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPICFG, (0x03u << 0), (0u << 0));
 			}
-			int gpio7 = RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPINIORegister.nREG_A2B_PINCFG, (0x03u << 0x06), (0x06));
+			int gpio7 = RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPINIORegister.nREG_A2B_PINCFG, (0x03u << 0x06), (0x06));
 			if (nNode.IsDemeter())
 			{
-				spiPinCfg = Convert.ToInt32(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x04), 0x04));
-				spiSDATri = Convert.ToInt32(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x06), 0x06));
-				spiSlaveDataTri = Convert.ToInt32(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x05), 0x20));
+				spiPinCfg = Convert.ToInt32(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x04), 0x04));
+				spiSDATri = Convert.ToInt32(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x06), 0x06));
+				spiSlaveDataTri = Convert.ToInt32(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x05), 0x20));
 			}
 			
-		    bool bGPIO0_Func = Convert.ToBoolean(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPwmRegister.nREG_A2B_PWMCFG, (0x01u << 0x00), 0x00));
-			bool bGPIO1_Func = Convert.ToBoolean(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPwmRegister.nREG_A2B_PWMCFG, (0x01u << 0x01), 0x01));
-			bool bGPIO2_Func = Convert.ToBoolean(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPwmRegister.nREG_A2B_PWMCFG, (0x01u << 0x02), 0x02));
-			bool bGPIO3_Func = Convert.ToBoolean(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPwmRegister.nREG_A2B_PWMCFG, (0x01u << 0x03), 0x03));
-		    bool bCH1_CLKOUT = Convert.ToBoolean(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPINIORegister.nREG_AD242X0_CLK1CFG, (0x01u << 0x07), 0x07));			
-		    bool bCH2_CLKOUT = Convert.ToBoolean(RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPINIORegister.nREG_AD242X0_CLK2CFG, (0x01u << 0x07), 0x07));
+		    bool bGPIO0_Func = Convert.ToBoolean(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPwmRegister.nREG_A2B_PWMCFG, (0x01u << 0x00), 0x00));
+			bool bGPIO1_Func = Convert.ToBoolean(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPwmRegister.nREG_A2B_PWMCFG, (0x01u << 0x01), 0x01));
+			bool bGPIO2_Func = Convert.ToBoolean(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPwmRegister.nREG_A2B_PWMCFG, (0x01u << 0x02), 0x02));
+			bool bGPIO3_Func = Convert.ToBoolean(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPwmRegister.nREG_A2B_PWMCFG, (0x01u << 0x03), 0x03));
+		    bool bCH1_CLKOUT = Convert.ToBoolean(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPINIORegister.nREG_AD242X0_CLK1CFG, (0x01u << 0x07), 0x07));			
+		    bool bCH2_CLKOUT = Convert.ToBoolean(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPINIORegister.nREG_AD242X0_CLK2CFG, (0x01u << 0x07), 0x07));
     		
 			int nGPIO7Val = 0;
 			if (!nNode.IsPlutus())
 			{
 				// Non-Plutus nodes shift a nonzero PINCFG field down by one, so field 0 and 1 both
-				// give 0 and field 3 gives 2; Plutus uses the field as read. Every getGPIOValue
+				// give 0 and field 3 gives 2; Plutus uses the field as read. Every GetPinMapping
 				// call then passes nGPIO7Val + 1.
 				nGPIO7Val = (gpio7 >= 0x01 ? gpio7 - 1 : gpio7);
 			}
@@ -78,7 +78,7 @@ namespace DortaTor.A2bSdk.Utility
 			}
 			// For an AD2425 through the SIGMA_STUDIO interface, SCL and SDA are always reported as
 			// I2C without reading I2CCFG.
-			if ((nNode.eType == A2bNode.enANALOG_DEVICE_CHIP_ID.E_AD2425_SOC) && (a2bInterface == "SIGMA_STUDIO"))
+			if ((nNode.Policy.ePartNum == Api.ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425) && (a2bInterface == "SIGMA_STUDIO"))
 			{
 				oPinAssignConfig.oSCL.eFunc = RegModel.A2B_PIN_FUNCTION.FUNC_I2C;
 				oPinAssignConfig.oSCL.eIoMapping = RegModel.A2B_PIN_IO_MAPPING.NA;
@@ -92,12 +92,12 @@ namespace DortaTor.A2bSdk.Utility
 				try
 				{
 					// Bit 7 of I2CCFG set means SCL and SDA are repurposed as GPIO.
-					if (RegModel.RALDAREN_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2CCFG, (0x01 << 7), 7) == 1)
+					if (RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2CCFG, (0x01 << 7), 7) == 1)
 					{
 						oPinAssignConfig.oSCL.eFunc = RegModel.A2B_PIN_FUNCTION.FUNC_GPIO;
-						oPinAssignConfig.oSCL.eIoMapping = getGPIOValue("SCLOEN", nGPIO7Val + 1, nNode);
+						oPinAssignConfig.oSCL.eIoMapping = GetPinMapping("SCLOEN", nGPIO7Val + 1, nNode);
 						oPinAssignConfig.oSDA.eFunc = RegModel.A2B_PIN_FUNCTION.FUNC_GPIO;
-						oPinAssignConfig.oSDA.eIoMapping = getGPIOValue("SDAOEN", nGPIO7Val + 1, nNode);
+						oPinAssignConfig.oSDA.eIoMapping = GetPinMapping("SDAOEN", nGPIO7Val + 1, nNode);
 					}
 					else
 					{
@@ -120,7 +120,7 @@ namespace DortaTor.A2bSdk.Utility
 			var cGPIO2_Func = "NA";
 			if (nNode.IsDemeter())
 			{
-				if ((nNode.eType == A2bNode.enANALOG_DEVICE_CHIP_ID.E_AD2425_SOC) && (a2bInterface == "SIGMA_STUDIO"))
+				if ((nNode.Policy.ePartNum == Api.ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425) && (a2bInterface == "SIGMA_STUDIO"))
 				{
 					oPinAssignConfig.oMISO.eFunc = RegModel.A2B_PIN_FUNCTION.FUNC_SPI_SLAVE;
 					oPinAssignConfig.oMISO.eIoMapping = RegModel.A2B_PIN_IO_MAPPING.NA;
@@ -175,19 +175,19 @@ namespace DortaTor.A2bSdk.Utility
 							oPinAssignConfig.oMISO.eFunc = GetFuncEnumFromName(cGPIO0_Func);
 							if (oPinAssignConfig.oMISO.eFunc == RegModel.A2B_PIN_FUNCTION.FUNC_GPIO)
 							{
-								oPinAssignConfig.oMISO.eIoMapping = getGPIOValue("PWM_CH0", nGPIO7Val + 1, nNode);
+								oPinAssignConfig.oMISO.eIoMapping = GetPinMapping("PWM_CH0", nGPIO7Val + 1, nNode);
 							}
 							cGPIO0_Func = (bGPIO1_Func ? "PWM_CH2" : "NA");
 							oPinAssignConfig.oMOSI.eFunc = GetFuncEnumFromName(cGPIO0_Func);
 							if (oPinAssignConfig.oMOSI.eFunc == RegModel.A2B_PIN_FUNCTION.FUNC_GPIO)
 							{
-								oPinAssignConfig.oMOSI.eIoMapping = getGPIOValue("PWM_CH1", nGPIO7Val + 1, nNode);
+								oPinAssignConfig.oMOSI.eIoMapping = GetPinMapping("PWM_CH1", nGPIO7Val + 1, nNode);
 							}
 							cGPIO0_Func = (bGPIO2_Func ? "PWM_CH3" : "NA");
 							oPinAssignConfig.oSCK.eFunc = GetFuncEnumFromName(cGPIO0_Func);
 							if (oPinAssignConfig.oSCK.eFunc == RegModel.A2B_PIN_FUNCTION.FUNC_GPIO)
 							{
-								oPinAssignConfig.oSCK.eIoMapping = getGPIOValue("PWM_CH2", nGPIO7Val + 1, nNode);
+								oPinAssignConfig.oSCK.eIoMapping = GetPinMapping("PWM_CH2", nGPIO7Val + 1, nNode);
 							}
 							cGPIO0_Func = (bGPIO3_Func ? "PWM_CH4" : ((bCH1_CLKOUT ? "CH1_CLKOUT" : "NA")));
 							break;
@@ -217,7 +217,7 @@ namespace DortaTor.A2bSdk.Utility
 			oPinAssignConfig.oADR1.eFunc = GetFuncEnumFromName(cGPIO0_Func);
 			if (oPinAssignConfig.oADR1.eFunc == RegModel.A2B_PIN_FUNCTION.FUNC_GPIO)
 			{
-				oPinAssignConfig.oADR1.eIoMapping = getGPIOValue("BAWSTn/PWM_CH0", nGPIO7Val + 1, nNode);
+				oPinAssignConfig.oADR1.eIoMapping = GetPinMapping("BAWSTn/PWM_CH0", nGPIO7Val + 1, nNode);
 			}
 			if (!nNode.IsPlutus())
 			{
@@ -241,7 +241,7 @@ namespace DortaTor.A2bSdk.Utility
 			oPinAssignConfig.oADR2.eFunc = GetFuncEnumFromName(cGPIO2_Func);
 			if (oPinAssignConfig.oADR2.eFunc == RegModel.A2B_PIN_FUNCTION.FUNC_GPIO)
 			{
-				oPinAssignConfig.oADR2.eIoMapping = getGPIOValue("CRSn/PWM_CH3", nGPIO7Val + 1, nNode);
+				oPinAssignConfig.oADR2.eIoMapping = GetPinMapping("CRSn/PWM_CH3", nGPIO7Val + 1, nNode);
 			}
 			// Clock output 1 overrides whatever ADR1 got from the name lookup, so this must stay
 			// after that assignment.

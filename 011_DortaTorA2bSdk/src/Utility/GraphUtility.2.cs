@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.A2bNode;
+using ADI_A2B_STREAM_TRANSFERTYPE = DortaTor.A2bSdk.Api.A2BDataDirection;
 
 namespace DortaTor.A2bSdk.Utility
 {
@@ -524,7 +525,7 @@ namespace DortaTor.A2bSdk.Utility
 										Node1 = adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nodeid);
 
 										availableSlots1.Add(Node1.oProperties.nCTLRegister.nREG_A2B_DNSLOTS + downOffset);
-										int size41 = NumberPatch(Node1, A2BGraph);
+										int size41 = GetDnPortSlotsUptoNode(Node1, A2BGraph);
 										int numSlot22 = size41 + downOffset;
 										utilizedSlots1.Add(numSlot22);
 									}
@@ -546,9 +547,9 @@ namespace DortaTor.A2bSdk.Utility
 										else
 										{
 											availableSlots1.Add(downOffset);
-											int num222 = NumberPatch(NextNode, A2BGraph);
+											int num222 = GetDnPortSlotsUptoNode(NextNode, A2BGraph);
 											int size22 = num222 + downOffset;
-											int num23 = DnCTLSlots(NextNode, A2BGraph) + downOffset;
+											int num23 = GetDnStreamBase(NextNode, A2BGraph) + downOffset;
 											utilizedSlots1.Add(size22);
 											utilizedSlots1.Add(num23);
 										}
@@ -558,7 +559,7 @@ namespace DortaTor.A2bSdk.Utility
 									nodeid = (ushort)(CurNode.nID + (ushort)lastID1);
 									Node2 = adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nodeid);
 									availableSlots1.Add(Node2.oProperties.nCTLRegister.nREG_A2B_DNSLOTS + downOffset);
-									int num24 = DnCTLSlots(Node2, A2BGraph) + downOffset;
+									int num24 = GetDnStreamBase(Node2, A2BGraph) + downOffset;
 									utilizedSlots1.Add(num24);
 								}
 								else
@@ -585,7 +586,7 @@ namespace DortaTor.A2bSdk.Utility
 								// configure mask
 								if (bApplyConfig)
 								{
-									ConfigureMask(Node1, updatedValue1, updatedValue2, tunnelID1, "tunnelNode");
+									ConfigureMask(Node1, updatedValue1, updatedValue2, tunnelID1, "Rx");
 									for (int j = firstID1 + 1; j < lastID1; j++)
 									{
 										nodeid = (ushort)(CurNode.nID + (ushort)j);
@@ -594,7 +595,7 @@ namespace DortaTor.A2bSdk.Utility
 
 										ConfigureMask(NextNode, updatedValue1, updatedValue2, tunnelID1, "subNode");
 									}
-									ConfigureMask(Node2, updatedValue1, updatedValue2, tunnelID1, "masterNode");
+									ConfigureMask(Node2, updatedValue1, updatedValue2, tunnelID1, "Tx");
 								}
 								// These slot totals are passed on to the nodes further along the
 								// chain, after this tunnel has been placed.
@@ -674,7 +675,7 @@ namespace DortaTor.A2bSdk.Utility
 										Node1 = adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nodeid);
 
 										availableSlots1.Add(Node1.oProperties.nCTLRegister.nREG_A2B_UPSLOTS + upOffset);
-										int numSlot1 = UpCTLSlots(Node1, A2BGraph) + upOffset;
+										int numSlot1 = GetUpStreamBase(Node1, A2BGraph) + upOffset;
 										utilizedSlots1.Add(numSlot1);
 									}
 
@@ -690,8 +691,8 @@ namespace DortaTor.A2bSdk.Utility
 										else
 										{
 											availableSlots1.Add(upOffset);
-											int num1 = UpCTLSlots(NextNode, A2BGraph) + upOffset;
-											int num2 = NumberUpStrm(NextNode, A2BGraph) + upOffset;
+											int num1 = GetUpStreamBase(NextNode, A2BGraph) + upOffset;
+											int num2 = GetUpPortSlotsUptoNode(NextNode, A2BGraph) + upOffset;
 											utilizedSlots1.Add(num1);
 											utilizedSlots1.Add(num2);
 										}
@@ -700,7 +701,7 @@ namespace DortaTor.A2bSdk.Utility
 									nodeid = (ushort)(CurNode.nID + (ushort)lastID1);
 									Node2 = adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nodeid);
 									availableSlots1.Add(Node2.oProperties.nCTLRegister.nREG_A2B_UPSLOTS + upOffset);
-									int num3 = NumberUpStrm(Node2, A2BGraph) + upOffset;
+									int num3 = GetUpPortSlotsUptoNode(Node2, A2BGraph) + upOffset;
 									utilizedSlots1.Add(num3);
 
 									int updatedNumSlot1 = 0;
@@ -712,7 +713,7 @@ namespace DortaTor.A2bSdk.Utility
 										// here, so this pass changes only the upstream part of the
 										// mask.
 										int updatedValue = Node1.oProperties.nDataTunlRegister.nREG_A2B_DTDNOFFS;
-										ConfigureMask(Node1, updatedValue, updatedNumSlot1, tunnelID1, "tunnelNode");
+										ConfigureMask(Node1, updatedValue, updatedNumSlot1, tunnelID1, "Rx");
 										for (int j = firstID1 + 1; j < lastID1; j++)
 										{
 											nodeid = (ushort)(CurNode.nID + (ushort)j);
@@ -722,7 +723,7 @@ namespace DortaTor.A2bSdk.Utility
 											ConfigureMask(NextNode, updatedValue, updatedNumSlot1, tunnelID1, "subNode");
 										}
 										updatedValue = Node2.oProperties.nDataTunlRegister.nREG_A2B_DTDNOFFS;
-										ConfigureMask(Node2, updatedValue, updatedNumSlot1, tunnelID1, "masterNode");
+										ConfigureMask(Node2, updatedValue, updatedNumSlot1, tunnelID1, "Tx");
 									}
 									updatedValueMask2(A2BGraph, numUpTotalSlot1, CurNode, Node2, firstID1, updatedNumSlot1);
 								}
@@ -802,7 +803,7 @@ namespace DortaTor.A2bSdk.Utility
 
 								if (bApplyConfig)
 								{
-									SetTunnelMask(nodeFirst, updatedNumSlot, updatedNumSlotInverter, "tunnelNode");
+									SetTunnelMask(nodeFirst, updatedNumSlot, updatedNumSlotInverter, ConstantData.uptunneltype);
 
 									for (int j = firstID + 1; j < lastID; j++)
 									{
@@ -811,7 +812,7 @@ namespace DortaTor.A2bSdk.Utility
 										SetTunnelMask(NextNode, updatedNumSlot, updatedNumSlotInverter, "subNode");
 									}
 
-									SetTunnelMask(nodeLast, updatedNumSlot, updatedNumSlotInverter, "masterNode");
+									SetTunnelMask(nodeLast, updatedNumSlot, updatedNumSlotInverter, ConstantData.dwntunneltype);
 								}
 
 								updatedValueMask(A2BGraph, numDwnTotalSlot, CurNode, nodeLast, lastID, updatedNumSlot);

@@ -24,7 +24,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="aMainNode">a main node.</param>
         /// <param name="subNodeindex">The sub node index.</param>
         /// <param name="nNumOfSubNodes">The n num of sub nodes.</param>
-        private static void getSlotIntervals(ArrayList aAllNodes, ref List<int> iDwnSlots, ref List<int> jDwnSlots, ref List<int> iUpSlots, ref List<int> jUpSlots, ref A2bNode.ADI_A2B_NODE ainode, ref A2bNode.ADI_A2B_NODE ajnode, A2bNode.ADI_A2B_NODE aMainNode, int subNodeindex, int nNumOfSubNodes)
+        private static void FindTunnelNodes(ArrayList aAllNodes, ref List<int> iDwnSlots, ref List<int> jDwnSlots, ref List<int> iUpSlots, ref List<int> jUpSlots, ref A2bNode.ADI_A2B_NODE ainode, ref A2bNode.ADI_A2B_NODE ajnode, A2bNode.ADI_A2B_NODE aMainNode, int subNodeindex, int nNumOfSubNodes)
         {
             int nTmp2;
             int nTmp3;
@@ -107,7 +107,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="sNextNode">The s next node.</param>
         /// <param name="jNode">The j node.</param>
         /// <param name="sEvents">The s events.</param>
-        private static void ValidateForDnClash(ADI_A2B_STREAM_SETTINGS oStreamSettings, List<int> iDwnSlots, List<int> jDwnSlots, ref int DwnVar, ref bool ClashExists, string sNextNode, A2bNode.ADI_A2B_NODE jNode, A2bSdkEvents sEvents)
+        private static void ConfigureNodeDownSlotTDM(ADI_A2B_STREAM_SETTINGS oStreamSettings, List<int> iDwnSlots, List<int> jDwnSlots, ref int DwnVar, ref bool ClashExists, string sNextNode, A2bNode.ADI_A2B_NODE jNode, A2bSdkEvents sEvents)
         {
             // There is no clash when the highest slot of the first set is at or below the lowest
             // slot of the second set. Max and Min throw on an empty list, so both lists must have
@@ -155,7 +155,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="sNextNode">The s next node.</param>
         /// <param name="jNode">The j node.</param>
         /// <param name="sEvents">The s events.</param>
-        private static void ValidateForUpClash(ADI_A2B_STREAM_SETTINGS oStreamSettings, List<int> iUpSlots, List<int> jUpSlots, ref int UpVar, ref bool ClashExists, string sNextNode, A2bNode.ADI_A2B_NODE jNode, A2bSdkEvents sEvents)
+        private static void ConfigureNodeUpSlotTDM(ADI_A2B_STREAM_SETTINGS oStreamSettings, List<int> iUpSlots, List<int> jUpSlots, ref int UpVar, ref bool ClashExists, string sNextNode, A2bNode.ADI_A2B_NODE jNode, A2bSdkEvents sEvents)
         {
             // Same rule as the downstream check: the sets fit when the first set's highest slot
             // does not pass the second set's lowest slot. Empty lists throw here as well.
@@ -198,7 +198,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="newNode">The new node.</param>
         /// <param name="iNnodePos">The i nnode pos.</param>
         /// <param name="subnodepos">The subnodepos.</param>
-        private static void MarkCascadingEffectMainNode(ArrayList aAllNodes, bool IsNextMainNode, A2bNode.ADI_A2B_NODE aMainNode, A2bNode.ADI_A2B_NODE newNode, int iNnodePos, int subnodepos)
+        private static void updatedValueMask(ArrayList aAllNodes, bool IsNextMainNode, A2bNode.ADI_A2B_NODE aMainNode, A2bNode.ADI_A2B_NODE newNode, int iNnodePos, int subnodepos)
         {
             if (IsNextMainNode)
             {
@@ -227,7 +227,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="newNode">The new node.</param>
         /// <param name="iNnodePos">The i nnode pos.</param>
         /// <param name="subnodepos">The subnodepos.</param>
-        private static void MarkEffectMainNode(ArrayList aAllNodes, bool IsPreviousMainNode, A2bNode.ADI_A2B_NODE aMainNode, A2bNode.ADI_A2B_NODE newNode, int iNnodePos, int subnodepos)
+        private static void updatedValueMask2(ArrayList aAllNodes, bool IsPreviousMainNode, A2bNode.ADI_A2B_NODE aMainNode, A2bNode.ADI_A2B_NODE newNode, int iNnodePos, int subnodepos)
         {
             ushort nPreviousSubNodeId;
             bool addToLeakList = true;
@@ -268,7 +268,7 @@ namespace DortaTor.A2bSdk.Utility
                     if (aMainNode.oProperties.nCTLRegister.nREG_A2B_UPSLOTS > subnodepos)
                             aMainNode.oProperties.nCTLRegister.nREG_A2B_UPSLOTS +=(ushort) newNode.TunnelInfo.tunnelstream.numUpSlots;
                         
-                        markConsumeSlotText(ref aMainNode.UpConsumeSlotIndexByName, subnodepos, newNode.TunnelInfo.tunnelstream.numUpSlots);
+                        UpdateSlotIndexes(ref aMainNode.UpConsumeSlotIndexByName, subnodepos, newNode.TunnelInfo.tunnelstream.numUpSlots);
                     
                 }
             }
@@ -283,7 +283,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="aSubNodeTunInfo">The a sub node tun info.</param>
         /// <param name="aMainNode">a main node.</param>
         /// <param name="subnodepos">The subnodepos.</param>
-        private static void FarthestUpStreamTunnel(ArrayList aAllNodes, List<ADI_A2B_TUNNEL_STREAM> jUpStreamList, ADI_A2B_TUNNEL_STREAM[] sortedUpStreamTunnelList, ref ArrayList aSubNodeTunInfo, A2bNode.ADI_A2B_NODE aMainNode, int subnodepos)
+        private static void CollectTunnelNodesByLast(ArrayList aAllNodes, List<ADI_A2B_TUNNEL_STREAM> jUpStreamList, ADI_A2B_TUNNEL_STREAM[] sortedUpStreamTunnelList, ref ArrayList aSubNodeTunInfo, A2bNode.ADI_A2B_NODE aMainNode, int subnodepos)
         {
             // Walks the list from its last entry. A tunnel counts as farthest unless an upstream
             // tunnel with another ID lies between its end and subnodepos, and the entry at the
@@ -332,7 +332,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="sortedDpwnstreamTunnelList">The sorted dpwnstream tunnel list.</param>
         /// <param name="aSubNodeTunInfo">The a sub node tun info.</param>
         /// <param name="subnodepos">The subnodepos.</param>
-        private static void FarthestDownStreamTunnel(ArrayList aAllNodes, List<ADI_A2B_TUNNEL_STREAM> jDwnStreamList, ADI_A2B_TUNNEL_STREAM[] sortedDpwnstreamTunnelList, ref ArrayList aSubNodeTunInfo, int subnodepos)
+        private static void CollectTunnelNodesByFirst(ArrayList aAllNodes, List<ADI_A2B_TUNNEL_STREAM> jDwnStreamList, ADI_A2B_TUNNEL_STREAM[] sortedDpwnstreamTunnelList, ref ArrayList aSubNodeTunInfo, int subnodepos)
         {
             // Mirrors the upstream search: it checks the nodes after the tunnel's first member, up
             // to subnodepos, for downstream tunnels with another ID.
@@ -382,7 +382,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="nMainNodePos">The n main node pos.</param>
         /// <param name="joinPos">The join pos.</param>
         /// <param name="txtFormat">The tunnel id of the previously visited node.</param>
-        private static void CalculateLatencyUpMarkPos(ArrayList aAllNodes, ref int[] nFrameMarkDataArray, ArrayList aSubNodeTunInfo, A2bNode.ADI_A2B_NODE aMainNode, int nMainNodePos, int joinPos, int txtFormat)
+        private static void CalculateTunnelOffsetUp(ArrayList aAllNodes, ref int[] nFrameMarkDataArray, ArrayList aSubNodeTunInfo, A2bNode.ADI_A2B_NODE aMainNode, int nMainNodePos, int joinPos, int txtFormat)
         {
             // The array is filled one step ahead, entry i + 1 for node i, so it needs at least
             // joinPos + 1 entries. Index -1 seeds entry 0 with 0.
@@ -464,7 +464,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="dwnSlotPos">The dwn slot pos.</param>
         /// <param name="joinPos">The join pos.</param>
         /// <param name="txtFormat">The tunnel id of the previously visited node.</param>
-        private static void  CalculateLatencyDwnStreamMarkPos(ArrayList aAllNodes, ref int[] nFrameMarkDataArray, ArrayList aSubNodeTunInfo, A2bNode.ADI_A2B_NODE aMainNode, int dwnSlotPos, int joinPos, int txtFormat)
+        private static void  CalculateTunnelOffsetDown(ArrayList aAllNodes, ref int[] nFrameMarkDataArray, ArrayList aSubNodeTunInfo, A2bNode.ADI_A2B_NODE aMainNode, int dwnSlotPos, int joinPos, int txtFormat)
         {
             // Runs from joinPos - 1 down to just above dwnSlotPos and fills entry i + 1. It reads
             // entry i + 2, so the array needs at least joinPos + 1 entries.
@@ -622,7 +622,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="nDnOffset">The n dn offset.</param>
         /// <param name="nUpOffset">The n up offset.</param>
         /// <param name="txtFormat">The txt format.</param>
-        private static void markConsumeSlotText(A2bNode.ADI_A2B_NODE aNode, int nDnOffset, int nUpOffset, string txtFormat)
+        private static void SetTunnelMask(A2bNode.ADI_A2B_NODE aNode, int nDnOffset, int nUpOffset, string txtFormat)
         {
             uint nSourceMask = 0;
             aNode.TunnelInfo.tunnelstream.dwnOffset = nDnOffset;
@@ -701,13 +701,13 @@ namespace DortaTor.A2bSdk.Utility
 
             // All six slot label lists get the tunnel slots marked at the same offsets, so every
             // view stays in line with the shifted masks.
-            markConsumeSlotText(ref aNode.DwnConsumeSlotIndexByName, nDnOffset, tunnelinfo.numDwnSlots);
-            markConsumeSlotText(ref aNode.PassDwnSlotIndexByName, nDnOffset, tunnelinfo.numDwnSlots);
-            markConsumeSlotText(ref aNode.DwnContributeSlotIndexByName, nDnOffset, tunnelinfo.numDwnSlots);
+            UpdateSlotIndexes(ref aNode.DwnConsumeSlotIndexByName, nDnOffset, tunnelinfo.numDwnSlots);
+            UpdateSlotIndexes(ref aNode.PassDwnSlotIndexByName, nDnOffset, tunnelinfo.numDwnSlots);
+            UpdateSlotIndexes(ref aNode.DwnContributeSlotIndexByName, nDnOffset, tunnelinfo.numDwnSlots);
 
-            markConsumeSlotText(ref aNode.UpConsumeSlotIndexByName, nUpOffset, tunnelinfo.numUpSlots);
-            markConsumeSlotText(ref aNode.PassUpSlotIndexByName, nUpOffset, tunnelinfo.numUpSlots);
-            markConsumeSlotText(ref aNode.UpContributeSlotIndexByName, nUpOffset, tunnelinfo.numUpSlots);
+            UpdateSlotIndexes(ref aNode.UpConsumeSlotIndexByName, nUpOffset, tunnelinfo.numUpSlots);
+            UpdateSlotIndexes(ref aNode.PassUpSlotIndexByName, nUpOffset, tunnelinfo.numUpSlots);
+            UpdateSlotIndexes(ref aNode.UpContributeSlotIndexByName, nUpOffset, tunnelinfo.numUpSlots);
         }
 
     }

@@ -4,6 +4,7 @@ using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.A2bNode;
 using System.Linq;
 using DortaTor;
+using ADI_A2B_DATAFLOW = DortaTor.A2bSdk.Api.A2BDataDirection;
 
 namespace DortaTor.A2bSdk.Utility
 {
@@ -14,7 +15,7 @@ namespace DortaTor.A2bSdk.Utility
         /// stream at dnOffset/upOffset. Only an ACTIVE node whose tunnel ID equals ID, or any
         /// PASSIVE node, is changed; every other node is left untouched.
         /// </summary>
-        private static void CalculateSlotIndex(ADI_A2B_NODE node, int dnOffset, int upOffset, int ID, string streamType)
+        private static void ConfigureMask(ADI_A2B_NODE node, int dnOffset, int upOffset, int ID, string streamType)
         {
             // ACTIVE nodes must match the tunnel ID, but PASSIVE nodes are shifted for every
             // tunnel passed in.
@@ -142,7 +143,7 @@ namespace DortaTor.A2bSdk.Utility
         /// count reached past dnOffset and was grown. Returns true when nothing was passed beyond
         /// the offset.
         /// </summary>
-        private static bool CalculateDNSlotIndex(ADI_A2B_NODE node, int dnOffset, ADI_A2B_TUNNEL_STREAM tunnelstream)
+        private static bool CalculateLatencyDwnStreamMarkPos(ADI_A2B_NODE node, int dnOffset, ADI_A2B_TUNNEL_STREAM tunnelstream)
         {
             uint TDM_DN_Slots, TDM_DN_Slots_Temp;
             int maxDwnSlots = 0;
@@ -178,18 +179,17 @@ namespace DortaTor.A2bSdk.Utility
         }
 
         /// <summary>
-        /// Upstream counterpart of CalculateDNSlotIndex. The offset parameter is named dnOffset but
-        /// is applied to the upstream mask and tables. The guard still tests the downstream mask
-        /// width.
+        /// Upstream counterpart of CalculateLatencyDwnStreamMarkPos. The offset parameter is named dnOffset but
+        /// is applied to the upstream mask and tables, and the guard tests the upstream mask width.
         /// </summary>
-        private static bool CalculateUPSlotIndex(ADI_A2B_NODE node, int dnOffset, ADI_A2B_TUNNEL_STREAM tunnelstream)
+        private static bool CalculateLatencyUpMarkPos(ADI_A2B_NODE node, int dnOffset, ADI_A2B_TUNNEL_STREAM tunnelstream)
         {
             uint TDM_UP_Slots;
             int maxDwnSlots = 0;
 
             bool isDataCopied = true;
 
-            if (node.GetMaxDwnSlotsFromMask(ref maxDwnSlots) > dnOffset)
+            if (node.GetMaxUpSlotsFromMask(ref maxDwnSlots) > dnOffset)
             {
                 TDM_UP_Slots = node.GetUPMask();
                 uint TDM_UP_Slots_Temp = TDM_UP_Slots & (uint)(Math.Pow(2, dnOffset) - 1);
@@ -269,7 +269,7 @@ namespace DortaTor.A2bSdk.Utility
             {
                 // The index of an upstream stream is the sum of the up slots of the pass streams
                 // ahead of it in PassUPStreamList.
-                int index = pMainNode.PassUPStreamList.FindIndex(STM => STM.eDataFlow == ADI_A2B_DATAFLOW.UPSTREAM && STM.DestID.Contains((int)pMainNode.nID));      //Upstream from exclussive pass list to Upsink list
+                int index = pMainNode.PassUPStreamList.FindIndex(STM => STM.eDataFlow == ADI_A2B_DATAFLOW.UPSTREAM && STM.StreamName == pMainNode.UpSinkStreamList[j_index].StreamName);      //Upstream from exclussive pass list to Upsink list
 
                 if (index != -1)
                 {
@@ -407,7 +407,7 @@ namespace DortaTor.A2bSdk.Utility
         /// Builds the consume and pass-through index tables for downstream slots, appends this
         /// node's consume mask to dwnSlotList, and prunes streams that end at this node.
         /// </summary>
-        private static void UpdateDwnSlotIndexFromStream(ADI_A2B_NODE pNode, ref List<uint> dwnSlotList)
+        private static void CalculateCumulativeDnSlotMask(ADI_A2B_NODE pNode, ref List<uint> dwnSlotList)
         {
             uint TDM_DN_Slots = 0;
             if (pNode.DwnConsumeSlotIndexByName != null)
@@ -425,7 +425,7 @@ namespace DortaTor.A2bSdk.Utility
             int snk_inx = 0;
             while (snk_inx < pNode.SinkStreamList.Count)
             {
-                int index = pNode.PassDNStreamList.FindIndex(STM => STM.eDataFlow == ADI_A2B_DATAFLOW.DOWNSTREAM && STM.DestID.Contains((int)pNode.nID));      //Downstream from exclussive pass list to Upsink list
+                int index = pNode.PassDNStreamList.FindIndex(STM => STM.eDataFlow == ADI_A2B_DATAFLOW.DOWNSTREAM && STM.DestID.Contains((int)pNode.nID) && STM.StreamName == pNode.SinkStreamList[snk_inx].StreamName);      //Downstream from exclussive pass list to Upsink list
 
                 if (index != -1)
                 {
@@ -477,10 +477,10 @@ namespace DortaTor.A2bSdk.Utility
         }
 
         /// <summary>
-        /// Upstream counterpart of UpdateDwnSlotIndexFromStream. It works on PassUPStreamList and
+        /// Upstream counterpart of CalculateCumulativeDnSlotMask. It works on PassUPStreamList and
         /// numUpSlots, while still looping over SinkStreamList.
         /// </summary>
-        private static void UpdateUpSlotIndexFromStream(ADI_A2B_NODE pNode, ref List<uint> UpSlotList)
+        private static void CalculateCumulativeUpSlotMask(ADI_A2B_NODE pNode, ref List<uint> UpSlotList)
         {
             uint TDM_UP_Slots = 0;
             if (pNode.UpConsumeSlotIndexByName != null)
@@ -498,7 +498,7 @@ namespace DortaTor.A2bSdk.Utility
             int snk_inx = 0;
             while (snk_inx < pNode.SinkStreamList.Count)
             {
-                int index = pNode.PassUPStreamList.FindIndex(STM => STM.eDataFlow == ADI_A2B_DATAFLOW.UPSTREAM && STM.DestID.Contains((int)pNode.nID));      //Upstream from exclussive pass list to Upsink list
+                int index = pNode.PassUPStreamList.FindIndex(STM => STM.eDataFlow == ADI_A2B_DATAFLOW.UPSTREAM && STM.DestID.Contains((int)pNode.nID) && STM.StreamName == pNode.SinkStreamList[snk_inx].StreamName);      //Upstream from exclussive pass list to Upsink list
 
                 if (index != -1)
                 {

@@ -865,7 +865,7 @@ namespace DortaTor.A2bSdk.Utility
             // The upper limit depends on the gateway clock multiplier in the low 3 bits of I2SGCFG
             // and the 32-slot width bit. Values not listed keep 221.
             int maxLimit = 221;
-            switch (lclNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SGCFG & 0x07)
+            switch ((uint)(lclNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SGCFG & 0x07))
             {
                 case (uint)ADI_A2B_I2S_GATEWAY_CLK_CFG.ADI_A2B_I2S_GATEWAY_CLK_CFG_I2SxN1:
                     {

@@ -3,7 +3,7 @@ namespace DortaTor.A2bSdk.Utility
     /// <summary>
     /// Constants of the node configuration data (NCD) files.
     /// </summary>
-    public static class NCD
+    public static partial class NCD
     {
     }
 }

@@ -59,7 +59,7 @@ namespace DortaTor.A2bSdk.Utility
             {
                 // Calculate the sub nodeid.
                 ushort calcSubNodeID = (ushort)(node.nID + j);
-                ADI_A2B_NODE subnode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, calcSubNodeID);
+                ADI_A2B_NODE subnode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, calcSubNodeID);
                 subnode.validationRes.Clear();
             }
 
@@ -97,7 +97,7 @@ namespace DortaTor.A2bSdk.Utility
                 for (int i = 1; i < node.nNumSubNodesContdToMainNode; ++i)
                 {
                     ushort subNodeId = (ushort)(node.nID + i);
-                    ADI_A2B_NODE subNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
+                    ADI_A2B_NODE subNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
 
                     if (subNode.oProperties.nIDRegister.nREG_A2B_VERSION != 0x02
                         && oTargetObj.NwPolicy.bEnXtalkFix && GraphUtility.HasBaliusSeriesInNetwork(A2BGraph))
@@ -125,7 +125,7 @@ namespace DortaTor.A2bSdk.Utility
                 for (int i = 0; i < node.nNumSubNodesContdToMainNode; ++i)
                 {
                     ushort subNodeId = (ushort)(node.nID + i);
-                    ADI_A2B_NODE subNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
+                    ADI_A2B_NODE subNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
                     CheckStreamValidatyForNode(subNode, subNodeId);
                 }
             }
@@ -163,7 +163,7 @@ namespace DortaTor.A2bSdk.Utility
             for (int i = 0; i < pMainNode.nNumSubNodesContdToMainNode; i++)
             {
                 ushort usSubNodeID = ((ushort)(pMainNode.nID + (ushort)i));
-                ADI_A2B_NODE pNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, usSubNodeID);
+                ADI_A2B_NODE pNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, usSubNodeID);
                 // Only the low three bits of I2SRATE are used here. A value of 7 is always
                 // rejected.
                 nI2SWlength = pNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SRATE & 0x07;
@@ -242,7 +242,7 @@ namespace DortaTor.A2bSdk.Utility
             for (int i = 0; i < pMainNode.nNumSubNodesContdToMainNode; ++i)
             {
                 ushort subNodeId = (ushort)(pMainNode.nID + i);
-                ADI_A2B_NODE subNode = GraphUtility.raldaren_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
+                ADI_A2B_NODE subNode = GraphUtility.adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, subNodeId);
 
                 // Only SPI peripherals that have a programming file and are programmed during
                 // discovery trigger the data tunnel rules.
@@ -396,7 +396,7 @@ namespace DortaTor.A2bSdk.Utility
                 for (int j = 0; j < node.nNumSubNodesContdToMainNode; ++j)
                 {
                     ushort usSubNodeID = ((ushort)(node.nID + (ushort)j));
-                    if (GraphUtility.raldaren_a2b_getSubNodeIndex(A2BGraph, usSubNodeID, out int nSubnodeIndex))
+                    if (GraphUtility.adi_a2b_getSubNodeIndex(A2BGraph, usSubNodeID, out int nSubnodeIndex))
                     {
                         subnode = (ADI_A2B_NODE)A2BGraph[nSubnodeIndex];
 
@@ -459,7 +459,7 @@ namespace DortaTor.A2bSdk.Utility
                     for (int j = 0; j < node.nNumSubNodesContdToMainNode; ++j)
                     {
                         ushort usSubNodeID = ((ushort)(node.nID + (ushort)j));
-                        if (GraphUtility.raldaren_a2b_getSubNodeIndex(A2BGraph, usSubNodeID, out int nSubnodeIndex))
+                        if (GraphUtility.adi_a2b_getSubNodeIndex(A2BGraph, usSubNodeID, out int nSubnodeIndex))
                         {
                             subnode = (ADI_A2B_NODE)A2BGraph[nSubnodeIndex];
                             subnode.bCommnSpreadSpectSettings = bSSCInvalid;
@@ -563,7 +563,7 @@ namespace DortaTor.A2bSdk.Utility
                     objRes.ruleKey = txtRuleID + "62";
 
                     ushort usSubNodeID = ((ushort)(node.nID + (ushort)j));
-                    if (GraphUtility.raldaren_a2b_getSubNodeIndex(A2BGraph, usSubNodeID, out int nSubnodeIndex))
+                    if (GraphUtility.adi_a2b_getSubNodeIndex(A2BGraph, usSubNodeID, out int nSubnodeIndex))
                     {
                         subnode = (ADI_A2B_NODE)A2BGraph[nSubnodeIndex];
 
@@ -893,7 +893,7 @@ namespace DortaTor.A2bSdk.Utility
             {
                 ushort subNodeId = (ushort)(pMainNode.nID + nNumOfSubNodesAtEnd);
 
-                if (GraphUtility.raldaren_a2b_getSubNodeIndex(A2BGraph, subNodeId, out int subNodeIndex))
+                if (GraphUtility.adi_a2b_getSubNodeIndex(A2BGraph, subNodeId, out int subNodeIndex))
                 {
                     ADI_A2B_NODE subNode = (ADI_A2B_NODE)A2BGraph[subNodeIndex];
 
@@ -1052,7 +1052,7 @@ namespace DortaTor.A2bSdk.Utility
                         }
                         else if (pMainNode.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE)
                         {
-                            int nTmp = GraphUtility.raldaren_a2b_getMainNodeIndex(A2BGraphNodes, pMainNode.nID);
+                            int nTmp = GraphUtility.adi_a2b_getMainNodeIndex(A2BGraphNodes, pMainNode.nID);
                             ushort mainNodeID = ((ADI_A2B_NODE)A2BGraphNodes[nTmp]).nA2BSrcNodeID;
 
                             if ((pMainNode.nID & 0xFF00) >> 8 == 0)

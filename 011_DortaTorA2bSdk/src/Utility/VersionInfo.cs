@@ -6,7 +6,7 @@ using System.Reflection;
 namespace DortaTor.A2bSdk.Utility
 {
 
-    public static class VersionInfo
+    public static partial class VersionInfo
     {
 
        

@@ -3,7 +3,7 @@ namespace DortaTor.A2bSdk.Utility
     /// <summary>
     /// XML tag names of the node configuration files.
     /// </summary>
-    public static class XmlTags
+    public static partial class XmlTags
     {
     }
 }

@@ -124,7 +124,7 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="nPinIndex"> The Pin Name whose Mapping value to be determined</param>
         /// <param name="nIndex"> The Column Index to Select the Suitable Mapping Column</param>
         /// <returns>Returns the GPIO Mapping</returns>
-        private static A2B_PIN_IO_MAPPING GetPinMapping(Int32 nPinIndex, int nIndex, ADI_A2B_NODE nNode)
+        private static A2B_PIN_IO_MAPPING GetIoMappingFromNum(Int32 nPinIndex, int nIndex, ADI_A2B_NODE nNode)
         {
             A2B_PIN_IO_MAPPING eMapping = A2B_PIN_IO_MAPPING.NA;
             node = nNode;
@@ -217,7 +217,7 @@ namespace DortaTor.A2bSdk.Utility
         /// </summary>
         /// <param name="oPinCfg"> The variable that stores the GPIO Selection and Gpio Mapping for each GPIO pin</param>
         /// <param name="nIndex"> The Column Index to Select the Suitable Mapping Column</param>
-        private static void SetPinMapping(ref A2B_PIN_ASSIGN_CONFIG oPinCfg, int nIndex, ADI_A2B_NODE nNode)
+        private static void SetSioGpioMode(ref A2B_PIN_ASSIGN_CONFIG oPinCfg, int nIndex, ADI_A2B_NODE nNode)
         {
             // When the table has not been built, the configuration is left untouched.
             if (dt != null)
@@ -268,9 +268,10 @@ namespace DortaTor.A2bSdk.Utility
         }
 
         /// <summary>
-        /// Dictionary operation
+        /// Dictionary operation. Empty until AddNodeLabel hands in the host's labels, so exports
+        /// run without them.
         /// </summary>
-        public static IDictionary<string, string> _list;
+        public static IDictionary<string, string> _list = new Dictionary<string, string>();
 
         /// <summary>
         /// Add the node label name.

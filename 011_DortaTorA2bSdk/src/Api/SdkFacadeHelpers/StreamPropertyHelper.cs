@@ -7,7 +7,7 @@ namespace DortaTor.A2bSdk.Api.SdkFacadeHelpers
     /// <summary>
     /// Class handles the methods required to Stream Properties
     /// </summary>
-    public class StreamPropertyHelper
+    public partial class StreamPropertyHelper
     {
         #region  -- Objects --
         private ADI_A2B_STREAM _oCurrentStream;
@@ -31,7 +31,7 @@ namespace DortaTor.A2bSdk.Api.SdkFacadeHelpers
         /// Function to update the stream reference
         /// </summary>
         /// <param name="oCStream"></param>
-        internal void UpdateStream(ADI_A2B_STREAM oCStream)
+        internal void UpdateStreamProp(ADI_A2B_STREAM oCStream)
         {
             _oCurrentStream = oCStream;
             SubscribePropertyChanged();

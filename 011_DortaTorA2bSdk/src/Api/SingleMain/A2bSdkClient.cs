@@ -85,7 +85,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
             // On re-init the previous chain's TP is closed before the reference is dropped, so its
             // hardware connection is not left open alongside the new one.
             if (null != oA2BChain)
-                oA2BChain.CloseTP(false);
+                oA2BChain.CreateA2bChainForDiscovery(false);
             // A fresh chain is always built, whatever autoNetwork is. The autoNetwork flag only
             // decides whether default nodes are added to it.
             oA2BChain = new A2BChain.A2bChain(hwCommAdapter);
@@ -559,7 +559,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns TRUE if write operation is successful otherwise FALSE is returned.</returns>
         public bool A2bPeriWrite(int nodeID, int pos, PeriOpInfo opInfo)
         {
-            return oA2BChain.PeriWrite(nodeID, pos, opInfo);
+            return oA2BChain.WriteRemotePeri(nodeID, pos, opInfo);
         }
         /// <summary>
         /// Reads from a peripheral device according to the specifications contained in the peripheral properties packet.
@@ -571,7 +571,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns TRUE if read operation is successful otherwise FALSE is returned.</returns>
         public bool A2bPeriRead(int nodeID, int pos, PeriOpInfo opInfo)
         {
-            return oA2BChain.PeriRead(nodeID, pos, opInfo);
+            return oA2BChain.RemotePeripheralReadWrite(nodeID, pos, opInfo);
         }
 
         /// <summary>
@@ -583,7 +583,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns TRUE if block program operation is successful otherwise FALSE is returned.</returns>
         public bool A2bPeriBlockProgram(int nodeID, int pos)
         {
-            return oA2BChain.PeriBlockProgram(nodeID, pos);
+            return oA2BChain.ProgramPeripheral(nodeID, pos);
         }
 
         /// <summary>
@@ -596,7 +596,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns> Returns TRUE if read operation is successful otherwise FALSE is returned.</returns>
         public bool A2bGetPeriStatus(int nodeID, int pos, out A2B_PERI_STATUS status)
         {
-            return oA2BChain.GetPeriStatus(nodeID, pos, out status);
+            return oA2BChain.ReadRemotePeri(nodeID, pos, out status);
         }
 
 
@@ -1002,7 +1002,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns> Returns TRUE if the protocol is set successfully otherwise FALSE is returned.</returns>
         public bool A2bSetNwCommProtocol(A2bTransactProtocol protocol)
         {
-            return oA2BChain.SetComProtocol(protocol);
+            return oA2BChain.SetChainInterface(protocol);
         }
 
         /// <summary>
@@ -1011,7 +1011,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns the current transact protocol.</returns>
         public A2bTransactProtocol A2bGetNwCommProtocol()
         {
-            return oA2BChain.GetComProtocol();
+            return oA2BChain.GetChainInterface();
         }
 
         /// <summary>
@@ -1085,9 +1085,9 @@ namespace DortaTor.A2bSdk.Api.SingleMain
             // The three checks run in this order: the stream itself, then the stream list against
             // slot size, then the slot limit. Problems are reported by the chain, not through the
             // return value, which is always true.
-            oA2BChain.UcoNetworkReference.ValidateStreamDetails(stream);
-            oA2BChain.UcoNetworkReference.ValidateStreamListAgainstSlotSize();
-            oA2BChain.UcoNetworkReference.ValidateAddedStreamAgainstSlotLimit();
+            oA2BChain.CheckIfStreamIsValid(stream);
+            oA2BChain.ValidateStreamListAgainstSlotSize();
+            oA2BChain.CheckSlotLimit();
             return true;
         }
 
@@ -1347,7 +1347,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
             /// This function returs whether main node is 2434/2437 or not
             /// </summary>
             /// <returns>Returns TRUE if it is 243x </returns>
-            return oA2BChain.IsMain243x();
+            return oA2BChain.GetAvailableNwDatawidthAD243x();
         }
 
         public bool A2bSortStreamListFor(StreamListSortOrder streamListSortOrder)
@@ -1438,7 +1438,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns TRUE if addtion of a tunnel is successful otherwise FALSE is returned.</returns>
         public bool A2bAddTunnel(ADI_A2B_TUNNEL_STREAM tunnel)
         {
-            return oA2BChain.AddTunnel(tunnel);
+            return oA2BChain.AddDataTunnel(tunnel);
         }
 
         /// <summary>
@@ -1448,7 +1448,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns TRUE if removal of a tunnel is successful otherwise FALSE is returned.</returns>
         public bool A2bRemoveTunnel(int pos)
         {
-            return oA2BChain.RemoveTunnelByPos(pos);
+            return oA2BChain.DeleteDataTunnel(pos);
         }
 
         /// <summary>
@@ -1459,7 +1459,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns TRUE if the replace is successful otherwise FALSE is returned.</returns>
         public bool A2bReplaceTunnel(int pos, ADI_A2B_TUNNEL_STREAM stream)
         {
-            return oA2BChain.ReplaceTunnelByPos(pos, stream);
+            return oA2BChain.UpdateDataTunnel(pos, stream);
         }
 
         /// <summary>
@@ -1469,7 +1469,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns tunnel List</returns>
         public IList<ADI_A2B_TUNNEL_STREAM> A2bGetAllTunnels()
         {
-            return oA2BChain.GetAllTunnel();
+            return oA2BChain.GetTunnelStreams();
         }
         /// <summary>
         /// this function sets all the details for tunnel in MainNode object. 
@@ -1477,7 +1477,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <param name="tunnelList">List of tunnels</param>
         public void A2bSetAllTunnels(List<ADI_A2B_TUNNEL_STREAM> tunnelList)
         {
-            oA2BChain.SetAllTunnels(tunnelList);
+            oA2BChain.SetTunnelStreams(tunnelList);
         }
 
         /// <summary>
@@ -1488,7 +1488,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns TRUE if adding destination nodes to tunnel is successful otherwise FALSE is returned.</returns>
         public bool A2bAddNodestoTunnel(int pos, List<int> iDs)
         {
-            return oA2BChain.AddNodestoTunnel(pos, iDs);
+            return oA2BChain.SetNodeIDofTunnel(pos, iDs);
         }
 
         /// <summary>
@@ -1499,7 +1499,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns> Returns tunnel as indicated position</returns>
         public ADI_A2B_TUNNEL_STREAM A2bGetTunnel(int pos)
         {
-            return oA2BChain.GetTunnel(pos);
+            return oA2BChain.GetSingleDataTunnel(pos);
         }
         /// <summary>
         /// This function Get new tunnel object. This returns default tunnel object for UI to make any changes and
@@ -1508,7 +1508,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns> Returns tunnelObject</returns>
         public ADI_A2B_TUNNEL_STREAM A2bGetNewTunnel()
         {
-            return oA2BChain.GetNewTunnel();
+            return oA2BChain.CreateNewDataTunnel();
         }
 
         /// <summary>
@@ -1529,7 +1529,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
             // arguments come back exactly as passed in, and false is returned.
             if (oA2BChain.bAutoSlotCalc == true)
             {
-                oA2BChain.GetTunnelInfo(nodeID, ref tunnelInfo, ref slotInfo, ref tunnelPosition);
+                oA2BChain.GetNodeTunnelInfo(nodeID, ref tunnelInfo, ref slotInfo, ref tunnelPosition);
                 ret = true;
             }
 
@@ -1544,7 +1544,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns>Returns TRUE if the tunnel policy is set successfully otherwise FALSE is returned.</returns>
         public bool A2bSetTunnelSettings(bool strictBound)
         {
-            return oA2BChain.SetTunnelStrictBoundPolicy(strictBound);
+            return oA2BChain.SetManualAssignTunnel(strictBound);
         }
 
         /// <summary>
@@ -1552,7 +1552,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// </summary>
         public bool A2bGetTunnelParticipationMatrix(out List<bool[]> matrix)
         {
-            return oA2BChain.GetTunnelParticipationMatrix(out matrix);
+            return oA2BChain.ValidateUnlimitedGraph(out matrix);
         }
         #endregion Tunnel APIs
 
@@ -1622,23 +1622,23 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         #region Bit Error Rate Tests
         public A2bBertProp A2bGetBertProp()
         {
-            return oA2BChain.GetBertProp();
+            return oA2BChain.GetBertProperties();
         }
 
         public bool A2bSetBertProp(A2bBertProp bertProp)
         {
-            return oA2BChain.SetBertProp(bertProp);
+            return oA2BChain.SetBertProperties(bertProp);
         }
         /// <summary>
         /// Starts the bit-error-rate test with the properties last set through A2bSetBertProp.
         /// </summary>
         public bool A2bBertStart()
         {
-            return oA2BChain.Start();
+            return oA2BChain.RestartBerTest();
         }
         public bool A2bBertStop()
         {
-            return oA2BChain.Stop();
+            return oA2BChain.ResetBerTest();
         }
 
         /// <summary>
@@ -1677,20 +1677,20 @@ namespace DortaTor.A2bSdk.Api.SingleMain
 
         public void A2bBertRun()
         {
-            oA2BChain.Run();
+            oA2BChain.UpdateBerErrorCounts();
         }
         /// <summary>
         /// Always returns true, whatever the outcome of error generation.
         /// </summary>
         public bool A2BBertGenerateErrors()
         {
-            oA2BChain.GenerateErrors();
+            oA2BChain.TriggerBerCapture();
             return true;
         }
 
         public A2bBertResults A2bBertGetResults()
         {
-            return oA2BChain.GetResults();
+            return oA2BChain.GetBertResults();
         }
 
         #endregion
@@ -1699,7 +1699,7 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         {
             // The final argument is always false from this client. The caller controls only the
             // hardware, XML and binary options.
-            return oA2BChain.NwSaveToE2Prom(skipHwWrite, writeToXML, XMLfile, writeToBinary, binaryFile, false);
+            return oA2BChain.SaveConfigAS(skipHwWrite, writeToXML, XMLfile, writeToBinary, binaryFile, false);
         }
         public PwrCalc A2bPowerOutputCompute(List<PowerCalcParams> PowerCalcSettings, bool bStandbyMode)
         {

@@ -73,6 +73,15 @@ namespace DortaTor.A2bSdk.Extension.TrxInfo
         public Dictionary<string, List<string>> VariantList { get => variantList; set => variantList = value; }
 
         /// <summary>
+        /// UID names of the AD243x family entry (its VariantList key) and of the parts the
+        /// transceiver views compare a selection with.
+        /// </summary>
+        public string AD243xBasePartName => XmlAttributeUIDVal.PASADTRX_AD2437_S.ToString();
+        public string AD2430PartName => XmlAttributeUIDVal.PASADTRX_AD2430_X.ToString();
+        public string AD2431PartName => XmlAttributeUIDVal.PASADTRX_AD2431_X.ToString();
+        public string AD2433PartName => XmlAttributeUIDVal.PASADTRX_AD2433_T.ToString();
+
+        /// <summary>
         /// Fills every table. Later steps reuse lists built earlier, so the base arrays and lists
         /// must be built before the tables that reference them.
         /// </summary>

@@ -75,5 +75,45 @@ namespace DortaTor.A2bSdk.Extension.TrxInfo
             // first in the concatenation and First() keeps it.
             return ad242x_regs.Concat(ad243x_regs).ToLookup(x => x.Key, x => x.Value).ToDictionary(x => x.Key, g => g.First());
         }
+
+        /// <summary>
+        /// Names of the node properties a platform hands to its child transceivers and devices.
+        /// </summary>
+        public static class PropName
+        {
+            public const string Node_ICType = "NodeProperty";
+            public const string Node_CableType = "CableType";
+            public const string Node_TransceiverPart = "PartNumber";
+            public const string Node_Address = "I2CAddress";
+            public const string Node_ExpectedVendor = "ExpectedVendor";
+            public const string Node_ConfDefSrcRate = "ConfDefSrcRate";
+            public const string Node_Status = "Status";
+            public const string Node_GpioDef = "GpioDef";
+            public const string Node_PinDef = "PinDef";
+        }
+
+        /// <summary>
+        /// Transceiver control property names. Each is both the plug-in property name and the view
+        /// model's property name (the control looks the notified name up by reflection).
+        /// </summary>
+        public static class Property
+        {
+            public const string SelectedPartName = "SelectedItem";
+            public const string SPIEnable = "SpiEn";
+            public const string SPIEnablePresent = "SpiEnIsEnabled";
+            public const string SPIInterrupt = "SPIInterrupt";
+            public const string TransceiverStatus = "nodeStatus";
+            public const string A2BTrxColor = "A2BTrxColor";
+        }
+
+        /// <summary>
+        /// Transceiver status colours: discovered, not discovered, discovered with a failure.
+        /// </summary>
+        public static class UIColorInfo
+        {
+            public const string Green = "Green";
+            public const string Gray = "Gray";
+            public const string Red = "Red";
+        }
     }
 }

@@ -1,0 +1,16 @@
+namespace DortaTor.A2bSdk.Api
+{
+    /// <summary>
+    /// Network fault codes, during boot (discovery) and after it.
+    /// </summary>
+    public enum ADI_A2B_FAULT_CODE
+    {
+        ADI_A2B_BOOTING_NETWORK_FAULT_CODE_BUS_ERROR = 1,
+        ADI_A2B_BOOTING_NETWORK_FAULT_CODE_MULTIPLE_MASTER = 2,
+        ADI_A2B_POST_BOOT_NETWORK_FAULT_CODE_PWRFAULT = 3,
+        ADI_A2B_POST_BOOT_NETWORK_FAULT_CODE_GPIO_TO_MASTER = 4,
+        ADI_A2B_POST_BOOT_NETWORK_FAULT_LOST_MAIN_NODE = 5,
+        ADI_A2B_POST_BOOT_NETWORK_FAULT_CODE_OTHERS = 6,
+        ADI_A2B_POST_BOOT_NETWORK_RECOVERED_FROM_POWER_BROWNOUT_FAULT = 7
+    }
+}
