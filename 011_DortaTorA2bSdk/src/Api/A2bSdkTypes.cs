@@ -37,7 +37,8 @@ namespace DortaTor.A2bSdk.Api
         A2bDsPeri = 3,
         A2bLocalTrx = 4,
         A2bLocalPeri = 5,
-        A2bUsPeri = 6
+        A2bUsPeri = 6,
+        Host = 7
     };
 
     /// <summary>

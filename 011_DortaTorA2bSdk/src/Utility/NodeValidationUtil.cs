@@ -52,6 +52,8 @@ namespace DortaTor.A2bSdk.Utility
             ruleIDDictionary.Add("NODE", "002-");
             ruleIDDictionary.Add("PWR", "003-");
             ruleIDDictionary.Add("FIRMWARE", "004-");
+            // Schematic rules (SchematicValidation), keyed as "R0" plus the rule number, e.g. R062.
+            ruleIDDictionary.Add("R000", "R0");
 
             // One instance is filled and added here. Each later rule must get a new object before
             // its fields are set, or it would overwrite this entry.
