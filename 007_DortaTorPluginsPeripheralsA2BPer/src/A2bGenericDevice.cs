@@ -11,7 +11,7 @@ using DortaTor.TypeDefinitions.Events;
 
 namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
 {
-    public sealed class A2bGenericDevice : BaseA2bPeriDevice
+    public sealed partial class A2bGenericDevice : BaseA2bPeriDevice
     {
         private List<string> _activeTransmitters;
         private List<string> _activeReceivers;
@@ -392,7 +392,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
                 DeviceAddress = DeviceAddress,
                 ExcludeDownload = propExclude != null && Convert.ToBoolean(propExclude.Value, CultureInfo.CurrentCulture)
             };
-            ((ICollection<KeyValuePair<string, object>>)compileResult.ConfigData).Add(new KeyValuePair<string, object>(_prop, _prop));
+            ((ICollection<KeyValuePair<string, object>>)compileResult.ConfigData).Add(new KeyValuePair<string, object>("PeriProp", _prop));
             return compileResult;
         }
         #endregion

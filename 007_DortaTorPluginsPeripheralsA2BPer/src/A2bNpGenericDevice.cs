@@ -10,7 +10,7 @@ using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
 
 namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
 {
-    public sealed class A2bNpGenericDevice : BaseA2bPeriDevice
+    public sealed partial class A2bNpGenericDevice : BaseA2bPeriDevice
     {
         public A2bNpGenericDevice() : base()
         {

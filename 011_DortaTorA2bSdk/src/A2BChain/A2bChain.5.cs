@@ -522,6 +522,7 @@ namespace DortaTor.A2bSdk.A2BChain
 			node.nID = (ushort)(Nodes.Count - 2);
 			node.nA2BSrcNodeID = ((node.nID == 0) ? ((ushort)0) : (ushort)(node.nID - 1));
 			Nodes.Add(node);
+			GraphUtility.UpdateSubNodesConnectedToMainNode(Nodes, false);
 			return GetNodeProp(node.nID);
 		}
 
@@ -532,6 +533,7 @@ namespace DortaTor.A2bSdk.A2BChain
 			node.nID = (ushort)(Nodes.Count - 2);
 			node.nA2BSrcNodeID = ((node.nID == 0) ? ((ushort)0) : (ushort)(node.nID - 1));
 			Nodes.Add(node);
+			GraphUtility.UpdateSubNodesConnectedToMainNode(Nodes, false);
 			return SetNodeProp(node.nID, prop);
 		}
 

@@ -26,12 +26,12 @@ namespace DortaTor.A2bSdk.A2BChain
         }
         /// <summary>
         /// Renumbers nodes from their list position so nID and nA2BSrcNodeID stay consistent after
-        /// a replacement. The upper bound stops SUB_NODE_ID_POS entries before the end, so those
-        /// trailing entries keep their existing IDs.
+        /// a replacement, and recounts the sub nodes of the main node.
         /// </summary>
         private void UpdateNodeIds()
         {
-            for (int i = SUB_NODE_ID_POS; i < Nodes.Count - SUB_NODE_ID_POS; i++)
+            GraphUtility.UpdateSubNodesConnectedToMainNode(Nodes, false);
+            for (int i = SUB_NODE_ID_POS; i < Nodes.Count; i++)
             {
                 ADI_A2B_NODE pNode = (Nodes[i] as ADI_A2B_NODE);
                 pNode.nID = (ushort)(i - SUB_NODE_ID_POS);

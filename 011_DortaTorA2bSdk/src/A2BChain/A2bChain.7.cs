@@ -175,17 +175,14 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool AddStream(ADI_A2B_STREAM stream)
         {
-            // The slot widths and graph are recalculated before the validity check result is acted
-            // on and before the duplicate check. An invalid or duplicate stream is still rejected,
-            // but only after this recalculation has run.
+            // The slot widths are raised before the validity check result is acted on; the slots
+            // and graph are recalculated once the stream is in the list.
             GetMaxStreamDataWidth(stream);
             bool stat = CheckIfStreamIsValid(stream);
             if (stat == false)
             {
                 return false;
             }
-            CalcStreamSlotAllocation();
-            GraphUpdateFromStreamInfo();
 
             // A stream counts as a duplicate only when both sink and source match an existing
             // stream, compared as case-sensitive ordinal strings. On a duplicate the list is left
@@ -197,6 +194,8 @@ namespace DortaTor.A2bSdk.A2BChain
             }
             else
                 STREAMS_2_ADSP.Add(stream);
+            CalcStreamSlotAllocation();
+            GraphUpdateFromStreamInfo();
 
             return true;
         }
@@ -329,12 +328,11 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <returns></returns>
         public bool ReplaceStreamByPos(int currPos, ADI_A2B_STREAM stream)
         {
-            // The slots are recalculated before the stream is stored at currPos, so that
-            // recalculation does not yet include the new stream.
+            // The stream is stored at currPos first, so the slot recalculation includes it.
             GetMaxStreamDataWidth(stream);
+            STREAMS_2_ADSP[currPos] = stream;
             CalcStreamSlotAllocation();
             GraphUpdateFromStreamInfo();
-            STREAMS_2_ADSP[currPos] = stream;
             return true;
         }
 
@@ -503,16 +501,14 @@ namespace DortaTor.A2bSdk.A2BChain
         /// <param name="streamList"></param>
         public void SetAllStreams(List<ADI_A2B_STREAM> streamList)
         {
+            STREAMS_2_ADSP = streamList;
             foreach (ADI_A2B_STREAM strm in streamList)
             {
-                // The allocator is run once per incoming stream before the list is assigned, so
-                // these passes work on the previous stream list.
+                // The list is assigned first, so the allocator passes work on the new streams.
                 GetMaxStreamDataWidth(strm);
                 CalcStreamSlotAllocation();
                 GraphUpdateFromStreamInfo();
             }
-
-            STREAMS_2_ADSP = streamList;
 
         }
 

@@ -102,6 +102,9 @@ namespace DortaTor.A2bSdk.A2bCrossbar
         /// <param name="a2BSdkEvents">Events from UI</param>
         private void CompileNodeLib(int nIndex, A2bSdkEvents a2BSdkEvents)
         {
+            // The slot calculation writes the node's register fields; the register values the
+            // mapping reads are brought in line with them first.
+            ((ADI_A2B_NODE)this.m_A2bChainDataModel.SysNodes[nIndex + 1]).a2b_LoadReg();
             // remove all the crossbar mapping of one particular node
             ((ADI_A2B_NODE)this.m_A2bChainDataModel.SysNodes[nIndex + 1]).a2bCrossBar.TxCrosssBarMap.Clear();
             ((ADI_A2B_NODE)this.m_A2bChainDataModel.SysNodes[nIndex + 1]).a2bCrossBar.RxCrosssBarMap.Clear();
@@ -2079,8 +2082,9 @@ namespace DortaTor.A2bSdk.A2bCrossbar
             ////each TDM CH connect to different TDMIndex
             bool bInterleaveVal = someNodeNode.TxInterleave;
 
-            // The characters from the third onward must parse as the pin index, or Convert throws.
-            int nChValue = Convert.ToInt32(sTxRxPin.Substring(2));
+            // The characters from the fourth onward ("TDM1") must parse as the pin index, or
+            // Convert throws.
+            int nChValue = Convert.ToInt32(sTxRxPin.Substring(3));
             int nTdmCh = someNodeNode.GetTDMCh();
             int nuTdmIndex;
 

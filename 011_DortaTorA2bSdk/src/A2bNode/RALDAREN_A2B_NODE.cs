@@ -778,17 +778,17 @@ namespace DortaTor.A2bSdk.A2bNode
             else if (this.IsChiron() || this.IsIris())
             {
                 var addr = ADI_A2B_REG_NAME_ADDRESS.a2b_getRegAddr("A2B_I2SCFG");
-                // TXPIN writes bit 6 and RXPIN writes bit 2, the reverse of the bits the
-                // TxInterleave and RxInterleave getters read. Returns false on Demeter or Plutus,
-                // or when pin matches neither name.
+                // TXPIN writes bit 2 and RXPIN writes bit 6, the bits the TxInterleave and
+                // RxInterleave getters read. Returns false on Demeter or Plutus, or when pin
+                // matches neither name.
                 if (pin == A2BRegConsts.REG_FLAT_A2B_I2SCFG_TXPIN)
                 {
-                    ADI_A2B_REG_UTILITY.SetRegField(ref this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, (ushort)value, 0x40, 6);
+                    ADI_A2B_REG_UTILITY.SetRegField(ref this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, (ushort)value, 0x04, 2);
                     bRes = true;
                 }
                 else if (pin == A2BRegConsts.REG_FLAT_A2B_I2SCFG_RXPIN)
                 {
-                    ADI_A2B_REG_UTILITY.SetRegField(ref this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, (ushort)value, 0x04, 2);
+                    ADI_A2B_REG_UTILITY.SetRegField(ref this.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG, (ushort)value, 0x40, 6);
                     bRes = true;
                 }
             }

@@ -9,5 +9,7 @@ namespace DortaTor.A2bSdk.Api
 		DOWNSTREAM = Downsteam,
 		UPSTREAM = UpStream,
 		DN = Downsteam,
+		DataDirection_TO_DOWNSTREAM = Downsteam, DataDirection_TO_UPSTREAM = UpStream,
+		ADI_A2B_DIRECTION_DOWNSTREAM = Downsteam, ADI_A2B_DIRECTION_UPSTREAM = UpStream,
 	}
 }

@@ -13,5 +13,6 @@ namespace DortaTor.A2bSdk.Api
 		TwoStepDisc24VMissing,
 		I2CError,
 		SiliconAuthFailure
+		, NE_NoFailure, NE_RefreshStatusFail, NE_BusContention,
 	}
 }

@@ -35,7 +35,7 @@ namespace DortaTor.A2bSdk
         internal const string kstrAutoSlotSize_bDwnTDM4 = "The main node uses TDM4 downstream, so its downstream slot size is not changed automatically.";
         internal const string kstrAutoSlotSize_bUpTDM4 = "The main node uses TDM4 upstream, so its upstream slot size is not changed automatically.";
 
-        // Crossbar: transmit pins are named DTX0, DTX1, ...
-        internal const string kstrCB_Tx = "DTX";
+        // Crossbar: transmit pins are named as the keys of the node's Tx crossbar map, TDM0, TDM1, ...
+        internal const string kstrCB_Tx = "TDM";
     }
 }

@@ -584,8 +584,8 @@ namespace DortaTor.A2bSdk.ImportExport
             gView.nAsideCableLen = nNode.Policy.nAsideCableLen;
 
             // Cable length is exported in lowercase hex without the "@0x" prefix used elsewhere,
-            // for example 10 becomes "a".
-            ExportNodeParam["&amp;subnetmgr:miscProps:NodeCableLen"] = String.Format("{0:x}", gView.nAsideCableLen);
+            // for example 10 becomes "a" (the float length is cut to a whole number first).
+            ExportNodeParam["&amp;subnetmgr:miscProps:NodeCableLen"] = String.Format("{0:x}", (int)gView.nAsideCableLen);
 
             // Both arrays hold 32 entries, one per slot. Slot index is 8 × register number + bit,
             // so bit 3 of UPMASK2 lands in entry 19.

@@ -273,6 +273,8 @@ namespace DortaTor.A2bSdk.RegModel
             { 335, "0x14F DDDATA7"},
             { 480, "0x1E0 I2CADDR"}
         };
+        private static Dictionary<uint, A2BRegNameValMap> a2bRegDb;
+
         /// <summary>
         /// Returns the full label, hex prefix included, for a known address. So a2b_getRegName(4)
         /// gives "0x04 Status0". An address with no entry, such as 6, a negative value or anything
@@ -295,8 +297,9 @@ namespace DortaTor.A2bSdk.RegModel
         }
 
         /// <summary>
-        /// Needs the whole label as stored, hex prefix included. "0x04 Status0" returns 4, but
-        /// "Status0" or "0x4 Status0" return -1. The match is exact and case-sensitive. Only the
+        /// Needs the whole label as stored, hex prefix included, or an A2B register name of the
+        /// node register database. "0x04 Status0" returns 4, but "Status0" or "0x4 Status0"
+        /// return -1. The match is exact and case-sensitive. Only the
         /// stored labels are trimmed, so spaces around the argument also cause a miss. For every
         /// known address n, a2b_getRegAddr(a2b_getRegName(n)) gives back n.
         /// </summary>
@@ -310,7 +313,12 @@ namespace DortaTor.A2bSdk.RegModel
                 // A real match never has a null Value, so checking Value is what separates "no
                 // match" from a match on address 0 ("0x00 Control"). Testing the Key instead would
                 // report unknown names as address 0.
-                return match.Value != null ? match.Key : -1;
+                if (match.Value != null)
+                    return match.Key;
+                // A2B register names ("A2B_TXXBAR3") are those of the register database the
+                // nodes hold, so they are looked up there.
+                var a2bReg = (a2bRegDb ?? (a2bRegDb = DortaTor.A2bSdk.Extension.TrxInfo.A2bSdkInfo.GetRegInfo())).FirstOrDefault(x => x.Value.sRegName == name);
+                return a2bReg.Value != null ? (int)a2bReg.Key : -1;
             }
             // A null name skips the scan and gets the same -1 as an unknown name.
             return -1;

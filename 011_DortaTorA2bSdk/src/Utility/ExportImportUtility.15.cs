@@ -357,7 +357,8 @@ namespace DortaTor.A2bSdk.Utility
         #region Export and Import a2b state to an XML
         /// <summary>
         /// Appends four child elements to configNode in this order: Streams, TunnelStreams,
-        /// PauseTags, and ConnectedCodecs when a 243x node is present.
+        /// STREAM_SETTINGS, and ConnectedCodecs when a 243x node is present. The element and
+        /// attribute names are the ones ImportStreamConfigFile reads.
         /// </summary>
         private static void ExportStream(List<ADI_A2B_STREAM> oStreamList, Dictionary<string, int> nStreamTags, ref XmlDocument xmlDoc, XmlNode configNode, ADI_A2B_STREAM_SETTINGS stSettings, ArrayList oNodeList, List<ADI_A2B_TUNNEL_STREAM> oTunnelStreamList)
         {
@@ -366,18 +367,18 @@ namespace DortaTor.A2bSdk.Utility
 
             for (int nCurNode = 0; nCurNode < oStreamList.Count; nCurNode++)
             {
-                XmlElement node = xmlDoc.CreateElement("Stream");
+                XmlElement node = xmlDoc.CreateElement("STREAM");
                 rootNode.AppendChild(node);
 
-                node.SetAttribute("id", oStreamList[nCurNode].StreamID.ToString());
+                node.SetAttribute("StreamID", oStreamList[nCurNode].StreamID.ToString());
                 node.SetAttribute("StreamName", oStreamList[nCurNode].StreamName);
                 node.SetAttribute("SamplingRate", oStreamList[nCurNode].SamplingRate.ToString());
-                node.SetAttribute("Width", oStreamList[nCurNode].nWidth.ToString());
-                node.SetAttribute("NumOfChannels", oStreamList[nCurNode].nNumCh.ToString());
+                node.SetAttribute("BitSize", oStreamList[nCurNode].nWidth.ToString());
+                node.SetAttribute("NumChannels", oStreamList[nCurNode].nNumCh.ToString());
                 node.SetAttribute("ChannelsToSkip", oStreamList[nCurNode].ChannelsToSkip.ToString());
-                // Writing "id" again replaces the attribute value that was set above, so each
-                // element keeps a single id attribute.
-                node.SetAttribute("id", oStreamList[nCurNode].StreamID.ToString());
+                // Writing "StreamID" again replaces the attribute value that was set above, so each
+                // element keeps a single StreamID attribute.
+                node.SetAttribute("StreamID", oStreamList[nCurNode].StreamID.ToString());
             }
 
             XmlElement rootNodeB = xmlDoc.CreateElement("TunnelStreams");
@@ -386,14 +387,14 @@ namespace DortaTor.A2bSdk.Utility
             // used only for ConnectedCodecs.
             for (int nCurNode = 0; nCurNode < oStreamList.Count; nCurNode++)
             {
-                XmlElement nodeB = xmlDoc.CreateElement("TunnelStream");
+                XmlElement nodeB = xmlDoc.CreateElement("STREAM_ELEMENT");
                 rootNodeB.AppendChild(nodeB);
 
-                nodeB.SetAttribute("id", oStreamList[nCurNode].StreamID.ToString());
+                nodeB.SetAttribute("StreamID", oStreamList[nCurNode].StreamID.ToString());
                 nodeB.SetAttribute("StreamName", oStreamList[nCurNode].StreamName);
                 nodeB.SetAttribute("StreamSource", oStreamList[nCurNode].StreamSource);
-                nodeB.SetAttribute("StreamSourceNodeID", oStreamList[nCurNode].StreamSourceNodeID.ToString());
-                nodeB.SetAttribute("NumberOfDestinations", oStreamList[nCurNode].DestID.Count.ToString());
+                nodeB.SetAttribute("SourceNodeID", oStreamList[nCurNode].StreamSourceNodeID.ToString());
+                nodeB.SetAttribute("NumDestinationNodes", oStreamList[nCurNode].DestID.Count.ToString());
                 for (int nIndex = 0; nIndex < oStreamList[nCurNode].DestID.Count; nIndex++)
                 {
                     // Destination names are paired with DestID by position, so the order of the
@@ -406,11 +407,11 @@ namespace DortaTor.A2bSdk.Utility
                 nodeB.SetAttribute("NumOfChannels", oStreamList[nCurNode].nNumCh.ToString());
             }
 
-            XmlElement PauseTagsNode = xmlDoc.CreateElement("PauseTags");
+            XmlElement PauseTagsNode = xmlDoc.CreateElement("STREAM_SETTINGS");
             configNode.AppendChild(PauseTagsNode);
 
             // bool.ToString() writes "True" or "False".
-            PauseTagsNode.SetAttribute("AutoSlotCalc", stSettings.bAutoSlotCalc.ToString());
+            PauseTagsNode.SetAttribute("bAutoSlotCalc", stSettings.bAutoSlotCalc.ToString());
 
             if (CheckFor243xNodesPresent(oNodeList))
             {

@@ -167,7 +167,7 @@ namespace DortaTor.A2bSdk.Utility
             for (UInt32 nRegIter = 0; nRegIter < 32; nRegIter++)
             {
                 //Index into the register map for tx xbar register. Index from nA2BRegAddr
-                string sRegFieldName = "nREG_A2B_" + nNode.aA2BAddrRegValMap[nA2BRegAddr + nRegIter].sRegName;
+                string sRegFieldName = "nREG_" + nNode.aA2BAddrRegValMap[nA2BRegAddr + nRegIter].sRegName;
                 // Looks up the register by field name through reflection. If no field has that
                 // name, GetField returns null and GetValue throws. The (ushort) cast below
                 // unboxes, so the field must be declared exactly ushort, or it throws
@@ -191,7 +191,7 @@ namespace DortaTor.A2bSdk.Utility
             for (UInt32 nRegIter = 0; nRegIter < 8; nRegIter++)
             {
                 //Index into the register map for rx xbar register. Index from nA2BRegAddr
-                string sRegFieldName = "nREG_A2B_" + nNode.aA2BAddrRegValMap[nA2BRegAddr + nRegIter].sRegName;
+                string sRegFieldName = "nREG_" + nNode.aA2BAddrRegValMap[nA2BRegAddr + nRegIter].sRegName;
                 var oRegInst = nNode.oProperties.nRxXbarRegister.GetType().GetField(sRegFieldName).GetValue(nNode.oProperties.nRxXbarRegister);
                 //save this register field value in the list
                 anRxXbarSettings.Add((byte)((ushort)(oRegInst) & 0xff));

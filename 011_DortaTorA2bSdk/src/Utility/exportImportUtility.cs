@@ -149,9 +149,9 @@ namespace DortaTor.A2bSdk.Utility
         public static int FindRowIndexOfGpio(int columnIndex, A2B_PIN_IO_MAPPING eGPIO, ADI_A2B_NODE nNode)
         {
             node = nNode;
-            // Builds a filter such as "COLOR NCSI_RSI=5". The enum is compared as its integer
-            // value.
-            String columnName = IO_Mapping_Table.Columns[columnIndex].ColumnName + "=" + ((int)eGPIO);
+            // Builds a filter such as "[COLOR NCSI_RSI]=5": the column names hold a space, so the
+            // name is bracketed. The enum is compared as its integer value.
+            String columnName = "[" + IO_Mapping_Table.Columns[columnIndex].ColumnName + "]=" + ((int)eGPIO);
             int rowIndex = -1;
             DataRow[] dr = IO_Mapping_Table.Select(columnName);
             if (dr.Length > 0)

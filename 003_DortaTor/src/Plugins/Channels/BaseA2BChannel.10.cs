@@ -1,7 +1,5 @@
 namespace DortaTor.Plugins.Channels
 {
-    using DortaTor.Plugins.Controls;
-    using DortaTor.Plugins.Extensions;
     using DortaTor.Plugins.Channels.A2BChannelInternals;
     using DortaTor.TypeDefinitions.Events;
     using DortaTor.TypeDefinitions.Plugins;
@@ -53,7 +51,7 @@ namespace DortaTor.Plugins.Channels
             bertInst.AutoTriggerSelNode = Convert.ToInt32(_pluginProperties.Find(p => p.Name == "BertAutoTestSelNode").Value, CultureInfo.InvariantCulture) - 1;
             // When NoDataMode is true, register mode is chosen. Otherwise the test runs in
             // with-data mode.
-            bertInst.BertMode = Convert.ToBoolean(_pluginProperties.Find(p => p.Name == "NoDataMode").Value, CultureInfo.InvariantCulture) ? ADI_A2B_BERT_MODE.ADI_A2B_BERT_MODE_REGISTER : ADI_A2B_BERT_MODE.ADI_A2B_BERT_MODE_WITHDATA;
+            bertInst.BertMode = Convert.ToBoolean(_pluginProperties.Find(p => p.Name == "NoDataMode").Value, CultureInfo.InvariantCulture) ? ADI_A2B_BERT_MODE.PRBS : ADI_A2B_BERT_MODE.AUDIO;
             bertInst.CalcualteDiffErr = Convert.ToBoolean(_pluginProperties.Find(p => p.Name == "DiffErr").Value, CultureInfo.InvariantCulture);
             bertInst.EnableAutoReset = Convert.ToBoolean(_pluginProperties.Find(p => p.Name == "BertAutoTestReset").Value, CultureInfo.InvariantCulture);
             bertInst.EnableAutoTrigger = Convert.ToBoolean(_pluginProperties.Find(p => p.Name == "BertAutoTest").Value, CultureInfo.InvariantCulture);
@@ -68,7 +66,7 @@ namespace DortaTor.Plugins.Channels
             bertInst.GenICRCERR = Convert.ToBoolean(_pluginProperties.Find(p => p.Name == "GenICRCERR").Value, CultureInfo.InvariantCulture);
             // The whole configuration is built first and then passed in one call, so a missing or
             // unparsable property throws before anything is configured.
-            Niu4YmbMtW.BertConfigure(bertInst);
+            Niu4YmbMtW.UpdateBertProperties(bertInst);
         }
 
         public void CheckBertStart()
@@ -116,7 +114,7 @@ namespace DortaTor.Plugins.Channels
 
             // The results are fetched at the moment of the call, so each call reports the current
             // statistics.
-            BertResultStats bertResult = Niu4YmbMtW.GetBertResults();
+            A2bBertResults bertResult = Niu4YmbMtW.GetBertResults();
 
             cEvent.UpdatedProperties.Add(new PluginProperty()
             {

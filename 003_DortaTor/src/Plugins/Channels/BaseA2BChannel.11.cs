@@ -1,6 +1,4 @@
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Core.MasterAddresses;
-using DortaTor.Node2BApp.PluginExtensions;
 using DortaTor.Plugins.Channels.A2BChannelInternals;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;
@@ -33,7 +31,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13582),
                 OwnerUid = Uid,
-                Value = HEj4yCmkdL(),
+                Value = networkFromHost(),
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -109,7 +107,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13808),
                 OwnerUid = Uid,
-                Value = HEj4yCmkdL(),
+                Value = networkFromHost(),
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -127,7 +125,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(9606),
                 OwnerUid = Uid,
-                Value = HEj4yCmkdL(),
+                Value = networkFromHost(),
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -135,7 +133,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13852),
                 OwnerUid = Uid,
-                Value = HEj4yCmkdL(),
+                Value = networkFromHost(),
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -143,11 +141,11 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13894),
                 OwnerUid = Uid,
-                Value = HEj4yCmkdL(),
+                Value = networkFromHost(),
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
-            // Starts at zero, while the surrounding properties start from HEj4yCmkdL() or a bool.
+            // Starts at zero, while the surrounding properties start from networkFromHost() or a bool.
             args.NewProperties.Add(new PluginProperty()
             {
                 Name = Strings.YViEh3bsYD(13932),
@@ -202,7 +200,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(14040),
                 OwnerUid = Uid,
-                Value = CQn40ZIcT8(),
+                Value = MainTunnel,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -213,7 +211,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(14062),
                 OwnerUid = Uid,
-                Value = CQn40ZIcT8(),
+                Value = MainTunnel,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -222,7 +220,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(14086),
                 OwnerUid = Uid,
-                Value = CQn40ZIcT8(),
+                Value = MainTunnel,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -240,7 +238,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(14140),
                 OwnerUid = Uid,
-                Value = Qbx4dPP5iU(),
+                Value = TunnelInt,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -249,7 +247,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(14172),
                 OwnerUid = Uid,
-                Value = Qbx4dPP5iU(),
+                Value = TunnelInt,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -258,7 +256,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(14224),
                 OwnerUid = Uid,
-                Value = Qbx4dPP5iU(),
+                Value = TunnelInt,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });

@@ -1,18 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AdiMtbCoreCommunication;
-using AdiMtbCoreCommunication.Definitions.Constants;
 using DortaTor.A2bSdk.Api;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.Plugins.Dialogs;
-using DortaTor.Plugins.Channels.Dialogs;
 using DortaTor.SSPlus.A2BPluginExtensions;
-using DortaTor.SSPlus.A2BPluginExtensions.Serialization;
-using Microsoft.Win32;
 using Newtonsoft.Json;
-using DortaTor.Diagram;
 using System.Globalization;
 using DortaTor.Plugins.Channels.A2BChannelInternals;
 
@@ -53,11 +46,11 @@ namespace DortaTor.Plugins.Channels
                             // The sender entry stored under key -1 supplies the source name, cut
                             // at the first underscore. For example, "abc_2" gives "abc". The entry
                             // under -1 must exist whenever SenderIds is not null.
-                            if (a2bChHwComm.SenderIds != null)
-                                newStream.StreamSource = a2bChHwComm.SenderIds[-1].Split('_')[0];
+                            if (hew4tre6Wt.SenderIds != null)
+                                newStream.StreamSource = hew4tre6Wt.SenderIds[-1].Split('_')[0];
                             // The table upload and the network refresh happen only when the stream
                             // was accepted.
-                            if (networkCommunicator.AddStream(newStream))
+                            if (Niu4YmbMtW.AddStream(newStream))
                             {
                                 uploadAdiA2bStreamTable(newStream);
                                 NetworkStreamConfig streamConfig = new NetworkStreamConfig(networkFromHost().Count - 1, newStream, null);
@@ -69,7 +62,7 @@ namespace DortaTor.Plugins.Channels
                         {
                             // A value of -1 means no stream is selected, so nothing is removed.
                             if (Convert.ToInt32(value, CultureInfo.InvariantCulture) != -1)
-                                networkCommunicator.RemoveStream(Convert.ToInt32(value, CultureInfo.InvariantCulture));
+                                Niu4YmbMtW.RemoveStream(Convert.ToInt32(value, CultureInfo.InvariantCulture));
                             break;
                         }
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13662):
@@ -82,18 +75,18 @@ namespace DortaTor.Plugins.Channels
                             // EditStream returns false when there is no host network. In that case
                             // the error has already been reported and no table is uploaded.
                             if (EditStream(streamConfig))
-                                uploadAdiA2bStreamTable(networkCommunicator.GetStream(streamConfig.Position));
+                                uploadAdiA2bStreamTable(Niu4YmbMtW.GetStream(streamConfig.Position));
                             break;
                         }
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13752):
-                        networkCommunicator.ExportStream((value.ToString()));
+                        Niu4YmbMtW.ExportStream((value.ToString()));
                         break;
                     // The tunnel label and destination socket lists are refreshed after every
                     // import attempt, including a failed one.
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13780):
-                        if (networkCommunicator.ImportStream((value.ToString())))
+                        if (Niu4YmbMtW.ImportStream((value.ToString())))
                         {
-                            updateNetworkSignalCalLBox(networkCommunicator.getNwStreamInfo());
+                            updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
                             if (networkFromHost() == null)
                                 handleError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14324));
                             else
@@ -101,12 +94,12 @@ namespace DortaTor.Plugins.Channels
                         }
                         else
                             handleError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14324));
-                        tunnelList = networkCommunicator.GetTunnelInfo();
-                        if (tunnelList != null)
-                            SetTunnelLabelProperty(tunnelList);
-                        tunCfgList = networkCommunicator.GetValidTunnelConfig();
-                        if (tunCfgList != null)
-                            SetDestSocketDropdown(tunCfgList);
+                        TunnelInt = Niu4YmbMtW.GetTunnelInfo();
+                        if (TunnelInt != null)
+                            SetTunnelLabelProperty(TunnelInt);
+                        PeripheralGpioSettings = Niu4YmbMtW.GetValidTunnelConfig();
+                        if (PeripheralGpioSettings != null)
+                            SetDestSocketDropdown(PeripheralGpioSettings);
                         break;
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13716):
                         // A value of -1 means no selection. Moving up refreshes the network data
@@ -114,14 +107,14 @@ namespace DortaTor.Plugins.Channels
                         // reports success.
                         if (Convert.ToInt32(value, CultureInfo.InvariantCulture) != -1)
                         {
-                            networkCommunicator.MoveStreamUp(Convert.ToInt32(value, CultureInfo.InvariantCulture));
+                            Niu4YmbMtW.MoveStreamUp(Convert.ToInt32(value, CultureInfo.InvariantCulture));
                             setNetworkData();
                         }
                         break;
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13732):
                         if (Convert.ToInt32(value, CultureInfo.InvariantCulture) != -1)
                         {
-                            if (networkCommunicator.MoveStreamDown(Convert.ToInt32(value, CultureInfo.InvariantCulture)))
+                            if (Niu4YmbMtW.MoveStreamDown(Convert.ToInt32(value, CultureInfo.InvariantCulture)))
                             {
                                 setNetworkData();
                             }
@@ -139,10 +132,10 @@ namespace DortaTor.Plugins.Channels
                                 // validation.
                                 if (checkSrcID(streamConfig.Stream))
                                 {
-                                    networkCommunicator.ChangeStreamProp(streamConfig.Position, TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14372), streamConfig.Stream.StreamSourceNodeID);
+                                    Niu4YmbMtW.ChangeStreamProp(streamConfig.Position, TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14372), streamConfig.Stream.StreamSourceNodeID);
                                     // A break here leaves the switch without sending the message.
                                     // The refresh after the switch still runs.
-                                    if (!networkCommunicator.CheckIfValidPos(streamConfig.Position))
+                                    if (!Niu4YmbMtW.CheckIfValidPos(streamConfig.Position))
                                         break;
                                     _sendIntraPluginMsgToUpdateTheSteamSource(streamConfig);
                                 }
@@ -154,7 +147,7 @@ namespace DortaTor.Plugins.Channels
                                 }
                             }
                             else
-                                networkCommunicator.ChangeStreamProp(streamConfig.Position, TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14372), streamConfig.Stream.StreamSourceNodeID);
+                                Niu4YmbMtW.ChangeStreamProp(streamConfig.Position, TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14372), streamConfig.Stream.StreamSourceNodeID);
                             break;
                         }
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13894):
@@ -168,8 +161,8 @@ namespace DortaTor.Plugins.Channels
                                 // validates the destination list and notifies other plugins.
                                 if (checkDestSocketIdList(streamConfig.DestID))
                                 {
-                                    networkCommunicator.UpdateDestList(streamConfig.Position, streamConfig.DestID);
-                                    if (!networkCommunicator.CheckIfValidPos(streamConfig.Position))
+                                    Niu4YmbMtW.UpdateDestList(streamConfig.Position, streamConfig.DestID);
+                                    if (!Niu4YmbMtW.CheckIfValidPos(streamConfig.Position))
                                         break;
                                     _sendIntraPluginMsgToUpdateTheSteamAssgnt(streamConfig);
                                 }
@@ -180,12 +173,12 @@ namespace DortaTor.Plugins.Channels
                                 }
                             }
                             else
-                                networkCommunicator.UpdateDestList(streamConfig.Position, streamConfig.DestID);
+                                Niu4YmbMtW.UpdateDestList(streamConfig.Position, streamConfig.DestID);
                             break;
                         }
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13932):
                         // The physical upload runs only when the calculation succeeds.
-                        if (networkCommunicator.Calculate())
+                        if (Niu4YmbMtW.Calculate())
                         {
                             updatePhysicalUpload();
                         }
@@ -196,25 +189,25 @@ namespace DortaTor.Plugins.Channels
                             // Exactly one plugin property with this name must exist. None gives a
                             // null dereference, and more than one makes SingleOrDefault throw.
                             _pluginProperties.SingleOrDefault(p => p.Name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13448)).Value = autoAlloc;
-                            networkCommunicator.ChangeAutoCalcProp(autoAlloc);
+                            Niu4YmbMtW.ChangeAutoCalcProp(autoAlloc);
                             SendEnDisManualSlotCfg(autoAlloc);
                         }
                         break;
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13986):
                         // The physical upload runs only when the download succeeds.
-                        if (networkCommunicator.Download())
+                        if (Niu4YmbMtW.Download())
                         {
                             updatePhysicalUpload();
                         }
                         break;
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14262):
-                        sortStreamList(StreamListSortOrder.SORT_BY_TIMELINE);
+                        sortStreamList(StreamListSortOrder.OptimalBandwidth);
                         break;
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14294):
-                        sortStreamList(StreamListSortOrder.DEFAULT_SORT);
+                        sortStreamList(StreamListSortOrder.Default);
                         break;
                 }
-                updateNetworkSignalCalLBox(networkCommunicator.getNwStreamInfo());
+                updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
                 if (networkFromHost() != null)
                     uploadNetworkProperty(networkFromHost());
             }
@@ -238,7 +231,7 @@ namespace DortaTor.Plugins.Channels
                                 newStream.memberNodeID.Clear();
                             }
                         }
-                        networkCommunicator.AddTunnel(newStream);
+                        Niu4YmbMtW.AddTunnel(newStream);
                     }
                     else if (name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14062))
                     {
@@ -248,18 +241,18 @@ namespace DortaTor.Plugins.Channels
                             streamConfig = (NetworkStreamConfig)JsonConvert.DeserializeObject(Convert.ToString(value, CultureInfo.InvariantCulture),
                             typeof(NetworkStreamConfig));
                         }
-                        networkCommunicator.EditTunnel(streamConfig.Position, streamConfig.Tunnels);
+                        Niu4YmbMtW.EditTunnel(streamConfig.Position, streamConfig.Tunnels);
                     }
                     else if (name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14086))
                     {
-                        networkCommunicator.DeleteTunnel(Convert.ToInt32(value, CultureInfo.InvariantCulture));
+                        Niu4YmbMtW.DeleteTunnel(Convert.ToInt32(value, CultureInfo.InvariantCulture));
                     }
                     else if (name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14114))
                     {
                         // The strict bound value is stored in the communicator and then sent back
                         // to the user interface.
                         bool autoAlloc = Convert.ToBoolean(value, CultureInfo.InvariantCulture);
-                        networkCommunicator.SetStrictBound(autoAlloc);
+                        Niu4YmbMtW.SetStrictBound(autoAlloc);
                         uploadStrictBoundProperty(autoAlloc);
                     }
                     else if (name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14172))
@@ -270,15 +263,15 @@ namespace DortaTor.Plugins.Channels
                             streamConfig = (NetworkStreamConfig)JsonConvert.DeserializeObject(Convert.ToString(value, CultureInfo.InvariantCulture), typeof(NetworkStreamConfig));
                         }
                         // Position must refer to an existing tunnel, and Tunnels must not be null.
-                        networkCommunicator.UpdateTunnelParticipants(streamConfig.Position, streamConfig.Tunnels.memberNodeID);
+                        Niu4YmbMtW.UpdateTunnelParticipants(streamConfig.Position, streamConfig.Tunnels.memberNodeID);
                     }
                 }
-                tunnelList = networkCommunicator.GetTunnelInfo();
-                if (tunnelList != null)
-                    SetTunnelLabelProperty(tunnelList);
-                tunCfgList = networkCommunicator.GetValidTunnelConfig();
-                if (tunCfgList != null)
-                    SetDestSocketDropdown(tunCfgList);
+                TunnelInt = Niu4YmbMtW.GetTunnelInfo();
+                if (TunnelInt != null)
+                    SetTunnelLabelProperty(TunnelInt);
+                PeripheralGpioSettings = Niu4YmbMtW.GetValidTunnelConfig();
+                if (PeripheralGpioSettings != null)
+                    SetDestSocketDropdown(PeripheralGpioSettings);
             }
         }
 
@@ -287,7 +280,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void updateNetworkList()
         {
-            updateNetworkSignalCalLBox(networkCommunicator.getNwStreamInfo());
+            updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
             uploadNetworkStreams();
         }
 
@@ -298,7 +291,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private bool EditStream(NetworkStreamConfig streamConfig)
         {
-            updateNetworkSignalCalLBox(networkCommunicator.getNwStreamInfo());
+            updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
             if (networkFromHost() != null)
             {
                 // networkFromHost() is called for each field, so every call must return the same
@@ -308,7 +301,7 @@ namespace DortaTor.Plugins.Channels
                 networkFromHost()[streamConfig.Position].StreamName = streamConfig.Stream.StreamName;
                 networkFromHost()[streamConfig.Position].SamplingRate = streamConfig.Stream.SamplingRate;
                 networkFromHost()[streamConfig.Position].ChannelsToSkip = streamConfig.Stream.ChannelsToSkip;
-                networkCommunicator.EditStream(streamConfig.Position, networkFromHost()[streamConfig.Position]);
+                Niu4YmbMtW.EditStream(streamConfig.Position, networkFromHost()[streamConfig.Position]);
                 return true;
             }
             else
@@ -531,10 +524,10 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void sortStreamList(StreamListSortOrder sortOrder)
         {
-            if (!networkCommunicator.SortStreamListFor(sortOrder))
+            if (!Niu4YmbMtW.SortStreamListFor(sortOrder))
                 handleError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14324));
             else
-                updateNetworkSignalCalLBox(networkCommunicator.getNwStreamInfo());
+                updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
             if (networkFromHost() != null)
             {
                 setNetworkData();
@@ -542,17 +535,17 @@ namespace DortaTor.Plugins.Channels
             }
         }
         /// <summary>
-        /// This is a plain pass-through to _powerParamsForCalc1, with no validation.
+        /// This is a plain pass-through to jwMvO172WC, with no validation.
         /// </summary>
         public PowerParamForCalc _powerParamsForCalc
         {
             get
             {
-                return _powerParamsForCalc1;
+                return jwMvO172WC;
             }
             set
             {
-                _powerParamsForCalc1 = value;
+                jwMvO172WC = value;
             }
         }
     }

@@ -18,7 +18,6 @@ using static A2BPluginExtensions.LibraryUtils;
 using static A2BPluginExtensions.StringUtils;
 using static A2BPluginExtensions.LogUtils;
 
-using A2BLogger = DortaTor.TypeDefinitions.Plugins.A2BAInternals.A2BLogger;
 using A2bNode = DortaTor.Plugins.Channels.A2BChannelInternals.A2bNode;
 using PortConfig = DortaTor.Plugins.Channels.A2BChannelInternals.PortConfig;
 using AuxConfig = DortaTor.Plugins.Channels.A2BChannelInternals.AuxConfig;
@@ -60,14 +59,14 @@ namespace DortaTor.Plugins.Channels
                 // The bus monitor entry gets an empty power string, while the sub node and main
                 // node entries read theirs from the per-channel power table.
                 busMonitorConfig.power = "";
-                nodeStreams = BuildUIStreamInfo(busMonitorStreams, upstreamSlots, downstreamSlots);
+                nodeStreams = AddNonTunnelSlotUI(busMonitorStreams, upstreamSlots, downstreamSlots);
                 // The same tunnel info, details and name variables are reused for every node type
                 // and are passed by ref, so whatever one call leaves in them is still there for
                 // the next node type.
                 Niu4YmbMtW.GetNodeTunnelInfo(NUw4lnCKmp.BusMonitorNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
                 if (tunnelInfo.tunnelstream != null)
                 {
-                    AddTunnelStreamInfo(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
+                    AddTunnelSlotUI(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
                 }
                 busMonitorConfig.streamInfo = nodeStreams;
                 MpQ4HW1h9M.Add(busMonitorConfig);
@@ -82,11 +81,11 @@ namespace DortaTor.Plugins.Channels
                 // This lookup throws KeyNotFoundException if the table has no entry for this
                 // channel or for this node id.
                 subNodeConfig.power = nlF4awxk5s[this.Uid][NUw4lnCKmp.SubNodeId[0]];
-                nodeStreams = BuildUIStreamInfo(subNodeStreams, upstreamSlots, downstreamSlots);
+                nodeStreams = AddNonTunnelSlotUI(subNodeStreams, upstreamSlots, downstreamSlots);
                 Niu4YmbMtW.GetNodeTunnelInfo(NUw4lnCKmp.SubNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
                 if (tunnelInfo.tunnelstream != null)
                 {
-                    AddTunnelStreamInfo(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
+                    AddTunnelSlotUI(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
                 }
                 subNodeConfig.streamInfo = nodeStreams;
                 MpQ4HW1h9M.Add(subNodeConfig);
@@ -100,11 +99,11 @@ namespace DortaTor.Plugins.Channels
                 mainNodeConfig.streamInfo = new List<UIStreamInfo>();
                 mainNodeConfig.nodeType = "";
                 mainNodeConfig.power = nlF4awxk5s[this.Uid][NUw4lnCKmp.MainNodeId[0]];
-                nodeStreams = BuildUIStreamInfo(mainNodeStreams, upstreamSlots, downstreamSlots);
+                nodeStreams = AddNonTunnelSlotUI(mainNodeStreams, upstreamSlots, downstreamSlots);
                 Niu4YmbMtW.GetNodeTunnelInfo(NUw4lnCKmp.MainNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
                 if (tunnelInfo.tunnelstream != null)
                 {
-                    AddTunnelStreamInfo(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
+                    AddTunnelSlotUI(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
                 }
                 mainNodeConfig.streamInfo = nodeStreams;
                 MpQ4HW1h9M.Add(mainNodeConfig);
@@ -200,7 +199,7 @@ namespace DortaTor.Plugins.Channels
             // that same instance.
             uZp4sUDNTr = Niu4YmbMtW;
             bIO4z6xRnU = new A2BExportManager(Niu4YmbMtW);
-            oJ2433HUDs = new List<A2bPolicyController>();
+            oJ2433HUDs = new List<A2BChannelNode>();
 
             rN6v4UZPLs = new List<string>();
 
@@ -481,7 +480,7 @@ namespace DortaTor.Plugins.Channels
 
                     // Any name not caught by the branches above falls through to the general A2B
                     // property handler.
-                    UpdateA2BProperty(updatedProperty.Name, updatedProperty.Value);
+                    _handlePropertyChangedEvent(updatedProperty.Name, updatedProperty.Value);
 
 
                 }

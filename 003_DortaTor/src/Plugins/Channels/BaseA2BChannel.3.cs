@@ -4,29 +4,17 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Api.Devices;
 using DortaTor.A2bSdk.Api.Events;
-using DortaTor.A2bSdk.RestClient;
 using DortaTor.Plugins.Channels.A2BChannelInternals;
-using DortaTor.Plugins.Channels.CustomControl;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
-using DortaTor.TypeDefinitions.Dom.Package;
-using DortaTor.TypeDefinitions.Dom.Package.Internals;
 using DortaTor.TypeDefinitions.Dom.SsprjDom;
 using DortaTor.TypeDefinitions.Dom.SsprjDom.Internals;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Package;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Plugins.A2BA;
-using DortaTor.TypeDefinitions.Plugins.A2BA.A2BAReportData;
 using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
-using DortaTor.TypeDefinitions.Plugins.A2BAInternals.RemoteConfigController.Data;
-using DortaTor.TypeDefinitions.Plugins.A2BAInternals.Reports;
-using DortaTor.TypeDefinitions.Plugins.A2BAInternals.Reports.Models;
-using DortaTor.TypeDefinitions.Plugins.A2BAInternals.Tools.CodeExport;
-using DortaTor.TypeDefinitions.Properties;
 using static DortaTor.Plugins.Channels.A2BChannelInternals.PluginDefaults;
 
 namespace DortaTor.Plugins.Channels
@@ -141,7 +129,7 @@ namespace DortaTor.Plugins.Channels
 
                 // Any error from the sequence auto-calculation replaces the one collected so far
                 // and decides the link status below.
-                adiError = AutoCalcSequencePropertiesIfEnabled();
+                adiError = ConfigureNetwork();
                 if (Niu4YmbMtW.getAutoCalcInfo())
                     Niu4YmbMtW.Calculate();
 
@@ -232,7 +220,7 @@ namespace DortaTor.Plugins.Channels
                 return channelCompileResult;
             }
 
-            A2bTransactProtocol communication_protocol = A2bTransactProtocol.Spi;
+            A2bTransactProtocol communication_protocol = A2bTransactProtocol.A2B_SPI;
             int childIndex = 0;
             string optoChList = "";
             bool bAudioDevAdded = false;
@@ -252,7 +240,7 @@ namespace DortaTor.Plugins.Channels
                 {
                     var platform = channelResult_I.SubCompileResults.First(x => x.Name.Contains("Platform")) as IPlatformChildCompileResult;
                     if (platform != null)
-                        communication_protocol = platform.CommunicationProtocol == EPartProtocol.I2C ? A2bTransactProtocol.I2c : A2bTransactProtocol.Spi;
+                        communication_protocol = platform.CommunicationProtocol == EPartProtocol.I2C ? A2bTransactProtocol.A2B_I2C : A2bTransactProtocol.A2B_SPI;
                 }
                 if (_channel.GetPinDataList().Any(pinData => pinData.IsVoicePin()))
                 {

@@ -207,18 +207,18 @@ namespace DortaTor.Plugins.Channels
                 {
                     if (plat.GetUid() == platfromRes.Uid)
                     {
-                        foreach (var proc in plat.GetProcessors())
+                        foreach (var proc in plat.GetSchematics())
                         {
-                            if (proc.GetUid() == procResult.Uid)
+                            if (proc.GetName() == procResult.Uid)
                             {
                                 // A node id of -1 is programmed without checking discovery. Any
                                 // other id needs DiscDone from a completed discovery.
-                                if (plat.GetNodeId() != -1)
+                                if (plat.GetNodeIndex() != -1)
                                 {
                                     if (hew4tre6Wt.DiscDone)
                                     {
-                                        if (Niu4YmbMtW.SdkClient.A2bPeriBlockProgram(plat.GetNodeId(),
-                                            proc.GetPeriBlockData()) == false)
+                                        if (Niu4YmbMtW.SdkClient.A2bPeriBlockProgram(plat.GetNodeIndex(),
+                                            proc.GetDeviceAddress()) == false)
                                         {
                                             error.AddError(procResult.Uid, Resources.STR_ERR_A2B_PERIBLOCK);
                                             AddPluginLogMessage(Resources.STR_ERR_A2B_PERIBLOCK_FOR + procResult.Uid);
@@ -236,8 +236,8 @@ namespace DortaTor.Plugins.Channels
                                 }
                                 else
                                 {
-                                    if (Niu4YmbMtW.SdkClient.A2bPeriBlockProgram(plat.GetNodeId(),
-                                        proc.GetPeriBlockData()) == false)
+                                    if (Niu4YmbMtW.SdkClient.A2bPeriBlockProgram(plat.GetNodeIndex(),
+                                        proc.GetDeviceAddress()) == false)
                                     {
                                         error.AddError(procResult.Uid, Resources.STR_ERR_A2B_PERIBLOCK);
                                         AddPluginLogMessage(Resources.STR_ERR_A2B_PERIBLOCK_FOR + procResult.Uid);

@@ -8,8 +8,6 @@ namespace DortaTor.Plugins.Channels {
     using DortaTor.TypeDefinitions.Plugins;
     using DortaTor.A2bSdk.Api;
     using DortaTor.Plugins.Channels.A2BChannelInternals;
-    using VCowoJ4TCJop7fIltR;
-    using eBrd16b6EklUWlnduX;
 
     public abstract partial class BaseA2BChannel : BaseChannel, IDisposable, IDiagramPlugin, IPlugin {
         /// <summary>
@@ -17,8 +15,8 @@ namespace DortaTor.Plugins.Channels {
         /// validation errors. If the list is empty, nothing is configured and an empty result is
         /// returned.
         /// </summary>
-        private RaldarenError ConfigureNetwork() {
-            RaldarenError result = new RaldarenError();
+        private AdiError ConfigureNetwork() {
+            AdiError result = new AdiError();
             bool sdkInitialised = false;
             // rN6v4UZPLs is cleared first because the checks after the loop read it for this run
             // only. Entries left from an earlier run would abort setup or be reported again.
@@ -26,10 +24,10 @@ namespace DortaTor.Plugins.Channels {
             // The MsgEventRgd flag keeps the message handler from being subscribed more than once.
             // A second subscription would deliver every received message twice.
             if (!Niu4YmbMtW.MsgEventRgd) {
-                Niu4YmbMtW.MessageRecvd += eqrJS1t7QZ;
+                Niu4YmbMtW.MessageRecvd += NotifyMessageRecvd;
                 Niu4YmbMtW.MsgEventRgd = true;
             }
-            foreach (zmSriEJdHiwTemguvT node in oJ2433HUDs) {
+            foreach (A2BChannelNode node in oJ2433HUDs) {
                 InterPlugInMessageEventArgs messageArgs = new InterPlugInMessageEventArgs();
                 InterPlugInMessage message = new InterPlugInMessage() {
                     Name = TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7614),
@@ -45,11 +43,11 @@ namespace DortaTor.Plugins.Channels {
                 if (x2cv93KPgd.Any(excluded =>
             string.Equals(excluded,
                 TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(2546) +
-                node.LOfvdYEg0Z() +
+                node.GetNodeIndex() +
                 TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(2567), StringComparison.OrdinalIgnoreCase))) {
-                    UpdateExclusionList(node.LOfvdYEg0Z(),
+                    UpdateExclusionList(node.GetNodeIndex(),
                         oJ2433HUDs);
-                    if (node.LOfvdYEg0Z() != -1) {
+                    if (node.GetNodeIndex() != -1) {
                         break;
                     } else {
                         ivDJhLcMFq();
@@ -69,25 +67,25 @@ namespace DortaTor.Plugins.Channels {
                 }
                 // The node key is added to vjD4ICGjD8 with Dictionary.Add, so a repeated key
                 // throws here. That dictionary later becomes SenderIds.
-                vjD4ICGjD8.Add(node.LOfvdYEg0Z(), node.UDRvyWSxRv());
+                vjD4ICGjD8.Add(node.GetNodeIndex(), node.UDRvyWSxRv());
                 // Key -1 is handled differently from all other keys. It is registered through
                 // uxmbLuSX7f, while every other key is added as a sub node.
-                if (node.LOfvdYEg0Z() == -1) {
-                    Niu4YmbMtW.uxmbLuSX7f();
+                if (node.GetNodeIndex() == -1) {
+                    Niu4YmbMtW.AddMainNode();
                 } else {
                     Niu4YmbMtW.AddSubNode();
                 }
                 // Peripherals are registered by count before each one gets its index in the loop
                 // below.
-                Niu4YmbMtW.AddPeriDevices(node.LOfvdYEg0Z(), node.F0Fvi6pHvE().Count);
+                Niu4YmbMtW.AddPeriDevices(node.GetNodeIndex(), node.GetSchematics().Count);
                 (_pluginProperties.FirstOrDefault(property =>
                         property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6645))).Value as
-                    Dictionary<int, string>).Add(node.LOfvdYEg0Z(), node.UDRvyWSxRv());
-                XC6JN7O5VW(node.UDRvyWSxRv(), node.LOfvdYEg0Z(), true);
+                    Dictionary<int, string>).Add(node.GetNodeIndex(), node.UDRvyWSxRv());
+                XC6JN7O5VW(node.UDRvyWSxRv(), node.GetNodeIndex(), true);
                 // Peripheral indexes start at 0 and go up in list order. For example, three
                 // peripherals get indexes 0, 1 and 2 within that node.
                 int index = 0;
-                foreach (oedKo9vsDumICnK3m0 peripheral in node.F0Fvi6pHvE()) {
+                foreach (A2BSchematic.SchematicEntry peripheral in node.GetSchematics()) {
                     // This property is read on every peripheral pass. IiNJK9FWvK runs once per
                     // peripheral while the property is not empty.
                     if (!string.IsNullOrEmpty(Convert.ToString(_pluginProperties.SingleOrDefault(property =>
@@ -96,9 +94,9 @@ namespace DortaTor.Plugins.Channels {
                         IiNJK9FWvK();
                     }
                     peripheral.q8HvlVSlHi(index);
-                    b1FJMGbi7q(peripheral.gQcv86ttQ5(), node.LOfvdYEg0Z(), index++);
+                    b1FJMGbi7q(peripheral.GetName(), node.GetNodeIndex(), index++);
                     if (peripheral.w0cvT10TTt()) {
-                        Niu4YmbMtW.SetPeriProperty(peripheral.ErHvtqBjxB(), node.LOfvdYEg0Z(), peripheral.fEPvYeVVIJ());
+                        Niu4YmbMtW.SetPeriProperty(peripheral.ErHvtqBjxB(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
                     }
                 }
             }
@@ -114,19 +112,19 @@ namespace DortaTor.Plugins.Channels {
                 // One is added because GetNumberOfSubNode counts sub nodes only. For example, 3
                 // sub nodes give a node count of 4.
                 int nodeCount = Niu4YmbMtW.GetNumberOfSubNode() + 1;
-                tW4JieSmmf(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6512) +
+                SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6512) +
                     nodeCount.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 if (rN6v4UZPLs.Count > 0) {
-                    tW4JieSmmf(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6562) +
+                    SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6562) +
                         rN6v4UZPLs.Count.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                    tW4JieSmmf(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6618));
+                    SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6618));
                     foreach (string failedNode in rN6v4UZPLs) {
                         // FirstOrDefault returns null when no node matches the failed name.
                         // Calling nOXvZQrOoG on that null throws.
-                        tW4JieSmmf(oJ2433HUDs.FirstOrDefault(candidate =>
-                                candidate.r5jv6ER3w5()
+                        SendLogEvents(oJ2433HUDs.FirstOrDefault(candidate =>
+                                candidate.GetNodeName()
                                     .IndexOf(failedNode, StringComparison.OrdinalIgnoreCase) >= 0)
-                            .nOXvZQrOoG());
+                            .GetTransceiverName());
                     }
                 }
                 Niu4YmbMtW.SetStrictBound(Convert.ToBoolean(_pluginProperties.SingleOrDefault(property =>
@@ -163,14 +161,14 @@ namespace DortaTor.Plugins.Channels {
                     }
                     if (_pluginProperties.SingleOrDefault(property =>
                             property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15922)))
-                        .Value is List<RALDAREN_A2B_STREAM>) {
+                        .Value is List<ADI_A2B_STREAM>) {
                         Niu4YmbMtW.ChangeAutoCalcProp(Convert.ToBoolean(_pluginProperties
                             .SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15948)))
                             .Value, System.Globalization.CultureInfo.CurrentCulture));
                         Niu4YmbMtW.SetNwInfo(_pluginProperties.SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15997)))
-                            .Value as List<RALDAREN_A2B_STREAM>);
+                            .Value as List<ADI_A2B_STREAM>);
                         // Cny4J1LxsA runs only when this property is null. A non-null value that
                         // is not null but is unused causes no call.
                         if (_pluginProperties.SingleOrDefault(property =>
@@ -194,10 +192,10 @@ namespace DortaTor.Plugins.Channels {
                     }
                     if (_pluginProperties.SingleOrDefault(property =>
                             property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16187)))
-                        .Value is List<RALDAREN_A2B_TUNNEL_STREAM>) {
+                        .Value is List<ADI_A2B_TUNNEL_STREAM>) {
                         Niu4YmbMtW.SetTunnelInfo(_pluginProperties.SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16206)))
-                            .Value as List<RALDAREN_A2B_TUNNEL_STREAM>);
+                            .Value as List<ADI_A2B_TUNNEL_STREAM>);
                     } else {
                         jo0Jk4MTue();
                     }
@@ -217,7 +215,7 @@ namespace DortaTor.Plugins.Channels {
                     if (result.Errors.Count <= 0) {
                         dJMJEhCRSZ();
                     }
-                    wl34kHU8XZ(Niu4YmbMtW.getNwStreamInfo());
+                    updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
                     Dictionary<int, string> nodeNames = new Dictionary<int, string>();
                     // nodeNames is a copy of the registered nodes. When there are errors, each
                     // node is also sent to XC6JN7O5VW with false, which reverses the true passed
@@ -228,12 +226,12 @@ namespace DortaTor.Plugins.Channels {
                             XC6JN7O5VW(entry.Value, entry.Key, false);
                         }
                     }
-                    if (HEj4yCmkdL() != null) {
-                        HvW4FmOb7C(HEj4yCmkdL(), nodeNames);
+                    if (networkFromHost() != null) {
+                        uploadNetworkSignalCalList(networkFromHost(), nodeNames);
                     }
-                    Jqp47RJCX3(Niu4YmbMtW.GetTunnelInfo());
-                    if (Qbx4dPP5iU() != null) {
-                        KFT4ALYxRu(Qbx4dPP5iU());
+                    TunnelInt = Niu4YmbMtW.GetTunnelInfo();
+                    if (TunnelInt != null) {
+                        SetTunnelLabelProperty(TunnelInt);
                     }
                     // SenderIds holds a reference to the live dictionary, not a copy. Later
                     // changes to vjD4ICGjD8 also show up through SenderIds.
@@ -246,11 +244,11 @@ namespace DortaTor.Plugins.Channels {
                     // A null tunnel config is skipped, so GbQ49oDBmh is only given a list.
                     List<bool[]> tunnelConfig = Niu4YmbMtW.GetValidTunnelConfig();
                     if (tunnelConfig != null) {
-                        GbQ49oDBmh(tunnelConfig);
+                        SetDestSocketDropdown(tunnelConfig);
                     }
                 } else {
-                    tW4JieSmmf(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7824));
-                    wl34kHU8XZ(Niu4YmbMtW.getNwStreamInfo());
+                    SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7824));
+                    updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
                     Dictionary<int, string> nodeNames = new Dictionary<int, string>();
                     foreach (KeyValuePair<int, string> entry in vjD4ICGjD8) {
                         nodeNames.Add(entry.Key, entry.Value);
@@ -260,12 +258,12 @@ namespace DortaTor.Plugins.Channels {
                             XC6JN7O5VW(entry.Value, entry.Key, false);
                         }
                     }
-                    if (HEj4yCmkdL() != null) {
-                        HvW4FmOb7C(HEj4yCmkdL(), nodeNames);
+                    if (networkFromHost() != null) {
+                        uploadNetworkSignalCalList(networkFromHost(), nodeNames);
                     }
-                    Jqp47RJCX3(Niu4YmbMtW.GetTunnelInfo());
-                    if (Qbx4dPP5iU() != null) {
-                        KFT4ALYxRu(Qbx4dPP5iU());
+                    TunnelInt = Niu4YmbMtW.GetTunnelInfo();
+                    if (TunnelInt != null) {
+                        SetTunnelLabelProperty(TunnelInt);
                     }
                     hew4tre6Wt.SenderIds = vjD4ICGjD8;
                 }
@@ -281,7 +279,7 @@ namespace DortaTor.Plugins.Channels {
             ICollection<DataResult> results = new List<DataResult>();
             base.ProcessDataResult(dataResults);
             foreach (DataResult s in dataResults) {
-                T3gJPK2WWo(s);
+                SendDataToA2BSystem(s);
             }
             return results;
         }

@@ -1,6 +1,5 @@
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
-using DortaTor.A2bSdk.Plugins;
 using DortaTor.Plugins.Channels.A2BChannelInternals;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;

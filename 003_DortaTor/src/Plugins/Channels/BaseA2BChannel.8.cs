@@ -190,7 +190,7 @@ namespace DortaTor.Plugins.Channels
         }
 
         [method: ExcludeFromCodeCoverage]
-        private void UpdateExclusionList(int nodeNum, List<A2BNetwork.NetworkEntry> Network)
+        private void UpdateExclusionList(int nodeNum, List<A2BChannelNode> Network)
         {
             // The list is rebuilt from scratch, so exclusions from earlier calls are discarded.
             rN6v4UZPLs.Clear();
@@ -199,7 +199,7 @@ namespace DortaTor.Plugins.Channels
             {
                 // Every network entry at or after nodeNum is excluded. Its link UID and each of
                 // its schematic names are announced as deleted.
-                if (network.GetNodeNumber() >= nodeNum)
+                if (network.GetNodeIndex() >= nodeNum)
                 {
                     rN6v4UZPLs.Add(network.GetLinkUid());
                     // nodeNum is added once per excluded entry, so repeated values are expected
@@ -316,7 +316,7 @@ namespace DortaTor.Plugins.Channels
                 // 7-bit I2C address the peripheral property expects. For example, 0x70 becomes
                 // 0x38.
                 peripheralProperties.I2CAddress = (ushort)((processorCompileResult.DeviceAddress) >> 1);
-                peripheralProperties.PeriDevInterface = processorCompileResult.CommunicationProtocol == DortaTor.TypeDefinitions.Package.EPartProtocol.I2C ? ADI_A2B_PERI_DEVICE_INTERFACE.ADI_A2B_PERI_DEVICE_INTERFACE_I2C : ADI_A2B_PERI_DEVICE_INTERFACE.ADI_A2B_PERI_DEVICE_INTERFACE_SPI;
+                peripheralProperties.PeriDevInterface = processorCompileResult.CommunicationProtocol == DortaTor.TypeDefinitions.Package.EPartProtocol.I2C ? ADI_A2B_PERI_DEVICE_INTERFACE.I2C : ADI_A2B_PERI_DEVICE_INTERFACE.SPI;
             }
 
             // The peripheral property is read, changed and written back under the same network
@@ -392,7 +392,7 @@ namespace DortaTor.Plugins.Channels
                 RegByteLength = package.RegisterByteLength,
                 AddrByteLength = addressLength,
                 deviceAddress = deviceAddress,
-                Protocol = package.Protocol == EPartProtocol.SPI ? A2bTransactProtocol.A2B_TRANSACT_PROTOCOL_SPI : A2bTransactProtocol.A2B_TRANSACT_PROTOCOL_I2C,
+                Protocol = package.Protocol == EPartProtocol.SPI ? A2bTransactProtocol.A2B_SPI : A2bTransactProtocol.A2B_I2C,
                 values = new byte[package.Data.Count]
             };
 
@@ -426,11 +426,11 @@ namespace DortaTor.Plugins.Channels
                     if (request.Mode == EPackageMode.Write ||
                                request.Mode == EPackageMode.Burst)
                     {
-                        uZp4sUDNTr.A2BWrite(request, ndModel.GetNodeNumber());
+                        uZp4sUDNTr.A2BWrite(request, ndModel.GetNodeIndex());
                     }
                     else if (request.Mode == EPackageMode.Read)
                     {
-                        uZp4sUDNTr.A2BRead(request, ndModel.GetNodeNumber());
+                        uZp4sUDNTr.A2BRead(request, ndModel.GetNodeIndex());
                     }
                 }
                 else
@@ -438,11 +438,11 @@ namespace DortaTor.Plugins.Channels
                     if (request.Mode == EPackageMode.Write ||
                       request.Mode == EPackageMode.Burst)
                     {
-                        uZp4sUDNTr.PeriWrite(request, ndModel.GetNodeNumber(), deviceAddress);
+                        uZp4sUDNTr.PeriWrite(request, ndModel.GetNodeIndex(), deviceAddress);
                     }
                     else if (request.Mode == EPackageMode.Read)
                     {
-                        uZp4sUDNTr.PeriRead(request, ndModel.GetNodeNumber(), deviceAddress);
+                        uZp4sUDNTr.PeriRead(request, ndModel.GetNodeIndex(), deviceAddress);
                     }
                 }
             }
@@ -477,7 +477,7 @@ namespace DortaTor.Plugins.Channels
             var network = new InterPlugInMessage() { Name = NOTIFY_DELETE_NETWORK, Direction = direction };
             List<string> networkList = new List<string>();
             // Only entries with a node number of 0 or above are listed.
-            networkList.AddRange(oJ2433HUDs.Where(networkEntry => networkEntry.GetNodeNumber() >= 0).Select(networkEntry => networkEntry.GetLinkUid()));
+            networkList.AddRange(oJ2433HUDs.Where(networkEntry => networkEntry.GetNodeIndex() >= 0).Select(networkEntry => networkEntry.GetLinkUid()));
             ((IDictionary<string, object>) network.MessageInfo).Add(KEY_NETWORKLIST, networkList);
 
             return network;

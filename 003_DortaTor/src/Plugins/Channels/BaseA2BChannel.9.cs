@@ -1,12 +1,6 @@
 using Newtonsoft.Json;
-using DortaTor.A2BNetworkInterface.A2bGpioPlugin;
-using DortaTor.A2BNetworkInterface.A2bGpioPlugin.Helpers;
-using DortaTor.A2BNetworkInterface.A2BProgrammer;
-using DortaTor.A2BNetworkInterface.I2CTarget;
 using DortaTor.A2bSdk.Api;
-using DortaTor.Plugins.Helpers;
 using DortaTor.Plugins.Channels.A2BChannelInternals;
-using DortaTor.TypeDefinitions.Diag.A2bDiag;
 using DortaTor.TypeDefinitions.Dom.SsprjDom;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
@@ -14,9 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using DortaTor.A2bSdk.Api.A2bDiagnostic;
 using System.Text.RegularExpressions;
-using DortaTor.Plugins.Data;
 
 namespace DortaTor.Plugins.Channels
 {
@@ -92,47 +84,6 @@ namespace DortaTor.Plugins.Channels
                 LinksUpdatedOrDevicesnew(false);
             }
 
-        }
-
-        /// <summary>
-        /// Called when a network scan complete event occurs
-        /// </summary>
-        /// <param name="networkScanEventArguments">
-        /// Event Argument
-        /// </param>
-        private void NetworkScan(NetworkScanEventArgs networkScanEventArguments)
-        {
-
-            var linkModelPluginProperty = PluginProperties.FirstOrDefault(property => property.Name == A2bPluginPropertyNames.LinkModels);
-
-            var previousLinkModel = linkModelPluginProperty?.Value as List<ILinkModel>;
-
-            var orderedDevices = networkScanEventArguments.OrderedDeviceList as List<string>;
-
-            var readLinks = new List<string>();
-
-            // Candidate names are the stored source pins plus the GPIO link name derived from each
-            // model. A model whose own source device is missing can still survive if its GPIO
-            // link's device was found.
-            readLinks.AddRange(previousLinkModel.Select(model => model.SourcePinName));
-            readLinks.AddRange(previousLinkModel.Select(this.ReturnGPIOLink));
-            // Example: with ordered devices {"Node1"}, "Node1:Pin2" is kept and "Node3:Pin1" is
-            // dropped.
-            var foundLinks = readLinks.Where(readLink => orderedDevices.Contains(readLink.Split(':')[0])).ToList();
-            // A model stays when any found link has the same device prefix as its source pin. This
-            // edits the stored list in place before it is written back.
-            previousLinkModel.RemoveAll(l => !foundLinks.Where(readLink => { return readLink.Split(':')[0] == l.SourcePinName.Split(':')[0]; }).Any());
-            linkModelPluginProperty.Value = previousLinkModel;
-
-            var args = new PluginPropertyChangedEventArgs();
-
-            args.UpdatedProperties.Add(linkModelPluginProperty);
-
-            // The filtered links are applied through Configure before listeners are notified, so
-            // observers see a configuration that is already in effect.
-            Configure(this, args);
-
-            this.NotifyPropertyChanged(args);
         }
 
         /// <summary>
@@ -373,7 +324,7 @@ namespace DortaTor.Plugins.Channels
                     if (properties == null) { break; }
                     // True selects standard encoding and false selects custom mode. There is no
                     // third state.
-                    properties.BertMode = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture) ? RALDAREN_A2B_BERT_MODE.RALDAREN_A2B_BERT_MODE_STANDARD_ENCODING : RALDAREN_A2B_BERT_MODE.RALDAREN_A2B_BERT_MODE_CUSTOM;
+                    properties.BertMode = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture) ? ADI_A2B_BERT_MODE.PRBS : ADI_A2B_BERT_MODE.AUDIO;
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 

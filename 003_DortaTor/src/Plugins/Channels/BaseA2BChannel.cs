@@ -14,9 +14,9 @@ namespace DortaTor.Plugins.Channels
     using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
     using DortaTor.TypeDefinitions.DOM;
     using DortaTor.TypeDefinitions.DOM.ProjectBrowser;
+    using DortaTor.TypeDefinitions.Dom.SsprjDom;
     using DortaTor.TypeDefinitions.Events;
     using DortaTor.TypeDefinitions.Plugins;
-    using DortaTor.TypeDefinitions.Plugins.A2BA;
     using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
     using DortaTor.TypeDefinitions.Plugins.A2BChannel;
     using DortaTor.A2bSdk.BWcalc;
@@ -25,22 +25,22 @@ namespace DortaTor.Plugins.Channels
 
     public abstract partial class BaseA2BChannel : BaseChannel, IDisposable
 	{
-        private A2BAPeriFileWriteReadConfig cfgFile = new A2BAPeriFileWriteReadConfig();
+        private A2BAPeriFileWriteReadConfig HSa4XQ7fGR = new A2BAPeriFileWriteReadConfig();
 
         /// <summary>
         /// Holds the path to the A2B configuration file.
         /// </summary>
-        private string configFilePath;
+        private string kvY4fdd3Nl;
 
         /// <summary>
         /// Keep track of if the A2B configuration file is typical or NCA.
         /// </summary>
-        private A2BA_CONFIG_TYPE configType;
+        private A2BA_CONFIG_TYPE Xdn41RV1Vy;
 
         /// <summary>
         /// Will poll the A2B network information.
         /// </summary>
-        private System.Timers.Timer pollingTimer;
+        private System.Timers.Timer a2n4mo1qhu;
 
         /// <summary>
         /// Track if the plugin has attempted to launch the UI.
@@ -66,61 +66,61 @@ namespace DortaTor.Plugins.Channels
         public static Dictionary<string, List<string>> channelsPeriUidLists = new Dictionary<string, List<string>>();
         public static Dictionary<string, int> _analyzerChain;
 
-        static Dictionary<string, ActiveFeatures> mp_active = new Dictionary<string, DortaTor.TypeDefinitions.Plugins.A2BAInternals.ActiveFeatures>();
-        static Dictionary<string, List<A2BAEmulatorConfig>> d_a2BAEmulatorConfigs = new Dictionary<string, List<A2BAEmulatorConfig>>();
-        static Dictionary<string, Dictionary<int, string>> d_a2BPowerConfigs = new Dictionary<string, Dictionary<int, string>>();
-        static List<A2BAUIStreamConfig> uiStreamConfigs;
-        static Dictionary<string, bool> d_a2BAChannelConfigured = new Dictionary<string, bool>();
+        static Dictionary<string, ActiveFeatures> lOB4W10shr = new Dictionary<string, DortaTor.TypeDefinitions.Plugins.A2BAInternals.ActiveFeatures>();
+        static Dictionary<string, List<A2BAEmulatorConfig>> fnP4xhDnAN = new Dictionary<string, List<A2BAEmulatorConfig>>();
+        static Dictionary<string, Dictionary<int, string>> nlF4awxk5s = new Dictionary<string, Dictionary<int, string>>();
+        static List<A2BAUIStreamConfig> MpQ4HW1h9M;
+        static Dictionary<string, bool> Wrb4PFMKic = new Dictionary<string, bool>();
         private Dictionary<string, Dictionary<string, Type>> PlatformChildrenList;
-        private EProjectState stateOfProject;
-        private NwSDKCommunicator nwSDKCommunicator;
-        private NwUICommunicator nwCommun;
-        INwComm pDnCm = null;
-        private A2bChHwComm speedA2BChHwComm;
-        private IDictionary<int, string> energizedUI;
-        private List<DomainInfoObj> parsedDomainInformation;
-        private A2BExportManager domainInformationExporter;
-        LevelListSent levelListSent = new LevelListSent();
-        private DomainListSent channelPlgSentDomainListIndx0 = new DomainListSent();
-        private List<string> transceiverNames;
-        private List<int> nodesWithMultipleDownstreamSlotConfig;
+        private EProjectState aLh45fMTZS;
+        private NwSDKCommunicator Niu4YmbMtW;
+        private NwUICommunicator NUw4lnCKmp;
+        INwComm uZp4sUDNTr = null;
+        private A2bChHwComm hew4tre6Wt;
+        private IDictionary<int, string> vjD4ICGjD8;
+        private List<A2BChannelNode> oJ2433HUDs;
+        private A2BExportManager bIO4z6xRnU;
+        LevelListSent xPHvMDIuDK = new LevelListSent(false, 0);
+        private DomainListSent EYqvJatl0t = new DomainListSent(false, 0);
+        private List<string> rN6v4UZPLs;
+        private List<int> wOBvv2GYL3;
         static bool hasLicenseValidationFailed = false;
-        private List<string> mainNodesList;
-        private IDictionary<string, string> channelStreamDefinitions;
+        private List<string> x2cv93KPgd;
+        private IDictionary<string, string> FoZvFFWnxv;
         /// <summary>
         /// Bandwidth related parameters.
         /// </summary>
         private double defaultSampleRate;
-        private uint maxSlotsPerNode;
-        private BwCalc bwc;
-        private BwParams bp;
+        private uint LvAvEY9CtA;
+        private BwCalc RHPvg5N6ev;
+        private BwParams RqYvAFyLFS;
 
         /// <summary>
         /// Approach for establishing Non - Tunnel streams.
         /// </summary>
-        private ADI_A2B_STREAM a2bStream;
-        private List<ADI_A2B_STREAM> a2bStreams;
+        private ADI_A2B_STREAM klVvo3OCkf;
+        private List<ADI_A2B_STREAM> O2bvryKmi6;
 
-        private bool IsOptoA2B=false;
+        private bool StRvcQ5AX2=false;
 
         /// <summary>
         /// Approach for establishing Tunnel streams.
         /// </summary>
-        private List<ADI_A2B_TUNNEL_STREAM> a2bTunnelStreams;
-        private List<bool[]> compatibleBusDirections;
-        private ADI_A2B_TUNNEL_STREAM Audio;
-        private List<string> cSlotsCommaSeparated;
-        private PwrCalc pwrCalc;
+        private List<ADI_A2B_TUNNEL_STREAM> HJnv65iiAu;
+        private List<bool[]> VUfvVUxeTX;
+        private ADI_A2B_TUNNEL_STREAM qc9vRt7GMO;
+        private List<string> wBHvqYF5uJ;
+        private PwrCalc dqovnRBTFX;
 
-        private PowerParamForCalc ppc;
-        private Dictionary<int, bool> powerBudgetMeets;
-        private Dictionary<int, float> inRushCurrentTime;
-        private Dictionary<int, int> epsCurrentLimitUsed;
+        private PowerParamForCalc jwMvO172WC;
+        private Dictionary<int, bool> L7tvhWypU0;
+        private Dictionary<int, float> xrave88iDV;
+        private Dictionary<int, int> d0VvUkJOQa;
 
         /// <summary>
         /// Check if network policy was correctly configured by the user.
         /// </summary>
-        private A2bNwPolicy networkPolicy;
+        private A2bNwPolicy UbxvLObXZK;
 
         public void Dispose()
         {
@@ -140,7 +140,7 @@ namespace DortaTor.Plugins.Channels
             // disposed in NetworkScan.
             if (disposing)
             {
-                pollingTimer?.Dispose();
+                a2n4mo1qhu?.Dispose();
             }
         }
 
@@ -150,18 +150,18 @@ namespace DortaTor.Plugins.Channels
         private void ConfigureAnalyzerBus()
         {
             var exportPolicy = new A2bSystemExportPolicy();
-            nwSDKCommunicator.SetA2BSystemExportPolicy(exportPolicy);
-            // The configuration is saved to configFilePath before the loop, because every emulator
+            Niu4YmbMtW.SetA2BSystemExportPolicy(exportPolicy);
+            // The configuration is saved to kvY4fdd3Nl before the loop, because every emulator
             // config is pointed at that file.
-            nwSDKCommunicator.SaveToEEProm(true, false, string.Empty, true, configFilePath);
+            Niu4YmbMtW.SaveToEEProm(true, false, string.Empty, true, kvY4fdd3Nl);
 
             int activePeripheralCount = 0;
             int otherCount = 0;
 
             // This throws if NwInfoNodebyNode never added a config list for this Uid.
-            foreach (var cfg in d_a2BAEmulatorConfigs[Uid])
+            foreach (var cfg in fnP4xhDnAN[Uid])
             {
-                cfg.busConfigPath = configFilePath;
+                cfg.busConfigPath = kvY4fdd3Nl;
                 if (cfg.power.Equals("ActivePeripheral", StringComparison.InvariantCultureIgnoreCase))
                 {
                     activePeripheralCount++;
@@ -173,7 +173,7 @@ namespace DortaTor.Plugins.Channels
 
                 // A failure is reported, and the loop still goes on to configure the remaining
                 // nodes.
-                if (!nwCommun.a2b_analyzer_bus_config(cfg, _uiCommClient, analyzerchannelcount))
+                if (!NUw4lnCKmp.a2b_analyzer_bus_config(cfg, _uiCommClient, analyzerchannelcount))
                 {
                     ReportMessage("Failed to configure the A2B analyzer bus.", "Error");
                 }
@@ -251,16 +251,16 @@ namespace DortaTor.Plugins.Channels
         {
             // All main, sub and monitor node state is reset first, so that node data from an
             // earlier scan never mixes with the new one.
-            nwCommun.A2BAMainNodeConnected = false;
-            nwCommun.BusMonitorNodeId.Clear();
-            nwCommun.MainNodeId.Clear();
-            nwCommun.SubNodeId.Clear();
+            NUw4lnCKmp.A2BAMainNodeConnected = false;
+            NUw4lnCKmp.BusMonitorNodeId.Clear();
+            NUw4lnCKmp.MainNodeId.Clear();
+            NUw4lnCKmp.SubNodeId.Clear();
 
             // Need to shutdown this timer since the scan is complete.
-            if (nwCommun.NwStatusTick != null)
+            if (NUw4lnCKmp.NwStatusTick != null)
             {
-                nwCommun.NwStatusTick.Dispose();
-                nwCommun.NwStatusTick = null;
+                NUw4lnCKmp.NwStatusTick.Dispose();
+                NUw4lnCKmp.NwStatusTick = null;
             }
 
             analyzerchannelcount = 0;
@@ -272,9 +272,9 @@ namespace DortaTor.Plugins.Channels
             _uiCommClient.Clear();
             _analyzerPlatformCommon.Clear();
             _analyzerChain.Clear();
-            d_a2BPowerConfigs.Clear();
-            d_a2BAEmulatorConfigs.Clear();
-            d_a2BAChannelConfigured.Clear();
+            nlF4awxk5s.Clear();
+            fnP4xhDnAN.Clear();
+            Wrb4PFMKic.Clear();
             isOptoA2B = false;
             channelsPeriUidLists.Clear();
             optoA2BSecondaryChain = "";
@@ -285,20 +285,51 @@ namespace DortaTor.Plugins.Channels
             PlatformChildrenList = networkScanEventArgs.PlatformChildrenList;
             if(firstPlatformName != null)
             {
-                nwCommun.A2BAPltfrmConnected = true;
+                NUw4lnCKmp.A2BAPltfrmConnected = true;
                 // The entry is replaced with a fresh ActiveFeatures, so feature flags from an
                 // earlier scan do not carry over.
-                if (mp_active.ContainsKey(Uid))
+                if (lOB4W10shr.ContainsKey(Uid))
                 {
-                    mp_active.Remove(Uid);
+                    lOB4W10shr.Remove(Uid);
                 }
 
-                mp_active.Add(Uid, new TypeDefinitions.Plugins.A2BAInternals.ActiveFeatures());
+                lOB4W10shr.Add(Uid, new TypeDefinitions.Plugins.A2BAInternals.ActiveFeatures());
             }
             else
             {
-                nwCommun.A2BAPltfrmConnected = false;
+                NUw4lnCKmp.A2BAPltfrmConnected = false;
             }
+
+            var linkModelPluginProperty = PluginProperties.FirstOrDefault(property => property.Name == A2bPluginPropertyNames.LinkModels);
+
+            var previousLinkModel = linkModelPluginProperty?.Value as List<ILinkModel>;
+
+            var orderedDevices = networkScanEventArgs.OrderedDeviceList as List<string>;
+
+            var readLinks = new List<string>();
+
+            // Candidate names are the stored source pins plus the GPIO link name derived from each
+            // model. A model whose own source device is missing can still survive if its GPIO
+            // link's device was found.
+            readLinks.AddRange(previousLinkModel.Select(model => model.SourcePinName));
+            readLinks.AddRange(previousLinkModel.Select(this.ReturnGPIOLink));
+            // Example: with ordered devices {"Node1"}, "Node1:Pin2" is kept and "Node3:Pin1" is
+            // dropped.
+            var foundLinks = readLinks.Where(readLink => orderedDevices.Contains(readLink.Split(':')[0])).ToList();
+            // A model stays when any found link has the same device prefix as its source pin. This
+            // edits the stored list in place before it is written back.
+            previousLinkModel.RemoveAll(l => !foundLinks.Where(readLink => { return readLink.Split(':')[0] == l.SourcePinName.Split(':')[0]; }).Any());
+            linkModelPluginProperty.Value = previousLinkModel;
+
+            var args = new PluginPropertyChangedEventArgs();
+
+            args.UpdatedProperties.Add(linkModelPluginProperty);
+
+            // The filtered links are applied through Configure before listeners are notified, so
+            // observers see a configuration that is already in effect.
+            Configure(this, args);
+
+            this.NotifyPropertyChanged(args);
         }
 
         /// <summary>
@@ -313,14 +344,14 @@ namespace DortaTor.Plugins.Channels
             // is recorded as that monitor.
             if (!PlatformChildrenList.ContainsKey(firstPlatformName))
             {
-                nwCommun.BusMonitorNodeId.Add(firstNodeId);
-                mp_active[Uid].monitor = true;
+                NUw4lnCKmp.BusMonitorNodeId.Add(firstNodeId);
+                lOB4W10shr[Uid].monitor = true;
                 monitorCreated = true;
             }
 
             // The monitor list persists until the next NetworkScan, so repeated calls can push the
             // count above one.
-            if (nwCommun.BusMonitorNodeId.Count > 1)
+            if (NUw4lnCKmp.BusMonitorNodeId.Count > 1)
             {
                 ReportMessage("More than one A2B Bus Monitor detected.", "Warning");
             }
@@ -343,7 +374,7 @@ namespace DortaTor.Plugins.Channels
 
             // The whole shared dictionary goes out, including entries for every channel Uid and
             // not only this one.
-            msg.MessageInfo.Add("Message", mp_active);
+            msg.MessageInfo.Add("Message", lOB4W10shr);
 
             interPlugInMessageEventArgs.Messages.Add(msg);
             this.NotifyInterPlugInMessage(interPlugInMessageEventArgs);
@@ -354,7 +385,7 @@ namespace DortaTor.Plugins.Channels
         /// project and to create the proper config starting on the first node in the crawler list.
         /// </summary>
         /// <param name="codeObj">The code object.</param>
-        private void NwInfoNodebyNode(DomainInfoObj codeObj, ICompileResult result)
+        private void NwInfoNodebyNode(A2BChannelNode codeObj, ICompileResult result)
         {
             // First throws if no sub-result is in the Silicon state. A result that is not a
             // TransceiverCompileResult becomes null here and fails on the next line.
@@ -371,9 +402,9 @@ namespace DortaTor.Plugins.Channels
 
             Dictionary<int, string> powerEstimate = new Dictionary<int, string>();
 
-            if (!d_a2BAEmulatorConfigs.ContainsKey(Uid))
+            if (!fnP4xhDnAN.ContainsKey(Uid))
             {
-                d_a2BAEmulatorConfigs.Add(Uid, new List<A2BAEmulatorConfig>());
+                fnP4xhDnAN.Add(Uid, new List<A2BAEmulatorConfig>());
             }
 
             // The part ID decides the power type: "ActivePeripheral" sets emulator1 and
@@ -390,17 +421,17 @@ namespace DortaTor.Plugins.Channels
                 case "ID_600":
                     {
                         cfg.power = "ActivePeripheral";
-                        powerEstimate.Add(codeObj.GetNodeAddress(), cfg.power);
+                        powerEstimate.Add(codeObj.GetNodeIndex(), cfg.power);
                         // Only the first node's estimate dictionary is stored for this Uid. Later
                         // nodes add to a new local dictionary that is then discarded.
-                        if (!d_a2BPowerConfigs.ContainsKey(Uid))
+                        if (!nlF4awxk5s.ContainsKey(Uid))
                         {
-                            d_a2BPowerConfigs.Add(Uid, powerEstimate);
+                            nlF4awxk5s.Add(Uid, powerEstimate);
                         }
 
-                        // mp_active[Uid] must already exist. NetworkScan creates it only when a
+                        // lOB4W10shr[Uid] must already exist. NetworkScan creates it only when a
                         // platform device was found, otherwise this indexer throws.
-                        mp_active[Uid].emulator1 = true;
+                        lOB4W10shr[Uid].emulator1 = true;
 
                         // ID_330 and ID_230 leave the node-authentication policy as it is. The
                         // other listed parts have node authentication switched off.
@@ -417,13 +448,13 @@ namespace DortaTor.Plugins.Channels
                 case "ID_231":
                     {
                         cfg.power = "ActivePassive";
-                        powerEstimate.Add(codeObj.GetNodeAddress(), cfg.power);
-                        if (!d_a2BPowerConfigs.ContainsKey(Uid))
+                        powerEstimate.Add(codeObj.GetNodeIndex(), cfg.power);
+                        if (!nlF4awxk5s.ContainsKey(Uid))
                         {
-                            d_a2BPowerConfigs.Add(Uid, powerEstimate);
+                            nlF4awxk5s.Add(Uid, powerEstimate);
                         }
 
-                        mp_active[Uid].emulator2 = true;
+                        lOB4W10shr[Uid].emulator2 = true;
 
                         if (partNum.Equals("ID_230", StringComparison.InvariantCultureIgnoreCase))
                         {
@@ -441,21 +472,21 @@ namespace DortaTor.Plugins.Channels
             }
 
             // Node address -1 marks the main node. Every other address is recorded as a sub node.
-            if (codeObj.GetNodeAddress() == -1)
+            if (codeObj.GetNodeIndex() == -1)
             {
-                pDnCm = nwCommun;
+                uZp4sUDNTr = NUw4lnCKmp;
                 cfg.nodeType = "Transceiver";
-                nwCommun.A2BAMainNodeConnected = true;
-                nwCommun.MainNodeId.Add(codeObj.GetNodeAddress());
-                nwCommun.MainNodePwrCfg = cfg.power;
+                NUw4lnCKmp.A2BAMainNodeConnected = true;
+                NUw4lnCKmp.MainNodeId.Add(codeObj.GetNodeIndex());
+                NUw4lnCKmp.MainNodePwrCfg = cfg.power;
             }
             else
             {
                 cfg.nodeType = "Subnode";
-                nwCommun.SubNodeId.Add(codeObj.GetNodeAddress());
+                NUw4lnCKmp.SubNodeId.Add(codeObj.GetNodeIndex());
             }
 
-            d_a2BAEmulatorConfigs[Uid].Add(cfg);
+            fnP4xhDnAN[Uid].Add(cfg);
         }
 
         /// <summary>
@@ -473,7 +504,7 @@ namespace DortaTor.Plugins.Channels
             // This needs a main node registered, and its address must be the one stored in the
             // power-config dictionary for this Uid. Otherwise the list or dictionary indexer
             // throws.
-            msg.MessageInfo.Add("Value", d_a2BPowerConfigs[Uid][nwCommun.MainNodeId[0]]);
+            msg.MessageInfo.Add("Value", nlF4awxk5s[Uid][NUw4lnCKmp.MainNodeId[0]]);
 
             eventArgs.Messages.Add(msg);
             this.NotifyInterPlugInMessage(eventArgs);

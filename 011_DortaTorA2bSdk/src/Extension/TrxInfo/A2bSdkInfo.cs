@@ -71,9 +71,10 @@ namespace DortaTor.A2bSdk.Extension.TrxInfo
             var ad242x_regs = A2bSdkInfo._regMainNodeAd242xModel.Get242xRegModel();
             var ad243x_regs = A2bSdkInfo._regMainNodeAd243xModel.Get243xRegModel();
             
-            // Where both families define the same address, the 242x entry wins because it comes
-            // first in the concatenation and First() keeps it.
-            return ad242x_regs.Concat(ad243x_regs).ToLookup(x => x.Key, x => x.Value).ToDictionary(x => x.Key, g => g.First());
+            // Where both tables define the same address, the A2B register entry wins because it
+            // comes first in the concatenation and First() keeps it: its names are the ones the
+            // node's register fields carry.
+            return ad243x_regs.Concat(ad242x_regs).ToLookup(x => x.Key, x => x.Value).ToDictionary(x => x.Key, g => g.First());
         }
 
         /// <summary>

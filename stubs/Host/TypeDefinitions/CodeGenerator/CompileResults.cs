@@ -50,7 +50,7 @@ namespace DortaTor.TypeDefinitions.CodeGenerator
 
         public EPackageMode Mode { get; set; }
 
-        public object PacketSender { get; set; }
+        public string PacketSender { get; set; }
 
         public EPartProtocol Protocol { get; set; }
 

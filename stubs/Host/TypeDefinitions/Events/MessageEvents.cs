@@ -74,7 +74,7 @@ namespace DortaTor.TypeDefinitions.Events
     {
         public bool LinkStatus { get; set; }
 
-        public object OrderedDeviceList { get; set; }
+        public List<string> OrderedDeviceList { get; set; } = new List<string>();
 
         public Dictionary<string, Dictionary<string, Type>> PlatformChildrenList { get; set; } = new Dictionary<string, Dictionary<string, Type>>();
     }

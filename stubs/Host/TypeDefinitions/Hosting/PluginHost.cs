@@ -50,6 +50,9 @@ namespace DortaTor.TypeDefinitions.Hosting
 
         public List<KeyValuePair<string, PinChangedEventArgs>> PinChanges { get; } = new List<KeyValuePair<string, PinChangedEventArgs>>();
 
+        // The results of the last Compile of each device, transceiver and platform, by Uid.
+        public IReadOnlyDictionary<string, ICompileResult> CompileResults { get; private set; } = new Dictionary<string, ICompileResult>();
+
         public BasePlugin Find(string uid)
         {
             return plugins.FirstOrDefault(p => p.Uid == uid);
@@ -110,6 +113,13 @@ namespace DortaTor.TypeDefinitions.Hosting
             }
 
             return plugin;
+        }
+
+        // Places a plug-in inside a platform (a node), as the user does by dropping a device onto the
+        // node's shape: the platform then compiles it among its children.
+        public void PlaceInside(string uid, string platformUid)
+        {
+            parentOf[uid] = platformUid;
         }
 
         // Takes a plug-in created elsewhere into the schematic.
@@ -285,6 +295,8 @@ namespace DortaTor.TypeDefinitions.Hosting
                 results[platform.Uid] = Stamp(platform.Compile(childResults), platform);
             }
 
+            CompileResults = results;
+
             var topResults = plugins.Where(p => ParentOf(p.Uid) == null && results.ContainsKey(p.Uid) && results[p.Uid] != null)
                 .Select(p => results[p.Uid]).ToList();
             var channelResults = new List<ChannelCompileResult>();
@@ -333,6 +345,31 @@ namespace DortaTor.TypeDefinitions.Hosting
                         control.Configure(source, group.Value);
                     }
                 }
+
+                // Properties a platform marks OwnerToChildren (ToChild) reach its children too.
+                var children = ChildrenOf(sourceUid).ToList();
+                foreach (var child in children)
+                {
+                    var down = new PluginPropertyChangedEventArgs();
+                    foreach (var property in args.NewProperties.Concat(args.UpdatedProperties)
+                        .Where(p => p.UpdateDirection == EPropertyUpdateDirection.OwnerToChildren))
+                    {
+                        down.UpdatedProperties.Add(new PluginProperty
+                        {
+                            Name = property.Name,
+                            Value = property.Value,
+                            OwnerUid = child.Uid,
+                            PropertyType = property.PropertyType,
+                            UpdateDirection = property.UpdateDirection,
+                            PropertyUsage = property.PropertyUsage
+                        });
+                    }
+
+                    if (down.UpdatedProperties.Count > 0)
+                    {
+                        child.Configure(Manager, down);
+                    }
+                }
             }
             else
             {
@@ -352,9 +389,17 @@ namespace DortaTor.TypeDefinitions.Hosting
                 args.SenderUid = UidOf(source);
             }
 
-            // Every other plug-in of the schematic hears the message; the direction is not used.
+            // Every other plug-in of the schematic hears the message; the direction is not used. Only
+            // a message from a platform's child stays on that platform: other platforms don't hear it.
+            var sourceUid = UidOf(source);
+            var sourceParent = sourceUid == null ? null : ParentOf(sourceUid);
             foreach (var plugin in plugins.ToList().Where(p => p != source))
             {
+                if (plugin is BasePlatform && sourceParent != null && sourceParent != plugin.Uid)
+                {
+                    continue;
+                }
+
                 plugin.ReceiveInterPlugInMessage(source, args);
             }
         }
@@ -380,8 +425,10 @@ namespace DortaTor.TypeDefinitions.Hosting
 
         void IPluginHostSink.ChildChanged(object source, PluginChildChangedEventArgs args)
         {
+            // While the platform is being constructed it is not in the schematic yet; its children
+            // are created from FormChildDetails once it is.
             var platform = source as BasePlatform;
-            if (platform == null)
+            if (platform == null || !plugins.Contains(platform))
             {
                 return;
             }

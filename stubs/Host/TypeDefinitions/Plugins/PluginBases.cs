@@ -54,6 +54,9 @@ namespace DortaTor.TypeDefinitions.Plugins
         public virtual float CableLength { get; set; }
 
         public virtual float MaxCableLength { get; set; }
+
+        // The sender a transceiver passes when it configures itself on its own behalf.
+        protected object ControlObject => this;
     }
 
     public abstract class BaseGenericDevice : BasePlugin, IGenericDevice

@@ -160,12 +160,12 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             }
             // Host I2C transactions take their sender from the package metadata. All others look
             // it up by node id, which throws if the id is not a key in SenderIds.
-            if (!(pkg.MetaInfo.TransactType == A2bTransactionType.Host && pkg.Protocol == A2bTransactProtocol.I2C)) targetPkg.PacketSender = SenderIds[pkg.MetaInfo.NodeId];
+            if (!(pkg.MetaInfo.TransactType == A2bTransactionType.Host && pkg.Protocol == A2bTransactProtocol.A2B_I2C)) targetPkg.PacketSender = SenderIds[pkg.MetaInfo.NodeId];
             else targetPkg.PacketSender = pkg.MetaInfo.TransactionSender;
 
             targetPkg.AddressByteLength = pkg.AddrByteLength;
             targetPkg.Address = pkg.address;
-            targetPkg.Protocol = pkg.Protocol == A2bTransactProtocol.I2C ? EPartProtocol.I2C : EPartProtocol.SPI;
+            targetPkg.Protocol = pkg.Protocol == A2bTransactProtocol.A2B_I2C ? EPartProtocol.I2C : EPartProtocol.SPI;
             targetPkg.Values = pkg.values;
             // Any other Notes value leaves Mode as the TargetPackage already had it.
             if (pkg.MetaInfo.Notes == "Read") targetPkg.Mode = EPackageMode.Read;

@@ -14,7 +14,6 @@ using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
 using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.A2bSdk.Pwrcalc;
 using DortaTor.A2bSdk.BWcalc;
-using DortaTor.A2bSdk.Api.Transport;
 using static DortaTor.Plugins.Channels.A2BChannelInternals.DataAdapter;
 using DortaTor.TypeDefinitions.Plugins.A2BChannel;
 using System.Runtime.CompilerServices;
@@ -195,7 +194,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
 
             if (SdkCommAllowed)
             {
-                SdkClient.A2bGetUpdatedSlotSize(ref UpSize, ref DnSize);
+                SdkClient.A2bGetUpdatedSlotSize(out UpSize, out DnSize);
             }
 
             return SdkCommAllowed;
@@ -253,7 +252,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             uint respcycles = 0;
             if (SdkCommAllowed)
             {
-                SdkClient.GetMainNodeRespCycles(ref respcycles);
+                SdkClient.GetMainNodeRespCycles(out respcycles);
             }
             return respcycles;
         }
@@ -567,7 +566,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             return SdkClient.A2bRemoveTunnel(pos);
         }
 
-        internal A2bBertProp GetBertProp()
+        internal A2bBertProp GetBertProperties()
         {
             if (!SdkCommAllowed)
                 return null;
@@ -575,7 +574,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             return SdkClient.A2bGetBertProp();
         }
 
-        internal bool SetBertProp(A2bBertProp _BertProp)
+        internal bool UpdateBertProperties(A2bBertProp _BertProp)
         {
             if (!SdkCommAllowed)
                 return false;
@@ -625,7 +624,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             List<bool[]> nodes = new List<bool[]>();
             if (SdkCommAllowed)
             {
-                SdkClient.A2bGetTunnelParticipationMatrix(ref nodes);
+                SdkClient.A2bGetTunnelParticipationMatrix(out nodes);
             }
             return nodes;
         }
@@ -678,7 +677,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             if (!SdkCommAllowed)
                 return false;
 
-            return SdkClient.A2bGetNwDiscvryRes(ref status);
+            return SdkClient.A2bGetNwDiscvryRes(out status);
         }
 
         public bool SetNwCommProtocol(A2bTransactProtocol a2BTransactProtocol)
@@ -876,6 +875,29 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             }
         }
 
+        /// <summary>
+        /// Switches the line diagnostics of the network policy on or off, read-modify-write like the
+        /// TP* setters.
+        /// </summary>
+        public void LPEnableOutput(bool value)
+        {
+            if (SdkCommAllowed)
+            {
+                var info = SdkClient.A2bGetNetworkPolicy();
+                info.oLineFaultDbSettings.bEnableLineFaultDiag = value;
+                SdkClient.A2bSetNetworkPolicy(info);
+            }
+        }
+
+        /// <summary>
+        /// Talks to the network over the interface the network policy names (SPI or I2C).
+        /// </summary>
+        public void SelectNetworkInterface()
+        {
+            if (SdkCommAllowed)
+                SdkClient.A2bSetNwCommProtocol(SdkClient.A2bGetCurrentInterface() == "SPI" ? A2bTransactProtocol.A2B_SPI : A2bTransactProtocol.A2B_I2C);
+        }
+
         public void SetTraceAndSeqChartPath(string path)
         {
             if (SdkCommAllowed)
@@ -912,7 +934,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             return SdkClient.A2bApplyTriggerSettings(nMstrAddr, nSelNodeInd, nGENERR);
         }
 
-        internal bool BertStart()
+        internal bool StartNodes()
         {
             if (!SdkCommAllowed)
                 return false;
@@ -920,18 +942,30 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             return SdkClient.A2bBertStart();
         }
 
-        internal void BertRun()
+        internal void StartGetResults()
         {
             if (SdkCommAllowed)
                 SdkClient.A2bBertRun();
         }
 
-        internal bool BertStop()
+        internal bool StopGetResults()
         {
             if (!SdkCommAllowed)
                 return false;
 
             return SdkClient.A2bBertStop();
+        }
+
+        /// <summary>
+        /// Empties the results collected so far, so the next results start from zero.
+        /// </summary>
+        internal bool ClearNodes()
+        {
+            if (!SdkCommAllowed)
+                return false;
+
+            SdkClient.A2bBertGetResults().ClearResults();
+            return true;
         }
 
         /// <summary>
@@ -975,7 +1009,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             NodeBwInfo res = new NodeBwInfo();
             if (SdkCommAllowed)
             {
-                SdkClient.A2bGetBandwidth(nodeID, ref res);
+                SdkClient.A2bGetBandwidth(nodeID, out res);
             }
 
             return res;
@@ -1027,7 +1061,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             isLocalPowered = null;
             if (SdkCommAllowed)
             {
-                SdkClient.A2bNodePowerModeInfo(ref isLocalPowered);
+                SdkClient.A2bNodePowerModeInfo(out isLocalPowered);
                 return true;
             }
 
@@ -1040,7 +1074,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             if (!SdkCommAllowed)
                 return false;
 
-            return SdkClient.GetA2bNodesPowerCalcParams(ref powerCalcParams);
+            return SdkClient.GetA2bNodesPowerCalcParams(out powerCalcParams);
         }
 
         public bool GetBwInfoForCalc(out BwParams BwCalcParams)
@@ -1049,7 +1083,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             if (!SdkCommAllowed)
                 return false;
 
-            return SdkClient.GetA2bNodesBwInfo(ref BwCalcParams);
+            return SdkClient.GetA2bNodesBwInfo(out BwCalcParams);
         }
 
         public bool SetNodesPowerParamsForCalc(PowerParamForCalc powerParamForCalc)
@@ -1069,7 +1103,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             cableLen = null;
             if (SdkCommAllowed)
             {
-                SdkClient.A2bGetCableLen(ref cableLen);
+                SdkClient.A2bGetCableLen(out cableLen);
                 return true;
             }
 
@@ -1085,7 +1119,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             double overAllcableLength = 4d;
             if (SdkCommAllowed)
             {
-                SdkClient.A2bGetOverAllCableLen(ref overAllcableLength);
+                SdkClient.A2bGetOverAllCableLen(out overAllcableLength);
             }
 
             return overAllcableLength;
@@ -1117,7 +1151,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             if (!SdkCommAllowed)
                 return false;
 
-            return SdkClient.A2bGetPeriConfig(nodeId, periId, ref prop);
+            return SdkClient.A2bGetPeriConfig(nodeId, periId, out prop);
         }
 
         /// <summary>
@@ -1226,7 +1260,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             bool status = false;
             if (pack != null)
             {
-                status = SdkCommAllowed ? SdkClient.A2bRegGet(NodeID, (int)pack.Address, ref res) : false;
+                status = SdkCommAllowed ? SdkClient.A2bRegGet(NodeID, (int)pack.Address, out res) : false;
             }
 
             return status;

@@ -4,7 +4,8 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
     {
         BUSMONITOR,
         SUBNODE,
-        MAINNODE
+        MAINNODE,
+        MAIN = MAINNODE
     }
 
     public delegate void A2baNwStatusUpdateEvent(bool status);

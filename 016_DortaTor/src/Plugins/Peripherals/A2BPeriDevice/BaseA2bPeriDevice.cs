@@ -36,6 +36,26 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
         // Peripheral discovery handling end
 
         /// <summary>
+        /// The name under which a write result is sent to the views.
+        /// </summary>
+        public const string ReadWriteResult = nameof(ReadWriteResult);
+
+        /// <summary>
+        /// Creates the peripheral settings and the channels to the SDK, the analyzer UI and the views.
+        /// The SDK and UI channels stay closed until the channel hands on a client and the link is done.
+        /// </summary>
+        protected BaseA2bPeriDevice()
+        {
+            _prop = new PeriProp();
+            writeReadResult = new RegAddrValPair();
+            mainNodesList = new List<string>();
+            linkStatus = new PeriLinkStatus();
+            sdkComm = new PeriSDKCommunicator();
+            a2baUiComm = new PeriUICommunicator();
+            _viewModelComm = new PeriVMCommunicator(NotifyPropertyChanged, ProcessVMEvents);
+        }
+
+        /// <summary>
         /// Function to Define the Pin Names and its index in the plugin
         /// </summary>
         public abstract void definePins();
@@ -59,7 +79,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
                             else
                             {
                                 // A mismatched type leaves _prop unchanged.
-                                RaldarenError error = new RaldarenError();
+                                AdiError error = new AdiError();
                             }
                             break;
                         }
@@ -1009,13 +1029,13 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
                     break;
                 case "ProgMode":
                     // This will help set the ProgMode in 'prop' when user selects a mode from GUI dropdown
-                    _prop.ProgMode = (RALDAREN_A2B_PERI_PRM_MODE)(Enum.Parse(typeof(RALDAREN_A2B_PERI_PRM_MODE), Convert.ToString(args)));
+                    _prop.ProgMode = (ADI_A2B_PERI_PRM_MODE)(Enum.Parse(typeof(ADI_A2B_PERI_PRM_MODE), Convert.ToString(args)));
                     SdkComm.SetPeriProperty(_prop);
                     _pluginProperties.SingleOrDefault(t => t.Name == "ProgMode").Value = _prop.ProgMode;
                     break;
                 case "PeriDevEthernetSelect":
                     // True selects I2C and false selects SPI, despite the property name.
-                    _prop.PeriDevInterface = Convert.ToBoolean(args) == true ? RALDAREN_A2B_PERI_DEVICE_INTERFACE.I2C : RALDAREN_A2B_PERI_DEVICE_INTERFACE.SPI;
+                    _prop.PeriDevInterface = Convert.ToBoolean(args) == true ? ADI_A2B_PERI_DEVICE_INTERFACE.I2C : ADI_A2B_PERI_DEVICE_INTERFACE.SPI;
                     SdkComm.SetPeriProperty(_prop);
                     break;
                 case "SendProgrammerControlMode":
@@ -1240,11 +1260,11 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
         /// Set stack properties and Host-interface type
         /// </summary>
         /// <param name="type">The interface type of the peripheral device</param>
-        private void SetInterfaceTypeStackProps(RALDAREN_A2B_PERI_DEVICE_INTERFACE type)
+        private void SetInterfaceTypeStackProps(ADI_A2B_PERI_DEVICE_INTERFACE type)
         {
             _prop.PeriDevInterface = type;
             // Only I2C passes true; every other interface type passes false.
-            UpdatePins(type == RALDAREN_A2B_PERI_DEVICE_INTERFACE.I2C ? true : false);
+            UpdatePins(type == ADI_A2B_PERI_DEVICE_INTERFACE.I2C ? true : false);
 
             // Store updated properties
             _pluginProperties.SingleOrDefault(t => t.Name == "PeriProp").Value = _prop;
