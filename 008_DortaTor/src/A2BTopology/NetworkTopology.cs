@@ -389,11 +389,11 @@ namespace A2BTopology
             // therefore replaces the result, so the last matching port is returned.
             foreach (var portShape in systemShape?.GetShapes())
             {
-                if (shapeHelper.ceci93ESWV(portShape))
+                if (shapeHelper.IsDefaultModel(portShape))
                 {
                     foreach (var device in portShape.GetShapes())
                     {
-                        if (shapeHelper.wiciV6sD59(device))
+                        if (shapeHelper.IsBNodeModel(device))
                         {
                             if (device.Uid == dataBlockUid)
                             {
@@ -431,7 +431,7 @@ namespace A2BTopology
             // This counts matching devices across every port shape, whatever link they belong to.
             foreach (var portShape in systemShape?.GetShapes())
             {
-                if (shapeHelper.ceci93ESWV(portShape))
+                if (shapeHelper.IsDefaultModel(portShape))
                 {
                     foreach (var device in portShape.GetShapes())
                     {
@@ -455,7 +455,7 @@ namespace A2BTopology
 
             foreach (var portShape in systemShape?.GetShapes())
             {
-                if (shapeHelper.ceci93ESWV(portShape) && shapeHelper.IsLinkedToShape(portShape, link))
+                if (shapeHelper.IsDefaultModel(portShape) && shapeHelper.IsLinkedToShape(portShape, link))
                 {
                     foreach (var device in portShape.GetShapes())
                     {

@@ -2,7 +2,6 @@ using DortaTor.TypeDefinitions.Dom.SsprjDom;
 using DortaTor.TypeDefinitions.Plugins;
 using System;
 using System.Linq;
-using static DortaTor.TypeDefinitions.Plugins.PluginException;
 
 namespace ChannelData
 {

@@ -1,4 +1,3 @@
-using DortaTor.A2bSdk.Api.Ssp.Descriptors;
 using DortaTor.TypeDefinitions.Plugins;
 using System.Collections.Generic;
 using System.Linq;

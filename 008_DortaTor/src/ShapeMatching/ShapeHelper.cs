@@ -1,6 +1,5 @@
 using DortaTor.TypeDefinitions.Dom.SsprjDom;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Script.PanelData;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -143,10 +142,14 @@ namespace ShapeMatching
             }
             return Uuid;
         }
+        /// <summary>
+        /// A pin name of an A2B link reads "&lt;node uid&gt;.&lt;pin name&gt;"; the group is the node uid,
+        /// for example "Sub1.A2B_UP" gives "Sub1". A name without a dot gives an empty string.
+        /// </summary>
         internal string ExtractGroupValue(string linkId)
         {
             var res = string.Empty;
-            Regex regex = new Regex(@"bnode_clock_master_timemaster_id"); //Only for the Link created with this name pattern
+            Regex regex = new Regex(@"^(?<bnode_clock_master_timemaster_id>[^.]+)\."); //Only for the Link created with this name pattern
             Match match = regex.Match(linkId);
             if (match.Success)
             {
@@ -213,6 +216,28 @@ namespace ShapeMatching
 
             Match endMatch = endRegex.Match(nodeUid);
             return endMatch.Success;
+        }
+        /// <summary>
+        /// Matches the A2B channel pins of a main node board ("A2B Master Channel 1", "A2B Master
+        /// Channel 2"), anywhere in the pin name.
+        /// </summary>
+        internal bool IsMainNodePin(string pinName)
+        {
+            Regex mainRegex = new Regex(@"A2B Master Channel *" + "[0-9]" + "");
+
+            Match mainMatch = mainRegex.Match(pinName);
+            return mainMatch.Success;
+        }
+        /// <summary>
+        /// Matches the A2B pins of a sub node board ("A2B_UP" and "A2B_DOWN"), anywhere in the pin
+        /// name.
+        /// </summary>
+        internal bool IsSubNodePin(string pinName)
+        {
+            Regex subRegex = new Regex(@"A2B_UP|A2B_DOWN");
+
+            Match subMatch = subRegex.Match(pinName);
+            return subMatch.Success;
         }
         /// <summary>
         /// A link counts as touching the shape if either of its ends equals the shape's uid. If

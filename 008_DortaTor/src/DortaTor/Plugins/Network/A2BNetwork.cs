@@ -13,7 +13,7 @@ namespace DortaTor.Plugins.Network {
     using DortaTor.Utilities;
     using A2BTopology;
     using ChannelData;
-    using PinUtilities;
+    using ShapeMatching;
     using PluginProperties;
     using System.Linq;
 

@@ -5,10 +5,6 @@ namespace DortaTor.Plugins.Network.Models {
     /// <summary>
     /// Context of A2B network application
     /// </summary>
-    internal class A2BNetworkContext {
-        /// <summary>
-        /// Indicates the host supports flag value
-        /// </summary>
-        internal bool CanSendLinkRequest { get; set; }
+    internal partial class A2BNetworkContext {
     }
 }
