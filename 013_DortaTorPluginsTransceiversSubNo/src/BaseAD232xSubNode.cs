@@ -12,10 +12,7 @@ using DortaTor.TypeDefinitions.Plugins;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DortaTor.A2bSdk.GenericMultiPass;
-using DortaTor.Components.SsMangagerInternals.ControlCommands;
-using DortaTor.Plugins.Transceivers.SubNode.SubNode.ViewModel;
-using DortaTor.TypeDefinitions.UI;
+using static DortaTor.Plugins.Transceivers.SubNode.SubNodeNames;
 
 namespace DortaTor.Plugins.Transceivers.SubNode
 {
@@ -36,7 +33,7 @@ namespace DortaTor.Plugins.Transceivers.SubNode
             this._pluginActions = new Dictionary<string, PluginActionHandlerArgs>();
             _nodeProperties = new NodePropertyHelper(ADI_A2B_NODE_TYPE.ADI_A2B_NODE_TYPE_TRANSCIEVER);
 
-            this._nodeProperties.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_AD2320;
+            this._nodeProperties.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328;
 
 
             this.ListRegisters = new List<RegAddrValPair>();

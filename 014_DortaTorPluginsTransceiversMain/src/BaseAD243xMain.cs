@@ -1,14 +1,7 @@
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Enum;
 using DortaTor.A2bSdk.Extension;
 using DortaTor.A2bSdk.Extension.TrxInfo;
-using DortaTor.A2bSdk.Extension.TrxInfo.Model;
 using DortaTor.Plugins.Transceivers.A2BTransceivers;
-using DortaTor.Plugins.Transceivers.CompileLogic;
-using DortaTor.Plugins.Transceivers.CompileLogic.Generator;
-using DortaTor.Plugins.Transceivers.SupportFiles;
-using DortaTor.Plugins.Transceivers.SupportFiles.Files;
-using DortaTor.Plugins.Transceivers.ViewModel;
 using DortaTor.Plugins.Channels;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.CodeGenerator;
@@ -39,7 +32,7 @@ namespace DortaTor.Plugins.Transceivers.Main
             // The default node type is used until properties are applied. The part number starts
             // at AD2433 to match the ProductVariant property added below.
             _propOperator = new NodePropertyHelper(default(ADI_A2B_NODE_TYPE));
-            _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.AD2433;
+            _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433;
             rawRegList = new List<RegAddrValPair>();
             tempPair = new RegAddrValPair(0, 0);
             // The node type is fixed here. Nothing in this class changes it.

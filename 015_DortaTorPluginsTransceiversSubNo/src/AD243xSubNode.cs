@@ -1,6 +1,5 @@
 using DortaTor.Plugins.Channels;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.Plugins.Transceivers.BaseTransceivers;
 using System;
 
 namespace DortaTor.Plugins.Transceivers.SubNode

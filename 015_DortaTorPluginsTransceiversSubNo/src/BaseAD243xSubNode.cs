@@ -12,6 +12,7 @@ using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using System.Linq;
 using System.Globalization;
+using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
 
 namespace DortaTor.Plugins.Transceivers.SubNode
 {
@@ -35,7 +36,7 @@ namespace DortaTor.Plugins.Transceivers.SubNode
             //// init internal config storage
             _propOperator = new NodePropertyHelper(ADI_A2B_NODE_TYPE._NODE_TYPE_A2B_SUBORDINATE); //set property helper for subnode...for some reason initializing inline doesnt work w/ subnodes.
             // Gives the helper a valid subnode part before any part property has been applied.
-            _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_AD2434; // Defaulting to a valid subnode partnum
+            _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2434; // Defaulting to a valid subnode partnum
             m_lRegAddrValPairs = new List<RegAddrValPair>();
             m_RegAddrValPair = new RegAddrValPair(0, 0);
 

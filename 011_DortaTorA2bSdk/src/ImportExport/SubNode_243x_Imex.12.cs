@@ -25,8 +25,9 @@ namespace DortaTor.A2bSdk.ImportExport
             XmlElement xmlNode = xmlDoc.CreateElement("SubNode"); root.AppendChild(xmlNode);
 
             // The match is exact and case-sensitive. Only "NCD" produces any attributes or child
-            // elements.
-            if (ExportNodeParam["Type"] == "NCD")
+            // elements. GetSubNodeNCD fills the table under other keys and sets no "Type", so
+            // such a table also leaves the element empty.
+            if (ExportNodeParam.TryGetValue("Type", out string sType) && sType == "NCD")
             {
                 xmlNode.SetAttribute("Version", sVersion);
                 xmlNode.SetAttribute("Type", ExportNodeParam["Type"]);

@@ -448,8 +448,8 @@ namespace DortaTor.A2bSdk.Utility
                                                 xmlDoc.Load(xmlFilename);
                                                 // The 243x data is read from the document by
                                                 // position j under the sub node list, not from the
-                                                // streaming reader.
-                                                XmlNode xSubNode = xmlDoc.SelectSingleNode(ADI_A2B_XML.sGRAPH + "/" + ADI_A2B_XML.sSUBNODELIST + "/" + ADI_A2B_XML.sSUBNODE + string.Format(@"[{0}]", j) + "/" + ADI_A2B_XML.sNCD_CONFIG_DATA);
+                                                // streaming reader. XPath positions count from 1.
+                                                XmlNode xSubNode = xmlDoc.SelectSingleNode(ADI_A2B_XML.sGRAPH + "/" + ADI_A2B_XML.sSUBNODELIST + "/" + ADI_A2B_XML.sSUBNODE + string.Format(@"[{0}]", j + 1) + "/" + ADI_A2B_XML.sNCD_CONFIG_DATA);
 
                                                 SubNode_243x_Imex.ReadNCDFromXmlNode(ref mNCDDictionary, xSubNode, sdkEvents);
                                                 SubNode_243x_Imex.WriteSubNodesToGraphNodes(mNCDDictionary, ref objSubNode, bNewTopology, sdkEvents);

@@ -1287,20 +1287,24 @@ namespace DortaTor.A2bSdk.Utility
                     else
                         cmd_info.Data += String.Format("0x{0:X" + (nDataWidth * 2).ToString() + "}", data);
                 }
-                // CSV-style operation names are mapped to internal ones. Names not listed keep the
-                // name they were given.
+                // CSV-style operation names, and the names the stack manager and the EEPROM
+                // writer hand in ("a2b_I2CWrite", "a2b_I2CRead", "I2CWRITEDONE"), are mapped to
+                // internal ones. Names not listed keep the name they were given.
                 switch (Operation)
                 {
                     case "UNDEFINED":
+                    case "I2CWRITEDONE":
                         cmd_info.Command = "PP_WRITE";
                         break;
                     case "I2C_WRITE_LOOP":
+                    case "a2b_I2CWrite":
                         cmd_info.Command = "I2C_WRITE";
                         break;
                     case "SPI_SHORT_WRITE_LOOP":
                         cmd_info.Command = "SPI_WRITE";
                         break;
                     case "I2C_READ":
+                    case "a2b_I2CRead":
                         cmd_info.Command = "PP_READ";
                         break;
                 }

@@ -39,7 +39,7 @@ namespace DortaTor.A2bSdk.Utility
         public static string SdkVersion { 
             get {
                 // Read from the file on every access; there is no caching.
-                string dllVersion = GetProductVersion("a2bSdk.dll");
+                string dllVersion = GetProductVersion("DortaTor.A2bSdk.dll");
                 return dllVersion;
             }
             set { }

@@ -24,7 +24,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void _handlePropertyChangedEvent(string name, object value)
         {
-            if (!modeEditPropsList.Contains(name))
+            if (!wBHvqYF5uJ.Contains(name))
             {
                 switch (name)
                 {

@@ -15,12 +15,7 @@ using DortaTor.TypeDefinitions.Plugins.A2BChannel;
 using DortaTor.TypeDefinitions;
 
 using static A2BPluginExtensions.LibraryUtils;
-using static A2BPluginExtensions.StringUtils;
-using static A2BPluginExtensions.LogUtils;
 
-using A2bNode = DortaTor.Plugins.Channels.A2BChannelInternals.A2bNode;
-using PortConfig = DortaTor.Plugins.Channels.A2BChannelInternals.PortConfig;
-using AuxConfig = DortaTor.Plugins.Channels.A2BChannelInternals.AuxConfig;
 
 using DortaTor.A2bSdk.BWcalc;
 using DortaTor.A2bSdk.Pwrcalc;
@@ -357,7 +352,7 @@ namespace DortaTor.Plugins.Channels
         public override void Configure(object sender, PluginPropertyChangedEventArgs args)
         {
             base.Configure(sender, args);
-            if (args.UpdatedProperties.Any())
+            if (args.UpdatedProperties.Any() && sender != this)
             {
                 // Iterate on each updated property
                 foreach (var updatedProperty in args.UpdatedProperties)

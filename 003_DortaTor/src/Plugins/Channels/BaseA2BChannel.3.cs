@@ -15,7 +15,6 @@ using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Package;
 using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
-using static DortaTor.Plugins.Channels.A2BChannelInternals.PluginDefaults;
 
 namespace DortaTor.Plugins.Channels
 {
@@ -26,6 +25,7 @@ namespace DortaTor.Plugins.Channels
             AdiError adiError = new AdiError();
             if (scanResults.LinkStatus)
             {
+                NetworkScan(scanResults);
                 var linkModels = PluginProperties.FirstOrDefault(p => p.Name == "LinkModelsFormA2BPlugin")?.Value as List<ILinkModel>;
                 var recievedLinks = new List<LinkModel>();
                 // Unsubscribing before pre-discovery and subscribing again afterwards keeps GUI
@@ -234,6 +234,7 @@ namespace DortaTor.Plugins.Channels
                 // the lookups below throw.
                 var channelResult_I = compileResults.FirstOrDefault(x => x.Name == _channel.GetNodeName());
                 channelCompileResult.SubCompileResults.Add(channelResult_I);
+                RegisterNodeResult(_channel, channelResult_I);
                 // The node whose index is -1 selects the bus protocol: I2C when its platform says
                 // I2C, SPI otherwise, which is also the default.
                 if (_channel.GetNodeIndex() == -1)

@@ -98,7 +98,7 @@ namespace DortaTor.Plugins.Channels
 
                         if (NUw4lnCKmp.A2BAMainNodeConnected)
                         {
-                            NUw4lnCKmp.SetRediscoveryCallback(OnA2baNwStatus, OnRediscNodeRefresh,
+                            NUw4lnCKmp.SetRediscoveryCallback(SdkDialogAvailable, OnRediscNodeRefresh,
                                 OnA2baNwStatusUpdate, OnA2baRediscoveryDone);
                         }
                     }
@@ -141,7 +141,7 @@ namespace DortaTor.Plugins.Channels
 
                     if (NUw4lnCKmp.A2BAMainNodeConnected)
                     {
-                        OnA2baNwStatus();
+                        SdkDialogAvailable();
                     }
 
                     // The network interface is selected only when both properties are true. First

@@ -61,7 +61,7 @@ namespace DortaTor.Plugins.Channels {
                     Niu4YmbMtW.SdkCommAllowed = true;
                     Niu4YmbMtW.EnterPreDiscovery(0);
                     cVCJb7L6WW(Niu4YmbMtW.SdkClient);
-                    xZJJFWXmur();
+                    UpdateA2BSdkGuiRequestRaised();
                     hldJ9vKhph(Niu4YmbMtW.SdkClient);
                     sdkInitialised = true;
                 }
@@ -174,7 +174,7 @@ namespace DortaTor.Plugins.Channels {
                         if (_pluginProperties.SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16067)))
                             .Value == null) {
-                            Cny4J1LxsA();
+                            uploadNetworkStreams();
                         }
                     } else {
                         tMnJGGsR8s();
@@ -183,7 +183,7 @@ namespace DortaTor.Plugins.Channels {
                                     property.IsPluginProperty(
                                         TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16087))).Value,
                                 System.Globalization.CultureInfo.CurrentCulture))) {
-                        VBD4LZl09f(Convert.ToString(_pluginProperties.SingleOrDefault(property =>
+                        TestTracePath(Convert.ToString(_pluginProperties.SingleOrDefault(property =>
                                         property.IsPluginProperty(
                                             TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16135))).Value,
                                     System.Globalization.CultureInfo.CurrentCulture));
@@ -209,11 +209,11 @@ namespace DortaTor.Plugins.Channels {
                         result.AddError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(3866),
                             TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7790));
                     }
-                    N6wzKR2ie();
+                    updateNetworkList();
                     // dJMJEhCRSZ runs only on a fully valid configuration. Both errors are added
                     // before this check, so either one skips it.
                     if (result.Errors.Count <= 0) {
-                        dJMJEhCRSZ();
+                        updatePhysicalUpload();
                     }
                     updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
                     Dictionary<int, string> nodeNames = new Dictionary<int, string>();
@@ -237,10 +237,10 @@ namespace DortaTor.Plugins.Channels {
                     // changes to vjD4ICGjD8 also show up through SenderIds.
                     hew4tre6Wt.SenderIds = vjD4ICGjD8;
                     GetSetPolicy();
-                    pap4UYQOYG();
-                    k0kJsOXW0X();
-                    cAA4exlNaw();
-                    G2CJtNpCwW();
+                    GetNwRespCycle();
+                    GetNwOveralCableLength();
+                    get_PSCBmask();
+                    update_pdCompParams();
                     // A null tunnel config is skipped, so GbQ49oDBmh is only given a list.
                     List<bool[]> tunnelConfig = Niu4YmbMtW.GetValidTunnelConfig();
                     if (tunnelConfig != null) {

@@ -204,7 +204,7 @@ namespace DortaTor.Plugins.Channels
                         bIO4z6xRnU.UpdateExportProperty("A2BUIApplied", true);
                         PrepareDevicelist();
                         ConfigureNwSDK(Niu4YmbMtW.getNwStreamInfo());
-                        AutoCalculateEditor(Niu4YmbMtW.getAutoCalcInfo());
+                        SendEnDisManualSlotCfg(Niu4YmbMtW.getAutoCalcInfo());
                         SetTunnelInformation(Niu4YmbMtW.GetTunnelInfo());
                         if (getSchematicPath() != null)
                         {

@@ -31,7 +31,7 @@ namespace DortaTor.Plugins.Channels
             interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
             // The SDK details travel in the same event args as the start request, so receivers get
             // both in one notification.
-            interPlugInMessageEventArgs1.Messages.Add(BuildSdkInterPlugInMessage(EInterPlugInMessageDirection.Out));
+            interPlugInMessageEventArgs1.Messages.Add(GetSdkInterChannelCommMesg(EInterPlugInMessageDirection.Out));
             NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
         }
 
@@ -76,7 +76,7 @@ namespace DortaTor.Plugins.Channels
             interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
             NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
             // Saving is started only after the UI start request has been sent.
-            LaunchSaveProject();
+            TriggerSaveProject();
         }
 
 
@@ -102,7 +102,7 @@ namespace DortaTor.Plugins.Channels
             interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
 
             NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
-            LaunchSaveProject();
+            TriggerSaveProject();
         }
 
         private void TriggerAnalyzerPlatformCommon()
@@ -123,7 +123,7 @@ namespace DortaTor.Plugins.Channels
             interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
 
             NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
-            LaunchSaveProject();
+            TriggerSaveProject();
         }
 
         /// <summary>
@@ -330,8 +330,8 @@ namespace DortaTor.Plugins.Channels
             // Removing the handler before adding it keeps exactly one subscription, so calling
             // this again never stacks handlers and each GUI request is handled once. Removing a
             // handler that is not attached does nothing, so the first call is fine too.
-            Niu4YmbMtW.GUIRequestRaised -= new GUIRequestRaisedEventHandler(DortaTorPluginsChannelsBaseChannelOfferCoreProvider_GUIRequestRaised);
-            Niu4YmbMtW.GUIRequestRaised += DortaTorPluginsChannelsBaseChannelOfferCoreProvider_GUIRequestRaised;
+            Niu4YmbMtW.GUIRequestRaised -= new GUIRequestRaisedEventHandler(PushToGUI);
+            Niu4YmbMtW.GUIRequestRaised += PushToGUI;
         }
 
         /// <summary>

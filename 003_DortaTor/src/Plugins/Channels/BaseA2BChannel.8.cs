@@ -57,7 +57,7 @@ namespace DortaTor.Plugins.Channels
                 // recompiled. In the single-link case only the deleted UID is removed.
                 foreach (ILinkModel item in LinkDataProperty)
                 {
-                    PipeLinkDelete(item);
+                    PipeLinkDelete(item.Uid);
                 }
             }
             else
@@ -278,15 +278,13 @@ namespace DortaTor.Plugins.Channels
             if (!Directory.Exists(romFilePath))
             {
                 Directory.CreateDirectory(romFilePath);
-                // deviceFileName is a bare name, so this directory is created relative to the
-                // current working directory, not under romFilePath.
-                Directory.CreateDirectory(deviceFileName);
+                Directory.CreateDirectory(romFilePath + MAP_FILE_PATH + deviceFileName);
             }
             else
             {
-                if (!Directory.Exists(deviceFileName))
+                if (!Directory.Exists(romFilePath + MAP_FILE_PATH + deviceFileName))
                 {
-                    Directory.CreateDirectory(deviceFileName);
+                    Directory.CreateDirectory(romFilePath + MAP_FILE_PATH + deviceFileName);
                 }
             }
 

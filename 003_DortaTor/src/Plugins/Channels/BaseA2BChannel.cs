@@ -175,7 +175,7 @@ namespace DortaTor.Plugins.Channels
                 // nodes.
                 if (!NUw4lnCKmp.a2b_analyzer_bus_config(cfg, _uiCommClient, analyzerchannelcount))
                 {
-                    ReportMessage("Failed to configure the A2B analyzer bus.", "Error");
+                    RaiseMessage("Failed to configure the A2B analyzer bus.", "Error");
                 }
             }
 
@@ -183,7 +183,7 @@ namespace DortaTor.Plugins.Channels
             // each type passes.
             if (activePeripheralCount >= 2 || otherCount >= 2)
             {
-                ReportMessage("More than one node with the same power configuration was detected.", "Warning");
+                RaiseMessage("More than one node with the same power configuration was detected.", "Warning");
             }
         }
 
@@ -353,7 +353,7 @@ namespace DortaTor.Plugins.Channels
             // count above one.
             if (NUw4lnCKmp.BusMonitorNodeId.Count > 1)
             {
-                ReportMessage("More than one A2B Bus Monitor detected.", "Warning");
+                RaiseMessage("More than one A2B Bus Monitor detected.", "Warning");
             }
 
             return monitorCreated;
@@ -466,7 +466,7 @@ namespace DortaTor.Plugins.Channels
                     }
                 default:
                     {
-                        ReportMessage("This transceiver part is not a supported configuration for the A2B analyzer.", "Warning");
+                        RaiseMessage("This transceiver part is not a supported configuration for the A2B analyzer.", "Warning");
                         break;
                     }
             }

@@ -246,7 +246,8 @@ namespace DortaTor.A2bSdk.Api.MultiMain
         /// <returns>True if the request was sent to driver else false.</returns>
         public bool A2bTrxSet(int nwID, int nodeID, int regAddr, int val, bool hwUpdate)
         {
-            return true;
+            // nwID is the chain's position in the list, the index the multi-main export gives it.
+            return hwUpdate ? _a2bChainList[nwID].SetAndWriteReg(nodeID, regAddr, val) : _a2bChainList[nwID].SetReg(nodeID, regAddr, val);
         }
 
         /// <summary>
@@ -260,7 +261,7 @@ namespace DortaTor.A2bSdk.Api.MultiMain
 
         public bool A2bTrxWr(int nwID, int nodeID, int regAddr, int val)
         {
-            return true;
+            return _a2bChainList[nwID].RegWr(nodeID, regAddr, val);
         }
 
         /// <summary>
@@ -273,9 +274,7 @@ namespace DortaTor.A2bSdk.Api.MultiMain
         /// <returns>True if the request was sent to driver else false.</returns>
         public bool A2bTrxRd(int nwID, int nodeID, int regAddr, out int val)
         {
-            // Always reports 0 as the register value.
-            val = 0;
-            return true;
+            return _a2bChainList[nwID].RegRd(nodeID, regAddr, out val);
         }
 
         /// <summary>
@@ -284,17 +283,20 @@ namespace DortaTor.A2bSdk.Api.MultiMain
         /// <param name="nwID">network ID </param>
         public bool AddSubNode(int nwID)
         {
-            return true;
+            return _a2bChainList[nwID].AddSubNode() != null;
         }
 
         public int GetNumberOfSubNodes(int nwID)
         {
-            return 0;
+            return _a2bChainList[nwID].NumberofSubNodes;
         }
 
+        /// <summary>
+        /// Adds a new stream, numbered after the chain's existing ones, to the chain.
+        /// </summary>
         public bool A2bAddStream(int nwID)
         {
-            return true;
+            return _a2bChainList[nwID].AddStream(_a2bChainList[nwID].GetNewStream());
         }
 
         public bool A2bSetNetworkPolicy()
@@ -309,7 +311,7 @@ namespace DortaTor.A2bSdk.Api.MultiMain
         /// <returns>True if the request was sent to driver successfully.</returns>
         public bool A2bDiscover(int nwID)
         {
-            return true;
+            return _a2bChainList[nwID].DownloadProgram(false);
         }
 
         /// <summary>
@@ -318,7 +320,12 @@ namespace DortaTor.A2bSdk.Api.MultiMain
         /// <returns>True if the request was sent to driver successfully.</returns>
         public bool A2bDiscover()
         {
-            return true;
+            bool result = true;
+            foreach (A2bChain chain in _a2bChainList)
+            {
+                result &= chain.DownloadProgram(false);
+            }
+            return result;
         }
        
 
@@ -328,7 +335,12 @@ namespace DortaTor.A2bSdk.Api.MultiMain
         /// <returns>True if the request was sent to driver successfully.</returns>
         public bool AutoslotCalc()
         {
-            return true;
+            bool result = true;
+            foreach (A2bChain chain in _a2bChainList)
+            {
+                result &= chain.AutoSlotCalc();
+            }
+            return result;
         }
 
         /// <summary>
@@ -352,7 +364,11 @@ namespace DortaTor.A2bSdk.Api.MultiMain
 
         public void Export()
         {
-
+            // Each chain exports its own BCF with the system export policy set on it.
+            foreach (A2bChain chain in _a2bChainList)
+            {
+                chain.ExportBCF();
+            }
         }
     }
 }

@@ -906,7 +906,9 @@ namespace DortaTor.A2bSdk.Api.SingleMain
         /// <returns> Returns True. </returns>
         public bool A2bRemoveAll()
         {
-            // Always returns true and leaves the chain untouched.
+            // The chain drops its nodes and streams and keeps only the target properties and a
+            // fresh main node. Always returns true.
+            oA2BChain.CreateA2bChainForDiscovery(false);
             return true;
         }
 

@@ -17,6 +17,9 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
         /// </summary>
         public List<string> ExportPropList;
 
+        /// <summary>The export trigger: setting it to true writes the files the policy names.</summary>
+        public const string KProperty_ExportEnable = "Export";
+
         private NwSDKCommunicator sdkComm = null;
 
         private A2bSystemExportPolicy exportPolicy;

@@ -14,7 +14,6 @@ using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
 using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.A2bSdk.Pwrcalc;
 using DortaTor.A2bSdk.BWcalc;
-using static DortaTor.Plugins.Channels.A2BChannelInternals.DataAdapter;
 using DortaTor.TypeDefinitions.Plugins.A2BChannel;
 using System.Runtime.CompilerServices;
 using DortaTor.A2bSdk.Utility;
@@ -387,14 +386,14 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                     // This call receives the dictionary by ref, and that updated dictionary is
                     // used to look up the pass streams. The order of the calls matters: each Add
                     // uses the dictionary from the call just before it.
-                    _passStreams = SdkClient.A2bGetPassStream(NodeID, A2BDataDirection.DataDirection_TO_DOWNSTREAM, ref streamIDCount);
+                    _passStreams = SdkClient.A2bGetPassStream(NodeID, A2BDataDirection.DataDirection_TO_DOWNSTREAM, out streamIDCount);
                     _streamsInfoAll.AddRange(_passStreams);
                     AddStreamIDToList(_passStreams, streamIDCount, ref busSlotInfoAll);
 
                     _dstStreams = SdkClient.A2bGetSourceStream(NodeID, A2BDataDirection.DataDirection_TO_UPSTREAM, out streamIDCount);
                     AddStreamIDToList(_dstStreams, streamIDCount, ref busSlotInfoAll);
 
-                    _passStreams = SdkClient.A2bGetPassStream(NodeID, A2BDataDirection.DataDirection_TO_UPSTREAM, ref streamIDCount);
+                    _passStreams = SdkClient.A2bGetPassStream(NodeID, A2BDataDirection.DataDirection_TO_UPSTREAM, out streamIDCount);
                     _dstStreams.AddRange(_passStreams);
                     AddStreamIDToList(_passStreams, streamIDCount, ref busSlotInfoAll);
                 }

@@ -8,6 +8,7 @@ using DortaTor.Plugins.Channels;
 using DortaTor.Plugins.Transceivers.A2BTransceivers;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.CodeGenerator;
+using CompileResult = DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.Package;
@@ -29,13 +30,13 @@ namespace DortaTor.Plugins.Transceivers.Main
         public BaseAD232xMain() : base()
         {
             this._contextMenuItems = new Dictionary<string, PluginActionHandlerArgs>();
-            this._nodePropertyHelper = new NodePropertyHelper(RALDAREN_A2B_NODE_TYPE.A2B_NODE_CONTROLLER);
+            this._nodePropertyHelper = new NodePropertyHelper(ADI_A2B_NODE_TYPE.A2B_NODE_CONTROLLER);
             // The policy's part number is fixed here and is not changed anywhere in this class.
-            this._nodePropertyHelper.Policy.ePartNum = RALDAREN_A2B_PART_NUM_TYPE.RALDAREN_A2B_SLAVE_1;
+            this._nodePropertyHelper.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328;
             this._nodeAddressDefaultValues = new List<RegAddrValPair>();
             this._regAndValPair = new RegAddrValPair(0, 0);
 
-            this.nodeType = (ushort)RALDAREN_A2B_NODE_TYPE.A2B_NODE_CONTROLLER;
+            this.nodeType = ((int)ADI_A2B_NODE_TYPE.A2B_NODE_CONTROLLER).ToString();
 
             // The "mapType" property is built by hand rather than through the node property
             // helper, so Compile and PostPluginInitialize look it up by that same name.
@@ -144,8 +145,7 @@ namespace DortaTor.Plugins.Transceivers.Main
         public override void PostPluginInitialize()
         {
             // Removes the "mapType" property after initialization and notifies listeners of the
-            // deletion. Compile uses Single on that name, so it throws if the property is absent
-            // when Compile runs.
+            // deletion. Compile then takes the map type the constructor set (MAP._32x32).
             if (_pluginProperties.Any(x => x.Name == "mapType"))
             {
                 var args = new PluginPropertyChangedEventArgs();
@@ -165,10 +165,9 @@ namespace DortaTor.Plugins.Transceivers.Main
             result.TypeIdentifier = "SS232_AD2428W";
             result.CommunicationProtocol = EPartProtocol.I2S;
             result.ConfigData.Add(new KeyValuePair<string, object>("device0", _nodePropertyHelper.NodeProperty));
-            PluginProperty masterData = _pluginProperties.Single(t => t.Name.Equals("mapType", StringComparison.InvariantCulture));
-            // The stored value is MAP._32x32.ToString(). Convert.ToBoolean accepts only "True" or
-            // "False", so any other text makes this throw FormatException.
-            result.ConfigData.Add(new KeyValuePair<string, object>("mapTypeSlave0", Convert.ToBoolean(masterData.Value, System.Globalization.CultureInfo.InvariantCulture)));
+            PluginProperty masterData = _pluginProperties.SingleOrDefault(t => t.Name.Equals("mapType", StringComparison.InvariantCulture));
+            // The stored value is MAP._32x32.ToString(); the flag tells whether the map is 32x32.
+            result.ConfigData.Add(new KeyValuePair<string, object>("mapTypeSlave0", Convert.ToString(masterData?.Value ?? MAP._32x32.ToString(), System.Globalization.CultureInfo.InvariantCulture) == MAP._32x32.ToString()));
 
             return result;
         }

@@ -1,19 +1,9 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using A2BChannels;
 using DortaTor.A2bSdk;
-using DortaTor.A2bSdk.A2bControl;
 using DortaTor.A2bSdk.A2bCrossbar;
-using DortaTor.A2bSdk.A2bCrossbar.A2bDataStreams;
-using DortaTor.A2bSdk.A2bCrossbar.A2bDataStreams.A2BMsgFormat;
-using DortaTor.A2bSdk.A2bCrossbar.AudioStreams;
-using DortaTor.A2bSdk.A2bCrossbar.CrossBarObjects;
-using DortaTor.A2bSdk.A2bI2C;
-using DortaTor.A2bSdk.A2bI2S;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Common;
-using DortaTor.A2bSdk.Common.Util;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
@@ -92,7 +82,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
         public NodeLinkStatus LinkStatus { get => linkStatus; set => linkStatus = value; }
 
 
-        public Api.NodeDiscoveryStatus Status { get => discoveryStatus; set => discoveryStatus = value; }
+        public NodeDiscoveryStatus Status { get => discoveryStatus; set => discoveryStatus = value; }
 
         public NodeSDKCommunicator SdkComm { get => sdkCommunicator; set => sdkCommunicator = value; }
 

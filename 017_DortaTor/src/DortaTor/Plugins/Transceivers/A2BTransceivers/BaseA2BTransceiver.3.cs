@@ -5,15 +5,10 @@ using System.Linq;
 
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension;
-using DortaTor.A2bSdk.Extension.Common.Image;
-using DortaTor.A2bSdk.Extension.Common.Render;
-using DortaTor.A2bSdk.Extension.Common.Tree;
-using DortaTor.A2bSdk.Extensibility;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
-using DortaTor.Channels.ChannelFramework;
 
 namespace DortaTor.Plugins.Transceivers.A2BTransceivers
 {
@@ -202,7 +197,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                             // FirstOrDefault returns null when the property list lacks the entry,
                             // and reading Value then throws NullReferenceException; the stored
                             // value must also be a boxed bool.
-                            isInitialized = (bool)_pluginProperties.FirstOrDefault(_ => _.Name == C.SHOW_STREAM_STATISTICS_STATUS).Value;
+                            isInitialized = (bool)_pluginProperties.FirstOrDefault(_ => _.Name == Constants.SHOW_STREAM_STATISTICS_STATUS).Value;
                             if (isInitialized)
                             {
                                 var eventInterArgs = new InterPlugInMessageEventArgs();
@@ -290,7 +285,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                         // Stores the sender's list reference as is; the StreamsRequest reply hands
                         // out that same reference, so later changes made by either side are
                         // visible to both.
-                        urPsQatr2 = (List<ADI_A2B_STREAM>)((Dictionary<string, object>)message.MessageInfo)[InterPlugInMessageKeyConstants.StreamsKey];
+                        rxStreamList = (List<ADI_A2B_STREAM>)((Dictionary<string, object>)message.MessageInfo)[InterPlugInMessageKeyConstants.StreamsKey];
                         break;
                     case InterPlugInMessageNameConstants.StreamsRequest:
                         var streamsArgs = new InterPlugInMessageEventArgs();
@@ -299,7 +294,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                             Name = InterPlugInMessageNameConstants.StreamsResponse,
                             Direction = EInterPlugInMessageDirection.Transmit
                         };
-                        streamsMsg.MessageInfo.Add(InterPlugInMessageKeyConstants.StreamsKey, urPsQatr2);
+                        streamsMsg.MessageInfo.Add(InterPlugInMessageKeyConstants.StreamsKey, rxStreamList);
                         streamsArgs.Messages.Add(streamsMsg);
                         NotifyInterPlugInMessage(streamsArgs);
                         break;

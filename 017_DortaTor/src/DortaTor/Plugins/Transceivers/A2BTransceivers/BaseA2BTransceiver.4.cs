@@ -10,14 +10,10 @@ using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
 using DortaTor.TypeDefinitions.Plugins.A2BTransceivers;
-using DortaTor.TypeDefinitions.Plugins.UdpPlugins;
 using DortaTor.A2bSdk.Api.SingleMain;
-using DortaTor.EPDtoExtension;
 using DortaTor.Plugins.Channels;
 using System.Windows.Forms;
 using DortaTor.A2bSdk.Extension;
-using DortaTor.TypeDefinitions.ControlUtilityTypes;
-using DortaTor.ControlUtility.Library;
 
 namespace DortaTor.Plugins.Transceivers.A2BTransceivers
 {
@@ -48,11 +44,11 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             foreach (KeyValuePair<double, List<PinDefinition>> entry in tMapping)
             {
                 var currentPins = new List<PinDefinition>();
-                // Within one column the order is all CC pins, then Audio, then Data, each group
-                // sorted by UID, so the layout is stable whatever order PinDefinitions has.
-                currentPins.AddRange(entry.Value.Where(x => x.Type == PinType.CC).OrderBy(x => x.UID));
-                currentPins.AddRange(entry.Value.Where(x => x.Type == PinType.Audio).OrderBy(x => x.UID));
-                currentPins.AddRange(entry.Value.Where(x => x.Type == PinType.Data).OrderBy(x => x.UID));
+                // Within one column the order is all control pins, then Audio, then Data (bus),
+                // each group sorted by name, so the layout is stable whatever order PinDefinitions has.
+                currentPins.AddRange(entry.Value.Where(x => x.PinType == EPinType.Control).OrderBy(x => x.Name));
+                currentPins.AddRange(entry.Value.Where(x => x.PinType == EPinType.Audio).OrderBy(x => x.Name));
+                currentPins.AddRange(entry.Value.Where(x => x.PinType == EPinType.Data).OrderBy(x => x.Name));
                 tNewPositions.Add(entry.Key, currentPins);
             }
 

@@ -135,7 +135,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                                     // silently not stored.
                                     if (SdkComm.GetNodeProperty(out NodeProp Prop))
                                     {
-                                        float maxAsideCableLngth = TrxInfo.A2bSdkInfo.VariantInfo.AsideCableLengthMax[Prop.Policy.ePartNum];
+                                        float maxAsideCableLngth = A2bSdk.Extension.TrxInfo.A2bSdkInfo.VariantInfo.AsideCableLengthMax[Prop.Policy.ePartNum];
                                         if (length > maxAsideCableLngth)
                                         {
                                             PostOutputMessage("Entered A-Side length does not match with the existing ADT1 node :" + Prop.Policy.NodeName +  "\r\nWill Assume Length is " + maxAsideCableLngth.ToString() +"m for Further Processing.",EMessageType.Error);
@@ -274,7 +274,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                         }
                         if (args as string == "0")
                         {
-                            _propOperator.Policy.eCableType = ADI_A2B_CABLE_TYPE.ADI_A2B_CABLE_TYPE_UNKNOWN;
+                            _propOperator.Policy.eCableType = ADI_A2B_CABLE_TYPE.UNKNOWN;
                         }
                     }
                     break;

@@ -5,7 +5,6 @@ using DortaTor.A2bSdk.Api;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.Events;
-using DortaTor.A2bPluginExtensions;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 
@@ -31,7 +30,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             switch (e)
             {
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU2777":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU2777;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431;
 
                     // Defaults are written only when some register currently holds 0x01. The check
                     // looks at values only and ignores which address holds them. If no entry
@@ -47,7 +46,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU2778S":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU2778S;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2432;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -59,7 +58,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU2787":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU2787;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -71,7 +70,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU2790":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU2790;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -93,7 +92,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU2781":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU2781;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433;
 
                     // This part and the parts below it reset nHighPwrSwitchCfg to 0, while the
                     // four parts above set it to 4.
@@ -107,7 +106,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU2782":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU2782;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -119,7 +118,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU2783":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU2783;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -131,7 +130,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU1772":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU1772;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -143,7 +142,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU1773":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU1773;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2421;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -155,7 +154,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU1061":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU1061;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2422;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -167,7 +166,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU1067":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU1067;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -179,7 +178,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU1045":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU1045;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -191,7 +190,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU1046":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU1046;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2426;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -203,7 +202,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU1051":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU1051;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -215,7 +214,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU1041":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU1041;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -227,7 +226,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADG2188":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADG2188;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {
@@ -239,7 +238,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     break;
 
                 case "Update ADI_A2B_PART_NUM_TYPE_ADAU1049":
-                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_TYPE_ADAU1049;
+                    _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2327;
 
                     if (_propOperator.NodeProperty.RegValue.Any(t => t.RegVal == 0x01))
                     {

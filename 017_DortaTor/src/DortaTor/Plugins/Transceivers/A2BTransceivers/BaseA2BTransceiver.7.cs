@@ -5,14 +5,10 @@ using System.IO;
 using System.Linq;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension;
-using DortaTor.Plugins.A2B.Channels;
-using DortaTor.Plugins.Extensions;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.PluginView;
-using DortaTor.Plugins.PluginUtlityServices;
-using DortaTor.A2bSdk.Interface;
 using A2BControlUtility;
 
 namespace DortaTor.Plugins.Transceivers.A2BTransceivers

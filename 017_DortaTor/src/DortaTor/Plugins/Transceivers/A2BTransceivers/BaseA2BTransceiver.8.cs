@@ -1,22 +1,14 @@
-using DortaTor.Plugins.UI;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Formatting = Newtonsoft.Json.Formatting;
-using DortaTor.Common;
-using DortaTor.A2bSdk.DocParser;
 using System.Data;
-using DortaTor.Controls;
 using DortaTor.Plugins;
 using DortaTor.A2bSdk.Api;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.A2bSdk.Target_Project;
-using DataTable = DortaTor.A2bSdk.DocParser.Table;
-using A2BChannels;
 using System.Timers;
 using RestSharp;
 using System.Windows;
-using CloudAPIMessages;
 
 namespace DortaTor.Plugins.Transceivers.A2BTransceivers
 {

@@ -1,12 +1,9 @@
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension;
-using DortaTor.A2bSdk.Extension.Controller;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.A2bSdk.Utility;
 using DortaTor.TypeDefinitions;
-using DortaTor.TypeDefinitions.A2B;
 using DortaTor.TypeDefinitions.Dom.SsprjDom;
-using DortaTor.TypeDefinitions.Dom.UndoRedoService;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Package;
 using DortaTor.TypeDefinitions.Plugins;
@@ -196,9 +193,9 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             int reg = 0x09;
             // Convert.ToInt32 throws if the property value cannot be converted to an integer.
             int val = Convert.ToInt32(args.UpdatedProperties.FirstOrDefault(nodeAddr => nodeAddr.Name == PropertyNames.LocalMemoryMapDMA1).Value);
-            // Register 0x09 is written only on the ADAU2470 part; for other parts the DMA1 value
+            // Register 0x09 is written only on the AD2437 part; for other parts the DMA1 value
             // is read but not written.
-            if (_propOperator.Policy.ePartNum==ADI_A2B_PART_NUM_TYPE.ADAU2470)
+            if (_propOperator.Policy.ePartNum==ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2437)
             {
                SetReg(reg, val);
             }

@@ -146,7 +146,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
             if (A2baUiCommAllowed)
             {
                 // disc complete but errors
-                if ((Status.DiscoveryStatus == (int)A2BAMainNwDiscoveryErrStatus.ok) || (Status.DiscoveryStatus == (int)A2BAMainNwDiscoveryErrStatus.discErr))
+                if ((Status.DiscoveryStatus == (int)ADI_A2BA_DISCOVERY_STATUS.DISCVRY_SUCCESS) || (Status.DiscoveryStatus == (int)ADI_A2BA_DISCOVERY_STATUS.DISCVRY_FAILED))
                 {
                     switch ((A2BAMainNwDiscoveryErrCodes)Status.ErrCode)
                     {

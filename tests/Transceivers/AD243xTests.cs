@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using DortaTor.A2bSdk.Api;
+using DortaTor.Plugins.Transceivers.Main;
+using DortaTor.Plugins.Transceivers.SubNode;
+using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
+using DortaTor.TypeDefinitions.Hosting;
+using DortaTor.TypeDefinitions.Package;
+using DortaTor.TypeDefinitions.Plugins;
+using Xunit;
+
+namespace DortaTor.Tests.Transceivers
+{
+    public class AD243xTests
+    {
+        [Theory]
+        [InlineData(typeof(AD243xMain))]
+        [InlineData(typeof(AD243xMain_V2_0_0_0))]
+        public void MainSwapsItsControlPinWithI2cAndCompilesTheProtocol(Type type)
+        {
+            var host = new PluginHost();
+            var main = (BaseTransceiver)host.Create(type, "Main0");
+            host.SetProperty("Main0", "EepromPath", true);
+            Assert.Contains(main.PinDefinitions, p => p.Name == "DeviceGenericControl");
+            Assert.Equal(EPartProtocol.I2C, main.Compile("Main0").CommunicationProtocol);
+
+            host.SetProperty("Main0", "I2C", false);
+            var result = main.Compile("Main0");
+
+            Assert.Contains(main.PinDefinitions, p => p.Name == "GeneralControl");
+            Assert.DoesNotContain(main.PinDefinitions, p => p.Name == "DeviceGenericControl");
+            Assert.Equal(EPartProtocol.ADDRESS, result.CommunicationProtocol);
+            Assert.Equal("AD243x", result.TypeIdentifier);
+            Assert.Equal(true, result.ConfigData["EEPROM"]);
+            var node = Assert.IsType<NodeProp>(result.ConfigData["NodeProperty"]);
+            Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, node.Policy.ePartNum);
+        }
+
+        [Theory]
+        [InlineData(typeof(AD243xSubNode))]
+        [InlineData(typeof(AD243xSubNode_V2_0_0_0))]
+        public void SubNodePartWritesTheProductRegisterItCompiles(Type type)
+        {
+            var host = new PluginHost();
+            var sub = (BaseTransceiver)host.Create(type, "Sub0");
+            // The part property's name is one of the node's hidden strings: it is the first property it registers.
+            var part = sub.PluginProperties.First().Name;
+
+            host.SetProperty("Sub0", part, "AD2435");
+            TransceiverCompileResult result = sub.Compile("Sub0");
+
+            var node = Assert.IsType<NodeProp>(Assert.Single(result.ConfigData).Value);
+            Assert.Equal(0x35, node.RegValue.Single(r => r.RegAddr == 3).RegVal);
+            Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2434, node.Policy.ePartNum);
+        }
+
+        [Fact]
+        public void MainDropsItsI2cPinAfterLoadingWhenTheVariantIsNotAnI2cOne()
+        {
+            var host = new PluginHost();
+            var main = (BaseTransceiver)host.Create(typeof(AD243xMain_V2_0_0_0), "Main0");
+            host.SetProperty("Main0", "EepromPath", false);
+            host.SetProperty("Main0", "ProductVariant", "AD2435");
+
+            host.FinishUpdates();
+
+            Assert.Contains(main.PinDefinitions, p => p.Name == "GeneralControl");
+            Assert.DoesNotContain(main.PinDefinitions, p => p.Name == "DeviceGenericControl");
+            Assert.Equal(false, main.PluginProperties.Single(p => p.Name == "I2C").Value);
+            Assert.Equal(EPartProtocol.ADDRESS, main.Compile("Main0").CommunicationProtocol);
+        }
+    }
+}
