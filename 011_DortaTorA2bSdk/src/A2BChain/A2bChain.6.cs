@@ -31,7 +31,7 @@ namespace DortaTor.A2bSdk.A2BChain
         private void UpdateNodeIds()
         {
             GraphUtility.UpdateSubNodesConnectedToMainNode(Nodes, false);
-            for (int i = SUB_NODE_ID_POS; i < Nodes.Count - SUB_NODE_ID_POS; i++)
+            for (int i = SUB_NODE_ID_POS; i < Nodes.Count; i++)
             {
                 ADI_A2B_NODE pNode = (Nodes[i] as ADI_A2B_NODE);
                 pNode.nID = (ushort)(i - SUB_NODE_ID_POS);

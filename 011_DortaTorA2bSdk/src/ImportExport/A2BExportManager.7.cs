@@ -974,7 +974,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 // Restores the graph on failure as well, even when oTargetNodeProperty is null, in
                 // which case a null entry is inserted.
                 A2BGraph.Insert(nTargetNodeObject, oTargetNodeProperty);
-                MessageBox.Show(Resources.sExcecptionInGenCFile + ex.ToString() + ")", Resources.sError, MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
+                MessageBox.Show(Resources.sExcecptionInGenCFile + ex.Message + ")", Resources.sError, MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
             }
 
             return (ret);

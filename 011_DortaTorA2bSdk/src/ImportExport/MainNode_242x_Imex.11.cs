@@ -12,8 +12,9 @@ namespace DortaTor.A2bSdk.ImportExport
 			XmlElement main_node = xmlDoc.CreateElement("MainNode");
 			root.AppendChild(main_node);
 			// Only a main node marked as retrieved ("1") gets any content; otherwise an empty
-			// MainNode element is still appended to root.
-			if (ExportNodeParam["retrieved_mnode"] == "1")
+			// MainNode element is still appended to root. GetMainNodeNCD fills the table under
+			// other keys and sets no "retrieved_mnode", so such a table also leaves it empty.
+			if (ExportNodeParam.TryGetValue("retrieved_mnode", out string sRetrieved) && sRetrieved == "1")
 			{
 				main_node.SetAttribute("version", sVersion);
 				main_node.SetAttribute("retrieved_mnode", ExportNodeParam["retrieved_mnode"]);

@@ -27,8 +27,9 @@ namespace DortaTor.A2bSdk.ImportExport
             // The ExportNode element is created and appended before this check. For any other Type
             // the result is an empty ExportNode with no attributes, not a missing element. The
             // comparison is ordinal and case sensitive, so "main node" falls through to the empty
-            // case.
-            if (ExportNodeParam["Type"] == "Main Node")
+            // case. GetMainNodeNCD fills the table under other keys and sets no "Type", so such a
+            // table also leaves the element empty.
+            if (ExportNodeParam.TryGetValue("Type", out string sType) && sType == "Main Node")
             {
                 exportNodeElement.SetAttribute("Version", sVersion);
 

@@ -21,8 +21,9 @@ namespace DortaTor.A2bSdk.ImportExport
             // This is an exact, case-sensitive match. Every other key read below exists only on
             // this path. On this path every indexer read outside the RAM-space try blocks throws
             // KeyNotFoundException if its key is absent, and that leaves a partly built subtree in
-            // xmlDoc.
-            if (ExportNodeParam["deviceModel"] == "RT_ADAU2472")
+            // xmlDoc. GetSubNodeNCD fills the table under other keys and sets no "deviceModel", so
+            // such a table also leaves the element empty.
+            if (ExportNodeParam.TryGetValue("deviceModel", out string sDeviceModel) && sDeviceModel == "RT_ADAU2472")
             {
                 nn.SetAttribute("Version", sVersion);
                 nn.SetAttribute("deviceModel", ExportNodeParam["deviceModel"]);

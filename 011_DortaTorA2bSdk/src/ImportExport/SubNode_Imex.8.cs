@@ -22,8 +22,8 @@ namespace DortaTor.A2bSdk.ImportExport
             root.AppendChild(subNCDElem);
 
             // All further output depends on this comparison. A node of any other type produces
-            // only the bare element.
-            if (ExportNodeParam[TOe19bUr8XLUW6WlCL.WdsulIFn5P(5256)] == TOe19bUr8XLUW6WlCL.WdsulIFn5P(5914))
+            // only the bare element, and so does a table GetSubNodeNCD filled without this key.
+            if (ExportNodeParam.TryGetValue(TOe19bUr8XLUW6WlCL.WdsulIFn5P(5256), out String sType) && sType == TOe19bUr8XLUW6WlCL.WdsulIFn5P(5914))
             {
                 subNCDElem.SetAttribute(TOe19bUr8XLUW6WlCL.WdsulIFn5P(1574), sVersion);
 

@@ -398,13 +398,6 @@ namespace DortaTor.A2bSdk.RegModel
             ADDR.nResetRegVal = 0;
             RegModelList.Add(68, ADDR);
 
-            // Adding Registers -1 index 69 ------------------------------------------
-            ADDR = new A2BRegNameValMap();
-            ADDR.sRegName = A2BRegDef243x.ADI_A2B_REG_69;
-            ADDR.nCurrRegVal = 0;
-            ADDR.nResetRegVal = 0;
-            RegModelList.Add(69, ADDR);
-
             // Adding Registers -1 index 71 ------------------------------------------
             ADDR = new A2BRegNameValMap();
             ADDR.sRegName = A2BRegDef243x.ADI_A2B_REG_71;

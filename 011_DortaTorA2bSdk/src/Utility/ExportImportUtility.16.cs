@@ -464,6 +464,8 @@ namespace DortaTor.A2bSdk.Utility
                             MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
                         successfulStreamparse = false;
                     }
+                    // The file is released once read, so it can be written again in the same session.
+                    finally { xmlReadHwConfigFile.Close(); }
                 }
             }
 

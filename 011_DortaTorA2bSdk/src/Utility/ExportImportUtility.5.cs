@@ -186,6 +186,8 @@ namespace DortaTor.A2bSdk.Utility
                 MessageBox.Show("Invalid tunnel file " + xmlFilename + " for reading.", strMsg, MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
                 return false;
             }
+            // The file is released once read, so it can be written again in the same session.
+            finally { reader.Close(); }
             return bStatus;
         }
 

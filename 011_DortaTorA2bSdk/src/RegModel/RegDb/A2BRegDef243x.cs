@@ -59,7 +59,6 @@ namespace DortaTor.A2bSdk.RegModel
         public const string ADI_A2B_REG_66 = "A2B_I2SCFG";
         public const string ADI_A2B_REG_67 = "A2B_I2SRATE";
         public const string ADI_A2B_REG_68 = "A2B_I2STXOFFSET";
-        public const string ADI_A2B_REG_69 = "A2B_I2SRXOFFSET";
         public const string ADI_A2B_REG_70 = "A2B_SYNCOFFSET";
         public const string ADI_A2B_REG_71 = "A2B_PDMCTL";
         public const string ADI_A2B_REG_72 = "A2B_ERRMGMT";

@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using DortaTor.A2bSdk.Api;
+using DortaTor.A2bSdk.Api.SingleMain;
+using DortaTor.A2bSdk.Utility;
+using Xunit;
+
+namespace DortaTor.Tests.Sdk
+{
+    [Collection(StreamTestNetwork.Collection)]
+    public class ExportTests
+    {
+        /// <summary>A main node and two sub nodes of the AD243x family, named, with no hardware.</summary>
+        internal static A2bSdkClient BuildNetwork(int subNodes = 2)
+        {
+            var client = new A2bSdkClient();
+            Assert.True(client.A2bSDKInit(new NotReadyAdapter(), false));
+            NodeProp main = client.A2bAddMainNode();
+            main.Policy.NodeName = "Head";
+            main.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433;
+            client.A2bSetNodeProp(-1, main);
+            for (int i = 0; i < subNodes; i++)
+            {
+                NodeProp sub = client.A2bAddSubNode();
+                sub.Policy.NodeName = "Amp" + i;
+                sub.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433;
+                client.A2bSetNodeProp(i, sub);
+            }
+            return client;
+        }
+
+        internal static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "a2bsdk_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void BusConfigFilesHoldTheNetwork()
+        {
+            string dir = TempDir();
+            A2bSdkClient client = BuildNetwork();
+            Assert.True(client.A2bRegSet(-1, 0x10, 0x21)); // SLOTFMT: down code 1, up code 2
+            Assert.True(client.A2bRegSet(-1, 0x11, 0x03)); // DATCTL: upstream and downstream on
+            client.A2bSetSysExportPolicy(new A2bSystemExportPolicy(false)
+            {
+                sBCF_XML_file = Path.Combine(dir, "bcf.xml"),
+                sBCF_C_file = Path.Combine(dir, "bcf.c"),
+                sBCF_H_file = Path.Combine(dir, "bcf.h"),
+            });
+
+            Assert.True(client.A2bExportBCF());
+
+            var xml = new XmlDocument();
+            xml.Load(Path.Combine(dir, "bcf.xml"));
+            XmlElement blocks = (XmlElement)xml.SelectSingleNode("/ADI_A2B_BCF_CONFIGURATION/NumOfBlocks");
+            Assert.Equal("1", blocks.GetAttribute("NumMainNodes"));
+            Assert.Equal("2", blocks.GetAttribute("NumSubNodesInGrps"));
+            XmlNode entry = xml.SelectSingleNode("/ADI_A2B_BCF_CONFIGURATION/Entry");
+            Assert.Equal("2", ((XmlElement)entry).GetAttribute("NumSubNodesInGrps"));
+            Assert.NotNull(entry.SelectSingleNode("MainNodeCommonConfig/NetworkConfig[@DownSlotSize='Four Slot Size']"));
+            Assert.NotNull(entry.SelectSingleNode("MainNodeCommonConfig/NetworkConfig[@UpSlotSize='Eight Slot Size']"));
+            Assert.NotNull(entry.SelectSingleNode("MainNodeCommonConfig/NetworkConfig[@Upstream='Enabled']"));
+            Assert.NotNull(entry.SelectSingleNode("MainNodeCommonConfig/NetworkConfig[@MainNodeI2CAddress='0x68']"));
+            Assert.True(XmlSign.VerifyXml(Path.Combine(dir, "bcf.xml")));
+
+            string c = File.ReadAllText(Path.Combine(dir, "bcf.c"));
+            Assert.Contains(".uChipId.ePartNum\t\t= ADI_A2B_AD2433", c);
+            Assert.Contains("ADI_A2B_CHAIN0_SUBNODE1_NCD", c);
+            Assert.DoesNotContain("ADI_A2B_CHAIN0_SUBNODE2_NCD", c);
+            Assert.True(File.Exists(Path.Combine(dir, "bcf.h")));
+        }
+
+        [Fact]
+        public void CommandListHoldsTheWritesOfTheEmulatedDiscovery()
+        {
+            string dir = TempDir();
+            A2bSdkClient client = BuildNetwork();
+            client.A2bGetNetworkPolicy().oStackDebug.FilePath = dir;
+            client.A2bSetSysExportPolicy(new A2bSystemExportPolicy(false)
+            {
+                sI2CList_XML_file = Path.Combine(dir, "cmd.xml"),
+                sI2CList_H_file = Path.Combine(dir, "cmd.h"),
+            });
+
+            Assert.True(client.A2bExportCmdList());
+
+            var xml = new XmlDocument();
+            xml.Load(Path.Combine(dir, "cmd.xml"));
+            XmlNodeList writes = xml.SelectNodes("/ROM/Mode/Command[@operation='I2C_WRITE']");
+            Assert.NotEmpty(writes.Cast<XmlElement>());
+            // Every write goes to the main node's own I2C address (0x68) or its bus address (0x69).
+            Assert.All(writes.Cast<XmlElement>(), w => Assert.Contains(w.GetAttribute("ceAddr"), new[] { "104", "105" }));
+            Assert.True(File.Exists(Path.Combine(dir, "cmd.h")));
+        }
+
+        [Fact]
+        public void BranchCommandListMergesTheSecondaryBranchBehindThePrimary()
+        {
+            string dir = TempDir();
+            string primary = Path.Combine(dir, "primary.xml"), secondary = Path.Combine(dir, "secondary.xml");
+            File.WriteAllText(primary, "<InstructionList><Command Command=\"WriteBytes\" DeviceAddress=\"104\" Address=\"18\" Length=\"2\" AddressWidth=\"1\" Data=\"1\" /></InstructionList>");
+            File.WriteAllText(secondary, "<InstructionList><Command Command=\"WriteBytes\" DeviceAddress=\"80\" Address=\"3\" Length=\"2\" AddressWidth=\"1\" Data=\"AA\" /></InstructionList>");
+            A2bSdkClient client = BuildNetwork();
+            client.A2bSetSysExportPolicy(new A2bSystemExportPolicy(false)
+            {
+                sPrimaryI2CList_XML_file = primary,
+                sSecondaryI2CList_XML_file = secondary,
+                sMergeI2CList_XML_file = Path.Combine(dir, "merged.xml"),
+                nPriBranchSubNodeID = 2,
+                nSecBranchMainNodeAddress = "10",
+            });
+
+            Assert.True(client.A2bExportBranchCmdList());
+
+            var xml = new XmlDocument();
+            xml.Load(Path.Combine(dir, "merged.xml"));
+            XmlElement[] cmds = xml.SelectNodes("/InstructionList/Command").Cast<XmlElement>().ToArray();
+            string[] rows = cmds.Select(e => e.GetAttribute("DeviceAddress") + "@" + e.GetAttribute("Address") + "=" + e.GetAttribute("Data")).ToArray();
+            // The primary command, the pseudo-node setup (sub node 2, peripheral 0x50, pseudo node
+            // 0x22) and the secondary command moved onto the bus address.
+            Assert.Equal(new[] { "104@18=1", "104@1=2", "105@0=50", "104@1=22", "105@3=AA" }, rows);
+        }
+
+        [Fact]
+        public void NodeConfigFilesAndModuleInfoAreWrittenPerNode()
+        {
+            string dir = TempDir();
+            A2bSdkClient client = BuildNetwork();
+            for (int id = -1; id < 2; id++)
+            {
+                string file = Path.Combine(dir, "node" + (id + 1) + ".xml");
+                Assert.True(client.A2bSetExportPolicy(id, new A2bNodeExportPolicy { XmlFilePath = file, Version = "1.0" }));
+                Assert.True(client.A2bExportNCF(id));
+                var xml = new XmlDocument();
+                xml.Load(file);
+                Assert.Equal(id < 0 ? "ADISigmaXML" : "Project", xml.DocumentElement.Name);
+                Assert.NotNull(xml.DocumentElement.SelectSingleNode(id < 0 ? "MainNode" : "SubNode"));
+                Assert.True(XmlSign.VerifyXml(file));
+            }
+
+            Assert.True(client.A2bAddPeriConfig(0, new PeriProp { I2CAddress = 0x50, DeviceName = "EEPROM", PeripheralName = "E2P" }));
+            var info = new A2BModuleInfoPolicy
+            {
+                EepromAddr = "0x50", Action = "3", NodeName = "Amp0", Version = "1.2",
+                DeviceName = "Amp", VendorID = "VENDOR01", ModuleInfoDatDumpPath = Path.Combine(dir, "module.dat"),
+            };
+            Assert.True(client.A2bWriteModuleInfo(0, info));
+
+            byte[] image = File.ReadAllBytes(Path.Combine(dir, "module.dat"));
+            Assert.Equal(0xAA, image[0]);                                   // header block
+            Assert.Equal(new byte[] { 1, 2, 0, 0 }, image.Skip(9).Take(4)); // module version 1.2
+            Assert.Equal("Amp", System.Text.Encoding.ASCII.GetString(image, 0x2B, 3)); // device name, after the 32-byte header and the power fields
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System.IO;
+using System.Xml;
+using DortaTor.A2bSdk.Api;
+using DortaTor.A2bSdk.Api.SingleMain;
+using DortaTor.A2bSdk.Utility;
+using Xunit;
+
+namespace DortaTor.Tests.Sdk
+{
+    /// <summary>
+    /// The BCF and NCF writers and readers of the first commit use different layouts, so a file the
+    /// export writes does not load back into the nodes; these tests import files in the readers'
+    /// layout and check what the readers restore.
+    /// </summary>
+    [Collection(StreamTestNetwork.Collection)]
+    public class ImportTests
+    {
+        private const string BusConfig = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<Graph>
+  <NumOfBlocks NumMainNodes=""1"" NumSubNodesInGrps=""0"" />
+  <Entry value=""0"" NumSubNodesInGrps=""0"" />
+  <Node ID=""0x00"" SrcID=""0xFF"" Part=""ADI_A2B_AD2431"" LocalPowered=""Enabled"" HighPwrSwitchCfg=""2"">
+    <Main_node><main_identification VERSION=""ANY"" /></Main_node>
+  </Node>
+  <NetworkConfig DownSlotSize=""Eight Slot Size"" />
+  <NetworkConfig UpSlotSize=""Four Slot Size"" />
+  <NetworkConfig Upstream=""Enabled"" />
+  <NetworkConfig Downstream=""Enabled"" />
+  <NetworkConfig MainNodeI2CAddress=""0x6A"" />
+  <NetworkConfig BusI2CAddress=""0x6B"" />
+  <NetworkConfig DiscoveryMode=""Advanced Discover"" />
+  <NetworkConfig DiscoveryStartDelay=""0x30"" />
+  <NetworkConfig ConnectedNodes=""0x0"" />
+</Graph>";
+
+        private static string SignedFile(string dir, string name, string text)
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml(text);
+            XmlSign.SignXml(doc);
+            string file = Path.Combine(dir, name);
+            doc.Save(file);
+            return file;
+        }
+
+        [Fact]
+        public void SignedBusConfigRestoresTheNetwork()
+        {
+            string dir = ExportTests.TempDir();
+            A2bSdkClient client = ExportTests.BuildNetwork(0);
+            string file = SignedFile(dir, "bcf.xml", BusConfig);
+
+            Assert.True(client.A2bImportBCF(file, false));
+
+            Policy(client, out NodePolicy main, out A2bNwPolicy nw);
+            Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431, main.ePartNum);
+            Assert.True(main.bLocalPowered);
+            Assert.Equal(2, main.nHighPwrSwitchCfg);
+            Assert.Equal(ADI_A2B_DISCOVERY_MODE.A2B_ADVANCED_DISCOVERY, nw.DsvryMode);
+            Assert.Equal(0x30, nw.nDiscoveryStartDelay);
+            // The bus settings read back are the ones the next export writes.
+            client.A2bSetSysExportPolicy(new A2bSystemExportPolicy(false) { sBCF_XML_file = Path.Combine(dir, "out.xml") });
+            Assert.True(client.A2bExportBCF());
+            var xml = new XmlDocument();
+            xml.Load(Path.Combine(dir, "out.xml"));
+            XmlNode common = xml.SelectSingleNode("/ADI_A2B_BCF_CONFIGURATION/Entry/MainNodeCommonConfig");
+            Assert.NotNull(common.SelectSingleNode("NetworkConfig[@DownSlotSize='Eight Slot Size']"));
+            Assert.NotNull(common.SelectSingleNode("NetworkConfig[@UpSlotSize='Four Slot Size']"));
+            Assert.NotNull(common.SelectSingleNode("NetworkConfig[@Downstream='Enabled']"));
+            Assert.NotNull(common.SelectSingleNode("NetworkConfig[@MainNodeI2CAddress='0x6A']"));
+            Assert.NotNull(common.SelectSingleNode("NetworkConfig[@BusI2CAddress='0x6B']"));
+        }
+
+        [Fact]
+        public void TamperedBusConfigIsRefused()
+        {
+            string dir = ExportTests.TempDir();
+            A2bSdkClient client = ExportTests.BuildNetwork(0);
+            string file = SignedFile(dir, "bcf.xml", BusConfig);
+            File.WriteAllText(file, File.ReadAllText(file).Replace("0x30", "0x31"));
+
+            Assert.False(client.A2bImportBCF(file, false));
+
+            Policy(client, out NodePolicy main, out A2bNwPolicy nw);
+            Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, main.ePartNum);
+            Assert.NotEqual(0x31, nw.nDiscoveryStartDelay);
+        }
+
+        [Fact]
+        public void ExportedBusConfigPassesTheSignatureCheckUntilItIsChanged()
+        {
+            string dir = ExportTests.TempDir();
+            A2bSdkClient client = ExportTests.BuildNetwork();
+            string file = Path.Combine(dir, "bcf.xml");
+            client.A2bSetSysExportPolicy(new A2bSystemExportPolicy(false) { sBCF_XML_file = file });
+            Assert.True(client.A2bExportBCF());
+
+            Assert.True(client.A2bImportBCF(file, false));
+            Assert.Equal(2, client.A2bGetNumberOfSubNodes());
+
+            File.WriteAllText(file, File.ReadAllText(file).Replace("Enhanced Discover", "Advanced Discover"));
+            Assert.False(client.A2bImportBCF(file, false));
+        }
+
+        [Fact]
+        public void NodeConfigRestoresTheNode()
+        {
+            string dir = ExportTests.TempDir();
+            A2bSdkClient client = ExportTests.BuildNetwork(0);
+            string file = Path.Combine(dir, "ncf.xml");
+            File.WriteAllText(file, @"<Node>
+  <NodesMainInfo PartNum=""ADI_A2B_AD2431"" NodeName=""Cabin"" FirmwareVersion=""2.1"" UpstreamPower=""Full"" PwrSwitch=""3"">
+    <Main_node><main_identification VENDOR_ID=""0xAD"" /></Main_node>
+  </NodesMainInfo>
+</Node>");
+            Assert.True(client.A2bSetImportPolicy(-1, new A2bNodeImportPolicy { XmlFilePath = file, Version = "1" }));
+
+            Assert.True(client.A2bImportNCF(-1));
+
+            NodePolicy main = client.A2bGetNodeProp(-1).Policy;
+            Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431, main.ePartNum);
+            Assert.Equal("Cabin", main.NodeName);
+            Assert.Equal("2.1", main.sVersionNum);
+            Assert.True(main.bLocalPowered);
+            Assert.Equal(3, main.nHighPwrSwitchCfg);
+        }
+
+        private static void Policy(A2bSdkClient client, out NodePolicy main, out A2bNwPolicy nw)
+        {
+            main = client.A2bGetNodeProp(-1).Policy;
+            nw = client.A2bGetNetworkPolicy();
+        }
+    }
+}

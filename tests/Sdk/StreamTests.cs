@@ -1,0 +1,204 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DortaTor.A2bSdk.Api;
+using DortaTor.A2bSdk.Api.SingleMain;
+using Xunit;
+using static DortaTor.Tests.Sdk.StreamTestNetwork;
+
+namespace DortaTor.Tests.Sdk
+{
+    [Collection(StreamTestNetwork.Collection)]
+    public class StreamTests
+    {
+        /// <summary>
+        /// Main node to sub nodes 0 and 1: 2 channels of 24 bits; sub node 2 to the main node:
+        /// 4 channels of 16 bits; sub node 0 to sub node 2: 2 channels of 24 bits. One 48 kHz
+        /// channel takes one slot per superframe.
+        /// </summary>
+        [Fact]
+        public void StreamsGiveEachNodeItsSlotsAndSurviveAnExportAndImport()
+        {
+            A2bSdkClient client = Build(3);
+            Assert.True(client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0, 1)));
+            Assert.True(client.A2bAddStream(Stream(client, "Mic", 2, 4, 16, -1)));
+            Assert.True(client.A2bAddStream(Stream(client, "Bridge", 0, 2, 24, 2)));
+
+            Assert.True(client.A2bAutoSlotCalc());
+
+            // The main node sends 2 slots down and receives 4; its slot format is 24 bits down
+            // (code 4) and 16 bits up (code 2).
+            Assert.Equal(2, Reg(client, -1, DNSLOTS));
+            Assert.Equal(4, Reg(client, -1, UPSLOTS));
+            Assert.Equal(0x24, Reg(client, -1, SLOTFMT));
+            // Sub node 0 consumes slots 0-1, forwards them and adds its own 2 slots downstream
+            // (downstream masks on, bit 7); it passes the 4 upstream slots of sub node 2 on.
+            Assert.Equal(0x03, Reg(client, 0, DNMASK0));
+            Assert.Equal(0x82, Reg(client, 0, LDNSLOTS));
+            Assert.Equal(2, Reg(client, 0, DNSLOTS));
+            Assert.Equal(4, Reg(client, 0, UPSLOTS));
+            // Sub node 1 consumes slots 0-1 and forwards all 4 downstream slots.
+            Assert.Equal(0x03, Reg(client, 1, DNMASK0));
+            Assert.Equal(4, Reg(client, 1, DNSLOTS));
+            Assert.Equal(4, Reg(client, 1, UPSLOTS));
+            // Sub node 2 consumes the bridge in slots 2-3 and contributes 4 upstream slots.
+            Assert.Equal(0x0C, Reg(client, 2, DNMASK0));
+            Assert.Equal(4, Reg(client, 2, LUPSLOTS));
+            Assert.Equal(0, Reg(client, 2, UPSLOTS));
+            Assert.True(client.A2bSlotLimitChk());
+
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "streams.xml");
+                Assert.True(client.A2bExportStream(file));
+
+                A2bSdkClient other = Build(3);
+                Assert.True(other.A2bImportStream(file));
+                Assert.Equal(
+                    client.A2bGetAllStreams().Select(s => (s.StreamName, s.StreamSource, s.StreamSourceNodeID, string.Join(",", s.DestID), s.nNumCh, s.nWidth, s.nNumSlots)),
+                    other.A2bGetAllStreams().Select(s => (s.StreamName, s.StreamSource, s.StreamSourceNodeID, string.Join(",", s.DestID), s.nNumCh, s.nWidth, s.nNumSlots)));
+                Assert.True(other.A2bAutoSlotCalc());
+                Assert.Equal(0x0C, Reg(other, 2, DNMASK0));
+                Assert.Equal(4, Reg(other, -1, UPSLOTS));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// The last node must answer after the downstream data has passed it, and every node
+        /// nearer the main node answers later by its hop's round trip: transceiver A to B (7.5 bits)
+        /// and B to A (8.3 bits) plus twice the 4 m cable (2 x 1.28 bits), about 5 response
+        /// cycles of 4 bits.
+        /// </summary>
+        [Fact]
+        public void ResponseCyclesAreCalculatedForTheMainNodeAndStepDownAlongTheChain()
+        {
+            A2bSdkClient client = Build(2);
+            client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0, 1));
+            client.A2bAddStream(Stream(client, "Mic", 1, 4, 24, -1));
+            client.A2bAutoSlotCalc();
+            client.A2bGetBandwidth(-1, out _);
+            client.A2bGetBandwidth(0, out _);
+            client.A2bGetBandwidth(1, out _);
+
+            Assert.True(client.UpdateMainNodeRespCycles(false));
+            Assert.True(client.GetMainNodeRespCycles(out uint respCycles));
+            Assert.True(client.ApplyRespCyclesToSubNode((int)respCycles));
+
+            // The downstream frame (64-bit header and 2 x 25 bits) and the upstream frame
+            // (64 + 4 x 25 bits) both fit between header and response.
+            Assert.InRange((int)respCycles, (64 + 50 + 8) / 4, 254 - (64 + 100 + 8) / 4);
+            Assert.Equal((int)respCycles, Reg(client, -1, RESPCYCS));
+            Assert.Equal((int)respCycles, Reg(client, 0, RESPCYCS));
+            Assert.Equal((int)respCycles - 5, Reg(client, 1, RESPCYCS));
+        }
+
+        [Fact]
+        public void TheStreamAddedLastGetsItsSlotsAndDestinationNames()
+        {
+            A2bSdkClient client = Build(2);
+            Assert.True(client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0, 1)));
+            Assert.True(client.A2bAddStream(Stream(client, "Mic", 1, 6, 24, -1)));
+
+            ADI_A2B_STREAM mic = client.A2bGetStream(1);
+            Assert.Equal(6, mic.nNumSlots);
+            Assert.Equal(new[] { "MainNode" }, mic.DestNode.Keys);
+            Assert.Equal("SubNode1", mic.StreamSource);
+        }
+
+        [Fact]
+        public void ReplacedMovedAndRedirectedStreamsMoveTheSlots()
+        {
+            A2bSdkClient client = Build(3);
+            client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0, 1));
+            client.A2bAddStream(Stream(client, "Mic", 2, 4, 24, -1));
+            client.A2bAddStream(Stream(client, "Bridge", 0, 2, 24, 2));
+            // The same source and destinations again is refused.
+            Assert.False(client.A2bAddStream(Stream(client, "Front again", -1, 2, 24, 0, 1)));
+
+            // Sub node 1 takes over the microphone with 6 channels.
+            Assert.True(client.A2bReplaceStream(1, Stream(client, "Mic2", 1, 6, 24, -1)));
+            Assert.True(client.A2bMoveStreamDown(0));
+            Assert.Equal(new[] { "Mic2", "Front", "Bridge" }, client.A2bGetAllStreams().Select(s => s.StreamName));
+            // Front now goes to sub nodes 0 and 2.
+            Assert.True(client.A2bRemoveDestIDFromStream(1, 1));
+            Assert.True(client.A2bAddDestIDtoStream(1, 2));
+            Assert.True(client.A2bAutoSlotCalc());
+
+            Assert.Equal(6, Reg(client, -1, UPSLOTS));
+            Assert.Equal(6, Reg(client, 1, LUPSLOTS));
+            Assert.Equal(0, Reg(client, 2, LUPSLOTS));
+            Assert.Equal(0, Reg(client, 1, DNMASK0));
+            Assert.Equal(0x0F, Reg(client, 2, DNMASK0));
+
+            Assert.True(client.A2bRemoveStream(2));
+            Assert.True(client.A2bMoveStreamUp(0));
+            Assert.Equal(new[] { "Front", "Mic2" }, client.A2bGetAllStreams().Select(s => s.StreamName));
+            Assert.True(client.A2bAutoSlotCalc());
+            Assert.Equal(0x80, Reg(client, 0, LDNSLOTS));
+            Assert.Equal(0x03, Reg(client, 2, DNMASK0));
+        }
+
+        [Fact]
+        public void StreamsSetAsAListGetTheirSlotsAndNames()
+        {
+            A2bSdkClient client = Build(2);
+
+            client.A2bSetAllStreams(new List<ADI_A2B_STREAM> { Stream(client, "Front", -1, 2, 24, 0, 1), Stream(client, "Mic", 1, 3, 24, -1) });
+
+            Assert.Equal(new[] { 2, 3 }, client.A2bGetAllStreams().Select(s => s.nNumSlots));
+            Assert.Equal(new[] { "MainNode" }, client.A2bGetStream(1).DestNode.Keys);
+        }
+
+        [Fact]
+        public void StreamsFollowTheSubNodesRenumberedAfterARemoval()
+        {
+            A2bSdkClient client = Build(3);
+            Assert.True(client.A2bRemoveSubNode(0));
+
+            Assert.True(client.A2bAddStream(Stream(client, "Rear", -1, 2, 24, 1)));
+
+            // Position 1 is now the former sub node 2: it consumes the stream, position 0 does not.
+            Assert.Equal(new[] { "SubNode2" }, client.A2bGetStream(0).DestNode.Keys);
+            Assert.True(client.A2bAutoSlotCalc());
+            Assert.Equal(0x03, Reg(client, 1, DNMASK0));
+            Assert.Equal(0, Reg(client, 0, DNMASK0));
+        }
+
+        [Fact]
+        public void TooManySlotsForAPartFailTheSlotLimitCheck()
+        {
+            A2bSdkClient client = Build(2);
+            NodeProp sub0 = client.A2bGetNodeProp(0);
+            // The AD2429 takes at most 2 downstream slots.
+            sub0.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429;
+            client.A2bSetNodeProp(0, sub0);
+            client.A2bAddStream(Stream(client, "Front", -1, 4, 24, 0));
+            var messages = Messages(client);
+
+            Assert.True(client.A2bAutoSlotCalc());
+
+            Assert.False(client.A2bSlotLimitChk());
+            Assert.NotEmpty(messages);
+        }
+
+        [Fact]
+        public void RemoveAllLeavesOnlyAFreshMainNode()
+        {
+            A2bSdkClient client = Build(2);
+            client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0, 1));
+
+            Assert.True(client.A2bRemoveAll());
+
+            Assert.Equal(0, client.A2bGetNumberOfSubNodes());
+            Assert.Empty(client.A2bGetAllStreams());
+            Assert.True(client.A2bGetAllNodeNames(out var names));
+            Assert.Single(names);
+        }
+    }
+}
