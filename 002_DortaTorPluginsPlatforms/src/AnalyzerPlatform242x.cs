@@ -4,7 +4,6 @@ namespace DortaTor.Plugins.Platforms
     using DortaTor.A2bSdk.Extension.TrxInfo;
     using DortaTor.Plugins.Platforms.A2B;
     using DortaTor.Plugins.Channels;
-    using DortaTor.Plugins.CommunicationChannels;
     using DortaTor.TypeDefinitions;
     using DortaTor.TypeDefinitions.Events;
     using DortaTor.TypeDefinitions.Plugins;
@@ -20,6 +19,7 @@ namespace DortaTor.Plugins.Platforms
     using System.Runtime.InteropServices;
     using System.Threading;
     using static DortaTor.TypeDefinitions.Plugins.A2BAInternals.AnalyzerPlatformCommon;
+    using static DortaTor.Plugins.Platforms.AnalyzerPlatform242xStrings;
 
     public sealed class AnalyzerPlatform242x : BaseA2BMainNodePlatform, INotifyPlugin, IOutputMessageEventSource
     {

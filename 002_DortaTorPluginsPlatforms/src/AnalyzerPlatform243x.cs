@@ -1,6 +1,5 @@
 using DortaTor.Plugins.Platforms.A2B;
 using DortaTor.Plugins.Channels;
-using DortaTor.Plugins.CommunicationChannels;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -16,6 +15,7 @@ using System.Threading;
 using System.Net.NetworkInformation;
 using RestSharp;
 using Newtonsoft.Json;
+using A2BAInternals = DortaTor.TypeDefinitions.Plugins.A2BAInternals;
 
 namespace DortaTor.Plugins.Platforms
 {

@@ -14,6 +14,8 @@ namespace DortaTor.Plugins.Platforms
 {
     public sealed class EvalAD2430WC1BZ : BasePlatform
     {
+        private List<PluginChild> _plugInChildren;
+
         public override EPluginUpgradeType UpgradeType
         {
             get { return EPluginUpgradeType.EADI_PLUGIN_UPGRADE_TYPE_REPLACE; }

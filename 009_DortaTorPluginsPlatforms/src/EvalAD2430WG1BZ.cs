@@ -8,11 +8,9 @@ using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
 using DortaTor.Plugins.Channels;
-using DortaTor.A2bSdk.Extension.WaveGenerator;
 using static DortaTor.A2bSdk.Extension.TrxInfo.A2bSdkInfo;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.Services;
-using DortaTor.A2bSdk.Extension.UI;
 
 namespace DortaTor.Plugins.Platforms
 {

@@ -12,6 +12,7 @@ namespace DortaTor.Plugins.Platforms
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
+    using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
 
     /// <summary>
     /// Describes the <see cref="EvalAD2438WD1BZ"/>.

@@ -4,6 +4,7 @@ using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using System;
 using System.Linq;
+using static DortaTor.Plugins.Platforms.PlatformDefaults;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {

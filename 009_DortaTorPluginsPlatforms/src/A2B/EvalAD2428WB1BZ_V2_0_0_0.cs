@@ -8,6 +8,7 @@ namespace DortaTor.Plugins.Platforms.A2B
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
 
     /// <summary>
     /// Represents the Model 2428 Plugin
@@ -19,7 +20,7 @@ namespace DortaTor.Plugins.Platforms.A2B
         public EvalAD2428WB1BZ_V2_0_0_0()
         {
             // initialize node properties
-            var nodeProperty = new NodePropertyHelper(RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_NODE_TYPE_CONTROLLER);
+            var nodeProperty = new NodePropertyHelper(ADI_A2B_NODE_TYPE.ADI_A2B_NODE_TYPE_CONTROLLER);
             // Node authentication is skipped for this board; it is set before SetReg loads the
             // typical register values.
             nodeProperty.Policy.bIgnoreNodeAuthentication = true;
@@ -142,8 +143,8 @@ namespace DortaTor.Plugins.Platforms.A2B
         /// Notify the platform model about the application operation.
         /// </summary>
         /// <param name="args">The parameter holds the operation information.</param>
-        /// <returns>RaldarenError object.</returns>
-        public RaldarenError Notify(NotifyPluginEventArgs args)
+        /// <returns>AdiError object.</returns>
+        public AdiError Notify(NotifyPluginEventArgs args)
         {
             // Only a subgraph removal triggers the reset; every other notification just returns an
             // empty error object.
@@ -165,7 +166,7 @@ namespace DortaTor.Plugins.Platforms.A2B
                 this.NotifyPropertyChanged(pluginPropertyChangedEventArgs);
             }
 
-            return new RaldarenError();
+            return new AdiError();
         }
         #endregion
     }

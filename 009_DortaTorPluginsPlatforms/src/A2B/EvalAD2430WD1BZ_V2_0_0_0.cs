@@ -1,15 +1,14 @@
 using DortaTor.A2bSdk;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension;
-using DortaTor.Plugins.A2bTransceivers;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using static System.FormattableString;
+using static DortaTor.Plugins.Platforms.A2bConstants;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {
@@ -225,7 +224,7 @@ namespace DortaTor.Plugins.Platforms.A2B
         /// Only the SetupCompiledArtifacts application operation is handled, and every other
         /// notification is ignored. A new empty error object is returned in every case.
         /// </summary>
-        public RaldarenError Notify(NotifyPluginEventArgs args)
+        public AdiError Notify(NotifyPluginEventArgs args)
         {
             if (args.IsApplicationOperation)
             {
@@ -260,7 +259,7 @@ namespace DortaTor.Plugins.Platforms.A2B
                     NotifyPropertyChanged(propertyChanged);
                 }
             }
-            return new RaldarenError();
+            return new AdiError();
         }
         #endregion
     }

@@ -1,11 +1,9 @@
 using DortaTor.A2bSdk;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension;
-using DortaTor.Plugins.A2bTransceivers;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +20,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             // The node helper describes a subordinate node that skips node authentication. It is
             // loaded with the typical register values for this board before being handed to the
             // transceiver child.
-            NodePropertyHelper platformNodeProperty = new NodePropertyHelper(RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_NODE_SUBORDINATE);
+            NodePropertyHelper platformNodeProperty = new NodePropertyHelper(ADI_A2B_NODE_TYPE.ADI_A2B_NODE_SUBORDINATE);
             platformNodeProperty.Policy.bIgnoreNodeAuthentication = true;
             platformNodeProperty.SetReg(DortaTor.A2bSdk.Extension.TrxInfo.A2bSdkInfo.PlatfrmInfo.TypicalValues2430WG1BZ);
             _pluginChildren.Add(new PluginChild()
@@ -175,7 +173,7 @@ namespace DortaTor.Plugins.Platforms.A2B
         /// Only SetupCompiledArtifacts is acted on, and every other notification returns an empty
         /// error without changing anything.
         /// </summary>
-        public RaldarenError Notify(NotifyPluginEventArgs args)
+        public AdiError Notify(NotifyPluginEventArgs args)
         {
             if (args.IsApplicationOperation)
             {
@@ -210,7 +208,7 @@ namespace DortaTor.Plugins.Platforms.A2B
                     NotifyPropertyChanged(propertyChanged);
                 }
             }
-            return new RaldarenError();
+            return new AdiError();
         }
         #endregion
     }

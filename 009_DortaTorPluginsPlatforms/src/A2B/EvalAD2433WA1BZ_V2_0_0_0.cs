@@ -6,6 +6,7 @@ using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
+using static DortaTor.Plugins.Platforms.PlatformDefaults;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {

@@ -10,7 +10,7 @@ using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;
-using DortaTor.TypeDefinitions.Utilities;
+using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
 
 
 namespace DortaTor.Plugins.Platforms.A2B

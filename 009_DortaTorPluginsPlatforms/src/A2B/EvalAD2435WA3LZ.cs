@@ -9,6 +9,7 @@ using DortaTor.TypeDefinitions.Dom.SsprjDom;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.A2bSdk.Extension;
+using DortaTor.TypeDefinitions;
 namespace DortaTor.Plugins.Platforms.A2B
 {
     /// <summary>

@@ -5,19 +5,10 @@ using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 
-using DortaTor.TypeDefinitions.A2B;
-using DortaTor.TypeDefinitions.A2B.A2BChannel;
-using DortaTor.TypeDefinitions.ControlChannel;
 
 using DortaTor.TypeDefinitions;
-using DortaTor.TypeDefinitions.Constants;
 using DortaTor.TypeDefinitions.Events;
-using DortaTor.TypeDefinitions.Exceptions;
-using DortaTor.TypeDefinitions.Interfaces;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Plugins.ControlChannels;
-using DortaTor.TypeDefinitions.Plugins.DataChannels;
-using DortaTor.TypeDefinitions.Utilities;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {
@@ -159,9 +150,9 @@ namespace DortaTor.Plugins.Platforms.A2B
 
         /// <summary>
         /// Handles only the ClearDiscoverProperties application operation; any other notification
-        /// is ignored. The result is always a default RaldarenError.
+        /// is ignored. The result is always a default AdiError.
         /// </summary>
-        public RaldarenError Notify(NotifyPluginEventArgs args)
+        public AdiError Notify(NotifyPluginEventArgs args)
         {
             if (args.IsApplicationOperation && args.Operation == EApplicationOperation.ClearDiscoverProperties)
             {
@@ -184,7 +175,7 @@ namespace DortaTor.Plugins.Platforms.A2B
                 NotifyPropertyChanged(properties);
             }
 
-            return new RaldarenError();
+            return new AdiError();
         }
     }
 }

@@ -7,12 +7,8 @@ using DortaTor.A2bSdk.Extension;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 
 using DortaTor.TypeDefinitions;
-using DortaTor.TypeDefinitions.Constants;
 using DortaTor.TypeDefinitions.Events;
-using DortaTor.TypeDefinitions.Interfaces;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Plugins.ControlChannels;
-using DortaTor.TypeDefinitions.Plugins.DataChannels;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {
@@ -40,7 +36,7 @@ namespace DortaTor.Plugins.Platforms.A2B
         {
             // The helper is built as a peripheral node, skips node authentication and loads the
             // 2435WJ3LZ typical register values.
-            var platformSdkHelper = new NodePropertyHelper(RALDAREN_A2B_NODE_TYPE.NODE_PERIPHERAL);
+            var platformSdkHelper = new NodePropertyHelper(ADI_A2B_NODE_TYPE.NODE_PERIPHERAL);
             platformSdkHelper.Policy.bIgnoreNodeAuthentication = true;
             platformSdkHelper.SetReg(A2bSdkInfo.PlatfrmInfo.TypicalValues2435WJ3LZ);
             
@@ -129,9 +125,9 @@ namespace DortaTor.Plugins.Platforms.A2B
 
         /// <summary>
         /// Handles only ClearDiscoverProperties; any other notification is ignored. The result is
-        /// always a default RaldarenError.
+        /// always a default AdiError.
         /// </summary>
-        public RaldarenError Notify(NotifyPluginEventArgs args)
+        public AdiError Notify(NotifyPluginEventArgs args)
         {
             
             if (args.IsApplicationOperation && args.Operation == EApplicationOperation.ClearDiscoverProperties)
@@ -152,7 +148,7 @@ namespace DortaTor.Plugins.Platforms.A2B
                 NotifyPropertyChanged(properties);
             }
 
-            return new RaldarenError();
+            return new AdiError();
         }
     }
 }

@@ -1,23 +1,17 @@
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Engine;
 using DortaTor.A2bSdk.Extension;
-using DortaTor.A2bSdk.Extension.Data;
-using DortaTor.A2bSdk.Extension.TrxInfo.A2bSdkInfo;
-using DortaTor.A2bSdk.NativeRegMap;
+using static DortaTor.A2bSdk.Extension.TrxInfo.A2bSdkInfo;
 using DortaTor.Plugins.Channels;
-using DortaTor.Plugins.UI;
 using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
-using DortaTor.TypeDefinitions.CodeGenerator.DataClass;
-using DortaTor.TypeDefinitions.CodeGenerator.SubAssemblies;
 using DortaTor.TypeDefinitions.Dom.SsprjDom;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Shared;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using DortaTor.TypeDefinitions;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {

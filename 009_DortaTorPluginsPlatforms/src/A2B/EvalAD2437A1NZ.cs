@@ -11,6 +11,7 @@ using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
 using DortaTor.TypeDefinitions.Dom.SsprjDom;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
+using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {
@@ -157,7 +158,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             ipc.NewProperties.Add(new PluginProperty()
             {
                 Name = "CableType",
-                Value = RALDAREN_A2B_CABLE_TYPE.RALDAREN_A2B_CABLE_UTP.ToString(),
+                Value = ADI_A2B_CABLE_TYPE.UTP.ToString(),
                 OwnerUid = Uid,
                 PropertyType = EPluginPropertyType.String,
                 UpdateDirection = EPropertyUpdateDirection.Input
@@ -515,12 +516,12 @@ namespace DortaTor.Plugins.Platforms.A2B
             // ReSharper disable once PossibleNullReferenceException
             if (nodeName.Contains("DortaTor.Plugins.A2B.EvalAD2437A1NZ.Core.exe"))
             {
-                nodePropertyHelper = new NodePropertyHelper(RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_NODE_MAIN);
+                nodePropertyHelper = new NodePropertyHelper(ADI_A2B_NODE_TYPE.ADI_A2B_NODE_MAIN);
                 nodePropertyHelper.SetReg(TrxInfo.A2bSdkInfo.PlatfrmInfo.TypicalValues2437A1NZMainNode);
             }
             else 
             {
-                nodePropertyHelper = new NodePropertyHelper(RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_NODE_SUBORDINATE);
+                nodePropertyHelper = new NodePropertyHelper(ADI_A2B_NODE_TYPE.ADI_A2B_NODE_SUBORDINATE);
                 nodePropertyHelper.SetReg(TrxInfo.A2bSdkInfo.PlatfrmInfo.TypicalValues2437A1NZSubNode);
             }
 
@@ -549,7 +550,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             _childDetails.LastOrDefault().UpdatedChildProperties.Add(new PluginProperty
             {
                 Name = "CableType",
-                Value = RALDAREN_A2B_CABLE_TYPE.RALDAREN_A2B_CABLE_STP.ToString()
+                Value = ADI_A2B_CABLE_TYPE.STP.ToString()
             });
 
             _childDetails.LastOrDefault().UpdatedChildProperties.Add(new PluginProperty

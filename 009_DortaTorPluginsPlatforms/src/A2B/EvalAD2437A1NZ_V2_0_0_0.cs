@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension.TrxInfo;
-using DortaTor.HardwareInterface;
 using DortaTor.Plugins.Platforms.A2B;
 using DortaTor.TypeDefinitions;
-using DortaTor.TypeDefinitions.Errors;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
+using static DortaTor.Plugins.Platforms.PlatformDefaults;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {
@@ -111,7 +110,7 @@ namespace DortaTor.Plugins.Platforms.A2B
                     new PluginProperty { Name = "UI Reference", Value = ReferenceDesignInfo, OwnerUid = Uid, PropertyType = EPluginPropertyType.String, UpdateDirection = EPropertyUpdateDirection.FromPlugin, PropertyUsage = EPropertyUsage.VisibleAndEditable },
                     new PluginProperty { Name = "Node Type", Value = string.Empty, OwnerUid = Uid, PropertyType = EPluginPropertyType.String },
                     new PluginProperty { Name = "Status", Value = Status, OwnerUid = Uid, PropertyType = EPluginPropertyType.String, UpdateDirection = EPropertyUpdateDirection.FromPlugin, PropertyUsage = EPropertyUsage.VisibleAndReadOnly},
-                    new PluginProperty { Name = This.Cable.CableType, Value = ADI_A2B_CABLE_TYPE.ADI_A2B_CABLE_TYPE_UTP.ToString(), OwnerUid = Uid, PropertyType = EPluginPropertyType.String, UpdateDirection = EPropertyUpdateDirection.FromPlugin},
+                    new PluginProperty { Name = This.Cable.CableType, Value = ADI_A2B_CABLE_TYPE.UTP.ToString(), OwnerUid = Uid, PropertyType = EPluginPropertyType.String, UpdateDirection = EPropertyUpdateDirection.FromPlugin},
                 },
             };
             // The properties are registered first and then applied through Configure. Both calls

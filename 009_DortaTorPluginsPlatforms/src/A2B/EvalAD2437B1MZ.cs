@@ -178,7 +178,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             {
                 
                 Name  = "CABLTYPE",
-                Value = ADI_A2B_CABLE_TYPE.ADI_A2B_CABLE_TYPE_STP.ToString()
+                Value = ADI_A2B_CABLE_TYPE.STP.ToString()
             });
 
             // Both pins register a new A2BChannel instance; the output sits on the right edge at

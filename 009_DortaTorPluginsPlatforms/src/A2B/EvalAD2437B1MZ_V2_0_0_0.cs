@@ -6,6 +6,8 @@ using DortaTor.TypeDefinitions.Plugins;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
+using DortaTor.A2bSdk.Extension.TrxInfo;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {
@@ -38,7 +40,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             // The first child is the transceiver, so it receives the node-level properties: IC
             // type, cable type and transceiver part.
             _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty{Name = A2bSdkInfo.PropName.Node_ICType, Value = nodePropHelp.NodeProperty});
-            _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_CableType, Value = ADI_A2B_CABLE_TYPE.ADI_A2B_CABLE_TYPE_UTP.ToString() });
+            _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_CableType, Value = ADI_A2B_CABLE_TYPE.UTP.ToString() });
             _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_TransceiverPart, Value = this.DefaultTransceiverPartNumber });
 
             // Index 3 is the first FOLLOWER_AD2420 at (400,100); it gets address 52, an AD242
@@ -63,7 +65,7 @@ namespace DortaTor.Plugins.Platforms.A2B
 
             // The cable type is added a second time here, so the transceiver's list holds two
             // cable-type entries; keep both in step if the cable changes.
-            _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_CableType, Value = ADI_A2B_CABLE_TYPE.ADI_A2B_CABLE_TYPE_UTP.ToString() });
+            _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_CableType, Value = ADI_A2B_CABLE_TYPE.UTP.ToString() });
 
             // Status is exposed as a read-only informational text box that flows from the device
             // to the application.

@@ -11,6 +11,7 @@ namespace DortaTor.Plugins.Platforms.A2B
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
 
     /// <summary>
     /// Represents the Model A2437 Main Platform
@@ -27,7 +28,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             this._pluginChildren = new List<PluginChild>();
 
             // initialize node properties
-            var nodeProperty = new NodePropertyHelper(RALDAREN_A2B_NODE_TYPE.RALDAREN_A2B_NODE_TYPE_CONTROLLER);
+            var nodeProperty = new NodePropertyHelper(ADI_A2B_NODE_TYPE.ADI_A2B_NODE_TYPE_CONTROLLER);
             // Loads the board's typical register values into the node property before it is
             // attached to the transceiver child below, so the transceiver receives the filled-in
             // settings.
@@ -95,7 +96,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             // go to index 0 through First().
             this._pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty() { Name = "PowerModeType", Value = 17 });
             // The cable type is passed as the enum member's name string, not its numeric value.
-            this._pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty() { Name = "CableType", Value = RALDAREN_A2B_CABLE_TYPE.RALDAREN_A2B_CABLE_TYPE_UTP.ToString() });
+            this._pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty() { Name = "CableType", Value = ADI_A2B_CABLE_TYPE.UTP.ToString() });
 
             // Downstream is a source-only pin on the right edge (x = 1.0, y = 0.5 relative);
             // Upstream below is its target-only mirror on the left edge.

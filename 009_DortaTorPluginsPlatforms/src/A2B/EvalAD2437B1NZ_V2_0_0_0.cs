@@ -6,6 +6,8 @@ using DortaTor.TypeDefinitions.Plugins;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
+using DortaTor.A2bSdk.Extension.TrxInfo;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {
@@ -36,7 +38,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             // The first child is the transceiver; it takes the shielded cable type, unlike the UTP
             // default on the MZ board.
             _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_ICType, Value = nodePropHelp.NodeProperty });
-            _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_CableType, Value = ADI_A2B_CABLE_TYPE.ADI_A2B_CABLE_TYPE_SHIELDED.ToString() });
+            _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_CableType, Value = ADI_A2B_CABLE_TYPE.STP.ToString() });
             _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_TransceiverPart, Value = this.DefaultTransceiverPartNumber });
 
             // Index 4 is the FOLLOWER_AD2420 at (400,500); it gets address 52, an AD242 follower
@@ -58,7 +60,7 @@ namespace DortaTor.Plugins.Platforms.A2B
 
             // The shielded cable type is added a second time here; keep it matched with the
             // earlier entry.
-            _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_CableType, Value = ADI_A2B_CABLE_TYPE.ADI_A2B_CABLE_TYPE_SHIELDED.ToString() });
+            _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty { Name = A2bSdkInfo.PropName.Node_CableType, Value = ADI_A2B_CABLE_TYPE.STP.ToString() });
 
             PluginPropertyChangedEventArgs propChangedArgs = new PluginPropertyChangedEventArgs();
             propChangedArgs.NewProperties.Add(new PluginProperty

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension.TrxInfo;
-using DortaTor.Plugins.Controller.A2B;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
+using static DortaTor.Plugins.Platforms.PlatformDefaults;
 
 namespace DortaTor.Plugins.Platforms.A2B
 {

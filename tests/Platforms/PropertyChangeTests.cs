@@ -1,0 +1,29 @@
+using System.Linq;
+using DortaTor.A2bSdk.Api;
+using DortaTor.Plugins.Peripherals.A2BPeriDevice;
+using DortaTor.Plugins.Transceivers.Main;
+using Xunit;
+
+namespace DortaTor.Tests.Platforms
+{
+    public class PropertyChangeTests
+    {
+        [Fact]
+        public void TransceiverPartNumberChangeReachesTheChildrenAndRenewsTheTransceiver()
+        {
+            var host = Boards.WithMainAndSubBoard();
+            var before = host.ChildrenOf(Boards.Main).OfType<AD232xMain_V2_0_0_0>().Single();
+
+            host.SetProperty(Boards.Main, "TransceiverPartNumber", "AD2428WBCPZ-Y");
+
+            Assert.All(host.ChildrenOf(Boards.Main).OfType<A2bGenericDevice>(),
+                d => Assert.Equal("AD2428WBCPZ-Y", d.PluginProperties.Single(p => p.Name == "TransceiverPartNumber").Value));
+            var after = host.ChildrenOf(Boards.Main).OfType<AD232xMain_V2_0_0_0>().Single();
+            Assert.NotSame(before, after);
+            Assert.DoesNotContain(before, host.Plugins);
+            Assert.Equal("AD2428WBCPZ-X", after.PluginProperties.Single(p => p.Name == "TransceiverPartNumber").Value);
+            Assert.IsType<NodeProp>(after.PluginProperties.Single(p => p.Name == "RegisterValueList").Value);
+            Assert.DoesNotContain(host.ChildrenOf(Boards.Sub).SelectMany(c => c.PluginProperties), p => p.Name == "TransceiverPartNumber");
+        }
+    }
+}
