@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DortaTor.TypeDefinitions.Hosting;
+using DortaTor.TypeDefinitions.Plugins;
+using Newtonsoft.Json.Linq;
+
+namespace DortaTor.Start
+{
+    /// <summary>
+    /// A schematic opened as the host program opens a project, through the host's PluginHost: each
+    /// plug-in is created with its Uid and handed its saved properties (then PostPluginInitialize; a
+    /// platform's children follow), placed inside its node, the links are drawn, and the load is finished.
+    /// </summary>
+    internal sealed class Session
+    {
+        public Session(Schematic schematic, TextWriter output)
+        {
+            LoadPluginAssemblies();
+            Schematic = schematic;
+            Host = new PluginHost(schematic.ChildTypes.ToDictionary(c => c.Key, c => FindType(c.Value)));
+            Output = output;
+        }
+
+        public Schematic Schematic { get; }
+
+        public PluginHost Host { get; }
+
+        public TextWriter Output { get; }
+
+        public void Open()
+        {
+            foreach (var spec in Schematic.Plugins)
+            {
+                var properties = spec.Properties.Select(p => new PluginProperty { Name = p.Key, Value = ToValue(p.Value), OwnerUid = spec.Uid }).ToList();
+                if (spec.Class != null)
+                {
+                    Host.Create(FindType(spec.Class), spec.Uid, properties);
+                }
+                else if (Host.Find(spec.Uid) != null)
+                {
+                    Host.Load(spec.Uid, properties);
+                }
+                else
+                {
+                    throw new ArgumentException("The schematic names no plug-in " + spec.Uid + " (a child's Uid is <platform uid>_<child index>).");
+                }
+
+                if (spec.Parent != null)
+                {
+                    Host.PlaceInside(spec.Uid, spec.Parent);
+                }
+            }
+
+            foreach (var link in Schematic.Links)
+            {
+                Host.Connect(link.Source, link.SourcePin, link.Target, link.TargetPin, link.Channel, link.Type);
+            }
+
+            // The load is made outside run mode; the generic devices read the host's run mode when it finishes.
+            foreach (var device in Host.Plugins.OfType<BaseGenericDevice>().Where(d => d.PluginProperties.All(p => p.Name != "UpdateRunMode")).ToList())
+            {
+                Host.SetProperty(device.Uid, "UpdateRunMode", false);
+            }
+
+            Host.FinishUpdates();
+        }
+
+        // The plug-in assemblies lie beside the program, as in the host's plug-in folder.
+        private static void LoadPluginAssemblies()
+        {
+            foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "DortaTor.Plugins.*.dll"))
+            {
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
+            }
+        }
+
+        private static Type FindType(string className)
+        {
+            var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className, false))
+                .FirstOrDefault(t => t != null && typeof(BasePlugin).IsAssignableFrom(t));
+            if (type == null)
+            {
+                throw new ArgumentException("No plug-in class " + className + " in the plug-in assemblies.");
+            }
+
+            return type;
+        }
+
+        // JSON numbers become int where they fit, as the plug-ins cast them.
+        private static object ToValue(JToken token)
+        {
+            var value = (token as JValue)?.Value;
+            if (value is long number && number >= int.MinValue && number <= int.MaxValue)
+            {
+                return (int)number;
+            }
+
+            return token is JValue ? value : token.ToString();
+        }
+    }
+}
