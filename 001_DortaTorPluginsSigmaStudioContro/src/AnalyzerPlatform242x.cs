@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DortaTor.TypeDefinitions.Controls;
 using DortaTor.TypeDefinitions.Events;
+using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.Plugins.SigmaStudioControls.Platforms.A2BAnalyzer.AnalyzerPlatformInternals;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Platforms

@@ -1,14 +1,10 @@
 using A2B.A2bControls.Transceiver.BaseViewModels.ViewModelEvents;
-using A2B.VerifyControl;
-using A2BControls.A2bControlUtility.CommonUtility.ValidateInput;
 using A2bControls.Transceiver.BaseViewModels.GeneralView;
 using A2bControls.Transceiver.Main.AD242x.AD2428Config.viewModelHelper;
-using AdiControls.ViewModels;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.A2bSdk.RegModel;
 using DortaTor.Plugins.Transceivers.A2BTransceivers;
-using DortaTor.Plugins.Transceivers.A2BTransceivers.NodeInfo;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -147,11 +143,11 @@ namespace A2bControls.Transceiver.BaseViewModels
                     CableType = m_nodeProperty.Policy.eCableType.ToString();
 
                     if (m_nodeProperty.Policy.ePartNum.ToString().Contains(UIBindingConstants.ConstStr.AD2429)
-                        || m_nodeProperty.Policy.ePartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.AD2426
-                        || m_nodeProperty.Policy.ePartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.AD2423
-                        || m_nodeProperty.Policy.ePartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.AD2422
-                        || m_nodeProperty.Policy.ePartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.AD2425
-                        || m_nodeProperty.Policy.ePartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.AD2424)
+                        || m_nodeProperty.Policy.ePartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2426
+                        || m_nodeProperty.Policy.ePartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2423
+                        || m_nodeProperty.Policy.ePartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2422
+                        || m_nodeProperty.Policy.ePartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425
+                        || m_nodeProperty.Policy.ePartNum == PartsUnknownToSdk.AD2424)
                     {
                         // This value is overwritten by the call to HighPowerSelection below, which
                         // parses the number from the selection text into the same field.

@@ -478,8 +478,8 @@ namespace A2bControls.Transceiver.BaseViewModels
         {
             NodePropertyHelper NodePropAccess = new NodePropertyHelper(ADI_A2B_NODE_TYPE.NODE_TYPE_TARGET);
             NodePropAccess.NodeProperty = this.nodeProp;
-            NodePropAccess.GetRegField("TDM", ref TdmVal);
-            NodePropAccess.GetRegField("TDM Slots", ref TdmChannelSize);
+            NodePropAccess.GetRegField("TDM", out TdmVal);
+            NodePropAccess.GetRegField("TDM Slots", out TdmChannelSize);
 
 
             List<RegAddrValPair> CurrentNodeProp = this.nodeProp.RegValue;

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using A2bControls.Transceiver.Export;
-using A2bControls.Utilities;
-using A2BUtilities.ExportNCF;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.SigmaStudioControls.Channels.A2B;
 using DortaTor.TypeDefinitions;

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using A2bControls.Transceiver.Export;
-using A2bControls.Utilities;
-using A2BUtilities.ExportNCF;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.SigmaStudioControls.Channels.A2B;
 

@@ -124,11 +124,11 @@ namespace A2bControls.Transceiver.ModuleInfo
                         // existing maps are only resized to the new counts.
                         if (moduleInfoView.ViewModel.Txchannelmap.Count == 0 && moduleInfoView.ViewModel.Rxchannelmap.Count == 0)
                         {
-                            moduleInfoView.ViewModel.populateTxChannels(Txchcnt, Rxchcnt, ConnectedNodesList);
+                            moduleInfoView.ViewModel.UpdateChannelMaps(Txchcnt, Rxchcnt, ConnectedNodesList);
                         }
                         else
                         {
-                            moduleInfoView.ViewModel.UpdateChannelCount(Txchcnt, Rxchcnt, ConnectedNodesList);
+                            moduleInfoView.ViewModel.UpdateChannelMaps(Txchcnt, Rxchcnt, ConnectedNodesList);
                         }
                     }
                 }

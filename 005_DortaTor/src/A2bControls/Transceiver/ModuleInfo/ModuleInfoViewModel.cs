@@ -9,7 +9,6 @@ using System.Windows.Input;
 using System.ComponentModel;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.Extension.TrxInfo.Interfaces;
 
 
 namespace A2bControls.Transceiver.ModuleInfo

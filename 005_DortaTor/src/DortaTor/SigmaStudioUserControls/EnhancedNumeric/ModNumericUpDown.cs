@@ -352,7 +352,7 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
         {
             // These style keys must exist in the packed Styles.xaml. A missing key gives a null
             // style, not an error.
-            ResourceDictionary rd = new ResourceDictionary { Source = new Uri("/A2BControls;component/Styles.xaml", UriKind.RelativeOrAbsolute) };
+            ResourceDictionary rd = new ResourceDictionary { Source = new Uri("/DortaTor.Plugins.SigmaStudioControls;component/Styles.xaml", UriKind.RelativeOrAbsolute) };
             // Resolution defaults to 1 so that stepping and rounding work before any Resolution is
             // set.
             this.Resolution = 1;

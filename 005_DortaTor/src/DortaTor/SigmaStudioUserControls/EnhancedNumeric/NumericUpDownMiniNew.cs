@@ -14,7 +14,7 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
 			// style rather than an error.
 			var resourceDictionary = new ResourceDictionary
 			{
-				Source = new Uri("Controls/AnalogControls.xaml", UriKind.RelativeOrAbsolute)
+				Source = new Uri("/DortaTor.Plugins.SigmaStudioControls;component/Controls/AnalogControls.xaml", UriKind.RelativeOrAbsolute)
 			};
 			var style = resourceDictionary["Border_Style"] as Style;
 			var style2 = resourceDictionary["Button_Style_Up"] as Style;

@@ -416,31 +416,31 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             double dataoffset = 65536;
             // The low nibble of 0x271 indexes the lookup table, so the table needs at least 16
             // entries. PWM3 below uses the high nibble of 0x273 in the same way.
-            string PWM0EN = syiVtwbsT9[regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x271).RegVal & 15];
+            string PWM0EN = syiVtwbsT9[regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x271).RegVal & 15];
             // Bit 4 of 0x272 overrides the lookup for PWM0 and forces "Enabled". The "& 15 & 1"
             // reduces to that single bit.
-            if ((((regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x272).RegVal) >> 4) & 15 & 1) == 1) { PWM0EN = "Enabled"; }
-            string PWM3EN = syiVtwbsT9[((regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x273).RegVal) >> 4) & 15];
+            if ((((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x272).RegVal) >> 4) & 15 & 1) == 1) { PWM0EN = "Enabled"; }
+            string PWM3EN = syiVtwbsT9[((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x273).RegVal) >> 4) & 15];
             // Bit 5 of 0x272 does the same for PWM3. For example, 0x272 = 0x30 marks both PWM0 and
             // PWM3 as "Enabled", whatever 0x271 and 0x273 hold.
-            if (((regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x272).RegVal & (1 << 5)) >> 5) == 1) { PWM3EN = "Enabled"; }
+            if (((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x272).RegVal & (1 << 5)) >> 5) == 1) { PWM3EN = "Enabled"; }
 
             // The low and high nibbles of 0x270, 0x271 and 0x275 each index the same lookup table,
             // so every index falls in 0 to 15.
-            string PWM0_brightpercent = dyAVv3O5RH[regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x270).RegVal & 15];
-            string PWM0_freqdiv = dyAVv3O5RH[(((regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x271).RegVal) >> 4) & 15)];
+            string PWM0_brightpercent = dyAVv3O5RH[regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x270).RegVal & 15];
+            string PWM0_freqdiv = dyAVv3O5RH[(((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x271).RegVal) >> 4) & 15)];
 
-            string PWM1_brightpercent = dyAVv3O5RH[regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x275).RegVal & 15];
-            string PWM1_MAX = dyAVv3O5RH[((regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x275).RegVal >> 4) & 15)];
+            string PWM1_brightpercent = dyAVv3O5RH[regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x275).RegVal & 15];
+            string PWM1_MAX = dyAVv3O5RH[((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x275).RegVal >> 4) & 15)];
 
             // The high byte is shifted left 8 and ORed with the low byte, then divided by 65536 to
             // give a fraction of full scale. For example, 0x80 and 0x00 give 32768 / 65536 = 0.5.
             // This assumes each RegVal fits in 8 bits; a wider low value would bleed into the high
             // byte.
-            double PWM0ONTimer = (((((regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x278).RegVal) << 8) | (regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x279).RegVal))) / dataoffset);
-            double PWM0OFFTimer = (((((regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x27A).RegVal) << 8) | (regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x27B).RegVal))) / dataoffset);
-            double PWM1ONTimer = (((((regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x27C).RegVal) << 8) | (regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x27D).RegVal))) / dataoffset);
-            double PWM1OFFTimer = (((((regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x27E).RegVal) << 8) | (regAddrValPair.FirstOrDefault(regrel => regrel.Addr == 0x27F).RegVal))) / dataoffset);
+            double PWM0ONTimer = (((((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x278).RegVal) << 8) | (regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x279).RegVal))) / dataoffset);
+            double PWM0OFFTimer = (((((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x27A).RegVal) << 8) | (regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x27B).RegVal))) / dataoffset);
+            double PWM1ONTimer = (((((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x27C).RegVal) << 8) | (regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x27D).RegVal))) / dataoffset);
+            double PWM1OFFTimer = (((((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x27E).RegVal) << 8) | (regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x27F).RegVal))) / dataoffset);
 
             // The fraction is shown as a percentage rounded to 4 decimals, so 0.5 becomes "50".
             // Convert.ToString uses the current culture's decimal separator.
@@ -453,7 +453,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             PWMTable row, row1, row2, row3;
             // Both branches build the same rows. Only the register labels shown for rows 2 and 3
             // differ by part number, while the values placed in each row are identical.
-            if ((NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.PART_NUM_ADAU2500WBCPZ24) || (NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.PART_NUM_ADAU2500WBCPZ20))
+            if ((NodeProp.Policy.ePartNum == PartsUnknownToSdk.PART_NUM_ADAU2500WBCPZ24) || (NodeProp.Policy.ePartNum == PartsUnknownToSdk.PART_NUM_ADAU2500WBCPZ20))
             {
                 row = new PWMTable(this, 0, "PWM0_BRIGHT", "(0x270)PWM0_BRIGHT[3:0]", PWM0EN, PWM0_brightpercent, PWM0ON, "(0x278/27B)PWM0_BRTCT_H/PWM0_BRTCT_L", false);
                 // Row 1 reuses PWM0EN, PWM0_freqdiv and PWM0OFF, so its status follows PWM0 and
@@ -524,11 +524,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return YnbVFIIq8H;
+                return syiVtwbsT9;
             }
             set
             {
-                YnbVFIIq8H = value;
+                syiVtwbsT9 = value;
             }
         }
 
@@ -536,11 +536,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return YfMVKNChk1;
+                return dyAVv3O5RH;
             }
             set
             {
-                YfMVKNChk1 = value;
+                dyAVv3O5RH = value;
             }
         }
     }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Microsoft.Win32;
-using A2bControls.Transceiver.BaseViewModels.AssignView;
 
 namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 {

@@ -518,7 +518,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 		/// </summary>
 		public void ComputeSyncOffsetMinValue()
 		{
-			string nodeName = _a2bNode.Policy.NodeName;
+			string nodeName = oNodeProp.Policy.NodeName;
 			// Without a node name the minimum is left unchanged.
 			if (nodeName == "" || nodeName == null)
 				return;

@@ -503,20 +503,20 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             // groups.
             this.ad242xTrxList = new List<ADI_A2B_PART_NUM_TYPE>
             {
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_242,
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_242L,
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_243L,
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_243LB,
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_242MINI,
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_243M,
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_2420_38,
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_242M
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420,
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2421,
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2422,
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2423,
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2426,
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427,
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428,
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429
             };
 
             this.ad232xTrxList = new List<ADI_A2B_PART_NUM_TYPE>
             {
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_2322,
-                ADI_A2B_PART_NUM_TYPE.ADI_A2BxPARTNUM_2323
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2327,
+                ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328
             };
 
             // The line-diagnostics option lists start empty.

@@ -1,4 +1,3 @@
-using A2BChannels;
 using LiveCharts;
 using LiveCharts.Wpf;
 using System;

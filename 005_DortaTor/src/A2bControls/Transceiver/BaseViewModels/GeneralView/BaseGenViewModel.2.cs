@@ -6,10 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using DortaTor.A2bSdk.Api;
 using DortaTor.TypeDefinitions;
-using BaseTransceiver;
-using BaseTransceiver.A2bInterfaces;
-using BaseTransceiver.HelpersUtils;
-using SigmaStudioFW;
 
 namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 {
@@ -684,8 +680,8 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             {
                 if (NodeProp == null)
                     return _cmbgpioon;
-                if ((NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_ADAU2430 ||
-                     NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_ADAU2450))
+                if ((NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 ||
+                     NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438))
                 {
                     return _cmbgpioon2430_38;
                 }
@@ -712,8 +708,8 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                     return sItemgpioon;
                 }
 
-                if ((NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_ADAU2430 ||
-                     NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_ADAU2450))
+                if ((NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 ||
+                     NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438))
                 {
                     return sItemgpioon2430_38;
                 }
@@ -727,8 +723,8 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 sItemgpioon = value;
                 if (NodeProp != null)
                 {
-                    if (NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_ADAU2430 ||
-                        NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_ADAU2450)
+                    if (NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 ||
+                        NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
                     {
                         sItemgpioon2430_38 = value;
                         ComboBoxOnClick(sItemgpioon2430_38, true);

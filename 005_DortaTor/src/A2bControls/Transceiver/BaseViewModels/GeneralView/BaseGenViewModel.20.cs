@@ -1,17 +1,12 @@
 using System.ComponentModel;
 using System.Reflection;
-using A2bControls.Interfaces;
-using A2bControls.Models;
 using A2bControls.Transceiver;
 using A2bControls.Transceiver.BaseViewModels;
-using A2bControls.Utilities;
 using DortaTor.A2bSdk;
 using System.Timers;
-using DortaTor.A2bSdk.Transceiver;
 using System;
 using DortaTor.A2bSdk.Api;
 using System.Windows.Controls.Primitives;
-using DortaTor.A2bSdk.ChannelProvider;
 
 namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 {
@@ -27,7 +22,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             /// </summary>
             public GPIOFuncTable(BaseGenViewModel model, string pinName, string function, bool bIsinverted, bool bIsEnabled, int mask, bool bIsSelected, int gpioNumber)
             {
-                vlmpW0wboB = model;
+                _ViewModel = model;
                 this.enblGPIO = bIsEnabled;
                 this.IsInverted = bIsinverted;
                 this.Checked = bIsSelected;

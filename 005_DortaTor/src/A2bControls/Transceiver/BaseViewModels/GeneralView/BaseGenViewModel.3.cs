@@ -349,7 +349,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             else
             {
                 rdoIdentifierNumber = true;
-                SetNumericNodeId(hextostring(NodeProp.Policy.oCustomNodeID.NodeId));
+                StringHextoString(hextostring(NodeProp.Policy.oCustomNodeID.NodeId));
             }
             CntRetry = (uint)NodeProp.Policy.oCustomNodeID.nRetryCnt;
         }

@@ -92,7 +92,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                         {
                             // Plain "SCK" hands GPIO0 back to the GPIO list. UpdateGPIOTab(0)
                             // recomputes its selection, and the selector is re-enabled.
-                            cmbgpio0 = this.cmbSIO0;
+                            cmbgpio0 = this.cmbSIO0assign;
                             this.sItemgpio0_cmbbox = this.UpdateGPIOTab(0);
                             this.enblgpio0 = true;
                         }
@@ -555,7 +555,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 
             // Runs before saved comments and the IO0 selection are restored, and before
             // tablePinAssign is replaced.
-            Pendingstatsio1();
+            FillAD242xIOCombos();
 
             if (AssignInfo != null)
             {

@@ -1,8 +1,5 @@
-using AdiControls.Module;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.TransceiverUtility;
 using DortaTor.Plugins.Transceivers.A2BTransceivers;
-using DortaTor.Shared.Bindable;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -56,7 +53,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 PopulateAD242xAssign();
                 return;
             }
-            if (NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.AD2425 || NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.AD2425W)
+            if (NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425 || NodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2425)
             {
                 isAD2425 = true;
             }
@@ -103,7 +100,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             {
                 ReadSpiAssignments(list);
             }
-            RM4A9xUcxv(list, isAD2425);
+            UpdateSpiComboBoxes(list, isAD2425);
             if (!isAD2425)
             {
                 // Bits 7:6 of 0x1C give 0..3. Values 0 and 1 both map to entry 0, then 2 maps to

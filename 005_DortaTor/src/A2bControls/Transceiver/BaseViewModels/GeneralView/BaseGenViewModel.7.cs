@@ -184,7 +184,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             // during the refresh does not call back into this method. It is subscribed again
             // afterwards.
             UpdateSIOComboBox -= updateSIOComboxes;
-            RefreshSIOComboBoxes();
+            UpdateNodConfigBasedOnRxPinVal();
             UpdateSIOComboBox += updateSIOComboxes;
         }
         /// <summary>

@@ -17,7 +17,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         /// NodeState runs first so the pin table holds the new node's IO names. Each
         /// self-assignment then re-runs its setter to refresh the view with the new options.
         /// </summary>
-        private void UpdateNodeSelection(string checkstring, bool nodestate)
+        private void ComboBoxOnClick(string checkstring, bool nodestate)
         {
             NodeState(checkstring, nodestate);
             SIO0assign_cmbbox = SIO0assign_cmbbox;
@@ -144,7 +144,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         /// visibility and slot updates. The interleave flags are still refreshed afterwards in
         /// every case.
         /// </summary>
-        private void PinConfigure()
+        private void ValidatePDMPins()
         {
 
             //checks if the current selection is valid as it matches with device design
@@ -227,9 +227,9 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             // Nothing is decoded unless a CTRL register is present, so a list without it leaves
             // every SPI setting unchanged.
-            if (regAddrValPair.Any(e => (e.Addr == (uint)SpiCtrlAddr.CTRL)))
+            if (regAddrValPair.Any(e => (e.RegAddr == (uint)SpiCtrlAddr.CTRL)))
             {
-                int MValue = regAddrValPair.FirstOrDefault(e => (e.Addr == (uint)SpiCtrlAddr.CTRL)).RegVal;
+                int MValue = regAddrValPair.FirstOrDefault(e => (e.RegAddr == (uint)SpiCtrlAddr.CTRL)).RegVal;
                 // Value 3 in the low two bits matches no case, so the previous SPI mode text
                 // stays.
                 switch (MValue & 3)
@@ -269,16 +269,16 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 // FirstOrDefault on a list without FDSIZE, TNSIZE, TNCFG, DIV or FDSRC returns the
                 // type's default. For a class element that throws NullReferenceException; only
                 // CTRL is checked for presence.
-                int FDSizeReg = regAddrValPair.FirstOrDefault(e => (e.Addr == (uint)SpiCtrlAddr.FDSIZE)).RegVal;
+                int FDSizeReg = regAddrValPair.FirstOrDefault(e => (e.RegAddr == (uint)SpiCtrlAddr.FDSIZE)).RegVal;
                 FDSizeCalc(FDSizeReg);
-                int index = regAddrValPair.FirstOrDefault(e => (e.Addr == (uint)SpiCtrlAddr.TNSIZE)).RegVal & 7;
+                int index = regAddrValPair.FirstOrDefault(e => (e.RegAddr == (uint)SpiCtrlAddr.TNSIZE)).RegVal & 7;
                 // The tunnel size property is found by name through reflection and given the
                 // prefix plus the low three bits of TNSIZE. A renamed property makes GetProperty
                 // return null, and SetValue then throws.
                 this.GetType().GetProperty(R.S(R.Gen.SPITnlSize)).SetValue(this, Convert.ChangeType(R.S(R.Radio.Prefix) + (index).ToString(), this.GetType().GetProperty(R.S(R.Gen.SPITnlSize)).PropertyType), null);
                 // Bits 1 and 2 of TNCFG give the tunnel position, and value 3 leaves SItemTnlPos
                 // unchanged.
-                int SPITnlCfg = (regAddrValPair.FirstOrDefault(e => (e.Addr == (uint)SpiCtrlAddr.TNCFG)).RegVal & 6) >> 1;
+                int SPITnlCfg = (regAddrValPair.FirstOrDefault(e => (e.RegAddr == (uint)SpiCtrlAddr.TNCFG)).RegVal & 6) >> 1;
                 switch (SPITnlCfg)
                 {
                     case 0:
@@ -294,26 +294,26 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 // Register values below 3 are clamped to a divider of 4. Otherwise the divider is
                 // the register value plus one, so a register value of 9 gives 10 and the smallest
                 // divider reachable from a register value of 3 or more is 4.
-                if (regAddrValPair.FirstOrDefault(e => e.Addr == (uint)SpiCtrlAddr.DIV).RegVal < 3)
+                if (regAddrValPair.FirstOrDefault(e => e.RegAddr == (uint)SpiCtrlAddr.DIV).RegVal < 3)
                 {
                     ckdiv_cnt = 4;
                 }
                 else
                 {
-                    ckdiv_cnt = (uint)regAddrValPair.FirstOrDefault(e => (e.Addr == (uint)SpiCtrlAddr.DIV)).RegVal + 1;
+                    ckdiv_cnt = (uint)regAddrValPair.FirstOrDefault(e => (e.RegAddr == (uint)SpiCtrlAddr.DIV)).RegVal + 1;
                 }
                 // The top two bits of FDSRC index CmbFDssel, so that list must hold at least four
                 // entries.
-                Ssel_cmbbox = CmbFDssel[(regAddrValPair.FirstOrDefault(e => (e.Addr == (uint)SpiCtrlAddr.FDSRC)).RegVal) >> 6];
+                Ssel_cmbbox = CmbFDssel[(regAddrValPair.FirstOrDefault(e => (e.RegAddr == (uint)SpiCtrlAddr.FDSRC)).RegVal) >> 6];
                 // Bit 5 of FDSRC selects the first target entry. Otherwise the low four bits plus
                 // one index CmbFDTgt, which therefore needs up to 17 entries.
-                if ((regAddrValPair.FirstOrDefault(e => (e.Addr == (uint)SpiCtrlAddr.FDSRC)).RegVal & 32) == 32)
+                if ((regAddrValPair.FirstOrDefault(e => (e.RegAddr == (uint)SpiCtrlAddr.FDSRC)).RegVal & 32) == 32)
                 {
                     spinode_cmbbox = CmbFDTgt[0];
                 }
                 else
                 {
-                    spinode_cmbbox = CmbFDTgt[(regAddrValPair.FirstOrDefault(e => (e.Addr == (uint)SpiCtrlAddr.FDSRC)).RegVal & 15) + 1];
+                    spinode_cmbbox = CmbFDTgt[(regAddrValPair.FirstOrDefault(e => (e.RegAddr == (uint)SpiCtrlAddr.FDSRC)).RegVal & 15) + 1];
                 }
             }
         }

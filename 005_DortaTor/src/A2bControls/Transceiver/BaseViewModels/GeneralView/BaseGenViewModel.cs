@@ -2,19 +2,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows;
-using A2bControls.Transceiver.Utilities;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.ControlBlocks.i2cm;
-using DortaTor.A2bSdk.Extension.Decorator;
 using DortaTor.A2bSdk.Extension.TrxInfo;
-using DortaTor.Plugins.Events;
 using DortaTor.Plugins.Transceivers.A2BTransceivers;
-using SigmaStudioFW;
 using System.Windows.Threading;
-using DortaTor.BaseDataModals;
-using DortaTor.Plugins.PeriphInfo;
-using DortaTor.A2bSdk.Extension.Integration;
-using A2bControls.Transceiver.BaseViewModels.GeneralView.PWMView;
 
 namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 {
@@ -418,7 +409,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         private bool _pdmHighPass;
         private bool _pdmRateSel;
         private int _pdmclksel;
-        private int _pdmRate;
+        private string _pdmRate;
         /// <summary>
         /// Slots 0 to 19 each carry an enable flag, an invert flag and a string value, giving
         /// twenty slots in all. Each value is kept as text, so it has to be parsed before use, and

@@ -12,7 +12,6 @@ using System.Windows.Shapes;
 using DortaTor.Plugins.SigmaStudioControls.Channels.A2B;
 using System.Windows.Controls.Primitives;
 using DortaTor.SSPlus.A2BPluginExtensions;
-using Range = DortaTor.SSPlus.A2BPluginExtensions.Range;
 using System.IO;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Channels

@@ -316,7 +316,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                 m_bRdoModeSimple = value;
                 if (value)
                 {
-                    NetworkPolicy.DsvryMode = ADI_A2B_DISCOVERY_MODE.ADI_A2B_DISCOVERY_MODE_SIMPLE;
+                    NetworkPolicy.DsvryMode = ADI_A2B_DISCOVERY_MODE.A2B_SIMPLE_DISCOVERY;
                     NotifyPropertyChange("NetworkPolicy");
                     if (EnblAutoRediscoveryuponFaults && TargetPropChkAutoRediscoveryuponFaults)
                     {
@@ -337,7 +337,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                 // active.
                 if (value)
                 {
-                    NetworkPolicy.DsvryMode = ADI_A2B_DISCOVERY_MODE.ADI_A2B_DISCOVERY_MODE_MODIFIED;
+                    NetworkPolicy.DsvryMode = ADI_A2B_DISCOVERY_MODE.A2B_MODIFIED_DISCOVERY;
                     NotifyPropertyChange("NetworkPolicy");
                     if (EnblAutoRediscoveryuponFaults && TargetPropChkAutoRediscoveryuponFaults)
                     {
@@ -357,7 +357,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                 m_bRdoModeOptimized = value;
                 if (value)
                 {
-                    NetworkPolicy.DsvryMode = ADI_A2B_DISCOVERY_MODE.ADI_A2B_DISCOVERY_MODE_OPTIMIZED;
+                    NetworkPolicy.DsvryMode = ADI_A2B_DISCOVERY_MODE.A2B_OPTIMIZED_DISCOVERY;
                     NotifyPropertyChange("NetworkPolicy");
                     if (EnblAutoRediscoveryuponFaults && TargetPropChkAutoRediscoveryuponFaults)
                     {
@@ -377,7 +377,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                 m_bRdoModeAdvanced = value;
                 if (value)
                 {
-                    NetworkPolicy.DsvryMode = ADI_A2B_DISCOVERY_MODE.ADI_A2B_DISCOVERY_MODE_ADVANCED;
+                    NetworkPolicy.DsvryMode = ADI_A2B_DISCOVERY_MODE.A2B_ADVANCED_DISCOVERY;
                     NotifyPropertyChange("NetworkPolicy");
                     if (EnblAutoRediscoveryuponFaults && TargetPropChkAutoRediscoveryuponFaults)
                     {
@@ -1026,19 +1026,19 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
         {
             switch (eMode)
             {
-                case ADI_A2B_DISCOVERY_MODE.ADI_A2B_DISCOVERY_MODE_SIMPLE:
+                case ADI_A2B_DISCOVERY_MODE.A2B_SIMPLE_DISCOVERY:
                     m_bRdoModeSimple = true;
                     m_bEnRdoModeSimple = true;
                     break;
-                case ADI_A2B_DISCOVERY_MODE.ADI_A2B_DISCOVERY_MODE_MODIFIED:
+                case ADI_A2B_DISCOVERY_MODE.A2B_MODIFIED_DISCOVERY:
                     m_bRdoModeModified = true;
                     m_bEnRdoModeModified = true;
                     break;
-                case ADI_A2B_DISCOVERY_MODE.ADI_A2B_DISCOVERY_MODE_OPTIMIZED:
+                case ADI_A2B_DISCOVERY_MODE.A2B_OPTIMIZED_DISCOVERY:
                     m_bRdoModeOptimized = true;
                     m_bEnRdoModeOptimized = true;
                     break;
-                case ADI_A2B_DISCOVERY_MODE.ADI_A2B_DISCOVERY_MODE_ADVANCED:
+                case ADI_A2B_DISCOVERY_MODE.A2B_ADVANCED_DISCOVERY:
                     m_bRdoModeAdvanced = true;
                     m_bEnRdoModeAdvanced = true;
                     break;

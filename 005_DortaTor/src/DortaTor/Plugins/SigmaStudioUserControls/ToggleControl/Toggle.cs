@@ -49,7 +49,7 @@ namespace DortaTor.Plugins.SigmaStudioUserControls.ToggleControl
         {
             var resDict = new ResourceDictionary
             {
-                Source = new Uri("/A2BControls;component/ToggleControl/ToggleControlStyle.xaml", UriKind.RelativeOrAbsolute)
+                Source = new Uri("/DortaTor.Plugins.SigmaStudioControls;component/ToggleControl/ToggleControlStyle.xaml", UriKind.RelativeOrAbsolute)
             };
 
             // This key must name a ControlTemplate in the resource file, otherwise the check box

@@ -1,9 +1,6 @@
-using DortaTor.A2b.IDDWrapper;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.A2BSys;
 using DortaTor.A2bSdk.RegModel;
 using A2B.A2bControls.Transceiver.BaseViewModels.ViewModelEvents;
-using DortaTor.A2bSdk.InternalAssemblies;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,9 +5,7 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice
     using System.Windows.Input;
     using System.Windows.Forms;
     using System.Collections.Generic;
-    using DortaTor.A2B.Plugins;
     using DortaTor.SigmaStudio;
-    using DortaTor.A2B.Controllers;
     using DortaTor.SigmaStudio.Views;
     using File = System.IO.File;
     using DortaTor.Plugins.SigmaStudioControls.Channels.A2B;

@@ -6,7 +6,6 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
     using System.Linq;
     using System.Reflection;
     using System.Windows;
-    using A2BConfigPlugin.A2BStreamConfig;
     using A2BControlUtility;
     using DortaTor.A2bSdk.Api;
     using DortaTor.TypeDefinitions.Controls;

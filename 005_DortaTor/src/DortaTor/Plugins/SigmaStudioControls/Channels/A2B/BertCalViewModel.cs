@@ -8,9 +8,14 @@ using LiveCharts;
 using LiveCharts.Wpf;
 using System.Windows.Media;
 using DortaTor.A2bSdk.Api;
+using DortaTor.Plugins.SigmaStudioControls.Properties;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
 {
+    // The transceiver plug-ins (referenced for AssignTabInfo) declare the namespace DortaTor.Plugins.Resources, which
+    // would otherwise hide this assembly's own table.
+    using Resources = DortaTor.Plugins.SigmaStudioControls.Properties.Resources;
+
     public class BertCalViewModel : INotifyPropertyChanged
     {
         #region Member Variables            

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using SigmaStudioControls.Controls.Channels.A2B.DortaTor.Plugins.Controls.Channel.A2B;
 using System.ComponentModel;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B

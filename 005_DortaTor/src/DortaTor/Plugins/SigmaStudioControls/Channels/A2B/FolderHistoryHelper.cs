@@ -12,6 +12,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
         /// </summary>
         private static readonly string LastSavedFolderPath = "Software\\DortaTor\\A2B Controls";
 
+        // Names under which the stream import/export and the chip-capability file dialogs keep their last folder.
+        public const string AudioStreamFolderName = "AudioStreamFolderName";
+        public const string ChipCapabilityHistoryPath = "ChipCapabilityHistoryPath";
+
         public static void UpdateLastUsedFolder(string folderKey, string folderPath)
         {
             WriteToRegistry(folderKey, folderPath);

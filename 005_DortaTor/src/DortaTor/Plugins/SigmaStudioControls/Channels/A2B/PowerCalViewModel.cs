@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using DortaTor.Plugins.Channels;
 using DortaTor.A2bSdk.Pwrcalc;
 using DortaTor.A2bSdk.Api;
-using DortaTor.Plugins.A2BPluginExtensions;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
 {
@@ -266,13 +265,13 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             {
                 if (node.Equals("Master"))
                 {
-                    if(pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_US2)
+                    if(pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_US2)
                     {
                         // The caption shows the last underscore-separated segment of the enum
                         // name, for example ADI_PART_NUM_US2 gives "US2".
                         imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/master1.jpg", "Master", pwrRes.PartNum.ToString().Split('_').Last()));
                     }
-                    else if(pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_CS2 || pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_SS2)
+                    else if(pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_CS2 || pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_SS2)
                     {
                         imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/mastercsss.jpg", "Master", pwrRes.PartNum.ToString().Split('_').Last()));
                     }      
@@ -289,7 +288,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                         // applies to any part, so only US2 is told apart there.
                         if (position.Equals("First"))
                         {
-                            if (pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_US2)
+                            if (pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_US2)
                             {
                                 imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/FNodeusSl3.jpg", node + "_Local", pwrRes.PartNum.ToString().Split('_').Last()));
                             }
@@ -298,11 +297,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                                 imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/FNodecsssSl3.jpg", node + "_Local", pwrRes.PartNum.ToString().Split('_').Last()));
                             }
                         }
-                        else if (pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_US2)
+                        else if (pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_US2)
                         {
                             imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/NodeusSlave.jpg", node + "_Local", pwrRes.PartNum.ToString().Split('_').Last()));
                         }
-                        else if (pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_CS2 || pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_SS2)
+                        else if (pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_CS2 || pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_SS2)
                         {
                             imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/NodecsssSl3.jpg", node + "_Local", pwrRes.PartNum.ToString().Split('_').Last()));
                         }
@@ -315,7 +314,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                     {
                         if (position.Equals("First"))
                         {
-                            if (pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_US2)
+                            if (pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_US2)
                             {
                                 imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/FNodeusSl3.jpg", node + "_Bus", pwrRes.PartNum.ToString().Split('_').Last()));
                             }
@@ -324,11 +323,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                                 imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/FNodecsssSl1.jpg", node + "_Bus", pwrRes.PartNum.ToString().Split('_').Last()));
                             }
                         }
-                        else if (pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_US2)
+                        else if (pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_US2)
                         {
                             imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/NodeusSlave1.jpg", node + "_Bus", pwrRes.PartNum.ToString().Split('_').Last()));
                         }
-                        else if (pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_CS2 || pwrRes.PartNum == DortaTor.A2bSdk.Api.ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_SS2)
+                        else if (pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_CS2 || pwrRes.PartNum == PartsUnknownToSdk.ADI_PART_NUM_SS2)
                         {
                             imgdg.Add(new ImageList("/ADI;component/Controls/Channels/A2B_Controls_New/Images/NodecsssSl1.jpg", node + "_Bus", pwrRes.PartNum.ToString().Split('_').Last()));
                         }

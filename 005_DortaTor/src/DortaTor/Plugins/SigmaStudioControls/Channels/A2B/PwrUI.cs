@@ -6,13 +6,17 @@ using DortaTor.A2bSdk.Pwrcalc;
 using System.Collections.Generic;
 using System.ComponentModel;
 using DortaTor.TypeDefinitions;
-using DortaTor.Plugins.SigmaStudioControls.Utilities;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
+using DortaTor.Plugins.SigmaStudioControls.Properties;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
 {
+    // The transceiver plug-ins (referenced for AssignTabInfo) declare the namespace DortaTor.Plugins.Resources, which
+    // would otherwise hide this assembly's own table.
+    using Resources = DortaTor.Plugins.SigmaStudioControls.Properties.Resources;
+
     /// <summary>
     /// This is the host-facing plugin that wraps the A2BPwrCal view and relays its property changes
     /// to and from the host.

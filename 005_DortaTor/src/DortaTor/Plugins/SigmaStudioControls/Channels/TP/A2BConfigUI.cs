@@ -6,11 +6,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.TP
 {
     public sealed class A2BConfigUI : DortaTor.TypeDefinitions.Controls.BaseSigmaStudioControl
     {
-        private DortaTor.Plugins.SigmaStudioControls.Channels.TP.TargetProcessor _targetProcessor;
+        private DortaTor.Plugins.SigmaStudioControls.Channels.TargetProcessor _targetProcessor;
 
         public A2BConfigUI()
         {
-            _targetProcessor = new DortaTor.Plugins.SigmaStudioControls.Channels.TP.TargetProcessor();
+            _targetProcessor = new DortaTor.Plugins.SigmaStudioControls.Channels.TargetProcessor();
             // The redirect offer is made each time the view is loaded while the link state is
             // false, so reloading an unlinked view asks again.
             _targetProcessor.Loaded += (c, e) =>
@@ -127,7 +127,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.TP
 
         private void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            var listeningSelector = sender as DortaTor.Plugins.SigmaStudioControls.Channels.TP.TargetProcessorViewModel;
+            var listeningSelector = sender as DortaTor.Plugins.SigmaStudioControls.Channels.TargetProcessorViewModel;
             if (listeningSelector != null)
             {
                 // Reflection finds the changed property by name, so a property raised under a name

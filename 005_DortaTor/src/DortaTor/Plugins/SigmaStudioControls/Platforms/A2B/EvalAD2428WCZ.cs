@@ -5,14 +5,15 @@ using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.Controls;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2428WCZInternals;
-using DortaTor.A2bSdk.Comms;
-using DortaTor.A2bSdk.Controls;
-using DortaTor.A2bSdk.ExtensionMethods;
-using DortaTor.A2bSdk.Communication;
 using DortaTor.A2bSdk.Api;
+using DortaTor.Plugins.SigmaStudioControls.Properties;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
 {
+    // The transceiver plug-ins (referenced for AssignTabInfo) declare the namespace DortaTor.Plugins.Resources, which
+    // would otherwise hide this assembly's own table.
+    using Resources = DortaTor.Plugins.SigmaStudioControls.Properties.Resources;
+
     /// <summary>
     /// Compact panel for this board. It shows only the node discovery status and sends nothing back
     /// to the host.

@@ -5,9 +5,14 @@ using DortaTor.TypeDefinitions.Controls;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2433WA1BZInternals;
 using DortaTor.A2bSdk.Api;
+using DortaTor.Plugins.SigmaStudioControls.Properties;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
 {
+    // The transceiver plug-ins (referenced for AssignTabInfo) declare the namespace DortaTor.Plugins.Resources, which
+    // would otherwise hide this assembly's own table.
+    using Resources = DortaTor.Plugins.SigmaStudioControls.Properties.Resources;
+
     /// <summary>
     /// Full configuration panel. Property changes are passed only to the base class, and this view
     /// is not updated from them.

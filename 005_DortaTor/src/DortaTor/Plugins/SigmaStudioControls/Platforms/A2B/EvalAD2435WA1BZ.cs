@@ -9,9 +9,14 @@ using System.Data;
 using System.ComponentModel;
 using DortaTor.A2bSdk.Api;
 using System.Reflection;
+using DortaTor.Plugins.SigmaStudioControls.Properties;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
 {
+    // The transceiver plug-ins (referenced for AssignTabInfo) declare the namespace DortaTor.Plugins.Resources, which
+    // would otherwise hide this assembly's own table.
+    using Resources = DortaTor.Plugins.SigmaStudioControls.Properties.Resources;
+
     /// <summary>
     /// Compact panel that shows discovery status and device version, and reports the user's version
     /// choice back to the host.

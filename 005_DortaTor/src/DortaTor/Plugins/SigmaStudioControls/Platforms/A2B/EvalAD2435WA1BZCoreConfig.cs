@@ -4,9 +4,14 @@ using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.Controls;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2435WA1BZInternals;
+using DortaTor.Plugins.SigmaStudioControls.Properties;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
 {
+    // The transceiver plug-ins (referenced for AssignTabInfo) declare the namespace DortaTor.Plugins.Resources, which
+    // would otherwise hide this assembly's own table.
+    using Resources = DortaTor.Plugins.SigmaStudioControls.Properties.Resources;
+
     /// <summary>
     /// Full configuration panel. Configure defers entirely to the base class, and the view is not
     /// bound to properties here.

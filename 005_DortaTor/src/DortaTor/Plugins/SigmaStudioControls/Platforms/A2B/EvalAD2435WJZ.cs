@@ -1,12 +1,8 @@
-using Analog.A2B.BaseA2BTransciever.Helpers;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2435WJZInternals;
-using DortaTor.TypeDefinitions.Commands.Interface;
 using DortaTor.TypeDefinitions.Controls;
-using DortaTor.TypeDefinitions.Delegates.Base;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Security;
 using System;
 
 using System.Linq;

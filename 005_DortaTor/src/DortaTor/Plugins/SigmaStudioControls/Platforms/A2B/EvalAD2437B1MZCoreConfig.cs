@@ -1,11 +1,8 @@
 using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2437B1MZInternals;
 using DortaTor.TypeDefinitions.Controls;
-using DortaTor.TypeDefinitions.Delegates.Base;
-using DortaTor.TypeDefinitions.Enums;
 using DortaTor.TypeDefinitions.Events;
 
 
-using DortaTor.TypeDefinitions.Interfaces.Data;
 using DortaTor.TypeDefinitions.Plugins;
 using Newtonsoft.Json;
 using System;

@@ -1,14 +1,8 @@
-using Analog.A2B.BaseA2BTransciever.Helpers;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2437B1NZInternals;
-using DortaTor.TypeDefinitions.Commands.Interface;
 using DortaTor.TypeDefinitions.Controls;
-using DortaTor.TypeDefinitions.Delegates.Base;
-using DortaTor.TypeDefinitions.Enums;
 using DortaTor.TypeDefinitions.Events;
-using DortaTor.TypeDefinitions.Helpers;
 using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Security;
 
 using System;
 using System.Linq;

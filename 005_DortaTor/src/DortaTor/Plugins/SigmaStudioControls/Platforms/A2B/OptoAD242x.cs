@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using DortaTor.A2bSdk.Api;
-using DortaTor.Plugins.SigmaStudioControls.SigmaStudioApplication;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.TypeDefinitions.Controls;

@@ -1,7 +1,6 @@
 using DortaTor.A2bSdk.Api;
 using DortaTor.TypeDefinitions.Controls;
 using DortaTor.TypeDefinitions.Events;
-using DortaTor.TypeDefinitions.Peripherals;
 using DortaTor.TypeDefinitions.Plugins;
 using System;
 using System.ComponentModel;

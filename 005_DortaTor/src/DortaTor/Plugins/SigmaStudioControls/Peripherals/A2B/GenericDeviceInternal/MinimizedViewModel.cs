@@ -1,7 +1,6 @@
 using A2BControlUtility;
 using DortaTor.A2bSdk.Api;
 using System.ComponentModel;
-using TransceiverWrapper;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Peripherals.A2B.GenericDeviceInternal
 {

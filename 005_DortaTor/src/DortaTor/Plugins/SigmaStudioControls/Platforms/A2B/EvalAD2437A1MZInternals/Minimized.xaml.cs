@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 
 using System.Windows.Controls;
-using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.Common;
 
 using System.Runtime.CompilerServices;
 using System.Windows;

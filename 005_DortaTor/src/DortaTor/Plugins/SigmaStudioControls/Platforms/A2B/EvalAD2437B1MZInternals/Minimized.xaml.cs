@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.Common;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2437B1MZInternals
 {

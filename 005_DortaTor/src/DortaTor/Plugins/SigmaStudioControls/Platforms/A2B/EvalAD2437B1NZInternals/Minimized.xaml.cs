@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.Common;
 using System.Windows;
 using System.Windows.Controls;
 

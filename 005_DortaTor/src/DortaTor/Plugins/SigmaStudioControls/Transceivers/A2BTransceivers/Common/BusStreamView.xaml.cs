@@ -1,7 +1,6 @@
 using A2bControls.Transceiver;
 using A2bControls.Transceiver.BaseViewModels;
 using DortaTor.A2bSdk.Api;
-using DortaTor.Plugins.SigmaStudioControls.UtilityClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,9 +10,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Data;
-using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.A2BTransceiverUtilities.Models;
-using AdiControls;
-using SigmaStudioSDK;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Common
 {

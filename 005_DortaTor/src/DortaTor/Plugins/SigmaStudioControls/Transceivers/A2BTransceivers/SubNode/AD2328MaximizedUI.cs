@@ -197,7 +197,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                         }
                         // The upstream slot size is given to both the Stream and CrossBar views so
                         // the two stay in step.
-                        if (prop.Name == nameof(_maximizedUI.tabGeneralView.genViewModel.UpSlotZSize))
+                        if (prop.Name == nameof(_maximizedUI.tabStreamView.streamViewModel.UpSlotSize))
                         {
                             _maximizedUI.tabStreamView.streamViewModel.UpSlotSize = Convert.ToInt32(prop.Value);
                             _maximizedUI.tabCrossBarView.busstreamViewModel.UpSlotSize = Convert.ToInt32(prop.Value);

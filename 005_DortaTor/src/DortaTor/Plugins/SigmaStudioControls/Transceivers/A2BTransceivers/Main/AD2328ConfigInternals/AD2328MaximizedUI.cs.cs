@@ -2,7 +2,6 @@ using A2bControls.Transceiver.BaseViewModels;
 using A2bControls.Transceiver.BaseViewModels.GeneralView;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.A2bCrossbar;
-using DortaTor.A2bSdk.Extension.Common;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD2428ConfigInternals.A2BMain;
 using DortaTor.Plugins.Transceivers.A2BTransceivers;

@@ -5,12 +5,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using DortaTor.A2bSdk.Api;
-using DortaTor.SigmaStudioUserControls.Bases;
 using DortaTor.TypeDefinitions.Controls;
 using A2B.A2bControls.Transceiver.BaseViewModels;
-using DortaTor.A2bChannels;
-using DortaTor.A2bChannels.AudioMapping;
-using DortaTor.TypeDefinitions.API;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 

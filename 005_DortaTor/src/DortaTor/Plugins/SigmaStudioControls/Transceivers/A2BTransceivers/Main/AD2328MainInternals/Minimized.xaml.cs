@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using AD242x.AD242xConstants;
 using A2bControls.Transceiver.BaseViewModels;
-using DortaTor.AD242xTransceiverLib;
 using A2bControls.Transceiver.Main.AD242x.AD2428Config.viewModelHelper;
 using A2B.A2bControls.Transceiver.BaseViewModels;
 

@@ -1,7 +1,6 @@
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.TypeDefinitions.Controls;
-using DortaTor.TypeDefinitions.Enums;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using System;

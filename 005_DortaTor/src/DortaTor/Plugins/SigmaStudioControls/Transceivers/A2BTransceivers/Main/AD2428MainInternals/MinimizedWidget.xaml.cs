@@ -1,5 +1,4 @@
 using DortaTor.A2bSdk.Api;
-using DortaTor.TypeDefinitions.Enums;
 using System.Windows.Controls;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD2428MainInternals

@@ -5,12 +5,10 @@ using System.Linq;
 using System.Windows;
 using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD243xConfigInternals.A2BMain;
 using DortaTor.TypeDefinitions.Controls;
-using DortaTor.TypeDefinitions.Dialogs;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using A2bControls.Transceiver.BaseViewModels;
 using DortaTor.Plugins.Transceivers.A2BTransceivers;
-using DortaTor.Plugins.Transceivers.A2BTransceivers.Common;
 using A2bControls.Transceiver.BaseViewModels.GeneralView;
 using System.ComponentModel;
 using System.Reflection;
@@ -19,9 +17,14 @@ using System.Collections.Concurrent;
 using System.Threading;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.A2bCrossbar;
+using DortaTor.Plugins.SigmaStudioControls.Properties;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD243xConfigInternals
 {
+    // The transceiver plug-ins (referenced for AssignTabInfo) declare the namespace DortaTor.Plugins.Resources, which
+    // would otherwise hide this assembly's own table.
+    using Resources = DortaTor.Plugins.SigmaStudioControls.Properties.Resources;
+
     /// <summary>
     /// AD243x Transceiver Maximized UI.
     /// </summary>

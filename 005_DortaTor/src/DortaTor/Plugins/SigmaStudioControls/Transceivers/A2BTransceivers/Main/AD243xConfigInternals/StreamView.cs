@@ -5,7 +5,6 @@ using A2bControls.Transceiver.BaseViewModels.GeneralView;
 using System.Windows.Data;
 using System.Globalization;
 using System.Windows.Media;
-using DortaTor.Plugins.Transceivers.A2BTransceivers.Common;
 using DortaTor.TypeDefinitions.Events;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD243xConfigInternals

@@ -4,8 +4,9 @@ using System.ComponentModel;
 using DortaTor.TypeDefinitions.Controls;
 using DortaTor.TypeDefinitions.Plugins;
 using System.Collections.Generic;
-using DortaTor.A2bSdk.Api.TrxInfo;
 using DortaTor.A2bSdk.Extension;
+using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
+using DortaTor.A2bSdk.Extension.TrxInfo;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD243xMainInternals
 {

@@ -7,19 +7,16 @@ using System.Windows;
 using DortaTor.A2bSdk.Api;
 using DortaTor.TypeDefinitions.Controls;
 using DortaTor.TypeDefinitions.Events;
-using DortaTor.TypeDefinitions.Services;
-using DortaTor.TypeDefinitions.Enumerations;
 using DortaTor.TypeDefinitions.Plugins;
 using System.Collections.Generic;
 
-using DortaTor.TypeDefinitions.Exceptions;
 
 using System.Windows.Input;
 
 using DortaTor.A2bSdk.Extension.TrxInfo;
 
-using DortaTor.A2bSdk.Api.TrxInfo;
 using DortaTor.A2bSdk.Extension;
+using TrxInfo = DortaTor.A2bSdk.Extension.TrxInfo;
 
 
 namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD243xMainInternals

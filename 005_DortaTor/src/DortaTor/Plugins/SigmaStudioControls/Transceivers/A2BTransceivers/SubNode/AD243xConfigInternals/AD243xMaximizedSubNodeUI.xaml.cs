@@ -14,7 +14,6 @@ using DortaTor.Plugins.Transceivers.A2BTransceivers;
 using DortaTor.SSPlus.A2BPluginExtensions;
 using DortaTor.TypeDefinitions.Controls;
 using DortaTor.TypeDefinitions.Events;
-using DortaTor.TypeDefinitions.Information;
 using DortaTor.TypeDefinitions.Plugins;
 using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xConfigInternals.A2BMain;
 using A2bControls.Transceiver.BaseViewModels;

@@ -2,24 +2,15 @@ using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.CodeDom;
-using DortaTor.A2bSdk.A2bDeviceLib;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension.TrxInfo;
-using DortaTor.A2bSdk.RegisterMaps;
-using DortaTor.A2bSdk.Utils;
-using DortaTor.A2bSdk.CoreSigmaStudio;
 using DortaTor.A2bSdk.Extension;
-using DortaTor.Plugins.SigmaStudioControls.A2BTransceivers;
-using DortaTor.Plugins.SigmaStudioControls.Controls.A2B;
-using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2B;
 using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xSubNodeInternals;
 using DortaTor.TypeDefinitions.Plugins;
 using System.ComponentModel;
 using System.Linq;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Controls;
-using DortaTor.TypeDefinitions.Reports;
-using DortaTor.TypeDefinitions.Utilities;
 using DortaTor.Plugins.SigmaStudioControls.Channels.A2B;
 
 

@@ -7,8 +7,6 @@ using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.A2bSdk.Api;
 using DortaTor.TypeDefinitions.Controls;
 using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xSubNodeInternals;
-using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2B;
-using DortaTor.TypeDefinitions.Utilities;
 
 namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xSubNodeInternals
 {

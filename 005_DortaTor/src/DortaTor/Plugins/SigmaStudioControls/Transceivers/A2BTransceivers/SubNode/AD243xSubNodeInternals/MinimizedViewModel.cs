@@ -4,8 +4,6 @@ using System.CodeDom;
 using DortaTor.A2bSdk.Extension;
 using DortaTor.A2bSdk.Extension.TrxInfo;
 using DortaTor.A2bSdk.Api;
-using DortaTor.A2bSdk.CoreSigmaStudio;
-using DortaTor.TypeDefinitions.Utilities;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;

@@ -95,7 +95,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 string fieldVal = string.Empty;
                 // fieldVal stays empty when the helper finds no field, and empty values skip the
                 // text matching below.
-                propertyHelper.GetRegField(item.Value, ref fieldVal);
+                propertyHelper.GetRegField(item.Value, out fieldVal);
                 string str = item.Value;
                 // Map values are lowercased, so only the all-lowercase cases, rpcs1val and
                 // rpcs2val, can match a key; the mixed-case labels are not reached through this

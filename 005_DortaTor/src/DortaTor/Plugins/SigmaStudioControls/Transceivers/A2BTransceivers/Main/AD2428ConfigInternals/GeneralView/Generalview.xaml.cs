@@ -2,7 +2,6 @@ using A2bControls.Transceiver.BaseViewModels.GeneralView;
 using System;
 using System.Windows.Controls;
 using System.Windows;
-using A2BTransiver.Tables;
 using A2bControls.Transceiver.BaseViewModels;
 using DortaTor.Plugins.SigmaStudioControls.Channels.A2B;
 using System.Windows.Forms;

@@ -82,7 +82,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     tabGeneralView.genViewModel.nodeProp = ViewModel.NodeProperty;
 
                     // Only the AD2428W and AD2428W_1 parts show the platform-master setting.
-                    if (tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_TYPE_AD2428W || tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_PART_NUM_TYPE_AD2428W_1)
+                    if (tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 || tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428)
                     {
                         tabGeneralView.genViewModel.PltMasterVisibility = LocalizationProviders.DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD243xConfigInternals.A2BMain.MaximizedMain.Visible;
                     }

@@ -1,4 +1,3 @@
-using DortaTor.Plugins.SigmaStudioUserControls.EnhancedNumeric;
 using DortaTor.SigmaStudioUserControls.EnhancedNumeric;
 using System;
 using System.Windows;
@@ -190,11 +189,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
         public void txslidervalue()
         {
             // Math.Round uses banker's rounding by default, so 2.5 shows as "2" and 3.5 as "4".
-            TxOffset_slider_txt.Text = Math.Round(genViewModel.TxOffset_slider).ToString();
+            TxOffset_slider_txt.Text = Math.Round((double)genViewModel.TxOffset_slider).ToString();
         }
         public void rxslidervalue()
         {
-            RxOffset_slider_txt.Text = Math.Round(genViewModel.RxOffset_slider).ToString();
+            RxOffset_slider_txt.Text = Math.Round((double)genViewModel.RxOffset_slider).ToString();
         }
         public void syncslidervalue()
         {

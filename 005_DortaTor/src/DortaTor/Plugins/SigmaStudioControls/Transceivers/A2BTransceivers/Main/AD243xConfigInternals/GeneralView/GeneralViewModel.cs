@@ -91,8 +91,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
 
         private string pltMstrVisibility()
         {
-            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_AD2430_WP ||  
-                nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_AD2430_CP)
+            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 ||  
+                nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
                 return "Visible";
             }
@@ -113,8 +113,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
         }
         private string ssonsio2visibility()
         {
-            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_AD2430_WP ||
-                nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_AD2430_CP)
+            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 ||
+                nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
                 return "Hidden";
             }
@@ -131,8 +131,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
         }
         private string pwmonSioVisibility()
         {
-            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_AD2430_WP ||
-                nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_AD2430_CP)
+            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 ||
+                nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
                 return "Visible";
             }
@@ -149,7 +149,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             nodePropertyHelper.NodeProperty = nodeProp;
             // The WP/CP parts get their own pin assignment, GPIO sets and combo lists. This must
             // run before the loop below, because later setters may use these lists.
-            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_AD2430_WP || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_AD2430_CP)
+            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
                 PinAssignStatic = Assignhelper.CreateFuncAssignInfoAD2430_38();
                 GPIO4OnADR1 = Assignhelper.GPIO4OnADR1;

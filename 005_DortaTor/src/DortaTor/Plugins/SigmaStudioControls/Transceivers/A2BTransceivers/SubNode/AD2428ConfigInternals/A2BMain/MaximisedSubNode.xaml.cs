@@ -1,8 +1,5 @@
-using A2B.A2bControls.Transceiver.BaseViewModels.SubnodeViewModels;
 using A2B.A2bControls.Transceiver.BaseViewModels.ViewModelEvents;
-using A2bControls.Transceiver.BaseViewModels.CrossBarView;
 using A2bControls.Transceiver.BaseViewModels.GeneralView;
-using A2bControls.Transceiver.BaseViewModels.SubNodeView;
 using A2bControls.Transceiver.BaseViewModels;
 using A2bControls.Transceiver.Main.AD242x.AD2428Config.viewModelHelper;
 using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD2428ConfigInternals.GeneralView;

@@ -1,13 +1,8 @@
 using A2bControls.Transceiver.BaseViewModels.GeneralView;
 using A2bControls.Transceiver.Main.AD242x.AD2428Config.viewModelHelper;
-using A2bControls.Transceiver.Utils;
-using DortaTor.A2bChannels.AdiBus;
-using DortaTor.A2bChannels.CommonViewModel;
-using DortaTor.A2bManagerAbstractions;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Extension;
 using DortaTor.TypeDefinitions;
-using DortaTor.TypeDefinitions.Progress;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -117,7 +112,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 string strregvalue = string.Empty;
                 // strregvalue stays empty when the helper finds nothing. The default branch then
                 // leaves the property unchanged.
-                nodePropertyHelper.GetRegField(propitem.Value, ref strregvalue);
+                nodePropertyHelper.GetRegField(propitem.Value, out strregvalue);
                 switch (propitem.Value)
                 {
                     case Globalization.ChkDisableTransceiver:
@@ -1450,6 +1445,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             }
         }
 
+
+        // The setting whose name the AD2328 sub-node control compares with (nameof); the control acts on the value.
+        public bool EnableAdvToMultUbc;
 
         public bool EnChkBoxManualSlot
         {

@@ -1,5 +1,4 @@
 using A2bControls.Transceiver.Main.AD242x.AD2428Config.viewModelHelper;
-using A2bControls.Transceiver.Main.CommonModel;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Common;
 using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xConfigInternals.GeneralView;
@@ -94,7 +93,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     this.tabGeneralView.genViewModel.nodeProp = this.ViewModel.NodeProperty;
                     // The first visibility flag is shown only for the two AD2428W sub-plus parts,
                     // plain and SPI.
-                    if (this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_AD2428W_SUB_PLUS || this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_AD2428W_SUB_PLUS_SPI)
+                    if (this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 || this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428)
                     {
                         this.tabGeneralView.genViewModel.PltSlaveVisibility = "Visible";
                     }
@@ -105,7 +104,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
                     // The second visibility flag also covers the AD2427W sub parts, so it is shown
                     // for four part numbers.
-                    if (this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_AD2428W_SUB_PLUS || this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_AD2428W_SUB_PLUS_SPI || this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_AD2427W_SUB || this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_PART_NUM_AD2427W_SUB_SPI)
+                    if (this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 || this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428 || this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427 || this.tabGeneralView.genViewModel.nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2427)
                     {
                         this.tabGeneralView.genViewModel.PltSlaveSpiVisibility = "Visible";
                     }

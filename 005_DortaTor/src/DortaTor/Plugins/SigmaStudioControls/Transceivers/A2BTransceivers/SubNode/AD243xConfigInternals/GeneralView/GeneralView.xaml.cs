@@ -1,13 +1,5 @@
-using A2BTransceiverShared.Configurations.UploadRegisters;
 using A2bControls.Transceiver.BaseViewModels.GeneralView;
 using DortaTor.Plugins.SigmaStudioControls.Channels.A2B;
-using DortaTor.Plugins.SigmaStudioControls.Channels.A2B.SubNode;
-using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xConfigInternals.Control;
-using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xConfigInternals.IO;
-using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xConfigInternals.ViewModels.Interrupt;
-using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xConfigInternals.ViewModels.Rate;
-using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xConfigInternals.ViewModels.Slot;
-using DortaTor.SigmaStudioFW.UserControls;
 using System;
 using System.Collections.ObjectModel;
 using System.IO;

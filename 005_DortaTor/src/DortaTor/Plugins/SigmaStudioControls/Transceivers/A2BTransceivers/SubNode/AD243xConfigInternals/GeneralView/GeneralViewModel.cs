@@ -1,16 +1,9 @@
 namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xConfigInternals.GeneralView
 {
-    using A2BControlUtility.Control.Helper;
     using A2bControls.Transceiver.BaseViewModels.GeneralView;
     using A2bControls.Transceiver.Main.AD242x.AD2428Config.viewModelHelper;
-    using A2bControls.Transceiver.Main.AD242x.Transceiver;
-    using A2BGuiHelper;
-    using DortaTor.A2bApp;
     using DortaTor.A2bSdk.Api;
     using DortaTor.A2bSdk.Extension;
-    using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD243xConfigInternals.CommonView;
-    using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.AD2433ConfigInternals.CommonView;
-    using DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubNode.SubNodeViewModels;
     using DortaTor.TypeDefinitions;
     using System;
     using System.Collections.Generic;
@@ -36,6 +29,15 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
         public List<int> GpiodRegMaskRegs = new List<int>() { 129, 130, 131, 132, 133, 134, 135, 136 };
 
+        // Names the slot check boxes of the view send a change under (property prefix + two-digit slot, and
+        // value prefix + slot + Select or Deselect); the property prefixes are those the AD2428 sub-node view uses.
+        public readonly string MaxUpSlotsCheckboxes = "chkUpstream";
+        public readonly string MaxDownSlotsCheckboxes = "chkDownstream";
+        public readonly string UpSlotsCheckboxes = "UpSlot";
+        public readonly string DownSlotsCheckboxes = "DownSlot";
+        public readonly string Select = ".Select";
+        public readonly string Deselect = ".Deselect";
+
         public ViewModelHelper viewModelhelper
         {
             get { return this.viewModelHelper; }
@@ -57,7 +59,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
         string _pltSlaveVisibility = VisibilityText.Visible;
         private string _PltVisible()
         {
-            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2462JCP || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2461)
+            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
                 return VisibilityText.Visible;
             }
@@ -94,7 +96,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
         string pwmonsiovisibility = VisibilityText.Collapsed;
         private string PwmonsioSlavevisibility1()
         {
-            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2462JCP || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2461)
+            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
                 return VisibilityText.Collapsed;
             }
@@ -118,7 +120,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
         string ssonsio2Slavevisibility = VisibilityText.Collapsed;
         private string Ssonsio2Slavevisibility1()
         {
-            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2462JCP || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2461)
+            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
                 return VisibilityText.Visible;
             }
@@ -219,7 +221,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
         private string PltVisible()
         {
-            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2462JCP || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2461)
+            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
                 _pltSlaveVisibility = VisibilityText.Visible;
             }
@@ -245,7 +247,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
             // The ADAU2462JCP and ADAU2461 parts use the AD2430_38 pin table and GPIO4 routing.
             // All other parts use the AD243x tables set up in the constructor.
-            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2462JCP || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADAU2461)
+            if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
                 PinAssignStatic = Assignhelper.CreateFuncAssignInfoAD2430_38();
                 GPIO4OnADR1 = Assignhelper.GPIO4OnADR1;
@@ -306,7 +308,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 // The register field text is read before the switch, but the policy-backed cases
                 // ignore it and continue. Only the cases that fall through use it in the string
                 // matching below.
-                nodepropHelper.GetRegField(kvp.Value, ref value);
+                nodepropHelper.GetRegField(kvp.Value, out value);
 
                 switch (kvp.Value)
                 {

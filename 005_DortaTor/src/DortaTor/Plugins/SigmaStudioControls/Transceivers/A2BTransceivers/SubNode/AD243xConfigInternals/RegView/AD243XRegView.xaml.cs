@@ -8,8 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using A2B.A2bControls.Transceiver.BaseViewModels.ViewModelEvents;
-using A2B.A2bControls.Transceiver.ViewModel.RegisterViewModel;
-using A2BPlugin.CustomPopUp;
 using io=System.IO;
 
 using DortaTor.A2bSdk.Extension.TrxInfo;
@@ -441,7 +439,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
         /// </summary>
         private uint constrainVaule(int idx, string val)
         {
-            aA2BRegBitsstruct[] selectedRegBitField = RegModel.RegDB[indices.regDbBlockIndex].aRegisters[0][idx].aBitFields;
+            aA2BRegBitsstruct[] selectedRegBitField = RegModel.RegDB[indices.regDbBlockIndex].aRegisters[0][idx].aBitFields.ToArray();
             List<int> rangeList = new List<int>();
             // The value arrives as a decimal string; a string that is not a number throws here.
             uint value = Convert.ToUInt32(val);

@@ -1,0 +1,14 @@
+// Constant table the files use and the first commit does not hold, written from its callers (values from the names).
+namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
+{
+    public static class A2BBertControlConstants
+    {
+        public const string BertCalcEnableShowErrorDiff = "BertCalcEnableShowErrorDiff";
+        public const string BertCalcLinkStatus = "BertCalcLinkStatus";
+        public const string EnableBitErrorRate = "EnableBitErrorRate";
+        public const string EnableResetStatusRegisters = "EnableResetStatusRegisters";
+        public const string GenerateBertBusError = "GenerateBertBusError";
+        public const string MapNodeNames = "MapNodeNames";
+        public const string NeedFreshStart = "NeedFreshStart";
+    }
+}
