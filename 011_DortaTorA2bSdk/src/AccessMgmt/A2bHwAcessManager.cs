@@ -2631,7 +2631,7 @@ namespace DortaTor.A2bSdk.AccessMgmt
             // Any CommInterface other than "I2C" is treated as SPI.
             pack.Protocol = (cmd.CommInterface == "I2C" ? A2bTransactProtocol.A2B_I2C : A2bTransactProtocol.A2B_SPI);
 
-            if (cmd.Command == "Write")
+            if (cmd.Command == "Write" || cmd.Command == "PP_WRITE")
             {                
                 string[] str_vals = new string[0];
                 str_vals = cmd.Data.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);

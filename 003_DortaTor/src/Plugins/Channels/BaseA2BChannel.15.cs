@@ -66,7 +66,7 @@ namespace DortaTor.Plugins.Channels
         private const string KProperty_a2bDiscModeSel = "A2bDiscoveryModeSelect";
         private const string kPropery_powerState = "A2bPowerState";
 
-        /// <summary>Whether the chain is controlled through the analyzer as a meter node.</summary>
+        /// <summary>The channel's caption in the host.</summary>
         private const string k_caption = "A2B Channel";
 
         #endregion
@@ -115,7 +115,7 @@ namespace DortaTor.Plugins.Channels
 
         /// <summary>Entries whose name holds this are memory-mapped registers, left out of a ROM.</summary>
         private const string MMR_PARAM_NAME = "MMR";
-        private const string PERI_COMMAND_NAME = "I2C_WRITE";
+        private const string PERI_COMMAND_NAME = "PP_WRITE";
 
         /// <summary>Data whose name holds this goes to a node's own registers, all other data to a peripheral.</summary>
         private const string REG_NAME = "A2BReg";

@@ -28,7 +28,7 @@ namespace DortaTor.Plugins.Channels
         /// <summary>
         /// Registers the stream and tunnel properties (AddInitProperties) and the properties the
         /// network configuration reads: the node table, the settings handed to the SDK (strict
-        /// bound, policy, bandwidth and power inputs, streams, tunnels, trace path), the device
+        /// bound, policy, bandwidth inputs (the channel's), power inputs, streams, tunnels, trace path), the device
         /// file of the programming files, the links of the chain and the interface selection.
         /// </summary>
         public void AddA2bProperties(ref PluginPropertyChangedEventArgs args)
@@ -42,8 +42,8 @@ namespace DortaTor.Plugins.Channels
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15525), false);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15557), null);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15693), null);
-            AddA2bProperty(ref args, Strings.YViEh3bsYD(15726), null);
-            AddA2bProperty(ref args, Strings.YViEh3bsYD(15847), null);
+            AddA2bProperty(ref args, Strings.YViEh3bsYD(15726), RqYvAFyLFS);
+            AddA2bProperty(ref args, Strings.YViEh3bsYD(15847), RqYvAFyLFS);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15871), null);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15889), null);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15922), null);
@@ -426,15 +426,11 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void OnRediscNodeRefresh()
         {
+            // The sub nodes found are the first NumDiscSubNodes of the chain.
+            bool read = Niu4YmbMtW.GetNwDiscoveryStatus(out NwDiscvryStatus status);
             foreach (var node in oJ2433HUDs)
             {
-                bool linked = Niu4YmbMtW.SdkCommAllowed;
-                if (linked && node.GetNodeIndex() != -1)
-                {
-                    linked = Niu4YmbMtW.SdkClient.A2bGetNodeDiscvryStatus(node.GetNodeIndex(), out NodeDiscoveryStatus status) && status.NodeDiscovered;
-                }
-
-                HandOn(node, linked);
+                HandOn(node, read && (node.GetNodeIndex() == -1 || node.GetNodeIndex() < status.NumDiscSubNodes));
             }
 
             var done = new InterPlugInMessageEventArgs();
@@ -567,10 +563,10 @@ namespace DortaTor.Plugins.Channels
             PublishProperty("A2bRegisterDump", dump);
         }
 
-        /// <summary>The bandwidth results an export carries are taken from the SDK again.</summary>
+        /// <summary>The bandwidth results an export carries are published again.</summary>
         private void UpdateExportData()
         {
-            Niu4YmbMtW.GetNwBwInfo(out RHPvg5N6ev);
+            SendNwBandwidthInfoToVM();
         }
 
         /// <summary>The stream list (with its sample rates) an export carries is taken from the SDK again.</summary>

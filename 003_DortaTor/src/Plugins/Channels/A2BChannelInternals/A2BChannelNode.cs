@@ -144,15 +144,11 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
     public class TransceiverPinData
     {
         private readonly string peripheralUid;
-        private readonly string pinType;
-        private readonly bool audioPin;
         private readonly bool voicePin;
 
         public TransceiverPinData(string peripheralUid, string pinType, bool audioPin, bool voicePin)
         {
             this.peripheralUid = peripheralUid;
-            this.pinType = pinType;
-            this.audioPin = audioPin;
             this.voicePin = voicePin;
         }
 
