@@ -146,6 +146,12 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
                     case "Update":
                         ChangePinConditions();
                         break;
+                    // The configuration view (005 GenericDeviceConfig) has loaded: it gets the
+                    // peripheral's settings.
+                    case "TriggerPeri":
+                        _viewModelComm.Uid = Uid;
+                        _viewModelComm.SendPeriPropertyToVM(_prop);
+                        break;
                 }
             }
         }

@@ -1,7 +1,14 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using A2bDevice;
 using DortaTor.A2bSdk.Api;
+using DortaTor.A2bSdk.Api.SingleMain;
+using DortaTor.Plugins.Channels.A2BChannelInternals;
 using DortaTor.Plugins.Peripherals.A2BPeriDevice;
+using DortaTor.Tests.Sdk;
 using DortaTor.TypeDefinitions.Hosting;
+using DortaTor.TypeDefinitions.Plugins;
 using Xunit;
 
 namespace DortaTor.Tests.Ui
@@ -22,6 +29,71 @@ namespace DortaTor.Tests.Ui
 
             Assert.True(Assert.IsType<PeriProp>(result.ConfigData["PeriProp"]).ProgDuringDiscovery);
             Assert.Equal(false, device.PluginProperties.Single(p => p.Name == "SendProgrammerControlMode").Value);
+        }
+
+        // Browse gives the screen's "PeripheralFile" (the programming file's path) and Gen XML its
+        // "GenerateXml" (true); the peripheral hands the file, with its XML embedded, to the SDK and returns
+        // the XML to the screen. Once loaded the screen sends "TriggerPeri" and gets the settings ("PeriProp").
+        [Fact]
+        public void ProgrammingFileAndGeneratedXmlFromTheScreenReachTheSdk()
+        {
+            string file = Path.Combine(ExportTests.TempDir(), "amp.xml");
+            File.WriteAllText(file, "<ROM/>");
+            A2bSdkClient client = ExportTests.BuildNetwork();
+            Assert.True(client.A2bAddPeriConfig(0, new PeriProp { I2CAddress = 0x50, DeviceName = "Amp" }));
+            var host = new PluginHost();
+            var device = (A2bGenericDevice)host.Create(typeof(A2bGenericDevice), "Peri1");
+            var screen = host.AttachControl(new ScreenProbe(), "Peri1");
+            device.SdkComm = new PeriSDKCommunicator { SdkClient = client, NodeID = 0, Pos = 0 };
+            device.SdkComm.SdkCommAllowed = true;
+
+            host.SetProperty("Peri1", "PeripheralFile", file);
+            host.SetProperty("Peri1", "GenerateXml", true);
+            screen.Send("TriggerPeri", true);
+
+            Assert.True(client.A2bGetPeriConfig(0, 0, out PeriProp sdkProp));
+            Assert.Equal(file, sdkProp.ProgrammingFile);
+            Assert.True(sdkProp.EmbedXmlContent);
+            Assert.Equal("<ROM/>", sdkProp.ProgrammingFileData);
+            Assert.Equal("<ROM/>", screen.Last("ProgrammingFileData"));
+            Assert.Equal(file, Assert.IsType<PeriProp>(screen.Last("PeriProp")).ProgrammingFile);
+        }
+
+        // Pack Write sends the screen's read/write packet as "WriteReadReg" (PeriWrite set); the peripheral
+        // writes it to the device on the bus and returns the result ("ReadWriteResult").
+        [Fact]
+        public void PackWriteOnTheScreenWritesThePeripheralOnTheBus()
+        {
+            var bus = new SimulatedBus(1);
+            var amp = bus.SubNodes[0].AddPeripheral(0x50);
+            var client = new A2bSdkClient();
+            client.A2bSDKInit(new A2bChHwComm
+            {
+                CommProvider = new SimulatedCommProvider(bus),
+                SenderIds = new Dictionary<int, string> { { -1, "Main" }, { 0, "Sub0" } }
+            }, false);
+            client.A2bAddMainNode();
+            client.A2bAddSubNode();
+            client.A2bSetNwCommProtocol(A2bTransactProtocol.A2B_I2C);
+            var policy = client.A2bGetNetworkPolicy();
+            policy.oStackDebug.FilePath = Path.GetTempPath();
+            client.A2bSetNetworkTracePath(policy);
+            client.A2bAddPeriConfig(0, new PeriProp { I2CAddress = 0x50, DeviceName = "Amp" });
+            Assert.True(client.A2bDiscover(false));
+            var host = new PluginHost();
+            var device = (A2bGenericDevice)host.Create(typeof(A2bGenericDevice), "Peri1");
+            var screen = host.AttachControl(new ScreenProbe(), "Peri1");
+            device.SdkComm = new PeriSDKCommunicator { SdkClient = client, NodeID = 0, Pos = 0 };
+            device.SdkComm.SdkCommAllowed = true;
+            device.PeriComm = device.SdkComm;
+
+            host.SetProperty("Peri1", "WriteReadReg", new ReadWritePacket
+            {
+                DevAddr = 0x50, AddrWidth = 1, Addr = 0x21, DataWidth = 1, Data = 0x55, PeriWrite = true
+            });
+
+            Assert.Equal(0x55, amp[0x21]);
+            Assert.Equal(0x21, Assert.IsType<ReadWritePacket>(screen.Last("ReadWriteResult")).Addr);
         }
     }
 }

@@ -3,6 +3,6 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 {
     public static class A2BPluginProperties
     {
-        public const string NodeDiscoveryStatus = "NodeDiscoveryStatus";
+        public const string NodeDiscoveryStatus = "nodeStatus";
     }
 }

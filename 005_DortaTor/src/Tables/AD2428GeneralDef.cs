@@ -3,12 +3,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 {
     public static class AD2428GeneralDef
     {
-        public const string assignTabInfo = "assignTabInfo";
-        public const string crossBarMap = "crossBarMap";
+        public const string assignTabInfo = "AssignTabInfo";
+        public const string crossBarMap = "CrossbarMap";
         public const string dnSlotSize = "dnSlotSize";
         public const string EnableManualSlotUpdate = "EnableManualSlotUpdate";
         public const string isMasterMode = "isMasterMode";
-        public const string nodeProp = "nodeProp";
+        public const string nodeProp = "NodeProperty";
         public const string nodeStatus = "nodeStatus";
         public const string regAddrValPairList = "regAddrValPairList";
         public const string streamData0x06 = "streamData0x06";

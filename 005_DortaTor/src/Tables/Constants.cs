@@ -20,7 +20,7 @@ namespace DortaTor.Plugins.SigmaStudioControls
         public const string DownstreamGrid = "DownstreamGrid";
         public const string enable = "enable";
         public const string enableTunnel = "enableTunnel";
-        public const string Enter = "\r\n";
+        public const string Enter = "RxSet";
         public const string INTERPLUGIN_TARGETFQN = "INTERPLUGIN_TARGETFQN";
         public const string invalid = "invalid";
         public const string invertconn = "invertconn";

@@ -3,7 +3,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 {
     public static class PropertyNames
     {
-        public const string NodeDiscoveryStatus = "NodeDiscoveryStatus";
+        public const string NodeDiscoveryStatus = "nodeStatus";
         public const string TransceiverPart = "TransceiverPart";
     }
 }

@@ -31,21 +31,21 @@ namespace DortaTor.Plugins.SigmaStudioControls.Properties
         public const string EVAL_AD2433_NAME = "EVAL_AD2433_NAME";
         public const string EVAL_AD2435_CONFIG_NAME = "EVAL_AD2435_CONFIG_NAME";
         public const string EVAL_AD2435_NAME = "EVAL_AD2435_NAME";
-        public const string IntraPluginPrefix_CrossBar = "IntraPluginPrefix_CrossBar";
-        public const string IntraPluginPrefix_HelperMsg = "IntraPluginPrefix_HelperMsg";
+        public const string IntraPluginPrefix_CrossBar = "NodeDispCBMapUpdate_";
+        public const string IntraPluginPrefix_HelperMsg = "NodeDispHelperMsgUpdate_";
         public const string MASTER_NODE = "MASTER_NODE";
-        public const string NODE_STATUS = "Status";
-        public const string PluginProperty_AssignInfo = "PluginProperty_AssignInfo";
-        public const string PluginProperty_CrossbarMap = "PluginProperty_CrossbarMap";
-        public const string PluginProperty_DipScanData = "PluginProperty_DipScanData";
+        public const string NODE_STATUS = "nodeStatus";
+        public const string PluginProperty_AssignInfo = "AssignTabInfo";
+        public const string PluginProperty_CrossbarMap = "CrossbarMap";
+        public const string PluginProperty_DipScanData = "nodeStatus";
         public const string PluginProperty_DnSlotSize = "PluginProperty_DnSlotSize";
-        public const string PluginProperty_IsI2C = "PluginProperty_IsI2C";
-        public const string PluginProperty_LinkStatus = "PluginProperty_LinkStatus";
-        public const string PluginProperty_NodeStreamList = "PluginProperty_NodeStreamList";
+        public const string PluginProperty_IsI2C = "I2C";
+        public const string PluginProperty_LinkStatus = "LinkStatus";
+        public const string PluginProperty_NodeStreamList = "StreamAggregator";
         public const string PluginProperty_NodeStreamUpdate = "PluginProperty_NodeStreamUpdate";
-        public const string PluginProperty_RegNum = "PluginProperty_RegNum";
-        public const string PluginProperty_SelectedNode = "PluginProperty_SelectedNode";
-        public const string PluginProperty_Target = "PluginProperty_Target";
+        public const string PluginProperty_RegNum = "regAddrValPairList";
+        public const string PluginProperty_SelectedNode = "NodeProperty";
+        public const string PluginProperty_Target = "ProductVariant";
         public const string PluginProperty_UpSlotSize = "PluginProperty_UpSlotSize";
         public static class Strings
         {

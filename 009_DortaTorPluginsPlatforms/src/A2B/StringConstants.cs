@@ -50,15 +50,18 @@ namespace DortaTor.Plugins.Platforms.A2B
     {
         internal const string SendingNodeInterPlugInData = "SendingNodeInterPlugInData";
         internal const string ReceivedSubNodePlatformInterPlugInData = "ReceivedSubNodePlatformInterPlugInData";
-        internal const string Status = "Status";
+        // The discovery status of the board's node, under the name the board widgets (005)
+        // compare.
+        internal const string Status = "nodeStatus";
         internal const string Mode = "Mode";
 
-        // Messages from the child nodes, and the key under which they carry their pins.
+        // Messages from the child nodes, the key under which they carry their pins, and the
+        // discovery status message a node sends (017 NotifyDiscoveryStatus) with its key.
         internal const string ChildNodeAddedPinInfo = "ChildNodeAddedPinInfo";
         internal const string ChildNodeRemovedPinInfo = "ChildNodeRemovedPinInfo";
         internal const string InterPlugInData = "InterPlugInData";
-        internal const string NodeDiscoveryStatusInfo = "NodeDiscoveryStatusInfo";
-        internal const string NodeDiscoveryStatus = "NodeDiscoveryStatus";
+        internal const string NodeDiscoveryStatusInfo = "NodeDiscoveryInfo";
+        internal const string NodeDiscoveryStatus = "Event";
         internal const string ActivateControlPins = "ActivateControlPins";
         internal const string PinCreation = "PinCreation";
         internal const string ChildModeSelected = "ChildModeSelected";

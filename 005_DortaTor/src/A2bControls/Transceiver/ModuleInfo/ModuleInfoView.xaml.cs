@@ -28,7 +28,7 @@ namespace A2bControls.Transceiver.ModuleInfo
         /// <summary>
         /// Handler for the Test button. It copies identity, address, channel maps, both supporting
         /// files and the seven numeric limits into a new policy, then requests a module link with
-        /// the action "Test".
+        /// the action "1" (the SDK programs the module info).
         /// </summary>
         void setTxtValues(object c, RoutedEventArgs e)
 		{
@@ -157,7 +157,7 @@ namespace A2bControls.Transceiver.ModuleInfo
 			ViewModel.ModuleInfoPolicy.ModuleInfoDatDumpPath = "";
 			ViewModel.ModuleInfoPolicy.ImportTxtFilePathDeviceInfoDAT = "";
 			ViewModel.ModuleInfoPolicy.ImportTxtFilePathModuleInfoDAT = "";
-			ViewModel.ModuleInfoPolicy.Action = "Test";
+			ViewModel.ModuleInfoPolicy.Action = "1";
             // The Test action is flagged and announced only after every file read and number parse
             // above has succeeded; any earlier failure returns, so a half-filled policy is never
             // sent.
@@ -167,7 +167,7 @@ namespace A2bControls.Transceiver.ModuleInfo
 		
 		/// <summary>
 		/// Handler for the Dump button. It builds the policy the same way as the Test handler, then
-		/// also needs a dump file path before requesting the "Threshold Dump" action.
+		/// also needs a dump file path before requesting action "3" (the SDK dumps the module info to it).
 		/// </summary>
 		void setThresholdValues(object c, RoutedEventArgs e)
 		{
@@ -293,7 +293,7 @@ namespace A2bControls.Transceiver.ModuleInfo
 				if (ViewModel.ModuleInfoDatDumpPath != null) 
 				{ 
 					ViewModel.ModuleInfoPolicy.ModuleInfoDatDumpPath = ViewModel.ModuleInfoDatDumpPath;
-					ViewModel.ModuleInfoPolicy.Action = "Threshold Dump";
+					ViewModel.ModuleInfoPolicy.Action = "3";
 					// The flag is set before the property change call so the change is handled as
 					// a link request.
 					ViewModel._bEnModuleLinkRequest = true;

@@ -729,12 +729,12 @@ namespace A2bControls.Transceiver.ModuleInfo
         }
         #endregion
         /// <summary>
-        /// Raises "ModuleInfoView" by name so the view can refresh the module info display as a
-        /// whole.
+        /// Raises "ModuleInfoPolicy" by name, the name under which the node takes the policy the
+        /// Test and Dump buttons built and writes the module info through its SDK communicator.
         /// </summary>
         public void ModulePropertyChange()
         {
-            NotifyModuleInfoPropertyChange("ModuleInfoView");
+            NotifyModuleInfoPropertyChange("ModuleInfoPolicy");
         }
 
     }

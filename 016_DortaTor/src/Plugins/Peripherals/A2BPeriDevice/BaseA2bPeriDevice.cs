@@ -238,7 +238,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
 
             args.NewProperties.Add(new PluginProperty
             {
-                Name = "PeriWrite",
+                Name = "WriteReadReg",
                 Value = pack,
                 OwnerUid = Uid,
                 PropertyType = EPluginPropertyType.String,
@@ -298,7 +298,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
 
             args.NewProperties.Add(new PluginProperty
             {
-                Name = "ProgrammingFile",
+                Name = "PeripheralFile",
                 Value = string.Empty,
                 OwnerUid = Uid,
                 PropertyType = EPluginPropertyType.String,
@@ -328,7 +328,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
 
             args.NewProperties.Add(new PluginProperty
             {
-                Name = "UseXml",
+                Name = "GenerateXml",
                 Value = false,
                 OwnerUid = Uid,
                 PropertyType = EPluginPropertyType.String,
@@ -679,7 +679,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
             PluginPropertyChangedEventArgs arg = new PluginPropertyChangedEventArgs();
             arg.UpdatedProperties.Add(new PluginProperty
             {
-                Name = "ProgrammingFile",
+                Name = "PeripheralFile",
                 Value = e,
                 OwnerUid = Uid,
                 PropertyType = EPluginPropertyType.String,
@@ -898,7 +898,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
         {
             switch (periEvent)
             {
-                case "PeriWrite":
+                case "WriteReadReg":
                     // The status request is sent before checking mainNodesList; the check relies
                     // on the list already received from an earlier init message.
                     RequestMainStatus();
@@ -921,9 +921,9 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
                             Read(pack);
                         }
 
-                        // The same packet object is kept as the "PeriWrite" property after the
+                        // The same packet object is kept as the "WriteReadReg" property after the
                         // read or write.
-                        _pluginProperties.SingleOrDefault(t => t.Name == "PeriWrite").Value = pack;
+                        _pluginProperties.SingleOrDefault(t => t.Name == "WriteReadReg").Value = pack;
                     }
                     else
                     {
@@ -937,7 +937,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
                     // given the current _prop, not the incoming object.
                     SdkComm.SetPeriProperty(_prop);
                     break;
-                case "ProgrammingFile":
+                case "PeripheralFile":
                     UpdateOutputWindow(Convert.ToString(args, CultureInfo.InvariantCulture));
                     EmbedXmlToUi(Convert.ToString(args, CultureInfo.InvariantCulture));
                     break;
@@ -948,7 +948,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
                     _pluginProperties.SingleOrDefault(t => t.Name == "PeriProp").Value = _prop;
                     SdkComm.SetPeriProperty(_prop);
                     break;
-                case "UseXml":
+                case "GenerateXml":
                     _prop.EmbedXmlContent = Convert.ToBoolean(args, CultureInfo.InvariantCulture);
                     EmbedXmlToUi(_prop.ProgrammingFile);
                     _pluginProperties.SingleOrDefault(t => t.Name == "PeriProp").Value = _prop;

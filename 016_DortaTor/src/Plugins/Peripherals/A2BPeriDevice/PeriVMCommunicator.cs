@@ -73,7 +73,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
             var args = new PluginPropertyChangedEventArgs();
             args.UpdatedProperties.Add(new PluginProperty
             {
-                Name = nameof(A2B_PERI_STATUS),
+                Name = "PeriStatus",
                 Value = status,
                 OwnerUid = this.Uid,
                 PropertyType = EPluginPropertyType.Base,

@@ -4,17 +4,8 @@ using System.Collections.Generic;
 
 namespace DortaTor.TypeDefinitions.Plugins
 {
-    // The node data a transceiver's view model holds. VMCommunicator names the properties it sends
-    // and dispatches after these types and members (nameof).
-
-    public class A2bNodeProp
-    {
-    }
-
-    public class A2bNodeLinkInfo
-    {
-        public NodeLinkStatus linkStatus { get; set; }
-    }
+    // The node data a transceiver's view model holds. VMCommunicator names the properties it
+    // dispatches, and some it sends, after these types and members (nameof).
 
     public class A2bNodeDiscoveryStatus
     {

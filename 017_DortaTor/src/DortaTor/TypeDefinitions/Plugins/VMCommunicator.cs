@@ -36,7 +36,7 @@ namespace DortaTor.TypeDefinitions.Plugins
 
             propertyUpdateEvent.UpdatedProperties.Add(new PluginProperty()
             {
-                Name = nameof(A2bNodeLinkInfo.linkStatus),
+                Name = "LinkStatus",
                 Value = status,
                 OwnerUid = this.Uid,
                 PropertyType = EPluginPropertyType.SingleData,
@@ -55,7 +55,7 @@ namespace DortaTor.TypeDefinitions.Plugins
 
             propertyUpdateEvent.UpdatedProperties.Add(new PluginProperty()
             {
-                Name = nameof(A2bNodeMeasurementStats.NodeCBstatus),
+                Name = "CrossbarMap",
                 Value = value,
                 OwnerUid = this.Uid,
                 PropertyType = EPluginPropertyType.SingleData,
@@ -105,8 +105,7 @@ namespace DortaTor.TypeDefinitions.Plugins
         }
 
         /// <summary>
-        /// Named after the A2bNodeProp type, not a member, so the receiver matches on the type
-        /// name.
+        /// Sent under the node's property name, the name the node views compare.
         /// </summary>
         public void SendNodePropertyToVM(NodeProp prop)
         {
@@ -114,7 +113,7 @@ namespace DortaTor.TypeDefinitions.Plugins
 
             propertyUpdateEvent.UpdatedProperties.Add(new PluginProperty()
             {
-                Name = nameof(A2bNodeProp),
+                Name = "NodeProperty",
                 Value = prop,
                 OwnerUid = this.Uid,
                 PropertyType = EPluginPropertyType.SingleData,
@@ -131,7 +130,7 @@ namespace DortaTor.TypeDefinitions.Plugins
 
             propertyUpdateEvent.UpdatedProperties.Add(new PluginProperty()
             {
-                Name = nameof(A2bNodeDiscoveryStatus),
+                Name = "nodeStatus",
                 Value = status,
                 OwnerUid = this.Uid,
                 PropertyType = EPluginPropertyType.SingleData,
@@ -143,8 +142,8 @@ namespace DortaTor.TypeDefinitions.Plugins
         }
 
         /// <summary>
-        /// Read and write results travel under different names (RegValue vs WriteRegValue), which
-        /// keeps the two result kinds apart on the receiving side.
+        /// Read and write results travel under different names (the register list the register
+        /// view shows vs WriteRegValue), which keeps the two result kinds apart on the receiving side.
         /// </summary>
         public void SendReadResultPropertyToVM(List<RegAddrValPair> addrValPair)
         {
@@ -152,7 +151,7 @@ namespace DortaTor.TypeDefinitions.Plugins
 
             propertyUpdateEvent.UpdatedProperties.Add(new PluginProperty()
             {
-                Name = nameof(A2bNodeRegInfo.RegValue),
+                Name = "regAddrValPairList",
                 Value = addrValPair,
                 OwnerUid = this.Uid,
                 PropertyType = EPluginPropertyType.SingleData,

@@ -52,6 +52,12 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             args.NewProperties.Add(new PluginProperty() { Name = Constants.IsModuleManualTransition, Value = false, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.SAVE });
             args.NewProperties.Add(new PluginProperty() { Name = Constants.oldValForSelectedClkSrc, Value = 0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
             args.NewProperties.Add(new PluginProperty() { Name = Constants.TransceiverModuleNumber, Value = 0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
+            // The register, stream and crossbar requests of the node views (see Constants).
+            args.NewProperties.Add(new PluginProperty() { Name = Constants.SetReg, Value = PendingRegisterPair, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
+            args.NewProperties.Add(new PluginProperty() { Name = Constants.WriteReg, Value = new List<int>(), OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
+            args.NewProperties.Add(new PluginProperty() { Name = Constants.ReadReg, Value = new List<int>(), OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
+            args.NewProperties.Add(new PluginProperty() { Name = Constants.NodeStreamList, Value = 0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
+            args.NewProperties.Add(new PluginProperty() { Name = Constants.CrossbarMat, Value = 0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
             AddModuleInfoViewProperties(ref args);
             // The value holds the enum flags combined and cast to int, which is the default
             // visibility mask for the analog configuration view.
@@ -234,7 +240,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             // The key is matched by prefix, but the split and the value are taken from the first
             // message, not from the one that matched. The text after the first underscore picks
             // the message type, so a first key with no underscore throws on keyvalue[1].
-            if (IntraArgs.Messages.Any(message => message.Key.StartsWith("A2BTransceiver.Request.RefreshNodeDiscovery")))
+            if (IntraArgs.Messages.Any(message => message.Key.StartsWith(Constants.HelperMsg)))
             {
                 string[] keyvalue = IntraArgs.Messages.ElementAtOrDefault(0).Key.Split('_');
                 PostOutputMessage(IntraArgs.Messages.ElementAtOrDefault(0).Value.ToString(), ToMessageType(keyvalue[1]));

@@ -29,7 +29,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             
             switch (nodeEvent)
             {
-                case "SetRegister":
+                case Constants.SetReg:
                     {
                         RegAddrValPair arguments = new RegAddrValPair();
                         arguments = args as RegAddrValPair;
@@ -45,7 +45,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     }
                     break;
 
-                case "WriteRegAll":
+                case Constants.WriteReg:
                     {
                         if (BaseA2BChannel.isOptoA2B)
                         {
@@ -92,7 +92,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     }
                     break;
                     
-                case "ReadRegAll":
+                case Constants.ReadReg:
                     {
                         if (BaseA2BChannel.isOptoA2B)
                         {
@@ -210,15 +210,15 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     }
                     break;
 
-                case "GetStreams":
+                case Constants.NodeStreamList:
                     {
                         GetStreamList();
                     }
                     break;                    
 
-                case "AssignTab":
+                case Constants.AssignTabInfo:
                     {
-                        _pluginProperties.SingleOrDefault(p => p.Name == "TabAssigned").Value = args as AssignTabInfo;
+                        _pluginProperties.SingleOrDefault(p => p.Name == Constants.AssignTabInfo).Value = args as AssignTabInfo;
                     }
                     break;
                 case "UpdateExpertView":
@@ -236,7 +236,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                         ExcludeNodeFromDiscovery(Convert.ToBoolean(args));
                     }
                     break;
-                case "crossBarStatus":
+                case Constants.CrossbarMat:
                     {
                         // Crossbar status is only gathered after link discovery has finished;
                         // before that, the event does nothing.

@@ -4,8 +4,10 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
     /// Names of the properties every A2B transceiver registers (addPluginProperties), the keys of
     /// the intra-plug-in messages its views send, the crossbar requests and the inter-plug-in
     /// messages the transceiver parts send. The base reads some of these properties back under the
-    /// literal names, so those values must stay as they are (NodeProperty, NodeDiscoveryStatus,
-    /// TabAssigned).
+    /// literal names, so those values must stay as they are (NodeProperty, NodeDiscoveryStatus).
+    /// The node views (005) forward a change of their view model only under a name the node
+    /// publishes, so the names of the views' register, stream and crossbar requests are published
+    /// too, with the values those views raise (ProcessVMEvents handles them).
     /// </summary>
     public static class Constants
     {
@@ -20,7 +22,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
         public const string DiscoveredNodes = "DiscoveredNodes";
         public const string NodeProperty = "NodeProperty";
         public const string SelectedTab = "SelectedTab";
-        public const string AssignTabInfo = "TabAssigned";
+        public const string AssignTabInfo = "AssignTabInfo";
         public const string IsModuleManualTransition = "IsModuleManualTransition";
         public const string oldValForSelectedClkSrc = "oldValForSelectedClkSrc";
         public const string TransceiverModuleNumber = "TransceiverModuleNumber";
@@ -31,6 +33,11 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
         public const string ExportCtrlsNcfInfoSelectedCheckbox = "ExportCtrlsNcfInfoSelectedCheckbox";
         public const string IsReadyForExport = "IsReadyForExport";
         public const string SHOW_STREAM_STATISTICS_STATUS = "ShowStreamStatisticsStatus";
+        public const string SetReg = "SetReg";
+        public const string WriteReg = "WriteReg";
+        public const string ReadReg = "ReadReg";
+        public const string NodeStreamList = "NodeStreamList";
+        public const string CrossbarMat = "CrossbarMat";
 
         // The channel a node is assigned to (a property set on the node).
         public const string Channel = "Channel";
@@ -38,10 +45,14 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
         // Intra-plug-in message keys from the node's views.
         public const string NodeRequestIntraPMsg = "A2BTransceiver.NodeRequest.UIIntraPMsg";
         public const string RefreshRequestIntraPMsg = "A2BTransceiver.RefreshRequest.UIIntraPMsg";
+        // A general view's help text: the key is HelperMsg, "_" and the message type.
+        public const string HelperMsg = "NodeDispHelperMsgUpdate";
 
-        // Crossbar requests: the key is CBReq followed by the request name.
-        public const string CBReq = "CBReq";
-        public const string CBRstToDefault = "ResetToDefault";
+        // Crossbar requests: the key is CBReq followed by the request name; the crossbar view
+        // sends its Reset button as a reset to default, and a receive slot switched on (1) or off
+        // (0) as RxSet.
+        public const string CBReq = "NodeDispCBMapUpdate_";
+        public const string CBRstToDefault = "Reset";
         public const string CBRstTx = "ResetTx";
         public const string CBRXSet = "RxSet";
         public const string CBTxSet = "TxSet";

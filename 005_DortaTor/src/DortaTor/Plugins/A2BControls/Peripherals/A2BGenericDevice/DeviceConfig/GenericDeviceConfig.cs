@@ -46,7 +46,7 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice.DeviceConfig
             {
                 foreach (PluginProperty startUpProp in args.NewProperties)
                 {
-                    if (startUpProp.Name == "PeriProperty")
+                    if (startUpProp.Name == "PeriProp")
                     {
                         _view.ViewModel.PeriProperty = startUpProp.Value as PeriProp;
                     }
@@ -94,19 +94,20 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice.DeviceConfig
             {
                 foreach (PluginProperty updateProp in args.UpdatedProperties)
                 {
-                    // ReadWriteMap and WriteRegister are converted the same way, and both replace
-                    // the view's current address/value pair.
-                    if (updateProp.Name == "ReadWriteMap")
+                    // A read result (ReadWritePacket) and a write result (ReadWriteResult) are
+                    // converted the same way, and both replace the view's current address/value
+                    // pair.
+                    if (updateProp.Name == "ReadWritePacket")
                     {
                         ReadWriteRegisterConversion(updateProp);
                     }
 
-                    if (updateProp.Name == "WriteRegister")
+                    if (updateProp.Name == "ReadWriteResult")
                     {
                         ReadWriteRegisterConversion(updateProp);
                     }
 
-                    if (updateProp.Name == "PeriProperty")
+                    if (updateProp.Name == "PeriProp")
                     {
                         _view.ViewModel.PeriProperty = updateProp.Value as PeriProp;
                     }
@@ -224,12 +225,13 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice.DeviceConfig
 
         public override void ReceiveIntraPluginMessage(IntraPluginMessageEventArgs args)
         {
-            // Messages that carry no ProjectState key leave the current enable flags unchanged.
-            if (args.Messages.Any(t => t.Key == "ProjectState"))
+            // Messages that carry no PhaseStatus key (the project phase the peripheral passes on)
+            // leave the current enable flags unchanged.
+            if (args.Messages.Any(t => t.Key == "PhaseStatus"))
             {
                 // Download and peripheral read/write are allowed only while the project is
                 // OFFLINE. Any other state disables all three.
-                if ((EProjectState)args.Messages["ProjectState"] == EProjectState.OFFLINE)
+                if ((EProjectState)args.Messages["PhaseStatus"] == EProjectState.OFFLINE)
                 {
                     _view.ViewModel.IsDwnldAllowed = true;
                     _view.ViewModel.IsReadPeriEn = true;

@@ -65,7 +65,7 @@ using System.Windows;
 
                 foreach (var newProperty in args.NewProperties)
                 {
-                   if (newProperty.Name == "prmInterfaceEnable")
+                   if (newProperty.Name == "PrmInterfaceInUse")
                     {
                         this._view.ViewModel.PrmInterfaceEnable = Convert.ToBoolean(newProperty.Value);
                     }
@@ -105,7 +105,7 @@ using System.Windows;
 
                     // A value that cannot be converted to an integer leaves the address and the
                     // I2C label unchanged, because the exception is swallowed.
-                    if (newProperty.Name == "mAddr")
+                    if (newProperty.Name == "PeriSlaveAddress")
                         {
                             try 
                             {
@@ -116,7 +116,7 @@ using System.Windows;
                             catch { }
                         }
 
-                    if (newProperty.Name == "PeriName")
+                    if (newProperty.Name == "PeripheralName")
                     {
                         this._view.ViewModel.PeriName = Convert.ToString(newProperty.Value);
                     }
@@ -135,7 +135,7 @@ using System.Windows;
                 foreach (var updatedProperty in args.UpdatedProperties)
                 {
 
-                    if (updatedProperty.Name == "mAddr")
+                    if (updatedProperty.Name == "PeriSlaveAddress")
                     {
                         // An updated address is stored, but unlike a new one it does not refresh
                         // the I2C label on the maximized page.
@@ -146,7 +146,7 @@ using System.Windows;
                         catch { }
                     }
 
-                    if (updatedProperty.Name == "prmInterfaceEnable")
+                    if (updatedProperty.Name == "PrmInterfaceInUse")
                     {
                         this._view.ViewModel.PrmInterfaceEnable = Convert.ToBoolean(updatedProperty.Value);
                     }
@@ -183,7 +183,7 @@ using System.Windows;
                     }
 
 
-                    if (updatedProperty.Name == "PeriName")
+                    if (updatedProperty.Name == "PeripheralName")
                     {
                         this._view.ViewModel.PeriName = Convert.ToString(updatedProperty.Value);
                     }

@@ -234,7 +234,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
 
         /// <summary>
-        /// Sends a crossbar edit to the tool under the key "General_" plus the property name. The
+        /// Sends a crossbar edit to the tool under the key "NodeDispCBMapUpdate_" plus the property name. The
         /// payload is positional, SlotNo then CrossbarPos then TxRxPin, and receivers read it by
         /// index.
         /// </summary>
@@ -247,19 +247,19 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             crossbarValue.Add(e.CrossbarPos);
             crossbarValue.Add(e.TxRxPin);
 
-            messages.Add("General_" + e.PropertyName, crossbarValue);
+            messages.Add("NodeDispCBMapUpdate_" + e.PropertyName, crossbarValue);
             TypeDefinitions.Events.IntraPluginMessageEventArgs args = new TypeDefinitions.Events.IntraPluginMessageEventArgs(messages);
             this.NotifyIntraPlugInMessage(args);
         }
 
         /// <summary>
-        /// Forwards a General-view helper message as a single string under the key "General_" plus
-        /// the property name.
+        /// Forwards a General-view helper message as a single string under the key
+        /// "NodeDispHelperMsgUpdate_" plus the property name.
         /// </summary>
         public void _handleStateChangeHelperMsg(object sender, A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent e)
         {
 
-            TypeDefinitions.Events.IntraPluginMessageEventArgs args = new TypeDefinitions.Events.IntraPluginMessageEventArgs("General_" + e.PropertyName, e.strValue);
+            TypeDefinitions.Events.IntraPluginMessageEventArgs args = new TypeDefinitions.Events.IntraPluginMessageEventArgs("NodeDispHelperMsgUpdate_" + e.PropertyName, e.strValue);
             this.NotifyIntraPlugInMessage(args);
         }
 

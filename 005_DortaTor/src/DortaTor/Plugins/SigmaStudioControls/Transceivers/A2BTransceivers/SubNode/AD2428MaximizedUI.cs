@@ -251,7 +251,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             obj.Add(e.TxRxPin);
             // The crossbar message key is this prefix plus the changed property name. The value is
             // a list in the fixed order slot number, crossbar position, TxRx pin.
-            dict.Add($"GUI_CROSSBAR_VIEW_NOTIFICATION__" + e.PropertyName, obj);
+            dict.Add($"NodeDispCBMapUpdate_" + e.PropertyName, obj);
             IntraPluginMessageEventArgs args = new IntraPluginMessageEventArgs(dict);
             NotifyIntraPlugInMessage(args);
         }
@@ -260,7 +260,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
         {
             // Helper messages use the prefix plus the property name as the key and the string
             // value as the payload.
-            IntraPluginMessageEventArgs args = new IntraPluginMessageEventArgs($"HELPER_MSG_CHANGE_NOTIFICATION__" + e.PropertyName, e.strValue);
+            IntraPluginMessageEventArgs args = new IntraPluginMessageEventArgs($"NodeDispHelperMsgUpdate_" + e.PropertyName, e.strValue);
             NotifyIntraPlugInMessage(args);
         }
         private void ConfigViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -83,11 +83,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                             maximizedMain.ViewModel.NodeProperty.RegValue.FirstOrDefault(r => r.RegAddr == 4).RegVal = getSiliconRev(maximizedMain.ViewModel.NodeProperty.Policy.sVersionNum);
                             maximizedMain.ViewModel.NodeProperty.RegValue.FirstOrDefault(r => r.RegAddr == 3).RegVal = getVariant(maximizedMain.tabRegisterView.regViewModel.TrxVariant);
                         }
-                        if (prop.Name == "NodeEntry")
+                        if (prop.Name == "nodeStatus")
                         {
                             maximizedMain.ViewModel.nodeStatus = prop.Value as NodeDiscoveryStatus;
                         }
-                        if (prop.Name == "ucInfo")
+                        if (prop.Name == "AssignTabInfo")
                         {
                             maximizedMain.ViewModel.AssignTabInfo = prop.Value as AssignTabInfo;
                         }
@@ -120,7 +120,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                             // registers have been rewritten.
                             maximizedMain.tabGeneralView.genViewModel.NodeProp = maximizedMain.ViewModel.NodeProperty;
                         }
-                        if (prop.Name == "NewRegList")
+                        if (prop.Name == "regAddrValPairList")
                         {
                             maximizedMain.tabRegisterView.regViewModel.regAddrValPairList = prop.Value as List<RegAddrValPair>;
 
@@ -138,7 +138,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                         {
                             maximizedMain.tabStreamView.streamViewModel.NodeStreamList = prop.Value as StreamAggregator;
                         }
-                        if (prop.Name == "NodeEntry")
+                        if (prop.Name == "nodeStatus")
                         {
                             maximizedMain.ViewModel.nodeStatus = prop.Value as NodeDiscoveryStatus;
                             // Register read and write buttons follow the node's ReadWriteEn flag
@@ -192,7 +192,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
         }
 
         /// <summary>
-        /// Crossbar edits are sent as one message. The key is prefixed with "BusStreamView", and
+        /// Crossbar edits are sent as one message. The key is prefixed with "NodeDispCBMapUpdate_", and
         /// the value is the list of slot number, crossbar position and pin, in that order.
         /// </summary>
         public void _handleStateChangeCrossBar(object sender, CrossBarViewPropChangedEventArgs e)
@@ -203,17 +203,17 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             obj.Add(e.SlotNo);
             obj.Add(e.CrossbarPos); 
             obj.Add(e.TxRxPin);
-            dicItem.Add("BusStreamView" + e.PropertyName, obj);
+            dicItem.Add("NodeDispCBMapUpdate_" + e.PropertyName, obj);
             IntraPluginMessageEventArgs IRArgs = new IntraPluginMessageEventArgs(dicItem);
             NotifyIntraPlugInMessage(IRArgs);
         }
 
         /// <summary>
-        /// General-view helper messages are sent with their key prefixed by "GeneralViewHelper".
+        /// General-view helper messages are sent with their key prefixed by "NodeDispHelperMsgUpdate_".
         /// </summary>
         public void _handleStateChangeHelperMsg(object sender, GeneralViewPropChangedEvent e)
         {
-            IntraPluginMessageEventArgs IRArgs = new IntraPluginMessageEventArgs("GeneralViewHelper" + e.PropertyName, e.strValue);
+            IntraPluginMessageEventArgs IRArgs = new IntraPluginMessageEventArgs("NodeDispHelperMsgUpdate_" + e.PropertyName, e.strValue);
             NotifyIntraPlugInMessage(IRArgs);
         }
 

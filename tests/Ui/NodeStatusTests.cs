@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Linq;
+using DortaTor.A2bSdk.Api;
+using DortaTor.Plugins.Transceivers.A2BTransceivers;
+using DortaTor.Tests.Platforms;
+using DortaTor.TypeDefinitions.Events;
+using DortaTor.TypeDefinitions.Plugins;
+using Xunit;
+
+namespace DortaTor.Tests.Ui
+{
+    public class NodeStatusTests
+    {
+        // When the channel reports a node linked ("ChannelLinked"), the node's windows and widgets get its
+        // link and discovery status ("LinkStatus", "nodeStatus"), and so does the widget of the board the
+        // node sits on (005 Eval* widgets compare "nodeStatus"): the node tells its board
+        // ("NodeDiscoveryInfo"), which publishes the status.
+        [Fact]
+        public void ALinkedNodesStatusReachesItsWidgetsAndItsBoardsWidget()
+        {
+            var host = Boards.WithMainAndSubBoard();
+            var node = host.ChildrenOf(Boards.Main).OfType<BaseA2BTransceiver>().Single();
+            var nodeWidget = host.AttachControl(new ScreenProbe(), node.Uid);
+            var boardWidget = host.AttachControl(new ScreenProbe(), Boards.Main);
+            var linked = new InterPlugInMessage { Name = "ChannelLinked" };
+            linked.MessageInfo.Add("LinkDone", false);
+            linked.MessageInfo.Add(node.Uid, -1);
+
+            ((IPluginHostSink)host).InterPlugInMessage(null, new InterPlugInMessageEventArgs { SenderUid = "Channel", Messages = { linked } });
+
+            Assert.False(Assert.IsType<NodeLinkStatus>(nodeWidget.Last("LinkStatus")).LinkDone);
+            Assert.IsType<NodeDiscoveryStatus>(nodeWidget.Last("nodeStatus"));
+            Assert.IsType<NodeDiscoveryStatus>(boardWidget.Last("nodeStatus"));
+        }
+    }
+}

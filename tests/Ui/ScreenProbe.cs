@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Linq;
+using DortaTor.TypeDefinitions.Controls;
+using DortaTor.TypeDefinitions.Events;
+using DortaTor.TypeDefinitions.Plugins;
+
+namespace DortaTor.Tests.Ui
+{
+    // Takes a screen's place on the host (no WPF): it sends what a control's code sends (an intra-plug-in
+    // message) and keeps the properties the host hands the control, as the control's Configure sees them.
+    internal sealed class ScreenProbe : BaseSigmaStudioControl
+    {
+        public List<PluginProperty> Received { get; } = new List<PluginProperty>();
+
+        public override void Configure(object sender, PluginPropertyChangedEventArgs args)
+        {
+            base.Configure(sender, args);
+            Received.AddRange(args.NewProperties.Concat(args.UpdatedProperties));
+        }
+
+        public void Send(string key, object value)
+        {
+            NotifyIntraPlugInMessage(new IntraPluginMessageEventArgs(key, value));
+        }
+
+        public object Last(string name)
+        {
+            return Received.Last(p => p.Name == name).Value;
+        }
+    }
+}
