@@ -57,7 +57,7 @@ namespace DortaTor.Start
         }
 
         // Plain values in one line; lists by their count; objects by their public members, depth levels deep.
-        private static void PrintValue(TextWriter output, string name, object value, string pad, int depth)
+        public static void PrintValue(TextWriter output, string name, object value, string pad, int depth)
         {
             if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum || value is decimal)
             {

@@ -61,8 +61,8 @@ namespace DortaTor.Start
 
     /// <summary>
     /// The simulated bus (stubs/Device SimulatedBus) behind the target connection: how many sub nodes it
-    /// really has, their product ids (hex) and peripherals. Only the device actions (scan, download, ...)
-    /// reach it; none has joined yet.
+    /// really has, their product ids (hex) and peripherals. The actions that download (discover, download,
+    /// register and peripheral access, BERT) reach it.
     /// </summary>
     public class BusSpec
     {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using A2bDevice;
 using DortaTor.TypeDefinitions.Hosting;
 using DortaTor.TypeDefinitions.Plugins;
 using Newtonsoft.Json.Linq;
@@ -12,7 +13,8 @@ namespace DortaTor.Start
     /// <summary>
     /// A schematic opened as the host program opens a project, through the host's PluginHost: each
     /// plug-in is created with its Uid and handed its saved properties (then PostPluginInitialize; a
-    /// platform's children follow), placed inside its node, the links are drawn, and the load is finished.
+    /// platform's children follow), placed inside its node, the links are drawn, and the load is finished;
+    /// then the simulated bus of the schematic is set up behind the target connection.
     /// </summary>
     internal sealed class Session
     {
@@ -29,6 +31,17 @@ namespace DortaTor.Start
         public PluginHost Host { get; }
 
         public TextWriter Output { get; }
+
+        /// <summary>The action's arguments from the command line.</summary>
+        public List<string> Arguments { get; set; } = new List<string>();
+
+        /// <summary>The simulated A2B bus behind the target connection (the schematic's bus section).</summary>
+        public SimulatedBus Bus { get; private set; }
+
+        /// <summary>The host's connection to the target: the channels download through it.</summary>
+        public SimulatedCommProvider Target { get; private set; }
+
+        public IEnumerable<BaseChannel> Channels => Host.Plugins.OfType<BaseChannel>().ToList();
 
         public void Open()
         {
@@ -66,6 +79,61 @@ namespace DortaTor.Start
             }
 
             Host.FinishUpdates();
+
+            var bus = Schematic.Bus;
+            Bus = new SimulatedBus(bus.SubNodes, Hex(bus.MainProductId));
+            for (int i = 0; i < bus.SubNodes && i < bus.SubNodeProductIds.Count; i++)
+            {
+                Bus.SubNodes[i].ProductId = Hex(bus.SubNodeProductIds[i]);
+            }
+
+            foreach (var peripheral in bus.Peripherals.Where(p => p.Node < bus.SubNodes))
+            {
+                (peripheral.Node < 0 ? Bus.MainNode : Bus.SubNodes[peripheral.Node]).AddPeripheral(Hex(peripheral.Address), peripheral.AddressBytes);
+            }
+
+            Target = new SimulatedCommProvider(Bus);
+        }
+
+        /// <summary>
+        /// Scans, compiles and downloads every channel through the target connection, as the host's
+        /// download does (the channel discovers the bus); prints each channel's errors.
+        /// </summary>
+        public void Download()
+        {
+            var errors = Host.Download(Target);
+            foreach (var error in errors)
+            {
+                ResultPrinter.PrintErrors(Output, error);
+            }
+        }
+
+        /// <summary>The action argument at <paramref name="index"/>, or <paramref name="fallback"/> when missing.</summary>
+        public string Argument(int index, string fallback = null)
+        {
+            if (index < Arguments.Count)
+            {
+                return Arguments[index];
+            }
+
+            if (fallback == null)
+            {
+                throw new ArgumentException("The action needs argument " + (index + 1) + ".");
+            }
+
+            return fallback;
+        }
+
+        /// <summary>A number argument: hex with a 0x prefix, else decimal.</summary>
+        public int Number(int index)
+        {
+            var text = Argument(index);
+            return text.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Convert.ToInt32(text.Substring(2), 16) : int.Parse(text);
+        }
+
+        private static byte Hex(string text)
+        {
+            return Convert.ToByte(text, 16);
         }
 
         // The plug-in assemblies lie beside the program, as in the host's plug-in folder.

@@ -177,11 +177,13 @@ namespace DortaTor.Plugins.Platforms
             }
             if (args.Operation == EApplicationOperation.ApplicationClosed || args.Operation == EApplicationOperation.ApplicationClosing)
             {
-                //kill main process
+                //disconnect and kill main process
                 if (_analyzerPlatformCommonList.Count > 0 && _analyzerPlatformCommonList[_qtInstncNum]._newProcess != null)
                 {
                     if (!_analyzerPlatformCommonList[_qtInstncNum]._newProcess.HasExited)
                     {
+                        HandlePostMonitorDisable();
+                        HandlePostCommonDisconnect();
                         _analyzerPlatformCommonList[_qtInstncNum]._newProcess.CloseMainWindow();
                     }    
                 }
@@ -339,7 +341,7 @@ namespace DortaTor.Plugins.Platforms
                 pInfo.EnvironmentVariables[STR_A2BAPortNum] = Convert.ToString(BaseA2BChannel.startA2BAPIportNumber);
                 pInfo.EnvironmentVariables.Add(STR_FileName, _appDataPath + @"\Diagrams\" + channelName + STR_Ini);
                 pInfo.UseShellExecute = false;
-                pInfo.FileName = STR_A2baUiProject_dotExe;
+                pInfo.FileName = AnalyzerProcess.Executable(STR_A2baUiProject_dotExe);
 
                 _analyzerPlatformCommonList[_qtInstncNum]._newProcess = Process.Start(pInfo);
                 // Exited is raised only when EnableRaisingEvents is true. The project file is
@@ -360,7 +362,7 @@ namespace DortaTor.Plugins.Platforms
                     ShowMessages(channelName + STR_A2baUiLaunchFailed, STR_Error);
                     p = Process.GetProcessById(_analyzerPlatformCommonList[_qtInstncNum]._newProcess.Id);
                     Thread.Sleep(1000);
-                } while (!p.MainWindowTitle.Contains(STR_A2baUiProject));
+                } while (!AnalyzerProcess.Title(p).Contains(STR_A2baUiProject));
 
                 // The project request is sent again every three seconds until the window title
                 // names the project file, which shows the analyzer has opened it. For a channel
@@ -370,7 +372,7 @@ namespace DortaTor.Plugins.Platforms
                     HandleProjectRestAPI(channelName);
                     Thread.Sleep(3000);
                     p = Process.GetProcessById(_analyzerPlatformCommonList[_qtInstncNum]._newProcess.Id);
-                } while (!p.MainWindowTitle.Contains(STR_A2baUiProject + " - " + channelName + "/" + channelName + STR_Ini));
+                } while (!AnalyzerProcess.Title(p).Contains(STR_A2baUiProject + " - " + channelName + "/" + channelName + STR_Ini));
 
                 // The view is loaded only after the project title check passes. The view is chosen
                 // from the linked analyzer path, not from _uImode.
@@ -432,7 +434,7 @@ namespace DortaTor.Plugins.Platforms
             //the computer
             foreach (Process clsProcess in Process.GetProcesses())
             {
-                if (clsProcess.ProcessName.Contains(name))
+                if (AnalyzerProcess.Name(clsProcess).Contains(name))
                 {
                     return true;
                 }
@@ -445,7 +447,7 @@ namespace DortaTor.Plugins.Platforms
             //the computer
             foreach (Process clsProcess in Process.GetProcesses())
             {
-                if (clsProcess.ProcessName.Contains(name))
+                if (AnalyzerProcess.Name(clsProcess).Contains(name))
                 {
                     clsProcess.CloseMainWindow();
                 }

@@ -44,16 +44,19 @@ namespace DortaTor.Plugins.Platforms
 
         // Messages and their keys. The pin messages are those of the child nodes that the A2B
         // platform base takes (ChildNodeAddedPinInfo / ChildNodeRemovedPinInfo with InterPlugInData).
+        // The launch request, the UI client list and the process list are the messages the A2B channel
+        // sends as it downloads to an analyzer (APLC_StartOrStopUIClient, APLC_StartUIClient,
+        // APLC_StartPlatformCommon).
         internal const string STR_AddNodeDigramPlatform = "ChildNodeAddedPinInfo";
         internal const string STR_RemovePinDigramPlatform = "ChildNodeRemovedPinInfo";
         internal const string STR_A2BPinDefinations = "InterPlugInData";
         internal const string STR_DataAddNodeDigramPlatform = "DataAddNodeDiagramPlatform";
-        internal const string STR_paramManagerRequestsTransceiverPlugin = "ParamManagerRequestsTransceiverPlugin";
-        internal const string STR_LaunchUI = "LaunchUI";
-        internal const string STR_A2BAUICommClient = "A2BUICommClient";
-        internal const string STR_UICommClientList = "Client";
-        internal const string STR_qtInstanceNumberAdd = "QtInstanceNumberAdd";
-        internal const string STR_QtInstancs = "QtInstances";
+        internal const string STR_paramManagerRequestsTransceiverPlugin = "APLC_StartOrStopUIClient";
+        internal const string STR_LaunchUI = "EnableA2BAUi";
+        internal const string STR_A2BAUICommClient = "APLC_StartUIClient";
+        internal const string STR_UICommClientList = "StartUIClient";
+        internal const string STR_qtInstanceNumberAdd = "APLC_StartPlatformCommon";
+        internal const string STR_QtInstancs = "StartPlatformCommon";
         internal const string STR_A2BUIParamSend = "A2BUIParamSend";
         internal const string STR_A2BUIObjectParams = "A2BUIObjectParams";
         internal const string STR_AgentTransfr = "AgentTransfer";

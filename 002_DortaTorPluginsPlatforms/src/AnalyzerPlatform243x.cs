@@ -274,14 +274,19 @@ namespace DortaTor.Plugins.Platforms
             }
             if (args.Operation == EApplicationOperation.Save || args.Operation == EApplicationOperation.SaveAs)
             {
-                // On save, the analyzer window for the current AnalyzerNumber is asked to close.
-                // This is only a request, and the process may keep running. If programName is
+                // On save, the analyzer for the current AnalyzerNumber stops monitoring, is
+                // disconnected and its window is asked to close. This is only a request, and the
+                // process may keep running. If programName is
                 // shorter than AnalyzerNumber + 1 the indexer throws.
                 if(programName.Count> 0)
                 { 
                     if (programName[AnalyzerNumber]._newProcess != null)
                         if(!programName[AnalyzerNumber]._newProcess.HasExited)
+                        {
+                            DisableMonitor();
+                            StopAnalyzerConnection();
                             programName[AnalyzerNumber]._newProcess.CloseMainWindow();
+                        }
                 }
                 // adiCfgProjPath is treated as a file here, although it is built from a folder
                 // name.
@@ -516,7 +521,7 @@ namespace DortaTor.Plugins.Platforms
                 // analyzer exits.
                 startInfo.EnvironmentVariables.Add(Strings.tempFile, A2BAInternals.AnalyzerPlatformCommon._appDataPath + Strings.A2BWorkSpace + channelName + Strings.X86);
                 startInfo.UseShellExecute = false;
-                startInfo.FileName = Strings.A2BAnalyzerUiPath;
+                startInfo.FileName = AnalyzerProcess.Executable(Strings.A2BAnalyzerUiPath);
                 programName[AnalyzerNumber]._newProcess = Process.Start(startInfo);
                 // Without EnableRaisingEvents the Exited handler never fires, and the temp project
                 // file would stay behind.
@@ -538,7 +543,7 @@ namespace DortaTor.Plugins.Platforms
                     LogRequestResultsOnUi(channelName+Strings.processI, Strings.normalLog);
                     nP = Process.GetProcessById(programName[AnalyzerNumber]._newProcess.Id);
                     Thread.Sleep(1000);
-                } while (!nP.MainWindowTitle.Contains(Strings.appadi));
+                } while (!AnalyzerProcess.Title(nP).Contains(Strings.appadi));
                 // Re-sends Create or Open every 3 s until the title shows the analyzer prefix, the
                 // channel name, a space, and the channel name with the X86 extension. That title
                 // is the sign the project is loaded. Repeated sends after the first can report
@@ -548,7 +553,7 @@ namespace DortaTor.Plugins.Platforms
                     SetTitleBarIDOnUi(channelName);
                     Thread.Sleep(3000);
                     nP = Process.GetProcessById(programName[AnalyzerNumber]._newProcess.Id);
-                } while (!nP.MainWindowTitle.Contains(Strings.A2BAnalyzerPrefix + channelName + Strings.EmptySpace + channelName + Strings.X86));
+                } while (!AnalyzerProcess.Title(nP).Contains(Strings.A2BAnalyzerPrefix + channelName + Strings.EmptySpace + channelName + Strings.X86));
                 // The view can only be loaded after the project is open, which is why this waits
                 // for the title loop.
                 LoadSpecified(_mode, channelName);
@@ -618,7 +623,7 @@ namespace DortaTor.Plugins.Platforms
             var g = Process.GetProcesses();
             foreach (var i in g)
             {
-                if (i.ProcessName.Contains(ProcessName))
+                if (AnalyzerProcess.Name(i).Contains(ProcessName))
                 {
                     ProcessExist = true;
                     break;
@@ -638,7 +643,7 @@ namespace DortaTor.Plugins.Platforms
             var g = Process.GetProcesses();
             foreach (var i in g)
             {
-                if (i.ProcessName.Contains(ProcessName))
+                if (AnalyzerProcess.Name(i).Contains(ProcessName))
                 {
                     i.CloseMainWindow();
                 }

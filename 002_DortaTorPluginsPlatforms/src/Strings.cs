@@ -47,24 +47,27 @@ namespace DortaTor.Plugins.Platforms
 
         // Messages and their keys. The pin messages are those of the child nodes that the A2B
         // platform base takes (ChildNodeAddedPinInfo / ChildNodeRemovedPinInfo with InterPlugInData).
+        // The launch request, the UI client list and the process list are the messages the A2B channel
+        // sends as it downloads to an analyzer (APLC_StartOrStopUIClient, APLC_StartUIClient,
+        // APLC_StartPlatformCommon); the launched answer is the one the channel waits for.
         internal const string ADSP21834_V1E = "ChildNodeAddedPinInfo";
         internal const string ADSP21831_V1E = "ChildNodeRemovedPinInfo";
         internal const string ActivePin = "InterPlugInData";
         internal const string MessageDeleteDataInterpreter = "DeleteDataInterpreter";
-        internal const string AnalyzerRunning = "AnalyzerRunning";
-        internal const string IsAnalyzerRunning = "IsAnalyzerRunning";
-        internal const string PortDetails = "PortDetails";
-        internal const string PortDetailsList = "PortDetailsList";
-        internal const string ProcessRef = "ProcessRef";
-        internal const string ProcessRefList = "ProcessRefList";
+        internal const string AnalyzerRunning = "APLC_StartOrStopUIClient";
+        internal const string IsAnalyzerRunning = "EnableA2BAUi";
+        internal const string PortDetails = "APLC_StartUIClient";
+        internal const string PortDetailsList = "StartUIClient";
+        internal const string ProcessRef = "APLC_StartPlatformCommon";
+        internal const string ProcessRefList = "StartPlatformCommon";
         internal const string ADIConfigurationDictionary = "ConfigurationDictionary";
         internal const string ActiveFeatureList = "ActiveFeatureList";
         internal const string MessagePropertySerial = "PropertySerial";
         internal const string SerialStatus = "SerialStatus";
         internal const string fromDI = "FromDataInterpreter";
         internal const string BaudRate = "BaudRate";
-        internal const string A2BUILaunched = "A2BUILaunched";
-        internal const string IsA2BUILaunched = "IsA2BUILaunched";
+        internal const string A2BUILaunched = "A2BAUILaunched";
+        internal const string IsA2BUILaunched = "A2BAUILaunched";
         internal const string UICommClientforDI = "UICommClientForDataInterpreter";
         internal const string UICommClients = "UICommClients";
         internal const string PinsUpdated = "PinsUpdated";

@@ -1,4 +1,5 @@
 using System.Linq;
+using DortaTor.Plugins.Channels;
 using DortaTor.Plugins.Network;
 using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.Hosting;
@@ -16,8 +17,8 @@ namespace DortaTor.Tests.Network
         {
             var host = new PluginHost();
             var network = (A2BNetwork)host.Create(typeof(A2BNetwork), "Network");
-            host.Create(typeof(ChainChannel), "Chain1");
-            host.Create(typeof(ChainChannel), "Chain2");
+            host.Create(typeof(A2BChannel), "Chain1");
+            host.Create(typeof(A2BChannel), "Chain2");
             foreach (var uid in new[] { "StartBNODE_1", "StartBNODE_2", "Sub1", "Sub2", "Sub3", "Sub4", "Sub5" })
             {
                 host.Create(typeof(NodeBoard), uid);

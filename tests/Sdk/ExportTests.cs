@@ -74,6 +74,30 @@ namespace DortaTor.Tests.Sdk
             Assert.True(File.Exists(Path.Combine(dir, "bcf.h")));
         }
 
+        [Theory]
+        [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, "bGPIO1PinUsage = disabled,")]
+        [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410, "bGPIO3PinUsage = DISABLE,")]
+        public void BusConfigCFileIsWrittenForOtherMainNodeFamiliesAndAFailedCFileFailsTheExport(ADI_A2B_PART_NUM_TYPE part, string disabledPin)
+        {
+            string dir = TempDir();
+            A2bSdkClient client = StreamTestNetwork.Build(1, part);
+            var policy = new A2bSystemExportPolicy(false)
+            {
+                sBCF_XML_file = Path.Combine(dir, "bcf.xml"),
+                sBCF_C_file = Path.Combine(dir, "bcf.c"),
+                sBCF_H_file = Path.Combine(dir, "bcf.h"),
+            };
+            client.A2bSetSysExportPolicy(policy);
+
+            Assert.True(client.A2bExportBCF());
+            Assert.Contains(disabledPin, File.ReadAllText(Path.Combine(dir, "bcf.c")));
+
+            // The C file can't be written: the export fails although the XML file is written.
+            policy.sBCF_C_file = Path.Combine(dir, "missing", "bcf.c");
+            client.A2bSetSysExportPolicy(policy);
+            Assert.False(client.A2bExportBCF());
+        }
+
         [Fact]
         public void CommandListHoldsTheWritesOfTheEmulatedDiscovery()
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using DortaTor.A2bSdk.Api;
@@ -19,7 +20,7 @@ namespace DortaTor.Tests.Sdk
 <Graph>
   <NumOfBlocks NumMainNodes=""1"" NumSubNodesInGrps=""0"" />
   <Entry value=""0"" NumSubNodesInGrps=""0"" />
-  <Node ID=""0x00"" SrcID=""0xFF"" Part=""ADI_A2B_AD2431"" LocalPowered=""Enabled"" HighPwrSwitchCfg=""2"">
+  <Node ID=""0x00"" SrcID=""0xFF"" Part=""ADI_A2B_AD2435"" LocalPowered=""Enabled"" HighPwrSwitchCfg=""2"">
     <Main_node><main_identification VERSION=""ANY"" /></Main_node>
   </Node>
   <NetworkConfig DownSlotSize=""Eight Slot Size"" />
@@ -53,7 +54,7 @@ namespace DortaTor.Tests.Sdk
             Assert.True(client.A2bImportBCF(file, false));
 
             Policy(client, out NodePolicy main, out A2bNwPolicy nw);
-            Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2431, main.ePartNum);
+            Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435, main.ePartNum);
             Assert.True(main.bLocalPowered);
             Assert.Equal(2, main.nHighPwrSwitchCfg);
             Assert.Equal(ADI_A2B_DISCOVERY_MODE.A2B_ADVANCED_DISCOVERY, nw.DsvryMode);
@@ -84,6 +85,21 @@ namespace DortaTor.Tests.Sdk
             Policy(client, out NodePolicy main, out A2bNwPolicy nw);
             Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, main.ePartNum);
             Assert.NotEqual(0x31, nw.nDiscoveryStartDelay);
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void BusConfigWhoseMainNodeIsASubNodePartFailsTheImport(bool ignoreSign)
+        {
+            string dir = ExportTests.TempDir();
+            A2bSdkClient client = ExportTests.BuildNetwork(0); // AD2433 main node
+            List<string> messages = StreamTestNetwork.Messages(client);
+            string file = SignedFile(dir, "bcf.xml", BusConfig.Replace("ADI_A2B_AD2435", "ADI_A2B_AD2427"));
+
+            Assert.False(client.A2bImportBCF(file, ignoreSign));
+
+            Assert.Equal(new[] { "Incorrect Main Node Part Number specified" }, messages);
         }
 
         [Fact]

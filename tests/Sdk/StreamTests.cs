@@ -112,7 +112,7 @@ namespace DortaTor.Tests.Sdk
         }
 
         [Fact]
-        public void ReplacedMovedAndRedirectedStreamsMoveTheSlots()
+        public void ReplacedMovedRedirectedAndChangedStreamsMoveTheSlots()
         {
             A2bSdkClient client = Build(3);
             client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0, 1));
@@ -142,6 +142,12 @@ namespace DortaTor.Tests.Sdk
             Assert.True(client.A2bAutoSlotCalc());
             Assert.Equal(0x80, Reg(client, 0, LDNSLOTS));
             Assert.Equal(0x03, Reg(client, 2, DNMASK0));
+
+            // Front changed to 4 channels takes 4 slots.
+            Assert.True(client.A2bChangeStreamProp(0, "Number of Channels", 4));
+            Assert.True(client.A2bAutoSlotCalc());
+            Assert.Equal(4, Reg(client, -1, DNSLOTS));
+            Assert.Equal(0x0F, Reg(client, 2, DNMASK0));
         }
 
         [Fact]

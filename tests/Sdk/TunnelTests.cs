@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
@@ -66,6 +67,29 @@ namespace DortaTor.Tests.Sdk
             Assert.Equal(4, Reg(client, 1, DNSLOTS));
             Assert.Equal(1, Reg(client, 1, UPSLOTS));
             Assert.Equal(0, Reg(client, 1, DTCFG));
+        }
+
+        [Fact]
+        public void TunnelsComeBackFromAStreamFile()
+        {
+            A2bSdkClient client = Build(3, ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435);
+            client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0, 1));
+            ADI_A2B_TUNNEL_STREAM tunnel = client.A2bGetNewTunnel();
+            tunnel.tunnelName = "T0";
+            tunnel.numDwnSlots = 2;
+            tunnel.numUpSlots = 1;
+            client.A2bAddTunnel(tunnel);
+            client.A2bAddNodestoTunnel(0, new List<int> { 0, 2 });
+            string file = Path.Combine(ExportTests.TempDir(), "streams.xml");
+            Assert.True(client.A2bExportStream(file));
+
+            A2bSdkClient other = Build(3, ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435);
+            Assert.True(other.A2bImportStream(file));
+
+            ADI_A2B_TUNNEL_STREAM restored = other.A2bGetAllTunnels().Single();
+            Assert.Equal(("T0", 2, 1), (restored.tunnelName, restored.numDwnSlots, restored.numUpSlots));
+            Assert.Equal(new[] { 0, 2 }, restored.memberNodeID);
+            Assert.Equal(new[] { "SubNode0", "SubNode2" }, restored.memberNode.Keys);
         }
 
         private static ADI_A2B_NODELVL_TUNNEL_INFO Info(A2bSdkClient client, int node, out Dictionary<string, string> slots)

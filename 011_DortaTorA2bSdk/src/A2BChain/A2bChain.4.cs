@@ -677,14 +677,17 @@ namespace DortaTor.A2bSdk.A2BChain
 
             if (is_PRBS)
             {
-                // In PRBS mode TESTMODE is broadcast. Otherwise BECCTL is broadcast and the
+                // In PRBS mode TESTMODE is written to the main node and broadcast to the sub
+                // nodes (a broadcast reaches sub nodes only). Otherwise BECCTL is, and the
                 // counter is written with 0xFF, which is the same register the bit error read
                 // uses.
+                A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x20, (byte)ctrNode.oProperties.nPRBSRegister.nREG_A2B_TESTMODE);
                 retValue = A2bInstanceObj.A2BWriteBroadcast(ctrNode, bcstAddr, 0x20, (byte)ctrNode.oProperties.nPRBSRegister.nREG_A2B_TESTMODE);
             }
             else
             {
                 //reset BECT and BECNT
+                A2bInstanceObj.A2BWrite(ctrNode, mstrAddrToUse, 0x1E, (byte)ctrNode.oProperties.nINTRegister.nREG_A2B_BECCTL);
                 retValue = A2bInstanceObj.A2BWriteBroadcast(ctrNode, bcstAddr, 0x1E, (byte)ctrNode.oProperties.nINTRegister.nREG_A2B_BECCTL);
                 retValue = A2bInstanceObj.A2BWriteBroadcast(ctrNode, bcstAddr, 0x1F, 0xFF);
             }

@@ -195,6 +195,7 @@ namespace DortaTor.A2bSdk.A2BChain
                 }
 
                 val.Add((int)value);
+                SetReg(nodeID, i, value);
             }
             return status;
         }

@@ -373,6 +373,7 @@ namespace DortaTor.A2bSdk.A2BChain
             if ((STREAMS_2_ADSP.Count > 0) && (pos < STREAMS_2_ADSP.Count))
             {
                 STREAMS_2_ADSP[pos].UpdatePropByAttr(propAtt, val);
+                CalcStreamSlotAllocation();
                 GraphUtility.GraphUpdateFromStreamInfo(ref STREAMS_2_ADSP, ref Nodes, true);
             }
             else

@@ -399,10 +399,14 @@ namespace DortaTor.A2bSdk.ImportExport
 			uint nMainI2CaddressInXml = nA2BMainNodeI2CAddress;
 			if (ignoreSign)
 			{
-				// On this unsigned path, the error text returned by the import is not checked, so
-				// the call reports success whatever the file held.
-				ExportImportUtility.ImportBusConfigFile(file, ref A2BGraphNodes, ref nMainI2CaddressInXml, ref StreamInfo, ref sInterface, sdkEvents, ref StreamSettings, ref TunnelList);
+				// On this unsigned path only the signature check is skipped.
+				string sErrorMsg = ExportImportUtility.ImportBusConfigFile(file, ref A2BGraphNodes, ref nMainI2CaddressInXml, ref StreamInfo, ref sInterface, sdkEvents, ref StreamSettings, ref TunnelList);
 				nA2BMainNodeI2CAddress = nMainI2CaddressInXml;
+				if (!string.IsNullOrEmpty(sErrorMsg))
+				{
+					MessageBox.Show(sErrorMsg, ResourcesNotes.Caption_MessageBoxA2BConfigure, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, sdkEvents);
+					return false;
+				}
 			}
 			else
 			{

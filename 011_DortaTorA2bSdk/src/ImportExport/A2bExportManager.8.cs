@@ -55,6 +55,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 {
                     MainNode_242x_Imex.CreateDictionary(ref dInterruptSourceToString);
                     MainNode_242x_Imex.GetMainNodeNCD(ref stNCDInfo, pNode, ref dInterruptSourceToString);
+                    for (int n = 0; n < 8; n++) dInterruptSourceToString["GPIO" + n] = dInterruptSourceToString["NODE_GPIO" + n + "_USAGE"];
 
                 }
                 else if (pNode.IsDemeter() || pNode.IsPlutus())
@@ -66,6 +67,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 {
                     MainNode_Imex.CreateDictionary(ref dInterruptSourceToString);
                     MainNode_Imex.GetMainNodeNCD(ref stNCDInfo, pNode, ref dInterruptSourceToString);
+                    for (int n = 3; n < 7; n++) dInterruptSourceToString["GPIO" + n] = dInterruptSourceToString["GPIO_Settings_Pin_Usage_GPIO_" + n];
                 }
     
 

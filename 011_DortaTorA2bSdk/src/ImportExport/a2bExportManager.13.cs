@@ -145,7 +145,7 @@ namespace DortaTor.A2bSdk.ImportExport
                             sHFileName += G8RKZaSRmO.RBp18Inn3I(5380);
                     }
 
-                        bAllFilesDoExist = ExportImportUtility.ExportBusConfigXMLFile(
+                        bAllFilesDoExist &= ExportImportUtility.ExportBusConfigXMLFile(
                         sHFileName,
                         ExportPolicy.sBCF_XML_file,
                         ExportPolicy.sBCFVersionNumber,

@@ -503,7 +503,7 @@ namespace DortaTor.A2bSdk.Utility
                 NwPolicy.AppendChild(PostDiscFaultDetection);
                 if (targetProperties.NwPolicy.oLineFaultDbSettings.bEnablePostDiscFaultDiag)
                 {
-                    PostDiscFaultDetection.SetAttribute("PostDiscFaultDetectionDiag", "Enable");
+                    PostDiscFaultDetection.SetAttribute("PostDiscFaultDetectionDiag", "Enabled");
                 }
                 else
                 {
@@ -514,7 +514,7 @@ namespace DortaTor.A2bSdk.Utility
                 NwPolicy.AppendChild(InDiscFaultDetection);
                 if (targetProperties.NwPolicy.oLineFaultDbSettings.bAutoDiscforInDiscFault)
                 {
-                    InDiscFaultDetection.SetAttribute("InDiscFaultDetection", "Enable");
+                    InDiscFaultDetection.SetAttribute("InDiscFaultDetection", "Enabled");
                 }
                 else
                 {
@@ -529,7 +529,7 @@ namespace DortaTor.A2bSdk.Utility
                 NwPolicy.AppendChild(PDCheckfaultDetection);
                 if (targetProperties.NwPolicy.oLineFaultDbSettings.bAutoDiscoveryOnPDFault)
                 {
-                    PDCheckfaultDetection.SetAttribute("AutoDiscoveryOnPDSignal", "Enable");
+                    PDCheckfaultDetection.SetAttribute("AutoDiscoveryOnPDSignal", "Enabled");
                 }
                 else
                 {
@@ -545,7 +545,7 @@ namespace DortaTor.A2bSdk.Utility
                 NwPolicy.AppendChild(PartialDiscEnabled);
                 if (targetProperties.NwPolicy.oLineFaultDbSettings.CanPerformPartialDiscovery)
                 {
-                    PartialDiscEnabled.SetAttribute("PartialDiscovery", "Enable");
+                    PartialDiscEnabled.SetAttribute("PartialDiscovery", "Enabled");
                 }
                 else
                 {

@@ -19,32 +19,32 @@ namespace DortaTor.A2bSdk.Utility
     public static partial class ExportImportUtility
     {
         /// <summary>
-        /// Writes one Tunnel element per entry under BusDiscovery, in list order. An empty list
+        /// Writes one tunnel element per entry under BusDiscovery, in list order. An empty list
         /// adds nothing, and xmlDoc is only used to create elements.
         /// </summary>
         private static void PopulateConnectedCodecInfo(List<ADI_A2B_TUNNEL_STREAM> Tunnel_details, ref XmlDocument xmlDoc, XmlNode BusDiscovery)
         {
             for (int i = 0; i < Tunnel_details.Count; i++)
             {
-                XmlElement Tunnel = xmlDoc.CreateElement("Tunnel");
+                XmlElement Tunnel = xmlDoc.CreateElement("tunnel");
                 BusDiscovery.AppendChild(Tunnel);
-                Tunnel.SetAttribute("tunnel", Tunnel_details[i].tunnelID.ToString());
+                Tunnel.SetAttribute("id", Tunnel_details[i].tunnelID.ToString());
                 Tunnel.SetAttribute("name", Tunnel_details[i].tunnelName);
-                Tunnel.SetAttribute("tunnelNumDwnSlots", Tunnel_details[i].numDwnSlots.ToString());
-                Tunnel.SetAttribute("tunnelNumUpSlots", Tunnel_details[i].numUpSlots.ToString());
+                Tunnel.SetAttribute("downslot", Tunnel_details[i].numDwnSlots.ToString());
+                Tunnel.SetAttribute("upslot", Tunnel_details[i].numUpSlots.ToString());
                 // The member count comes from memberNodeID, so memberNode must hold at least as
                 // many keys or ElementAt throws.
-                Tunnel.SetAttribute("tunnelNumMembers", Tunnel_details[i].memberNodeID.Count.ToString());
+                Tunnel.SetAttribute("numMembers", Tunnel_details[i].memberNodeID.Count.ToString());
                 for (int j = 0; j < Tunnel_details[i].memberNodeID.Count; j++)
                 {
                     // Name j is the j-th key in memberNode's enumeration order, paired with
                     // address j from memberNodeID; the two collections must list members in the
                     // same order.
                     string currentNodeAliasName = Tunnel_details[i].memberNode.Keys.ElementAt(j);
-                    // Members become numbered attributes, e.g. three members give member0..member2
-                    // and memberNodeAddress0..memberNodeAddress2.
-                    Tunnel.SetAttribute("member" + j.ToString(), currentNodeAliasName);
-                    Tunnel.SetAttribute("memberNodeAddress" + j.ToString(), Tunnel_details[i].memberNodeID[j].ToString());
+                    // Members become numbered attributes, e.g. three members give
+                    // memberNodeName0..memberNodeName2 and memberNode0..memberNode2.
+                    Tunnel.SetAttribute("memberNodeName" + j.ToString(), currentNodeAliasName);
+                    Tunnel.SetAttribute("memberNode" + j.ToString(), Tunnel_details[i].memberNodeID[j].ToString());
                 }
             }
         }

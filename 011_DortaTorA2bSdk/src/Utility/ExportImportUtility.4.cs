@@ -240,7 +240,7 @@ namespace DortaTor.A2bSdk.Utility
                                 }
                                 else
                                 {
-                                    MessageBox.Show("Incorrect Main Node Part Number specified", "Error in reading User configuration", MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
+                                    sErrorInUserCfg += "Incorrect Main Node Part Number specified";
                                     return sErrorInUserCfg;
                                 }
 
@@ -248,7 +248,7 @@ namespace DortaTor.A2bSdk.Utility
                                 if (eMainNodeGen != GraphUtility.GetGenFromPartString(sMainNodePartNum))
                                 {
                                     // if they are different, throw error will cause issues in other parts of the code
-                                    MessageBox.Show("Incorrect Main Node Part Number specified", "Error in reading User configuration", MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
+                                    sErrorInUserCfg += "Incorrect Main Node Part Number specified";
                                     return sErrorInUserCfg;
                                 }
 
@@ -270,7 +270,7 @@ namespace DortaTor.A2bSdk.Utility
                                         // not through a return value.
                                         if (MainNode_Imex.exceptions != "")
                                         {
-                                            return sErrorInUserCfg;
+                                            return sErrorInUserCfg + MainNode_Imex.exceptions;
                                         }
 
                                         //write content to structure
@@ -283,7 +283,7 @@ namespace DortaTor.A2bSdk.Utility
                                         MainNode_242x_Imex.ReadMainNodeNCDFromXml(ref mNCDDictionary, ref reader, sdkEvents);
                                         if (MainNode_242x_Imex.exceptions != "")
                                         {
-                                            return sErrorInUserCfg;
+                                            return sErrorInUserCfg + MainNode_242x_Imex.exceptions;
                                         }
 
                                         //write content to structure
@@ -334,7 +334,7 @@ namespace DortaTor.A2bSdk.Utility
                             }
                             catch (ArgumentException e)
                             {
-                                MessageBox.Show("Incorrect Main Node Part Number specified. \n Details: " + e.Message, "Error in reading User configuration", MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
+                                sErrorInUserCfg += "Incorrect Main Node Part Number specified. \n Details: " + e.Message;
                                 return sErrorInUserCfg;
                             }
                         }
@@ -411,7 +411,7 @@ namespace DortaTor.A2bSdk.Utility
                                         if (eSubNodeGen != GraphUtility.GetGenFromPartString(spartnumber))
                                         {
                                             // if they are different, throw error will cause issues in other parts of the code
-                                            MessageBox.Show("Incorrect Main Node Part Number specified", "Error in reading User configuration", MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
+                                            sErrorInUserCfg += "Incorrect Main Node Part Number specified";
                                             return sErrorInUserCfg;
                                         }
 
@@ -423,7 +423,7 @@ namespace DortaTor.A2bSdk.Utility
                                                 SubNode_Imex.ExtractSubNodeDataFrmXml(ref mNCDDictionary, ref reader, sdkEvents);
                                                 if (SubNode_Imex.exceptions != "")
                                                 {
-                                                    return sErrorInUserCfg;
+                                                    return sErrorInUserCfg + SubNode_Imex.exceptions;
                                                 }
                                                 SubNode_Imex.WriteSubNodesToGraphNodes(mNCDDictionary, ref objSubNode, bNewTopology, sdkEvents);
                                                 break;
@@ -434,7 +434,7 @@ namespace DortaTor.A2bSdk.Utility
                                                 SubNode_242x_Imex.ExtractSubNodeDataFrmXml(ref mNCDDictionary, ref reader, sdkEvents);
                                                 if (SubNode_242x_Imex.exceptions != "")
                                                 {
-                                                    return sErrorInUserCfg;
+                                                    return sErrorInUserCfg + SubNode_242x_Imex.exceptions;
                                                 }
                                                 SubNode_242x_Imex.WriteSubNodesToGraphNodes(mNCDDictionary, ref objSubNode, bNewTopology, sdkEvents);
                                                 break;
@@ -474,7 +474,7 @@ namespace DortaTor.A2bSdk.Utility
                                     }
                                     catch (ArgumentException e)
                                     {
-                                        MessageBox.Show("Incorrect Main Node Part Number specified. \n Details: " + e.Message, "Error in reading User configuration", MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
+                                        sErrorInUserCfg += "Incorrect Main Node Part Number specified. \n Details: " + e.Message;
                                         return sErrorInUserCfg;
                                     }
                                 }
@@ -1024,9 +1024,9 @@ namespace DortaTor.A2bSdk.Utility
             // Catch exception if any
             catch (Exception excpt)
             {
-                // Any exception, including parse failures and missing attributes, is shown and
-                // ends the import with the text collected so far.
-                MessageBox.Show(excpt.ToString(), sdkEvents);
+                // Any exception, including parse failures and missing attributes, is added to
+                // the error text and ends the import.
+                sErrorInUserCfg += excpt.ToString();
                 return sErrorInUserCfg;
             }
             // close the Xml file reader

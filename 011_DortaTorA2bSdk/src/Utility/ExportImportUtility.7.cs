@@ -33,7 +33,7 @@ namespace DortaTor.A2bSdk.Utility
 			{
 				spiPinCfg = Convert.ToInt32(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x04), 0x04));
 				spiSDATri = Convert.ToInt32(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x06), 0x06));
-				spiSlaveDataTri = Convert.ToInt32(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x05), 0x20));
+				spiSlaveDataTri = Convert.ToInt32(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nSpiRegister.nREG_A2B_SPIPINCFG, (0x01u << 0x05), 0x05));
 			}
 			
 		    bool bGPIO0_Func = Convert.ToBoolean(RegModel.ADI_A2B_REG_UTILITY.GetRegfield(nNode.oProperties.nPwmRegister.nREG_A2B_PWMCFG, (0x01u << 0x00), 0x00));

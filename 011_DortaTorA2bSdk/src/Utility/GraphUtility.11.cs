@@ -55,10 +55,16 @@ namespace DortaTor.A2bSdk.Utility
                 case StringValues.PART_2422:
                 case StringValues.PART_2425:
                 case StringValues.PART_AD2426:
+                case StringValues.PART_2428:
+                case StringValues.PART_2429:
                 case StringValues.PART_2430:
                 case StringValues.PART_2431:
+                case StringValues.PART_2432:
                 case StringValues.PART_2433:
+                case StringValues.PART_2435:
                 case StringValues.PART_2436:
+                case StringValues.PART_2437:
+                case StringValues.PART_2438:
                 case StringValues.PART_2440:
                 case StringValues.PART_2441:
                     bStatus = true;

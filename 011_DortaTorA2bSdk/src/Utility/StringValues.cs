@@ -21,10 +21,16 @@ namespace DortaTor.A2bSdk.Utility
         public const string PART_2422 = "ADI_A2B_AD2422";
         public const string PART_2425 = "ADI_A2B_AD2425";
         public const string PART_AD2426 = "ADI_A2B_AD2426";
+        public const string PART_2428 = "ADI_A2B_AD2428";
+        public const string PART_2429 = "ADI_A2B_AD2429";
         public const string PART_2430 = "ADI_A2B_AD2430";
         public const string PART_2431 = "ADI_A2B_AD2431";
+        public const string PART_2432 = "ADI_A2B_AD2432";
         public const string PART_2433 = "ADI_A2B_AD2433";
+        public const string PART_2435 = "ADI_A2B_AD2435";
         public const string PART_2436 = "ADI_A2B_AD2436";
+        public const string PART_2437 = "ADI_A2B_AD2437";
+        public const string PART_2438 = "ADI_A2B_AD2438";
         public const string PART_2440 = "ADI_A2B_AD2440";
         public const string PART_2441 = "ADI_A2B_AD2441";
     }

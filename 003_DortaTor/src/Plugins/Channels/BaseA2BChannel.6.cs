@@ -129,6 +129,10 @@ namespace DortaTor.Plugins.Channels
                         Niu4YmbMtW.CompileCrossbar();
                         break;
 
+                    case MsgChainIdSend:
+                        SendChainIdentity();
+                        break;
+
                     case "RequestSlotSize":
                         // The SDK reports the slot and size, which are sent back together in a
                         // single SlotSize response.

@@ -1,7 +1,8 @@
 // Stand-in for the host program: the small part of its runtime that the plug-ins need to work together.
 // It creates plug-ins and their children, hands them their properties, routes what they report (property
-// changes, messages, pin and child changes) by Uid, keeps the links drawn between pins, compiles the
-// schematic leaves first and collects the output messages. The start program and the tests drive it.
+// changes, messages, pin and child changes) by Uid, keeps the links drawn between pins, hands each channel
+// the scan of its chain, compiles the schematic leaves first, downloads through the target connection and
+// collects the output messages. The start program and the tests drive it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +14,7 @@ using DortaTor.TypeDefinitions.Controls;
 using DortaTor.TypeDefinitions.Dom.SsprjDom;
 using DortaTor.TypeDefinitions.Dom.SsprjDom.Internals;
 using DortaTor.TypeDefinitions.Events;
+using DortaTor.TypeDefinitions.Package;
 using DortaTor.TypeDefinitions.Plugins;
 
 namespace DortaTor.TypeDefinitions.Hosting
@@ -49,6 +51,9 @@ namespace DortaTor.TypeDefinitions.Hosting
         public List<ApplicationEventArgs> ApplicationEvents { get; } = new List<ApplicationEventArgs>();
 
         public List<KeyValuePair<string, PinChangedEventArgs>> PinChanges { get; } = new List<KeyValuePair<string, PinChangedEventArgs>>();
+
+        // The errors of each channel's last scan (made by Compile), by channel Uid.
+        public Dictionary<string, AdiError> ScanErrors { get; } = new Dictionary<string, AdiError>();
 
         // The results of the last Compile of each device, transceiver and platform, by Uid.
         public IReadOnlyDictionary<string, ICompileResult> CompileResults { get; private set; } = new Dictionary<string, ICompileResult>();
@@ -273,7 +278,8 @@ namespace DortaTor.TypeDefinitions.Hosting
         }
 
         // Compiles the schematic leaves first: devices and transceivers, then platforms with their
-        // children's results, then each channel with all results. Returns the channel results.
+        // children's results, then each channel, after the scan of its chain, with all results (the
+        // boards of its chain as its nodes). Returns the channel results.
         public List<ChannelCompileResult> Compile()
         {
             var results = new Dictionary<string, ICompileResult>();
@@ -302,12 +308,94 @@ namespace DortaTor.TypeDefinitions.Hosting
             var channelResults = new List<ChannelCompileResult>();
             foreach (var channel in plugins.OfType<BaseChannel>().ToList())
             {
+                // Each compile of a channel follows its own scan of the chain.
+                var chainLinks = ChainLinks(channel.Uid);
+                var nodes = ChainNodes(chainLinks);
+                ScanErrors[channel.Uid] = Scan(channel, chainLinks, nodes);
                 var linkResults = new List<ILinkResult> { new LinkResult("A2BA", LinksOfChannel(channel.Uid)) };
-                var result = channel.Compile(linkResults, topResults, channel.Uid, channel.PluginProperties);
+                var channelInputs = topResults.Where(r => !nodes.Contains(r.Uid))
+                    .Concat(nodes.Where(n => results.ContainsKey(n) && results[n] != null).Select(n => NodeResult(results[n], n == nodes[0]))).ToList();
+                var result = channel.Compile(linkResults, channelInputs, channel.Uid, channel.PluginProperties);
                 channelResults.Add((ChannelCompileResult)Stamp(result, channel));
             }
 
             return channelResults;
+        }
+
+        // Hands a channel the A2B chain it carries, as the host does once it has found the chain's
+        // boards: the chain's links (property LinkModelsFormA2BPlugin), then the scan: the boards in
+        // bus order (main node first) by node label, each with the pin that links it into the chain.
+        // A node label is the board's Uid; the channel reads a link pin as "<node label>:<pin>".
+        private AdiError Scan(BaseChannel channel, List<ILinkModel> links, List<string> nodes)
+        {
+            SetProperty(channel.Uid, "LinkModelsFormA2BPlugin", links.Select(l => (ILinkModel)new LinkModel
+            {
+                Uid = l.Uid,
+                SourceUid = l.SourceUid,
+                SourcePinName = l.SourceUid + ":" + PinOf(l.SourceUid, l.SourcePinName),
+                TargetUid = l.TargetUid,
+                TargetPinName = l.TargetUid + ":" + PinOf(l.TargetUid, l.TargetPinName),
+                LinkType = l.LinkType
+            }).ToList());
+
+            var scan = new NetworkScanEventArgs { LinkStatus = true };
+            foreach (var node in nodes)
+            {
+                // A sub node is linked in by the pin its upstream link ends on; the main node by
+                // the pin its first link starts from.
+                var upstream = links.FirstOrDefault(l => l.TargetUid == node);
+                var pin = upstream != null ? PinOf(node, upstream.TargetPinName) : PinOf(node, links.First(l => l.SourceUid == node).SourcePinName);
+                scan.OrderedDeviceList.Add(node);
+                scan.PlatformChildrenList[node] = new Dictionary<string, Type> { { node + ":" + pin, typeof(IChannel) } };
+            }
+
+            return channel.NetworkScanResult(scan);
+        }
+
+        // The boards of a channel's chain in bus order: the main node (linked to no board upstream),
+        // then each board its predecessor links to.
+        private static List<string> ChainNodes(IList<ILinkModel> links)
+        {
+            var nodes = new List<string>();
+            var node = links.Select(l => l.SourceUid).FirstOrDefault(s => links.All(l => l.TargetUid != s));
+            while (node != null && !nodes.Contains(node))
+            {
+                nodes.Add(node);
+                node = links.FirstOrDefault(l => l.SourceUid == node)?.TargetUid;
+            }
+
+            return nodes;
+        }
+
+        // A channel's chain links: the links it carries that join two boards.
+        private List<ILinkModel> ChainLinks(string channelUid)
+        {
+            var uids = LinksOfChannel(channelUid);
+            return links.Where(l => uids.Contains(l.Uid) && Find(l.SourceUid) is BasePlatform && Find(l.TargetUid) is BasePlatform).Cast<ILinkModel>().ToList();
+        }
+
+        // A drawn pin name may carry its board's Uid ("<uid>.<pin>", as the network plug-in reads it).
+        private static string PinOf(string uid, string pinName)
+        {
+            return pinName.StartsWith(uid + ".", StringComparison.Ordinal) ? pinName.Substring(uid.Length + 1) : pinName;
+        }
+
+        // A board's result as the channel takes it: named by its node label; the main node's result
+        // also holds the target platform the host reaches the bus through.
+        private static ICompileResult NodeResult(ICompileResult board, bool mainNode)
+        {
+            var result = new PlatformCompileResult(board.Uid, board.Uid) { PluginName = board.PluginName, ExcludeDownload = board.ExcludeDownload };
+            foreach (var child in board.SubCompileResults)
+            {
+                result.SubCompileResults.Add(child);
+            }
+
+            if (mainNode)
+            {
+                result.SubCompileResults.Add(new TargetPlatformResult());
+            }
+
+            return result;
         }
 
         // Compiles and hands each channel its result to download through the target connection.
@@ -626,6 +714,20 @@ namespace DortaTor.TypeDefinitions.Hosting
         {
             var plugin = Find(uid);
             return plugin == null ? null : new PluginShape(this, plugin);
+        }
+
+        // The host's interface to the target (the bus is reached over I2C), as the channel finds it
+        // among the main node's results.
+        private sealed class TargetPlatformResult : BaseCompileResult, IPlatformChildCompileResult
+        {
+            public TargetPlatformResult() : base("Target Platform", "Target")
+            {
+                PluginName = typeof(PluginHost).FullName;
+            }
+
+            public EPartProtocol CommunicationProtocol { get; set; } = EPartProtocol.I2C;
+
+            public int DeviceAddress { get; set; }
         }
 
         private sealed class LinkResult : ILinkResult

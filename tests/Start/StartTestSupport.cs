@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace DortaTor.Tests.Start
+{
+    /// <summary>Runs the start on a schematic of the repository's start/ folder and returns the lines it printed.</summary>
+    internal static class StartRun
+    {
+        public static List<string> Lines(string schematic, params string[] arguments)
+        {
+            var output = new StringWriter();
+            var code = DortaTor.Start.Program.Run(new[] { Example(schematic) }.Concat(arguments).ToArray(), output);
+            Assert.True(code == 0, output.ToString());
+            return output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None).ToList();
+        }
+
+        public static string TempDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "start_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        // start/<name> of the repository.
+        private static string Example(string name)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "start", name)))
+            {
+                dir = dir.Parent;
+            }
+
+            return Path.Combine(dir.FullName, "start", name);
+        }
+    }
+}
