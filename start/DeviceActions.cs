@@ -46,8 +46,8 @@ namespace DortaTor.Start
             {
                 string bcf = Path.Combine(folder, channel.Uid + ".xml"), bcfC = Path.Combine(folder, channel.Uid + ".c");
                 string flash = Path.Combine(folder, channel.Uid + "_flash.bin"), eeprom = Path.Combine(folder, channel.Uid + "_eeprom.xml");
-                session.Host.SetProperty(channel.Uid, "FilePathInt", bcf);
-                session.Host.SetProperty(channel.Uid, "FilePathEpr", bcfC);
+                session.Host.SetProperty(channel.Uid, "TxtFilePathBCxml", bcf);
+                session.Host.SetProperty(channel.Uid, "TxtFilePathBCc", bcfC);
                 session.Host.SetProperty(channel.Uid, "Export", true);
                 session.Host.SetProperty(channel.Uid, "ExportToFlash", flash);
                 session.Host.SetProperty(channel.Uid, "ExportToDownstreamEEPROM", eeprom);
@@ -73,10 +73,10 @@ namespace DortaTor.Start
         // The power of each channel's network.
         private static void Power(Session session)
         {
-            ChannelResult(session, "ApplyPowerCalc", "PowerCalcResults");
+            ChannelResult(session, "PwrCalcRun", "PwrOpParams");
         }
 
-        // Downloads, applies the BERT settings given as Name=value (A2bBert...), starts the BERT,
+        // Downloads, applies the BERT settings given as Name=value (BertCalc...), starts the BERT,
         // fetches and prints its results per node, then stops it.
         private static void Bert(Session session)
         {
@@ -88,17 +88,17 @@ namespace DortaTor.Start
                     session.Host.SetProperty(channel.Uid, setting[0], bool.TryParse(setting[1], out var flag) ? (object)flag : setting[1]);
                 }
 
-                session.Host.SetProperty(channel.Uid, "A2bBertStart", true);
+                session.Host.SetProperty(channel.Uid, "BertCalcStart", true);
                 session.Host.SetProperty(channel.Uid, "A2bBertClear", true);
-                session.Host.SetProperty(channel.Uid, "A2bBertGetResultStart", true);
-                var results = channel.PluginProperties.FirstOrDefault(p => p.Name == "CmdMsgBertResult")?.Value as A2bBertResults;
+                session.Host.SetProperty(channel.Uid, "BertCalcRun", true);
+                var results = channel.PluginProperties.FirstOrDefault(p => p.Name == "BertCalcResult")?.Value as A2bBertResults;
                 for (int i = 0; results != null && i < results.NodeName.Count; i++)
                 {
                     session.Output.WriteLine(channel.Uid + " BERT " + results.NodeName[i] + ": analyzed bits " + results.AnalyzedBits[i]
                         + ", bit errors " + results.BitErrorCount[i] + ", ratio " + results.BitErrorRatio[i]);
                 }
 
-                session.Host.SetProperty(channel.Uid, "A2bBertGetResultStart", false);
+                session.Host.SetProperty(channel.Uid, "BertCalcRun", false);
                 session.Output.WriteLine(channel.Uid + " BERT stopped");
             }
         }
@@ -115,11 +115,7 @@ namespace DortaTor.Start
         private static void RegisterWrite(Session session)
         {
             session.Download();
-            var transceiver = Transceiver(session);
-            int register = session.Number(1);
-            transceiver.SdkComm.RegSet(register, session.Number(2));
-            session.Output.WriteLine("write " + (transceiver.NodeComm.WriteReg(new List<int> { register }) ? "done" : "failed"));
-            PrintRegister(session, transceiver, register);
+            WriteRegister(session, Transceiver(session));
         }
 
         // periread <peripheral Uid> <register>: read through the peripheral's communicator.
@@ -134,10 +130,7 @@ namespace DortaTor.Start
         private static void PeripheralWrite(Session session)
         {
             session.Download();
-            var peripheral = Peripheral(session);
-            var packet = new ReadWritePacket { Addr = session.Number(1), AddrWidth = 1, DataWidth = 1, Data = session.Number(2) };
-            session.Output.WriteLine("write " + (peripheral.PeriComm.RegWrite(packet) ? "done" : "failed"));
-            PrintPeripheralRegister(session, peripheral, packet.Addr);
+            WritePeripheral(session, Peripheral(session));
         }
 
         // Compiles (each chain is scanned and handed to its channel), then has the network plug-in
@@ -151,10 +144,10 @@ namespace DortaTor.Start
             string xml = Path.Combine(folder, "multimain.xml"), c = Path.Combine(folder, "multimain.c"), dat = Path.Combine(folder, "multimain.dat");
             foreach (var network in session.Host.Plugins.OfType<BaseNetwork>().ToList())
             {
-                session.Host.SetProperty(network.Uid, "sBCF_XML_file", xml);
-                session.Host.SetProperty(network.Uid, "sBCF_C_file", c);
-                session.Host.SetProperty(network.Uid, "exportMultiAgentConfig", true);
-                session.Host.SetProperty(network.Uid, "exportMultiBCF", dat);
+                session.Host.SetProperty(network.Uid, "MultiMainBusConfigurationFileXMLFilePath", xml);
+                session.Host.SetProperty(network.Uid, "MultiMainBusConfigurationFileCFilePath", c);
+                session.Host.SetProperty(network.Uid, "Export", true);
+                session.Host.SetProperty(network.Uid, "MultiMainDumpDat", dat);
             }
 
             PrintFiles(session, new[] { xml, c, dat });
@@ -181,6 +174,25 @@ namespace DortaTor.Start
         private static BaseA2bPeriDevice Peripheral(Session session)
         {
             return session.Host.Find(session.Argument(0)) as BaseA2bPeriDevice ?? throw new ArgumentException("No peripheral " + session.Argument(0) + ".");
+        }
+
+        // Sets the register (argument 1) to the value (argument 2) as the register view does, writes it
+        // through the transceiver's communicator and reads it back.
+        private static void WriteRegister(Session session, BaseA2BTransceiver transceiver)
+        {
+            int register = session.Number(1);
+            transceiver.ProcessVMEvents(Constants.SetReg, new RegAddrValPair(register, session.Number(2)));
+            session.Output.WriteLine("write " + (transceiver.NodeComm.WriteReg(new List<int> { register }) ? "done" : "failed"));
+            PrintRegister(session, transceiver, register);
+        }
+
+        // Writes the value (argument 2) to the peripheral's register (argument 1) through its
+        // communicator and reads it back.
+        private static void WritePeripheral(Session session, BaseA2bPeriDevice peripheral)
+        {
+            var packet = new ReadWritePacket { Addr = session.Number(1), AddrWidth = 1, DataWidth = 1, Data = session.Number(2) };
+            session.Output.WriteLine("write " + (peripheral.PeriComm.RegWrite(packet) ? "done" : "failed"));
+            PrintPeripheralRegister(session, peripheral, packet.Addr);
         }
 
         private static void PrintRegister(Session session, BaseA2BTransceiver transceiver, int register)

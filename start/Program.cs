@@ -27,7 +27,12 @@ namespace DortaTor.Start
             { "regwrite", RegisterWrite },
             { "periread", PeripheralRead },
             { "periwrite", PeripheralWrite },
-            { "multiexport", MultiMainExport }
+            { "multiexport", MultiMainExport },
+            { "analyze", Analyze },
+            { "analyzer-regread", AnalyzerRegisterRead },
+            { "analyzer-regwrite", AnalyzerRegisterWrite },
+            { "analyzer-periread", AnalyzerPeripheralRead },
+            { "analyzer-periwrite", AnalyzerPeripheralWrite }
         };
 
         public static int Main(string[] args)

@@ -47,7 +47,7 @@ namespace DortaTor.Start
         {
             foreach (var spec in Schematic.Plugins)
             {
-                var properties = spec.Properties.Select(p => new PluginProperty { Name = p.Key, Value = ToValue(p.Value), OwnerUid = spec.Uid }).ToList();
+                var properties = spec.Properties.Where(p => !(p.Value is JObject)).Select(p => new PluginProperty { Name = p.Key, Value = ToValue(p.Value), OwnerUid = spec.Uid }).ToList();
                 if (spec.Class != null)
                 {
                     Host.Create(FindType(spec.Class), spec.Uid, properties);
@@ -59,6 +59,14 @@ namespace DortaTor.Start
                 else
                 {
                     throw new ArgumentException("The schematic names no plug-in " + spec.Uid + " (a child's Uid is <platform uid>_<child index>).");
+                }
+
+                // A JSON object becomes the type of the plug-in's property of that name, which the plug-in casts it to.
+                var objects = spec.Properties.Where(p => p.Value is JObject)
+                    .Select(p => new PluginProperty { Name = p.Key, Value = p.Value.ToObject(PropertyType(spec.Uid, p.Key)), OwnerUid = spec.Uid }).ToList();
+                if (objects.Count > 0)
+                {
+                    Host.Load(spec.Uid, objects);
                 }
 
                 if (spec.Parent != null)
@@ -93,6 +101,17 @@ namespace DortaTor.Start
             }
 
             Target = new SimulatedCommProvider(Bus);
+
+            // The analyzer program the analyzer platforms start (beside the start unless A2BA_ANALYZER_PATH
+            // names it) works on a bus like this one.
+            if (Environment.GetEnvironmentVariable("A2BA_ANALYZER_PATH") == null)
+            {
+                Environment.SetEnvironmentVariable("A2BA_ANALYZER_PATH", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "A2BAnalyzer.exe"));
+            }
+
+            Environment.SetEnvironmentVariable("A2BA_BUS_SUBNODES", bus.SubNodes.ToString());
+            Environment.SetEnvironmentVariable("A2BA_BUS_PERIPHERALS", string.Join(",", bus.Peripherals.Where(p => p.Node < bus.SubNodes)
+                .Select(p => p.Node + ":" + Hex(p.Address).ToString("X2") + ":" + p.AddressBytes)));
         }
 
         /// <summary>
@@ -155,6 +174,17 @@ namespace DortaTor.Start
             }
 
             return type;
+        }
+
+        private Type PropertyType(string uid, string name)
+        {
+            var value = Host.Find(uid)?.PluginProperties.FirstOrDefault(p => p.Name == name)?.Value;
+            if (value == null)
+            {
+                throw new ArgumentException("The plug-in " + uid + " has no property " + name + " to give a JSON object's type.");
+            }
+
+            return value.GetType();
         }
 
         // JSON numbers become int where they fit, as the plug-ins cast them.

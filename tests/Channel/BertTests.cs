@@ -10,19 +10,19 @@ namespace DortaTor.Tests.Channel
         public void BertStartsOnTheSubNodesPublishesItsResultsAndStops()
         {
             var chain = DrawnChain.Downloaded();
-            chain.Host.SetProperty("Ch1", "A2bBertEncoding8B10B", false);
-            chain.Host.SetProperty("Ch1", "A2bBertEnableDDERR", true);
+            chain.Host.SetProperty("Ch1", "BertCalcRdoPseudoRandom", false);
+            chain.Host.SetProperty("Ch1", "BertCalcEnableDDERR", true);
 
-            chain.Host.SetProperty("Ch1", "A2bBertStart", true);
+            chain.Host.SetProperty("Ch1", "BertCalcStart", true);
             // Bit error counting of data decode errors (BECCTL) on every sub node.
             Assert.Equal(0xE2, chain.Bus.SubNodes[0][0x1E]);
             Assert.Equal(0xE2, chain.Bus.SubNodes[1][0x1E]);
 
-            chain.Host.SetProperty("Ch1", "A2bBertGetResultStart", true);
+            chain.Host.SetProperty("Ch1", "BertCalcRun", true);
             chain.Host.SetProperty("Ch1", "A2bBertClear", true);
-            Assert.IsType<A2bBertResults>(chain.Property("CmdMsgBertResult"));
+            Assert.IsType<A2bBertResults>(chain.Property("BertCalcResult"));
 
-            chain.Host.SetProperty("Ch1", "A2bBertGetResultStart", false);
+            chain.Host.SetProperty("Ch1", "BertCalcRun", false);
             Assert.Equal(0x00, chain.Bus.SubNodes[0][0x1E]);
         }
     }

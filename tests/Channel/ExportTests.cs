@@ -29,7 +29,7 @@ namespace DortaTor.Tests.Channel
             var chain = DrawnChain.Downloaded();
             string bcf = Path.Combine(folder, "bus.xml"), flash = Path.Combine(folder, "flash.bin"), eeprom = Path.Combine(folder, "eeprom.xml");
 
-            chain.Host.SetProperty("Ch1", "FilePathInt", bcf);
+            chain.Host.SetProperty("Ch1", "TxtFilePathBCxml", bcf);
             chain.Host.SetProperty("Ch1", "Export", true);
             chain.Host.SetProperty("Ch1", "ExportToFlash", flash);
             chain.Host.SetProperty("Ch1", "ExportToDownstreamEEPROM", eeprom);

@@ -3,6 +3,7 @@ using System.IO;
 using DortaTor.Plugins.Channels;
 using DortaTor.Plugins.Network;
 using DortaTor.TypeDefinitions.Hosting;
+using DortaTor.Tests.Ui;
 using Xunit;
 
 namespace DortaTor.Tests.Network
@@ -19,8 +20,10 @@ namespace DortaTor.Tests.Network
             host.Create(typeof(A2BNetwork), "Network");
             host.Create(typeof(A2BChannel), "Chain1");
 
-            host.SetProperty("Network", "sBCF_XML_file", Path.Combine(dir, "multi.xml"));
-            host.SetProperty("Network", "exportMultiAgentConfig", true);
+            // The multi-main export window (005 A2BMultiMainExportConfigUI) forwards the file chosen and OK.
+            var window = host.AttachControl(new ScreenProbe(), "Network");
+            Assert.True(window.Set("MultiMainBusConfigurationFileXMLFilePath", Path.Combine(dir, "multi.xml")));
+            Assert.True(window.Set("Export", true));
 
             Assert.Contains(host.OutputMessages, m => m.Text.StartsWith("Please configure the A2B network topology with at least two nodes"));
             Assert.Empty(Directory.GetFiles(dir));

@@ -20,7 +20,7 @@ namespace DortaTor.Tests.Start
         [Fact]
         public void BertRunsOnTheBusAndPrintsAResultPerNode()
         {
-            var lines = StartRun.Lines("example.json", "bert", "A2bBertEncoding8B10B=false", "A2bBertEnableDDERR=true");
+            var lines = StartRun.Lines("example.json", "bert", "BertCalcRdoPseudoRandom=false", "BertCalcEnableDDERR=true");
 
             Assert.Equal(3, lines.FindAll(l => l.StartsWith("Ch1 BERT ") && l.Contains(", bit errors 0,")).Count);
             Assert.Contains("Ch1 BERT stopped", lines);

@@ -12,7 +12,22 @@ namespace DortaTor.Tests.Start
         public static List<string> Lines(string schematic, params string[] arguments)
         {
             var output = new StringWriter();
-            var code = DortaTor.Start.Program.Run(new[] { Example(schematic) }.Concat(arguments).ToArray(), output);
+            // The start hands the analyzer program its bus through the process's environment; the other
+            // tests in this process launch analyzers of their own, so it is put back afterwards.
+            var environment = new[] { "A2BA_ANALYZER_PATH", "A2BA_BUS_SUBNODES", "A2BA_BUS_PERIPHERALS" }.ToDictionary(n => n, Environment.GetEnvironmentVariable);
+            int code;
+            try
+            {
+                code = DortaTor.Start.Program.Run(new[] { Example(schematic) }.Concat(arguments).ToArray(), output);
+            }
+            finally
+            {
+                foreach (var variable in environment)
+                {
+                    Environment.SetEnvironmentVariable(variable.Key, variable.Value);
+                }
+            }
+
             Assert.True(code == 0, output.ToString());
             return output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None).ToList();
         }

@@ -4,7 +4,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
     public static class A2BBertControlConstants
     {
         public const string BertCalcEnableShowErrorDiff = "BertCalcEnableShowErrorDiff";
-        public const string BertCalcLinkStatus = "BertCalcLinkStatus";
+        // The channel publishes its link (discovery done) under the host's name DiscoveryStatus.
+        public const string BertCalcLinkStatus = "DiscoveryStatus";
         public const string EnableBitErrorRate = "EnableBitErrorRate";
         public const string EnableResetStatusRegisters = "EnableResetStatusRegisters";
         public const string GenerateBertBusError = "GenerateBertBusError";

@@ -1,3 +1,4 @@
+using DortaTor.SSPlus.A2BConstants;
 using DortaTor.TypeDefinitions.Plugins;
 using System.Collections.Generic;
 using System.Linq;
@@ -88,6 +89,64 @@ namespace PluginProperties
                 new PluginProperty
                 {
                     Name = PluginXmlParameter.NEW_NODE_FILTER_DEFINITION_STRING,
+                    OwnerUid = string.Empty,
+                    Value = string.Empty,
+                    PropertyType = EPluginPropertyType.String,
+                    PropertyUsage = EPropertyUsage.Design
+                },
+                // The multi-main export settings and triggers, under the names the multi-main export
+                // window sends.
+                new PluginProperty
+                {
+                    Name = NameConstants.PLUGIN_PROPERTY_A2BNETWORK_EXPORT,
+                    OwnerUid = string.Empty,
+                    Value = false,
+                    PropertyType = EPluginPropertyType.String,
+                    PropertyUsage = EPropertyUsage.Design
+                },
+                new PluginProperty
+                {
+                    Name = NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_BCF_XML_FILE_PATH,
+                    OwnerUid = string.Empty,
+                    Value = string.Empty,
+                    PropertyType = EPluginPropertyType.String,
+                    PropertyUsage = EPropertyUsage.Design
+                },
+                new PluginProperty
+                {
+                    Name = NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_BCF_C_FILE_PATH,
+                    OwnerUid = string.Empty,
+                    Value = string.Empty,
+                    PropertyType = EPluginPropertyType.String,
+                    PropertyUsage = EPropertyUsage.Design
+                },
+                new PluginProperty
+                {
+                    Name = NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_CAN_OPTIMIZE_FOR_MEMORY,
+                    OwnerUid = string.Empty,
+                    Value = false,
+                    PropertyType = EPluginPropertyType.String,
+                    PropertyUsage = EPropertyUsage.Design
+                },
+                new PluginProperty
+                {
+                    Name = NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_CAN_COMPRESS,
+                    OwnerUid = string.Empty,
+                    Value = false,
+                    PropertyType = EPluginPropertyType.String,
+                    PropertyUsage = EPropertyUsage.Design
+                },
+                new PluginProperty
+                {
+                    Name = NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_FILE_VERSION,
+                    OwnerUid = string.Empty,
+                    Value = string.Empty,
+                    PropertyType = EPluginPropertyType.String,
+                    PropertyUsage = EPropertyUsage.Design
+                },
+                new PluginProperty
+                {
+                    Name = NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_DAT_FILE_DUMP,
                     OwnerUid = string.Empty,
                     Value = string.Empty,
                     PropertyType = EPluginPropertyType.String,

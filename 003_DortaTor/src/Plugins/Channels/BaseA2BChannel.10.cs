@@ -118,7 +118,7 @@ namespace DortaTor.Plugins.Channels
 
             cEvent.UpdatedProperties.Add(new PluginProperty()
             {
-                Name = "CmdMsgBertResult",
+                Name = "BertCalcResult",
                 OwnerUid = Uid,
                 Value = bertResult,
                 PropertyType = EPluginPropertyType.ViewOnly,

@@ -206,6 +206,27 @@ namespace DortaTor.Plugins.Channels
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14294):
                         sortStreamList(StreamListSortOrder.Default);
                         break;
+                    // The stream view's buttons, under the names the view sends.
+                    case StreamCalculate:
+                        // The streams with the slots the SDK assigned go to the host only when the
+                        // calculation succeeds.
+                        if (Niu4YmbMtW.Calculate())
+                        {
+                            updatePhysicalUpload();
+                        }
+                        break;
+                    case StreamDownload:
+                        if (Niu4YmbMtW.Download())
+                        {
+                            updatePhysicalUpload();
+                        }
+                        break;
+                    case StreamSortOptimal:
+                        sortStreamList(StreamListSortOrder.OptimalBandwidth);
+                        break;
+                    case StreamSortDefault:
+                        sortStreamList(StreamListSortOrder.Default);
+                        break;
                 }
                 updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
                 if (networkFromHost() != null)

@@ -25,14 +25,14 @@ namespace DortaTor.Plugins.Channels
     {
         public void AddPwrCalProperties(ref PluginPropertyChangedEventArgs args)
         {
-            args.NewProperties.Add(new PluginProperty { Name = "NoOfSubnodes", OwnerUid = this.Uid, Value = 0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "PowerCalcResults", OwnerUid = this.Uid, Value = dqovnRBTFX, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "CableLen_PerNode", OwnerUid = this.Uid, Value = xrave88iDV, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "NodePowerModeInfo", OwnerUid = this.Uid, Value = L7tvhWypU0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "PwrCalcSubNodeCnt", OwnerUid = this.Uid, Value = 0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "PwrOpParams", OwnerUid = this.Uid, Value = dqovnRBTFX, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "ASideCableLen", OwnerUid = this.Uid, Value = xrave88iDV, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "NodePowerMode", OwnerUid = this.Uid, Value = L7tvhWypU0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "PowerRailConfigProfiles", OwnerUid = this.Uid, Value = d0VvUkJOQa, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "ApplyPowerCalc", OwnerUid = this.Uid, Value = true, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "PwrCalcRun", OwnerUid = this.Uid, Value = true, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "RefreshPowerCalc", OwnerUid = this.Uid, Value = true, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "_powerParamsForCalc", OwnerUid = this.Uid, Value = _powerParamsForCalc, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "PwrCalcProp", OwnerUid = this.Uid, Value = _powerParamsForCalc, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
         }
 
         public void UpdatePwrProperty(string propName, object propVal)
@@ -41,12 +41,12 @@ namespace DortaTor.Plugins.Channels
             // are ignored, so a new power property needs its own case here.
             switch (propName)
             {
-                case "NoOfSubnodes":
+                case "PwrCalcSubNodeCnt":
                     // The incoming value is ignored. The published count is always re-read from
                     // the SDK, so a client cannot set the number of subnodes.
                     update_NoOfSubnode(Niu4YmbMtW.GetNumberOfSubNode());
                     break;
-                case "_powerParamsForCalc":
+                case "PwrCalcProp":
                     // The value can arrive either as a typed object or in serialized form. The
                     // cast is tried first, and the JSON path below handles the string form.
                     _powerParamsForCalc = (propVal as PowerParamForCalc);
@@ -59,13 +59,13 @@ namespace DortaTor.Plugins.Channels
                     }
                     Niu4YmbMtW.SetNodesPowerParamsForCalc(_powerParamsForCalc);
                     break;
-                case "ApplyPowerCalc":
+                case "PwrCalcRun":
                     // Only a true value starts the computation. False is accepted and does
                     // nothing.
                     if (System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture))//if apply power calc is true
                     {
-                        // This reads _powerParamsForCalc, so "_powerParamsForCalc" must have been
-                        // set before "ApplyPowerCalc" is sent. The results are written straight
+                        // This reads _powerParamsForCalc, so "PwrCalcProp" must have been
+                        // set before "PwrCalcRun" is sent. The results are written straight
                         // into the field that update_PowerCalcResults publishes.
                         Niu4YmbMtW.PowerOutputComputation(out dqovnRBTFX, _powerParamsForCalc.PowerCalcSettings, _powerParamsForCalc.bStandbyMode);
                         // Results are published before the network policy is refreshed, so
@@ -91,7 +91,7 @@ namespace DortaTor.Plugins.Channels
         private void update_NodePowerModeInfo()
         {
             DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs args = new DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "NodePowerModeInfo", OwnerUid = this.Uid, Value = L7tvhWypU0, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "NodePowerMode", OwnerUid = this.Uid, Value = L7tvhWypU0, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             // The property is applied to this channel through Configure first, and only then
             // broadcast. Every update_ helper below keeps that order.
             this.Configure(this, args);
@@ -101,7 +101,7 @@ namespace DortaTor.Plugins.Channels
         private void update_PwrParamsForCalc()
         {
             DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs args = new DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "_powerParamsForCalc", OwnerUid = this.Uid, Value = _powerParamsForCalc, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "PwrCalcProp", OwnerUid = this.Uid, Value = _powerParamsForCalc, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }
@@ -109,7 +109,7 @@ namespace DortaTor.Plugins.Channels
         private void update_CableLen_PerNode()
         {
             DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs args = new DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "CableLen_PerNode", OwnerUid = this.Uid, Value = xrave88iDV, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "ASideCableLen", OwnerUid = this.Uid, Value = xrave88iDV, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }
@@ -126,7 +126,7 @@ namespace DortaTor.Plugins.Channels
         private void update_PowerCalcResults()
         {
             DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs args = new DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "PowerCalcResults", OwnerUid = this.Uid, Value = dqovnRBTFX, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "PwrOpParams", OwnerUid = this.Uid, Value = dqovnRBTFX, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }
@@ -135,7 +135,7 @@ namespace DortaTor.Plugins.Channels
         private void update_NwPolicy()
         {
             DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs args = new DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "NwPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }
@@ -143,7 +143,7 @@ namespace DortaTor.Plugins.Channels
         private void update_NoOfSubnode(int nSubtNodes)
         {
             PluginPropertyChangedEventArgs args = new PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new PluginProperty { Name = "NoOfSubnodes", OwnerUid = this.Uid, Value = nSubtNodes, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new PluginProperty { Name = "PwrCalcSubNodeCnt", OwnerUid = this.Uid, Value = nSubtNodes, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }
@@ -188,20 +188,21 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         public void AddTPConfigProperties(ref PluginPropertyChangedEventArgs args)
         {
-            args.NewProperties.Add(new PluginProperty { Name = "DiscoveryStartDelay", OwnerUid = this.Uid, Value = 25, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "InduceLFD", OwnerUid = this.Uid, Value= false, PropertyType=EPluginPropertyType.STRING, PropertyUsage=EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "EnableRedison", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "NumberOfRetries", OwnerUid = this.Uid, Value = 2, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "RediscoveryInterval", OwnerUid = this.Uid, Value = 100, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "LevelSelectedValue", OwnerUid = this.Uid, Value = xPHvMDIuDK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "DomainSelectedValue", OwnerUid = this.Uid, Value = EYqvJatl0t, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "NwPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "UI_GeneratesTrace", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "UI_GeneratesSeqChart", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "RediscoveryWaitPeriod", Value = string.Empty, OwnerUid = this.Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.Readonly, PropertyUsage = EPropertyUsage.Input | EPropertyUsage.Display });
-            args.NewProperties.Add(new PluginProperty { Name = "CheckPartialDiscovery", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "LblRedscWaitPeriodInMilliSeconds", OwnerUid = this.Uid, Value = 0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "RediscoveryWaitPeriod", OwnerUid = this.Uid, Value = 0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropCntDiscoveryStartDelay", OwnerUid = this.Uid, Value = 25, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropChkEnableLineFaultDiagnostics", OwnerUid = this.Uid, Value= false, PropertyType=EPluginPropertyType.STRING, PropertyUsage=EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropChkAutoRediscoveryuponFaults", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropCntNoofAttempts", OwnerUid = this.Uid, Value = 2, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropCntDiscoveryInterval", OwnerUid = this.Uid, Value = 100, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropLevelList", OwnerUid = this.Uid, Value = xPHvMDIuDK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropDomainList", OwnerUid = this.Uid, Value = EYqvJatl0t, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropChkTrace", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropChkChart", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropRefreshButton", Value = string.Empty, OwnerUid = this.Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.Readonly, PropertyUsage = EPropertyUsage.Input | EPropertyUsage.Display });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropPartialDiscoveryCheckBoxState", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropRediscoveryWaitTimeInMilliSeconds", OwnerUid = this.Uid, Value = 0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropRefreshButton", OwnerUid = this.Uid, Value = 0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropOverrideBusSelfDisc", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
         }
 
         public void UpdateTPProperty(string propName, object propVal)
@@ -212,33 +213,33 @@ namespace DortaTor.Plugins.Channels
             // OverflowException.
             switch (propName)
             {
-                case "DiscoveryStartDelay":
+                case "TargetPropCntDiscoveryStartDelay":
                     Niu4YmbMtW.TPDiscoveryStartDelay(System.Convert.ToUInt16(propVal, CultureInfo.InvariantCulture));
                     break;
-                case "InduceLFD":
+                case "TargetPropChkEnableLineFaultDiagnostics":
                     Niu4YmbMtW.TPEnableLFD(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
-                case "EnableRedison":
+                case "TargetPropChkAutoRediscoveryuponFaults":
                     Niu4YmbMtW.TPAutoRedisonFaults(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
-                case "CheckPartialDiscovery":
+                case "TargetPropPartialDiscoveryCheckBoxState":
                     Niu4YmbMtW.TPSetCanPerformPartialDiscovery(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
-                case "NumberOfRetries":
+                case "TargetPropCntNoofAttempts":
                     // int.Parse goes through ToString, so a null propVal throws before the SDK
                     // call. "2" yields 2, and "2.0" throws.
                     Niu4YmbMtW.TPSetNoOfAttempts(int.Parse(propVal.ToString(), CultureInfo.InvariantCulture));
                     break;
-                case "RediscoveryInterval":
+                case "TargetPropCntDiscoveryInterval":
                     Niu4YmbMtW.TPSetRediscoveryInterval(int.Parse(propVal.ToString(), CultureInfo.InvariantCulture));
                     break;
-                case "UI_GeneratesTrace":
+                case "TargetPropChkTrace":
                     Niu4YmbMtW.TPCheckTrace(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
-                case "UI_GeneratesSeqChart":
+                case "TargetPropChkChart":
                     Niu4YmbMtW.TPCheckSeqChart(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
-                case "LevelSelectedValue":
+                case "TargetPropLevelList":
                     // This follows the same typed-or-JSON fallback as _powerParamsForCalc.
                     A2BChannelInternals.LevelListSent ltl = propVal as A2BChannelInternals.LevelListSent;
                     if (ltl == null)
@@ -247,7 +248,7 @@ namespace DortaTor.Plugins.Channels
                     }
                     Niu4YmbMtW.TPLevelSelect(ltl);
                     break;
-                case "DomainSelectedValue":
+                case "TargetPropDomainList":
                     A2BChannelInternals.DomainListSent dmn = propVal as A2BChannelInternals.DomainListSent;
                     if (dmn == null)
                     {
@@ -255,10 +256,14 @@ namespace DortaTor.Plugins.Channels
                     }
                     Niu4YmbMtW.TPDomainSelect(dmn);
                     break;
-                case "LblRedscWaitPeriodInMilliSeconds":
+                case "TargetPropRediscoveryWaitTimeInMilliSeconds":
                     Niu4YmbMtW.TPSetRediscoveryWaitTimeInMilliSeconds(Convert.ToUInt32(propVal, CultureInfo.InvariantCulture));
                     break;
-                case "RediscoveryWaitPeriod":
+                case "TargetPropOverrideBusSelfDisc":
+                    // Whether discovery overrides the bus's self discovery.
+                    Niu4YmbMtW.SetOverrideSelfDisc(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
+                    break;
+                case "TargetPropRefreshButton":
                     // The value of this property is ignored and only acts as a trigger.
                     // Rediscovery starts only when mlbValid passes. Otherwise the REDISCOVERY
                     // activity is reported as finished with errors.
@@ -282,7 +287,7 @@ namespace DortaTor.Plugins.Channels
             // expose the same policy that listeners were just sent.
             UbxvLObXZK = Niu4YmbMtW.TPGetNwPolicy();
             PluginPropertyChangedEventArgs args = new PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new PluginProperty { Name = "NwPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }

@@ -34,10 +34,11 @@ namespace DortaTor.Plugins.Channels
         private const string kProperty_a2bDiscoveredNetworkModel = "A2bDiscoveredNetworkModel";
 
         /// <summary>
-        /// The nodes taken into the network by the last configuration (node id to node name). The
-        /// scan empties it before the nodes are configured again.
+        /// The nodes taken into the network by the last configuration (node id to node name), the
+        /// node names the channel's views list. The scan empties it before the nodes are
+        /// configured again.
         /// </summary>
-        private const string KProperty_connectedNodeStatus = "AlternatePropList";
+        private const string KProperty_connectedNodeStatus = "NodeNames";
 
         /// <summary>Set to true to apply the target port settings to the SDK.</summary>
         private const string KProperty_A2bTpConfigEnable = "A2bTpConfigEnable";
@@ -45,11 +46,11 @@ namespace DortaTor.Plugins.Channels
         /// <summary>Set to true to read every register of every node (register dump).</summary>
         private const string KProperty_A2bTpRegisterCheckEnable = "A2bTpRegisterCheckEnable";
 
-        /// <summary>Part of the name of every target port setting.</summary>
-        private const string KProperty_PortConfigProperty = "TargetPortConfig";
+        /// <summary>Part of the name of every target port setting (the target processor view's settings).</summary>
+        private const string KProperty_PortConfigProperty = "TargetProp";
 
-        /// <summary>Part of the name of the power calculation requests.</summary>
-        private const string KproperytPwrCfg = "PowerCalc";
+        /// <summary>Part of the name of the power calculation requests (the power view's).</summary>
+        private const string KproperytPwrCfg = "PwrCalc";
 
         /// <summary>Part of the name of the bandwidth requests.</summary>
         private const string kprefix_BwConfig = "BW";
@@ -58,10 +59,22 @@ namespace DortaTor.Plugins.Channels
         private const string kprefix_BwConfigChange = "BWCalInputData";
 
         /// <summary>Part of the name of every BERT setting and command.</summary>
-        private const string KproertyBertCfg = "A2bBert";
+        private const string KproertyBertCfg = "Bert";
 
-        /// <summary>The network policy as the UI sets it.</summary>
-        private const string KProperty_PolicyConfigProperty = "NwPolicy";
+        /// <summary>The network policy as the UI sets it (and as the channel publishes it).</summary>
+        private const string KProperty_PolicyConfigProperty = "NetworkPolicy";
+
+        /// <summary>The stream view's Calculate button: the SDK assigns the slots of the streams.</summary>
+        private const string StreamCalculate = "AutoCalculate";
+
+        /// <summary>The stream view's Download button: the slots the SDK holds are written to the bus.</summary>
+        private const string StreamDownload = "Download";
+
+        /// <summary>The stream view's Optimized button: the streams are sorted for the best use of the bandwidth.</summary>
+        private const string StreamSortOptimal = "ButtonOptimize";
+
+        /// <summary>The stream view's Default button: the streams are sorted by stream id again.</summary>
+        private const string StreamSortDefault = "ButtonDefault";
 
         private const string KProperty_a2bDiscModeSel = "A2bDiscoveryModeSelect";
         private const string kPropery_powerState = "A2bPowerState";

@@ -59,6 +59,12 @@ namespace DortaTor.Plugins.Channels
             AddA2bProperty(ref args, A2bPluginPropertyNames.LinkModels, new List<ILinkModel>());
             AddA2bProperty(ref args, Properties.Resources.StrIsA2BaMeterNode, false);
             AddA2bProperty(ref args, Properties.Resources.STR_A2B_SELECT_NWIFACE, false);
+            // The stream view's buttons (Calculate, Download, Optimized, Default), handled in
+            // _handlePropertyChangedEvent.
+            AddA2bProperty(ref args, StreamCalculate, 0);
+            AddA2bProperty(ref args, StreamDownload, 0);
+            AddA2bProperty(ref args, StreamSortOptimal, 0);
+            AddA2bProperty(ref args, StreamSortDefault, 0);
         }
 
         private void AddA2bProperty(ref PluginPropertyChangedEventArgs args, string name, object value)
@@ -538,7 +544,7 @@ namespace DortaTor.Plugins.Channels
         /// <summary>The target port settings held by the channel are applied to the SDK.</summary>
         private void UpdateA2BTargetPortConfig()
         {
-            foreach (var name in new[] { "DiscoveryStartDelay", "InduceLFD", "EnableRedison", "CheckPartialDiscovery", "NumberOfRetries", "RediscoveryInterval" })
+            foreach (var name in new[] { "TargetPropCntDiscoveryStartDelay", "TargetPropChkEnableLineFaultDiagnostics", "TargetPropChkAutoRediscoveryuponFaults", "TargetPropPartialDiscoveryCheckBoxState", "TargetPropCntNoofAttempts", "TargetPropCntDiscoveryInterval" })
             {
                 var property = _pluginProperties.FirstOrDefault(p => p.Name == name);
                 if (property != null)

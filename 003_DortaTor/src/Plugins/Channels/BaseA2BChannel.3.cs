@@ -125,7 +125,7 @@ namespace DortaTor.Plugins.Channels
                 vjD4ICGjD8.Clear();
 
 
-                (PluginProperties.FirstOrDefault(x => x.Name == "AlternatePropList")?.Value as Dictionary<int, string>)?.Clear();
+                (PluginProperties.FirstOrDefault(x => x.Name == KProperty_connectedNodeStatus)?.Value as Dictionary<int, string>)?.Clear();
 
                 // Any error from the sequence auto-calculation replaces the one collected so far
                 // and decides the link status below.
@@ -366,17 +366,17 @@ namespace DortaTor.Plugins.Channels
         #region A2BA interface functions
         public void _sendIntraPluginMsgToUpdateTheSteamDefs(ADI_A2B_STREAM newStream)
         {
-            NotifyIntraPlugInMessage(new IntraPluginMessageEventArgs("UpdateTheSteamDefs", newStream));
+            NotifyIntraPlugInMessage(new IntraPluginMessageEventArgs("enableDest", newStream));
         }
 
         public void _sendIntraPluginMsgToUpdateTheSteamAssgnt(NetworkStreamConfig newStream)
         {
-            NotifyIntraPlugInMessage(new IntraPluginMessageEventArgs("UpdateTheSteamAssgnt", newStream));
+            NotifyIntraPlugInMessage(new IntraPluginMessageEventArgs("enableRsrcDest", newStream));
         }
 
         public void _sendIntraPluginMsgToUpdateTheSteamSource(NetworkStreamConfig newStream)
         {
-            NotifyIntraPlugInMessage(new IntraPluginMessageEventArgs("UpdateTheSteamSource", newStream));
+            NotifyIntraPlugInMessage(new IntraPluginMessageEventArgs("enableRsrcSource", newStream));
         }
         public void SendEnDisManualSlotCfg(bool bAutoCalcVal)
         {

@@ -236,6 +236,8 @@ namespace DortaTor.Plugins.Channels {
                     // SenderIds holds a reference to the live dictionary, not a copy. Later
                     // changes to vjD4ICGjD8 also show up through SenderIds.
                     hew4tre6Wt.SenderIds = vjD4ICGjD8;
+                    // The node table now holds this configuration's nodes: the views list them again.
+                    PublishProperty(KProperty_connectedNodeStatus, PluginProperties.First(p => p.Name == KProperty_connectedNodeStatus).Value);
                     GetSetPolicy();
                     GetNwRespCycle();
                     GetNwOveralCableLength();

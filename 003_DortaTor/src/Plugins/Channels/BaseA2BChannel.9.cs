@@ -114,7 +114,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertEncoding8B10B",
+                Name = "BertCalcRdoPseudoRandom",
                 OwnerUid = Uid,
                 Value = true,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -132,7 +132,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertPrbsNode2Node",
+                Name = "BertCalcEnablePrbsNodetoNodeChecking",
                 OwnerUid = Uid,
                 Value = true,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -141,7 +141,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertEnableDCRCERR",
+                Name = "BertCalcEnableDCRCERR",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -150,7 +150,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertEnableICRCERR",
+                Name = "BertCalcEnableICRCERR",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -159,7 +159,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertEnableDDERR",
+                Name = "BertCalcEnableDDERR",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -168,7 +168,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertEnableDPERR",
+                Name = "BertCalcEnableDPERR",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -177,7 +177,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertEnableAutoReset",
+                Name = "BertCalcEnableAutoReset",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -187,7 +187,7 @@ namespace DortaTor.Plugins.Channels
             // An interval of 0 goes with auto reset, which starts disabled.
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertAutoResetInterval",
+                Name = "BertCalcAutoResetInterval",
                 OwnerUid = Uid,
                 Value = 0,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -196,7 +196,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertCalculateDifferenceErr",
+                Name = "BertCalcEnableShowErrorDiff",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -205,7 +205,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertEnableAutoTrigger",
+                Name = "BertCalcAutoGenerateBusErrors",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -215,7 +215,7 @@ namespace DortaTor.Plugins.Channels
             // The auto-trigger interval starts at 1.
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertAutoTriggerInterval",
+                Name = "BertCalcTriggerTimeInterval",
                 OwnerUid = Uid,
                 Value = 1,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -226,7 +226,7 @@ namespace DortaTor.Plugins.Channels
             // UpdateBertProperty are reduced by one before they reach the device.
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertAutoTriggerSelNode",
+                Name = "BertCalcGenErrSelNode",
                 OwnerUid = Uid,
                 Value = 0,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -235,7 +235,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertGenDCRCERR",
+                Name = "BertCalcGenDCRCERR",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -244,7 +244,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertGenICRCERR",
+                Name = "BertCalcGenICRCERR",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -253,7 +253,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertGenDDERR",
+                Name = "BertCalcGenDDERR",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -262,7 +262,17 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertGenDPERR",
+                Name = "BertCalcGenDPERR",
+                OwnerUid = Uid,
+                Value = false,
+                PropertyType = EPluginPropertyType.BOOL,
+                PropertyUsage = EPropertyUsage.Other
+            });
+
+            // The view's Generate button: a true value generates the errors chosen above once.
+            args.NewProperties.Add(new PluginProperty()
+            {
+                Name = "BertCalcGenerateError",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -273,7 +283,7 @@ namespace DortaTor.Plugins.Channels
             // UpdateBertProperty causes an action.
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertStart",
+                Name = "BertCalcStart",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -282,7 +292,7 @@ namespace DortaTor.Plugins.Channels
 
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = "A2bBertGetResultStart",
+                Name = "BertCalcRun",
                 OwnerUid = Uid,
                 Value = false,
                 PropertyType = EPluginPropertyType.BOOL,
@@ -316,7 +326,7 @@ namespace DortaTor.Plugins.Channels
 
             switch (propName)
             {
-                case "A2bBertEncoding8B10B":
+                case "BertCalcRdoPseudoRandom":
                     // Each setting is a read-modify-write. Current settings are fetched, one field
                     // is changed, and all settings are written back, so other fields keep their
                     // values. If no settings are available, the change is dropped silently.
@@ -328,49 +338,49 @@ namespace DortaTor.Plugins.Channels
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertPrbsNode2Node":
+                case "BertCalcEnablePrbsNodetoNodeChecking":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnablePrbsNode2Node = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertEnableDCRCERR":
+                case "BertCalcEnableDCRCERR":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableDCRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertEnableICRCERR":
+                case "BertCalcEnableICRCERR":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableICRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertEnableDDERR":
+                case "BertCalcEnableDDERR":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableDDERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertEnableDPERR":
+                case "BertCalcEnableDPERR":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableDPERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertEnableAutoReset":
+                case "BertCalcEnableAutoReset":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableAutoReset = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertAutoResetInterval":
+                case "BertCalcAutoResetInterval":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     // Convert.ToInt32 throws on text that is not a number and rounds fractional
@@ -379,28 +389,28 @@ namespace DortaTor.Plugins.Channels
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertCalculateDifferenceErr":
+                case "BertCalcEnableShowErrorDiff":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.CalcualteDiffErr = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertEnableAutoTrigger":
+                case "BertCalcAutoGenerateBusErrors":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableAutoTrigger = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertAutoTriggerInterval":
+                case "BertCalcTriggerTimeInterval":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.AutoTriggerInterval = Convert.ToInt32(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertAutoTriggerSelNode":
+                case "BertCalcGenErrSelNode":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     // Turns the published node number into a zero-based index. For example, 1
@@ -409,35 +419,44 @@ namespace DortaTor.Plugins.Channels
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertGenDCRCERR":
+                case "BertCalcGenDCRCERR":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.GenDCRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertGenICRCERR":
+                case "BertCalcGenICRCERR":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.GenICRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertGenDDERR":
+                case "BertCalcGenDDERR":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.GenDDERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertGenDPERR":
+                case "BertCalcGenDPERR":
                     properties = Niu4YmbMtW.GetBertProperties();
                     if (properties == null) { break; }
                     properties.GenDPERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
                     Niu4YmbMtW.UpdateBertProperties(properties);
                     break;
 
-                case "A2bBertStart":
+                case "BertCalcGenerateError":
+                    // The chosen error kinds are generated once on the chosen node; false does
+                    // nothing.
+                    if (Convert.ToBoolean(propVal, CultureInfo.InvariantCulture))
+                    {
+                        Niu4YmbMtW.GenerateBertErrors();
+                    }
+                    break;
+
+                case "BertCalcStart":
                     // Writing false does nothing, so a running test is not stopped here.
                     if (Convert.ToBoolean(propVal, CultureInfo.InvariantCulture))
                     {
@@ -455,13 +474,15 @@ namespace DortaTor.Plugins.Channels
                     }
                     break;
 
-                case "A2bBertGetResultStart":
+                case "BertCalcRun":
                     if (Convert.ToBoolean(propVal, CultureInfo.InvariantCulture))
                     {
                         // Results are prepared before collection starts, so the first data
                         // received has somewhere to go.
                         PrepareBertResults();
                         Niu4YmbMtW.StartGetResults();
+                        // The counts of this poll go to the view, one entry per node.
+                        SendBertResultToVM();
                     }
                     else
                     {

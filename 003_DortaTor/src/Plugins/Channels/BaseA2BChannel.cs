@@ -232,12 +232,12 @@ namespace DortaTor.Plugins.Channels
             var eventArgs = new InterPlugInMessageEventArgs();
             var msg = new InterPlugInMessage()
             {
-                Name = "A2BUICommClient",
+                Name = "UIClientObj",
                 Direction = EInterPlugInMessageDirection.Send
             };
 
             // index must be within _uiCommClient, and NetworkScan empties that list.
-            msg.MessageInfo.Add("Client", _uiCommClient[index]);
+            msg.MessageInfo.Add("UICommClient", _uiCommClient[index]);
 
             eventArgs.Messages.Add(msg);
             this.NotifyInterPlugInMessage(eventArgs);

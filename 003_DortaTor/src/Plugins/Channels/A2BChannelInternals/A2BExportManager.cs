@@ -32,11 +32,11 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
         /// </summary>
         public A2BExportManager(NwSDKCommunicator sdkComm)
         {
-            this.ExportPropList = new List<string>() { "Export", "VersionNumber", "IsA2BFileVersionEnabled", "CanIncludeStreamInformationToFile", "FilePathInt", "FilePathEpr", "BcfeFilePathInt", "BcfeFilePathEpr", "I2CCmdlist", "I2CCmdFilePathInt", "I2CCmdFilePathEpr", "MergedI2CCmdlistInt", "BcfeOptimizeMemory", "IsA2BFile", "I2CmdFilePathHInt", "I2CmdIA2BRegRead", "I2CmdGPAddPeriodicI2CCmd", "I2CmdOptimizeMemory", "MergedI2CDevCfgInfoInt", "ExportToDownstreamEEPROM", "ExportToEEPROM", "ExportToFlash", "Import", "ImportFilePath", "I2CDeviceInfo", "ExportPolicy", "PrimaryDevCfgInfoInt", "I2CDevCfgInfoInt" };
+            this.ExportPropList = new List<string>() { "Export", "TxtExportFileVersion", "ChkOptimizeexprtfileBCF", "ChkEnableCompressionBCF", "TxtFilePathBCxml", "TxtFilePathBCc", "TxtFilePathSBCxml", "TxtFilePathSBCc", "TxtFilePathCLxml", "PrimaryBranchxml", "SecondaryBranchxml", "MergedBranchxml", "ChkOptimizeexprtfileBCFMerge", "IsA2BFile", "TxtFilePathCLh", "ChkIncludeModA2BRegistersCL", "ChkIncludePeripeheralConfigCL", "ChkOptimizeexprtfileCL", "MergedI2CDevCfgInfoInt", "ExportToDownstreamEEPROM", "EEPromProgram", "ExportToFlash", "Import", "ImportTxtFilePathBCxml", "ChkGenerateforBusSelfCL", "CanIncludeStreamInformationToDatFile", "CntSubNodeId", "MainI2CAddress" };
             // The policy starts from its constructor defaults with false passed in. Those defaults
             // are what the first property publication reports.
             exportPolicy = new A2bSystemExportPolicy(false);
-            // Starts empty so that publishing "ImportFilePath" never passes a null value.
+            // Starts empty so that publishing "ImportTxtFilePathBCxml" never passes a null value.
             importDatFilePath = string.Empty;
             this.sdkComm = sdkComm;
         }
@@ -44,7 +44,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
         /// <summary>
         /// Publishes every export and import setting as a string property owned by the given uid.
         /// Values are read from the current policy, so calling this after changes reports the
-        /// stored values. Action properties such as "Export", "Import" and "ExportToEEPROM" are
+        /// stored values. Action properties such as "Export", "Import" and "EEPromProgram" are
         /// always published as false or empty so that they act as triggers.
         /// </summary>
         public void AddExportProperties(ref TypeDefinitions.Events.PluginPropertyChangedEventArgs args, string Uid)
@@ -61,7 +61,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "VersionNumber",
+                    Name = "TxtExportFileVersion",
                     OwnerUid = Uid,
                     Value = exportPolicy.sBCFVersionNumber,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -71,7 +71,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "IsA2BFileVersionEnabled",
+                    Name = "ChkOptimizeexprtfileBCF",
                     OwnerUid = Uid,
                     Value = exportPolicy.bBCFOptimizeForMem,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -81,7 +81,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "CanIncludeStreamInformationToFile",
+                    Name = "ChkEnableCompressionBCF",
                     OwnerUid = Uid,
                     Value = exportPolicy.BCFCompression,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -91,7 +91,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "FilePathInt",
+                    Name = "TxtFilePathBCxml",
                     OwnerUid = Uid,
                     Value = exportPolicy.sSBCF_XML_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -101,7 +101,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "FilePathEpr",
+                    Name = "TxtFilePathBCc",
                     OwnerUid = Uid,
                     Value = exportPolicy.sSBCF_C_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -111,7 +111,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "BcfeFilePathInt",
+                    Name = "TxtFilePathSBCxml",
                     OwnerUid = Uid,
                     Value = exportPolicy.sSBCF_XML_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -121,7 +121,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "BcfeFilePathEpr",
+                    Name = "TxtFilePathSBCc",
                     OwnerUid = Uid,
                     Value = exportPolicy.sSBCF_C_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -131,7 +131,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "BcfeOptimizeMemory",
+                    Name = "ChkOptimizeexprtfileBCFMerge",
                     OwnerUid = Uid,
                     Value = exportPolicy.bSBCFOptimizeForMem,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -151,7 +151,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "I2CCmdlist",
+                    Name = "TxtFilePathCLxml",
                     OwnerUid = Uid,
                     Value = exportPolicy.sI2CList_XML_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -161,7 +161,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "I2CCmdFilePathInt",
+                    Name = "PrimaryBranchxml",
                     OwnerUid = Uid,
                     Value = exportPolicy.sPrimaryI2CList_XML_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -171,7 +171,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "I2CCmdFilePathEpr",
+                    Name = "SecondaryBranchxml",
                     OwnerUid = Uid,
                     Value = exportPolicy.sSecondaryI2CList_XML_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -181,7 +181,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "MergedI2CCmdlistInt",
+                    Name = "MergedBranchxml",
                     OwnerUid = Uid,
                     Value = exportPolicy.sMergeI2CList_XML_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -191,7 +191,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "I2CmdFilePathHInt",
+                    Name = "TxtFilePathCLh",
                     OwnerUid = Uid,
                     Value = exportPolicy.sI2CList_H_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -201,7 +201,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "I2CmdIA2BRegRead",
+                    Name = "ChkIncludeModA2BRegistersCL",
                     OwnerUid = Uid,
                     Value = exportPolicy.bI2CModifiedA2BRegOnly,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -211,7 +211,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "I2CmdGPAddPeriodicI2CCmd",
+                    Name = "ChkIncludePeripeheralConfigCL",
                     OwnerUid = Uid,
                     Value = exportPolicy.bI2CAddPeriI2Ccmmds,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -221,7 +221,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "I2CmdOptimizeMemory",
+                    Name = "ChkOptimizeexprtfileCL",
                     OwnerUid = Uid,
                     Value = exportPolicy.bI2COptimizeForMem,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -231,7 +231,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "I2CDeviceInfo",
+                    Name = "ChkGenerateforBusSelfCL",
                     OwnerUid = Uid,
                     Value = exportPolicy.bI2CForSelfDisc,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -241,7 +241,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "PrimaryDevCfgInfoInt",
+                    Name = "CntSubNodeId",
                     OwnerUid = Uid,
                     Value = exportPolicy.nPriBranchSubNodeID,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -251,7 +251,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "I2CDevCfgInfoInt",
+                    Name = "MainI2CAddress",
                     OwnerUid = Uid,
                     Value = exportPolicy.nSecBranchMainNodeAddress,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -282,7 +282,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             {
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "ExportToEEPROM",
+                    Name = "EEPromProgram",
                     OwnerUid = Uid,
                     Value = false,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -313,7 +313,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                 // The only property published with Visibility usage; all the others are Dynamic.
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "ExportPolicy",
+                    Name = "CanIncludeStreamInformationToDatFile",
                     OwnerUid = Uid,
                     Value = false,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -331,11 +331,11 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                 });
             }
             {
-                // Reports the path stored by the last "ImportFilePath" change, or empty before any
+                // Reports the path stored by the last "ImportTxtFilePathBCxml" change, or empty before any
                 // change.
                 args.NewProperties.Add(new TypeDefinitions.Plugins.PluginProperty
                 {
-                    Name = "ImportFilePath",
+                    Name = "ImportTxtFilePathBCxml",
                     OwnerUid = Uid,
                     Value = importDatFilePath,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
@@ -368,7 +368,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                             }
                             break;
                         }
-                    case "VersionNumber":
+                    case "TxtExportFileVersion":
                         {
                             // One version string is copied into four policy fields, so the
                             // exported file types all carry the same version. Each field is
@@ -382,7 +382,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
 
                             break;
                         }
-                    case "IsA2BFileVersionEnabled":
+                    case "ChkOptimizeexprtfileBCF":
                         {
                             // Boolean values go through Convert.ToBoolean: a bool passes through,
                             // the strings "True" and "False" in any case are parsed, and any other
@@ -390,11 +390,11 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                             exportPolicy.bBCFOptimizeForMem = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
                             break;
                         }
-                    case "CanIncludeStreamInformationToFile":
+                    case "ChkEnableCompressionBCF":
                         {
                             // The stream-information flag is only accepted while the
                             // optimize-for-memory flag is set; otherwise it is forced to false
-                            // whatever value arrives. Setting "IsA2BFileVersionEnabled" to false
+                            // whatever value arrives. Setting "ChkOptimizeexprtfileBCF" to false
                             // later does not clear a value stored here earlier, so the order in
                             // which the two properties are changed matters.
                             if (exportPolicy.bBCFOptimizeForMem)
@@ -407,67 +407,67 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                             }
                             break;
                         }
-                    case "FilePathInt":
+                    case "TxtFilePathBCxml":
                         {
                             exportPolicy.sBCF_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
                             break;
                         }
-                    case "FilePathEpr":
+                    case "TxtFilePathBCc":
                         {
                             exportPolicy.sBCF_C_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
                             break;
                         }
-                    case "BcfeFilePathInt":
+                    case "TxtFilePathSBCxml":
                         {
                             exportPolicy.sSBCF_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
                             break;
                         }
-                    case "BcfeFilePathEpr":
+                    case "TxtFilePathSBCc":
                         {
                             exportPolicy.sSBCF_C_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
                             break;
                         }
-                    case "I2CCmdlist":
+                    case "TxtFilePathCLxml":
                         {
                             exportPolicy.sI2CList_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
                             break;
                         }
-                    case "I2CCmdFilePathInt":
+                    case "PrimaryBranchxml":
                         {
                             exportPolicy.sPrimaryI2CList_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
                             break;
                         }
-                    case "I2CCmdFilePathEpr":
+                    case "SecondaryBranchxml":
                         {
                             exportPolicy.sSecondaryI2CList_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
                             break;
                         }
-                    case "MergedI2CCmdlistInt":
+                    case "MergedBranchxml":
                         {
                             exportPolicy.sMergeI2CList_XML_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
                             break;
                         }
-                    case "I2CmdFilePathHInt":
+                    case "TxtFilePathCLh":
                         {
                             exportPolicy.sI2CList_H_file = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
                             break;
                         }
-                    case "I2CmdIA2BRegRead":
+                    case "ChkIncludeModA2BRegistersCL":
                         {
                             exportPolicy.bI2CModifiedA2BRegOnly = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
                             break;
                         }
-                    case "I2CmdGPAddPeriodicI2CCmd":
+                    case "ChkIncludePeripeheralConfigCL":
                         {
                             exportPolicy.bI2CAddPeriI2Ccmmds = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
                             break;
                         }
-                    case "I2CmdOptimizeMemory":
+                    case "ChkOptimizeexprtfileCL":
                         {
                             exportPolicy.bI2COptimizeForMem = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
                             break;
                         }
-                    case "BcfeOptimizeMemory":
+                    case "ChkOptimizeexprtfileBCFMerge":
                         {
                             exportPolicy.bSBCFOptimizeForMem = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
                             break;
@@ -485,7 +485,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                             }
                             break;
                         }
-                    case "ExportToEEPROM":
+                    case "EEPromProgram":
                         {
                             if (System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture))
                             {
@@ -514,7 +514,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                             }
                             break;
                         }
-                    case "ImportFilePath":
+                    case "ImportTxtFilePathBCxml":
                         {
                             // Stored only; the import itself happens when "Import" is set to true.
                             importDatFilePath = System.Convert.ToString(propVal, CultureInfo.InvariantCulture);
@@ -527,27 +527,27 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                             // here instead of being converted.
                             if ((bool)propVal)
                             {
-                                // Import uses the path stored by an earlier "ImportFilePath"
+                                // Import uses the path stored by an earlier "ImportTxtFilePathBCxml"
                                 // change, so that property must be set first. With no earlier
                                 // change the constructor's empty path is passed.
                                 sdkComm.NwImport(importDatFilePath);
                             }
                             break;
                         }
-                    case "I2CDeviceInfo":
+                    case "ChkGenerateforBusSelfCL":
                         {
                             exportPolicy.bI2CForSelfDisc = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
                             break;
                         }
-                    case "ExportPolicy":
+                    case "CanIncludeStreamInformationToDatFile":
                         {
-                            // The "ExportPolicy" property is published with Visibility usage, yet
+                            // The "CanIncludeStreamInformationToDatFile" property is published with Visibility usage, yet
                             // a change to it sets the stream-information-in-dat-file flag of the
                             // policy.
                             exportPolicy.CanIncludeStreamInformationToDatFile = System.Convert.ToBoolean(propVal, CultureInfo.CurrentCulture);
                             break;
                         }
-                    case "PrimaryDevCfgInfoInt":
+                    case "CntSubNodeId":
                         {
                             // Convert.ToByte throws for values outside 0 to 255 or for text that
                             // is not a number, so the allowed range of this property is that of a
@@ -555,7 +555,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                             exportPolicy.nPriBranchSubNodeID = System.Convert.ToByte(propVal, CultureInfo.CurrentCulture);
                             break;
                         }
-                    case "I2CDevCfgInfoInt":
+                    case "MainI2CAddress":
                         {
                             // Kept as a string in the policy, so the value is stored exactly as
                             // given without any numeric check.

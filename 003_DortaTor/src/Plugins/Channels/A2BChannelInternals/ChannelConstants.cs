@@ -11,7 +11,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
         internal const string A2BAnalyzerPlugin_PostCompileEclipseFound = "Number of Eclipse paths: ";
         internal const string A2BAnalyzerPlugin_PostCompileEclipseDetailsTitle = "Eclipse paths:";
         /// <summary>The export setting that names the BCF (XML) file.</summary>
-        internal const string A2BChannelsPlugin_308 = "FilePathInt";
+        internal const string A2BChannelsPlugin_308 = "TxtFilePathBCxml";
         internal const string A2BChannelsPlugin_309 = "OptoA2BPrimary.xml";
         internal const string A2BChannelsPlugin_311 = "OptoA2BSecondary.xml";
         /// <summary>The export trigger, and the value that starts it.</summary>

@@ -618,7 +618,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
             RespPeriTransaction statResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(_response.Content);
             bool bStatus = false;
 
-            if ((statResponse != null) && (statResponse.status != null) && (statResponse.status.Equals("0", StringComparison.InvariantCultureIgnoreCase)))
+            if ((statResponse != null) && (statResponse.status != null) && (statResponse.status.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase)))
             {
                 bStatus = true;
             }
@@ -664,7 +664,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
             RespPeriTransaction statResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(_response.Content);
 
             bool bStatus = false;
-            if ((statResponse != null) && (statResponse.status != null) && (statResponse.status.Equals("0", StringComparison.InvariantCultureIgnoreCase)))
+            if ((statResponse != null) && (statResponse.status != null) && (statResponse.status.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase)))
             {
                 PeriOutTransaction readResponse = JsonConvert.DeserializeObject<PeriOutTransaction>(statResponse.outTransactions);
                 bStatus = true;

@@ -6,6 +6,7 @@ namespace DortaTor.Plugins.Network {
     using DortaTor.Plugins.A2BDefinitions;
     using DortaTor.Plugins.Network.A2BNetworkInternals;
     using DortaTor.Plugins.Network.Models;
+    using DortaTor.SSPlus.A2BConstants;
     using DortaTor.TypeDefinitions;
     using DortaTor.TypeDefinitions.Dom.SsprjDom;
     using DortaTor.TypeDefinitions.Events;
@@ -534,21 +535,21 @@ namespace DortaTor.Plugins.Network {
                     name = prop.Name;
                     if (name != null) {
                         switch (name) {
-                            case "sBCF_C_file":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_BCF_C_FILE_PATH:
                                 // Value.ToString throws on a null value; bool.Parse below throws
                                 // FormatException for text other than true or false.
                                 this.ContextAwareSlaveId.sBCF_C_file = prop.Value.ToString();
                                 break;
-                            case "sBCF_XML_file":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_BCF_XML_FILE_PATH:
                                 this.ContextAwareSlaveId.sBCF_XML_file = prop.Value.ToString();
                                 break;
-                            case "BCFCompression":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_CAN_COMPRESS:
                                 this.ContextAwareSlaveId.BCFCompression = bool.Parse(prop.Value.ToString());
                                 break;
-                            case "bBCFOptimizeForMem":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_CAN_OPTIMIZE_FOR_MEMORY:
                                 this.ContextAwareSlaveId.bBCFOptimizeForMem = bool.Parse(prop.Value.ToString());
                                 break;
-                            case "sBCFVersionNumber":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_FILE_VERSION:
                                 this.ContextAwareSlaveId.sBCFVersionNumber = prop.Value.ToString();
                                 break;
                         }
@@ -558,29 +559,29 @@ namespace DortaTor.Plugins.Network {
                     name = prop.Name;
                     if (name != null) {
                         switch (name) {
-                            case "exportMultiAgentConfig":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_EXPORT:
                                 // Setting this property starts the export right away, in the order
                                 // the properties were updated, so values listed after it in the
                                 // same change are not yet applied.
                                 this.ExportMultiConfiguration();
                                 break;
-                            case "sBCF_C_file":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_BCF_C_FILE_PATH:
                                 this.ContextAwareSlaveId.sBCF_C_file = (prop.Value.ToString());
                                 break;
-                            case "sBCF_XML_file":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_BCF_XML_FILE_PATH:
                                 this.ContextAwareSlaveId.sBCF_XML_file = (prop.Value.ToString());
                                 break;
-                            case "BCFCompression":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_CAN_COMPRESS:
                                 this.ContextAwareSlaveId.BCFCompression = bool.Parse(prop.Value.ToString());
                                 break;
-                            case "bBCFOptimizeForMem":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_CAN_OPTIMIZE_FOR_MEMORY:
                                 this.ContextAwareSlaveId.bBCFOptimizeForMem = bool.Parse(prop.Value.ToString());
                                 break;
-                            case "sBCFVersionNumber":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_FILE_VERSION:
                                 this.ContextAwareSlaveId.sBCFVersionNumber = prop.Value.ToString();
                                 break;
 
-                            case "exportMultiBCF":
+                            case NameConstants.PLUGIN_PROPERTY_A2BNETWORK_MULTI_MAIN_EXPORT_DAT_FILE_DUMP:
                                 var filepath = prop.Value.ToString();
                                 // An empty path or the text "0" is treated as no path, and a
                                 // warning is shown instead.

@@ -18,7 +18,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
         public const string PReqFromNsr = "PReqFromNsr";
         public const string PCurrDivertSupport = "PCurrDivertSupport";
         public const string PNsrDiscResult = "PNsrDiscResult";
-        public const string PNsrUiClient = "PNsrUiClient";
+        public const string PNsrUiClient = "UIClientObj";
         public const string PersdkInit = "PersdkInit";
     }
 }

@@ -64,7 +64,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
 		private void ViewGraph_OnClick(object sender, RoutedEventArgs e)
 		{
 			ViewModel.EnableChartBreakDown = true;
-			ViewModel.BwCalcRun = true;
+			ViewModel.BWCalResultData = true;
 		}
 
 		private void ImageSave_OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -342,7 +342,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
 
             // Parsed as hex, so "1F" becomes 31. An empty or non-hex remainder throws a
             // FormatException here.
-            ViewModel.BwCalcApplyRespCycleToSub = int.Parse(
+            ViewModel.BWGetRespTime = int.Parse(
                 selectedValue, System.Globalization.NumberStyles.HexNumber);
         }
 

@@ -104,7 +104,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                     {
                         strmCfg.ViewModel.AutoCalculateChk = Convert.ToBoolean(pluginProperty.Value);
                     }
-                    if (pluginProperty.Name == "DiscStatus")
+                    if (pluginProperty.Name == "DiscoveryStatus")
                     {
                         strmCfg.ViewModel.DiscStatus = Convert.ToBoolean(pluginProperty.Value);
                     }
@@ -157,7 +157,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                     {
                         strmCfg.ViewModel.EnableStreamCfg = Convert.ToBoolean(pluginProperty.Value);
                     }
-                    if (pluginProperty.Name == "DiscStatus")
+                    if (pluginProperty.Name == "DiscoveryStatus")
                     {
                         strmCfg.ViewModel.DiscStatus = Convert.ToBoolean(pluginProperty.Value);
                     }

@@ -103,7 +103,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                             info.SetValue(_SystemConfigView.ViewModel, property.Value);
                         }
                     }
-                    if (property.Name == "LinkStatus")
+                    if (property.Name == "DiscoveryStatus")
                     {
                         _SystemConfigView.ViewModel.EnableEEPromDump = Convert.ToBoolean(property.Value);
                         // LinkStatus is set explicitly as well as through reflection, so it is
@@ -135,7 +135,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                         info.SetValue(_SystemConfigView.ViewModel, property.Value);
                     }
 
-                    if (property.Name == "LinkStatus")
+                    if (property.Name == "DiscoveryStatus")
                     {
                         _SystemConfigView.ViewModel.EnableEEPromDump = Convert.ToBoolean(property.Value);
                         _SystemConfigView.ViewModel.LinkStatus = Convert.ToBoolean(property.Value);

@@ -9,8 +9,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
 {
     /// <summary>
     /// View model of the bandwidth calculation window (A2BBwCal). BwUI copies the channel's bandwidth
-    /// properties into it and forwards its changes (BwCalcRun, BwCalcApplyRespCycleToSub, the
-    /// formula and response-cycle settings) to the channel under the same names.
+    /// properties into it and forwards its changes (BWCalResultData, BWGetRespTime, the formula and
+    /// response-cycle settings) to the channel under the same names.
     /// </summary>
     public class BwCalViewModel : INotifyPropertyChanged
     {
@@ -37,8 +37,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
         private int bwCalcTotalUpB;
         private bool enableChartBreakDown;
         private BwCalc bwDetails;
-        private bool bwCalcRun;
-        private int bwCalcApplyRespCycleToSub;
+        private bool bwCalResultData;
+        private int bwGetRespTime;
         private string txtBandwidthResults;
         private DataTable bwDetailsTable;
 
@@ -139,11 +139,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             }
         }
 
-        /// <summary>Trigger: asks the channel to run the bandwidth calculation.</summary>
-        public bool BwCalcRun { get => bwCalcRun; set { bwCalcRun = value; NotifyPropertyChange(nameof(BwCalcRun)); } }
+        /// <summary>Trigger: asks the channel to run the bandwidth calculation (its results come back under this name).</summary>
+        public bool BWCalResultData { get => bwCalResultData; set { bwCalResultData = value; NotifyPropertyChange(nameof(BWCalResultData)); } }
 
         /// <summary>Trigger: the response cycle the channel writes to the sub nodes.</summary>
-        public int BwCalcApplyRespCycleToSub { get => bwCalcApplyRespCycleToSub; set { bwCalcApplyRespCycleToSub = value; NotifyPropertyChange(nameof(BwCalcApplyRespCycleToSub)); } }
+        public int BWGetRespTime { get => bwGetRespTime; set { bwGetRespTime = value; NotifyPropertyChange(nameof(BWGetRespTime)); } }
 
         public string TxtBandwidthResults { get => txtBandwidthResults; set { txtBandwidthResults = value; NotifyPropertyChange(nameof(TxtBandwidthResults)); } }
 

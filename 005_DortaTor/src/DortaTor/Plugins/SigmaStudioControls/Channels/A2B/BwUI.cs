@@ -49,16 +49,16 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             {
                 foreach (PluginProperty _p in args.NewProperties)
                 {
-                    if (_p.Name == "bw_cal_link_status_prop")
+                    if (_p.Name == "DiscoveryStatus")
                     {
                         m_ViewPageInstance.ViewModel.BwLinkStatus = Convert.ToBoolean(_p.Value);
                         m_ViewPageInstance.ViewModel.EnblBandwidth_section = Convert.ToBoolean(_p.Value);
                     }
-                    else if (_p.Name == "bw_cal_nw_policy")
+                    else if (_p.Name == "NetworkPolicy")
                         m_ViewPageInstance.ViewModel.NetworkPolicy = _p.Value as A2bNwPolicy;
-                    else if (_p.Name == "bw_cal_node_names")
+                    else if (_p.Name == "NodeNames")
                         m_ViewPageInstance.ViewModel.NodeNames = _p.Value as Dictionary<int, string>;
-                    else if (_p.Name == "cal_bw_update_nw_params")
+                    else if (_p.Name == "BWCalInputData")
                     {
                         // The parameters may arrive either as a BwParams object or as its JSON
                         // text. When the cast gives null, the string form is deserialized instead.
@@ -82,7 +82,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                         // as 44.1 kHz.
                         m_ViewPageInstance.ViewModel.SampleRate = nwParams.SampleRateHz == 48000 ? "48 kHz" : "44.1 kHz";
                     }
-                    else if (_p.Name == "main_node_respcycle_prop")
+                    else if (_p.Name == "RefreshRespTime")
                         m_ViewPageInstance.ViewModel.MainNodeRespCycle = Convert.ToUInt16(_p.Value);
 
                 }
@@ -95,29 +95,29 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                     // value, not as the link status flag.
                     if (_p.Name == "bw_cal_link_status_prop")
                         m_ViewPageInstance.ViewModel.BwCalcReadReg = Convert.ToInt32(_p.Value);
-                    else if (_p.Name == "main_Node_discovery_progress")
+                    else if (_p.Name == "BWCalGettSubNodeCnt")
                         m_ViewPageInstance.ViewModel.BwCalcSubCnt = Convert.ToUInt32(_p.Value);
-                    else if (_p.Name == "bw_cal_node_names")
+                    else if (_p.Name == "NodeNames")
                         m_ViewPageInstance.ViewModel.NodeNames = _p.Value as Dictionary<int, string>;
-                    else if (_p.Name == "bw_cal_nw_policy")
+                    else if (_p.Name == "NetworkPolicy")
                         m_ViewPageInstance.ViewModel.NetworkPolicy = _p.Value as A2bNwPolicy;
-                    else if (_p.Name == "bw_cal_link_status_prop")
+                    else if (_p.Name == "DiscoveryStatus")
                     {
                         m_ViewPageInstance.ViewModel.BwLinkStatus = Convert.ToBoolean(_p.Value);
                         m_ViewPageInstance.ViewModel.EnblBandwidth_section = Convert.ToBoolean(_p.Value);
                     }
-                    else if (_p.Name == "cal_bw_calc_total_dnA")
+                    else if (_p.Name == "BWReadTotalDnA")
                         m_ViewPageInstance.ViewModel.BwCalcTotalDnA = Convert.ToInt32(_p.Value);
-                    else if (_p.Name == "cal_bw_calc_total_upB")
+                    else if (_p.Name == "BWReadTotalUpB")
                         m_ViewPageInstance.ViewModel.BwCalcTotalUpB = Convert.ToInt32(_p.Value);
-                    else if (_p.Name == "cal_bw_update_nw_breakdown")
+                    else if (_p.Name == "BWCalResultData")
                     {
                         // The breakdown chart is switched on before the details arrive, so it is
                         // enabled when the data lands.
                         m_ViewPageInstance.ViewModel.EnableChartBreakDown = true;
                         m_ViewPageInstance.ViewModel.BwDetails = _p.Value as BwCalc;
                     }
-                    else if (_p.Name == "cal_bw_update_nw_params")
+                    else if (_p.Name == "BWCalInputData")
                     {
                         var nwParams = _p.Value as BwParams;
                         m_ViewPageInstance.ViewModel.BwCalcNwParams = _p.Value as BwParams;
@@ -136,7 +136,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                         m_ViewPageInstance.ViewModel.SampleRate = nwParams.SampleRateHz == 48000 ? "48 kHz" : "44.1 kHz";
                         m_ViewPageInstance.ViewModel.OverallCableLength = nwParams.overAllCableLen;
                     }
-                    else if (_p.Name == "main_node_respcycle_prop")
+                    else if (_p.Name == "RefreshRespTime")
                         m_ViewPageInstance.ViewModel.MainNodeRespCycle = Convert.ToUInt16(_p.Value);
                 }
             }
