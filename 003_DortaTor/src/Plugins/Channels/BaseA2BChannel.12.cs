@@ -176,7 +176,7 @@ namespace DortaTor.Plugins.Channels
                                 Niu4YmbMtW.UpdateDestList(streamConfig.Position, streamConfig.DestID);
                             break;
                         }
-                    case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13932):
+                    case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13932) || key == StreamCalculate:
                         // The physical upload runs only when the calculation succeeds.
                         if (Niu4YmbMtW.Calculate())
                         {
@@ -193,38 +193,17 @@ namespace DortaTor.Plugins.Channels
                             SendEnDisManualSlotCfg(autoAlloc);
                         }
                         break;
-                    case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13986):
+                    case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13986) || key == StreamDownload:
                         // The physical upload runs only when the download succeeds.
                         if (Niu4YmbMtW.Download())
                         {
                             updatePhysicalUpload();
                         }
                         break;
-                    case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14262):
+                    case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14262) || key == StreamSortOptimal:
                         sortStreamList(StreamListSortOrder.OptimalBandwidth);
                         break;
-                    case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14294):
-                        sortStreamList(StreamListSortOrder.Default);
-                        break;
-                    // The stream view's buttons, under the names the view sends.
-                    case StreamCalculate:
-                        // The streams with the slots the SDK assigned go to the host only when the
-                        // calculation succeeds.
-                        if (Niu4YmbMtW.Calculate())
-                        {
-                            updatePhysicalUpload();
-                        }
-                        break;
-                    case StreamDownload:
-                        if (Niu4YmbMtW.Download())
-                        {
-                            updatePhysicalUpload();
-                        }
-                        break;
-                    case StreamSortOptimal:
-                        sortStreamList(StreamListSortOrder.OptimalBandwidth);
-                        break;
-                    case StreamSortDefault:
+                    case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14294) || key == StreamSortDefault:
                         sortStreamList(StreamListSortOrder.Default);
                         break;
                 }
