@@ -448,7 +448,7 @@ namespace DortaTor.A2bSdk.A2BChain
             TargetData.nConnectedTo = MainNode.nConnectedTo;
 
             // Sets bit 0 of SWCTL on every entry after index 0. Every such entry is cast to
-            // RALDAREN_A2B_NODE, so a non-node entry there would throw.
+            // ADI_A2B_NODE, so a non-node entry there would throw.
             for (int i = 1; i < Nodes.Count; i++)
             {
                 ((ADI_A2B_NODE)Nodes[i]).oProperties.nCTLRegister.nREG_A2B_SWCTL |= 1;

@@ -750,11 +750,11 @@ namespace DortaTor.A2bSdk.A2BChain
             byte bENDPErrSignal = System.Convert.ToByte((BertContext.BertProperties.EnableDPERR == true) ? 1 : 0);
             byte bENDCErrSignal = System.Convert.ToByte((BertContext.BertProperties.EnableDCRCERR == true) ? 1 : 0);
             byte bENICErrSignal = System.Convert.ToByte((BertContext.BertProperties.EnableICRCERR == true) ? 1 : 0);
-            // Outside Gigabit mode this is 0. In Gigabit mode a bidirectional PrbsDir becomes 0x3,
+            // Outside PRBS mode this is 0. In PRBS mode a bidirectional PrbsDir becomes 0x3,
             // and any other direction passes through as its own value.
             byte bTstDIR = System.Convert.ToByte((BertContext.BertProperties.BertMode == ADI_A2B_BERT_MODE.PRBS) ? (byte)BertContext.BertProperties.PrbsDir == (byte)ADI_A2B_BERT_PRBS_DIRECTION.BOTH ? 0x3 : (byte)BertContext.BertProperties.PrbsDir : 0);
             byte prbsN2N = System.Convert.ToByte((BertContext.BertProperties.EnablePrbsNode2Node == true) ? 1 : 0);
-            // In Gigabit mode the BECCTL argument is 0 and the TESTMODE argument carries the
+            // In PRBS mode the BECCTL argument is 0 and the TESTMODE argument carries the
             // direction bits, so a nonzero direction takes the PRBS path. Otherwise the top bits
             // 0xE0 are always set. For example, with only DDERR enabled the value is 0xE2.
             if (BertContext.BertProperties.BertMode == ADI_A2B_BERT_MODE.PRBS)

@@ -69,7 +69,7 @@ namespace DortaTor.Plugins.Channels {
                 // throws here. That dictionary later becomes SenderIds.
                 vjD4ICGjD8.Add(node.GetNodeIndex(), node.UDRvyWSxRv());
                 // Key -1 is handled differently from all other keys. It is registered through
-                // uxmbLuSX7f, while every other key is added as a sub node.
+                // AddMainNode, while every other key is added as a sub node.
                 if (node.GetNodeIndex() == -1) {
                     Niu4YmbMtW.AddMainNode();
                 } else {
@@ -120,7 +120,7 @@ namespace DortaTor.Plugins.Channels {
                     SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6618));
                     foreach (string failedNode in rN6v4UZPLs) {
                         // FirstOrDefault returns null when no node matches the failed name.
-                        // Calling nOXvZQrOoG on that null throws.
+                        // Calling GetTransceiverName on that null throws.
                         SendLogEvents(oJ2433HUDs.FirstOrDefault(candidate =>
                                 candidate.GetNodeName()
                                     .IndexOf(failedNode, StringComparison.OrdinalIgnoreCase) >= 0)
@@ -169,7 +169,7 @@ namespace DortaTor.Plugins.Channels {
                         Niu4YmbMtW.SetNwInfo(_pluginProperties.SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15997)))
                             .Value as List<ADI_A2B_STREAM>);
-                        // Cny4J1LxsA runs only when this property is null. A non-null value that
+                        // uploadNetworkStreams runs only when this property is null. A non-null value that
                         // is not null but is unused causes no call.
                         if (_pluginProperties.SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16067)))
@@ -210,7 +210,7 @@ namespace DortaTor.Plugins.Channels {
                             TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7790));
                     }
                     updateNetworkList();
-                    // dJMJEhCRSZ runs only on a fully valid configuration. Both errors are added
+                    // updatePhysicalUpload runs only on a fully valid configuration. Both errors are added
                     // before this check, so either one skips it.
                     if (result.Errors.Count <= 0) {
                         updatePhysicalUpload();
@@ -243,7 +243,7 @@ namespace DortaTor.Plugins.Channels {
                     GetNwOveralCableLength();
                     get_PSCBmask();
                     update_pdCompParams();
-                    // A null tunnel config is skipped, so GbQ49oDBmh is only given a list.
+                    // A null tunnel config is skipped, so SetDestSocketDropdown is only given a list.
                     List<bool[]> tunnelConfig = Niu4YmbMtW.GetValidTunnelConfig();
                     if (tunnelConfig != null) {
                         SetDestSocketDropdown(tunnelConfig);
@@ -274,7 +274,7 @@ namespace DortaTor.Plugins.Channels {
         }
 
         /// <summary>
-        /// Each data result is handed to T3gJPK2WWo after the base class has processed them. The
+        /// Each data result is handed to SendDataToA2BSystem after the base class has processed them. The
         /// method always returns a new empty list and never the input.
         /// </summary>
         public override ICollection<DataResult> ProcessDataResult(ICollection<DataResult> dataResults) {

@@ -245,7 +245,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             NodePropertyHelper nodepropHelper = new NodePropertyHelper(ADI_A2B_NODE_TYPE.NODE_TYPE_DSP);
             nodepropHelper.NodeProperty = nodeProp;
 
-            // The ADAU2462JCP and ADAU2461 parts use the AD2430_38 pin table and GPIO4 routing.
+            // The AD2430 and AD2438 parts use the AD2430_38 pin table and GPIO4 routing.
             // All other parts use the AD243x tables set up in the constructor.
             if (nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430 || nodeProp.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)
             {
