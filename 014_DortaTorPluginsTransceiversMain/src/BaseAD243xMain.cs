@@ -51,6 +51,15 @@ namespace DortaTor.Plugins.Transceivers.Main
             });
             pc.NewProperties.Add(new PluginProperty()
             {
+                Name = "EepromPath",
+                Value = false,
+                OwnerUid = Uid,
+                PropertyType = EPluginPropertyType.Internal,
+                UpdateDirection = EPropertyUpdateDirection.None,
+                PropertyUsage = EPropertyUsage.Info
+            });
+            pc.NewProperties.Add(new PluginProperty()
+            {
                 Name = "ProductVariant",
                 Value = "AD2433",
                 OwnerUid = Uid,
@@ -140,8 +149,8 @@ namespace DortaTor.Plugins.Transceivers.Main
             };
 
             result.ConfigData.Add(new KeyValuePair<string, object>("NodeProperty", _propOperator.NodeProperty));
-            // Single requires exactly one EepromPath property. Its value is read as a bool flag
-            // under the invariant culture, not as a path string.
+            // The EepromPath property published in the constructor is read as a bool flag under
+            // the invariant culture, not as a path string.
             var eeprom = _pluginProperties.Single(x => x.Name.Equals("EepromPath", StringComparison.InvariantCulture));
             result.ConfigData.Add(new KeyValuePair<string, object>("EEPROM", Convert.ToBoolean(eeprom.Value, CultureInfo.InvariantCulture)));
             return result;
