@@ -1,4 +1,5 @@
-// Constant table the files use and the first commit does not hold, written from its callers (values from the names).
+// Constant table the files use and the first commit does not hold, written from its callers (values from the names;
+// Up and Down are the one-letter prefixes the crossbar view names its slots with and reads back).
 namespace DortaTor.Plugins.SigmaStudioControls
 {
     public static class Constants
@@ -15,7 +16,7 @@ namespace DortaTor.Plugins.SigmaStudioControls
         public const string directionDowncase = "directionDowncase";
         public const string directionupcase = "directionupcase";
         public const string disable = "disable";
-        public const string Down = "Down";
+        public const string Down = "D";
         public const string down_low = "down_low";
         public const string DownstreamGrid = "DownstreamGrid";
         public const string enable = "enable";
@@ -37,7 +38,7 @@ namespace DortaTor.Plugins.SigmaStudioControls
         public const string TDMGrid = "TDMGrid";
         public const string TDMRxPinRow = "TDMRxPinRow";
         public const string TDMTxPinRow = "TDMTxPinRow";
-        public const string Up = "Up";
+        public const string Up = "U";
         public const string UpstreamGrid = "UpstreamGrid";
     }
 }

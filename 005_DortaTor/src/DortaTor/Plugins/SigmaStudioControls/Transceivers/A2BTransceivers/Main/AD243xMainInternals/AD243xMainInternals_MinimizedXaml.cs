@@ -72,7 +72,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
 
 
 
-        public string SelectedItem
+        public string ProductVariant
         {
             get
             {
@@ -104,7 +104,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 }
                 // The selection is announced after the SPI side effects, so the host receives any
                 // SPI change before the part name.
-                NotifyPropertyChanged(A2bSdkInfo.Property.SelectedPartName);
+                NotifyPropertyChanged(nameof(ProductVariant));
             }
         }
 

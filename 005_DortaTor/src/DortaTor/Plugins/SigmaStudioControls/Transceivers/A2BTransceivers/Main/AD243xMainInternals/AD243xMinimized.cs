@@ -72,9 +72,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             {
                 // Each setting is only touched when its property is present, so a partial update
                 // leaves the others as they are.
-                if (args.NewProperties.Any(i => i.Name == TrxInfo.A2bSdkInfo.Property.SelectedPartName))
+                if (args.NewProperties.Any(i => i.Name == nameof(MinimizedViewModel.ProductVariant)))
                 {
-                    control.ViewModel.SelectedItem = Convert.ToString(args.NewProperties.FirstOrDefault(i => i.Name == TrxInfo.A2bSdkInfo.Property.SelectedPartName).Value);
+                    control.ViewModel.ProductVariant = Convert.ToString(args.NewProperties.FirstOrDefault(i => i.Name == nameof(MinimizedViewModel.ProductVariant)).Value);
                 }
                 if (args.NewProperties.Any(i => i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable))
                 {
@@ -94,9 +94,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             // changes nothing.
             if (args.UpdatedProperties.Any(c => c.OwnerUid == Uid))
             {
-                if (args.UpdatedProperties.Any(i => i.Name == TrxInfo.A2bSdkInfo.Property.SelectedPartName))
+                if (args.UpdatedProperties.Any(i => i.Name == nameof(MinimizedViewModel.ProductVariant)))
                 {
-                    control.ViewModel.SelectedItem = Convert.ToString(args.UpdatedProperties.FirstOrDefault(i => i.Name == TrxInfo.A2bSdkInfo.Property.SelectedPartName).Value);
+                    control.ViewModel.ProductVariant = Convert.ToString(args.UpdatedProperties.FirstOrDefault(i => i.Name == nameof(MinimizedViewModel.ProductVariant)).Value);
                 }
                 if (args.UpdatedProperties.Any(i => i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable))
                 {

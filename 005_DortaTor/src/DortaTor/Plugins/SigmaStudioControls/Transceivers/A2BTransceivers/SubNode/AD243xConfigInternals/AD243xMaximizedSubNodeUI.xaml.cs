@@ -110,7 +110,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     {
 
 
-                        if ( newProperty.Name == "NodePropInternal" && newProperty.Value is NodeProp)
+                        if ( newProperty.Name == "NodeProperty" && newProperty.Value is NodeProp)
                         {
                             _ui.ViewModel.NodeProperty = newProperty.Value as NodeProp;
                             // An empty version string is filled from the silicon revision shown in
@@ -139,11 +139,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                             _ui.ViewModel.NodeProperty.RegValue.FirstOrDefault(r => r.RegAddr == 3).RegVal = TransceiverDevice(_ui.tabRegisterView.regViewModel.TrxVariant);
                         }
 
-                        if (newProperty.Name == "NodeDiscoveryStatusInternal")
+                        if (newProperty.Name == "nodeStatus")
                         {
                             _ui.ViewModel.nodeStatus = newProperty.Value as NodeDiscoveryStatus;                          
                         }
-                        if (newProperty.Name == "AssignTabInfoInternal")
+                        if (newProperty.Name == "AssignTabInfo")
                         {
                             _ui.ViewModel.AssignTabInfo = newProperty.Value as AssignTabInfo;
                         }
@@ -151,13 +151,13 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                         {
                             _ui.tabGeneralView.genViewModel.EnableManualSlotUpdate = Convert.ToBoolean(newProperty.Value);
                         }
-                        if (newProperty.Name == "PartNumInternal")
+                        if (newProperty.Name == "NodePartNum")
                         {
                             _ui.tabGeneralView.genViewModel.PartNum = Convert.ToString(newProperty.Value);
                             _ui.tabRegisterView.regViewModel.TrxVariant = Convert.ToString(newProperty.Value);
                             _ui.ViewModel.PartNum = Convert.ToString(newProperty.Value);
                         }
-                        if (newProperty.Name == "DisableManualSlotInternal")
+                        if (newProperty.Name == "ManualSlotStat")
                         {
                             // Disabling manual slots also clears the manual slot update flag.
                             // Enabling only re-enables the check box and leaves the flag as it
@@ -186,12 +186,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 {
                     foreach (var updatedProperty in args.UpdatedProperties)
                     {
-                        if (updatedProperty.Name == "RegAddrValPairListInternal")
+                        if (updatedProperty.Name == "regAddrValPairList")
                         {
                             _ui.tabRegisterView.regViewModel.regAddrValPairList = updatedProperty.Value as List<RegAddrValPair>;
                         }
 
-                        if (updatedProperty.Name == "NodePropInternal" && updatedProperty.Value is NodeProp)
+                        if (updatedProperty.Name == "NodeProperty" && updatedProperty.Value is NodeProp)
                         {
                             _ui.ViewModel.NodeProperty = updatedProperty.Value as NodeProp;
                             // On update the version string is always overwritten with the general
@@ -210,12 +210,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                             _ui.tabGeneralView.genViewModel.NodeProp = _ui.ViewModel.NodeProperty;
                         }
 
-                        if (updatedProperty.Name == "NodeLinkStatusInternal")
+                        if (updatedProperty.Name == "LinkStatus")
                         {
                             _ui.tabStreamView.streamViewModel.LinkStatus = updatedProperty.Value as NodeLinkStatus;
                         }
 
-                        if (updatedProperty.Name == "StreamAggregatorInternal")
+                        if (updatedProperty.Name == "StreamAggregator")
                         {
                             // The same stream aggregator goes to both the stream view and the
                             // crossbar view, so the two views share one instance.
@@ -223,7 +223,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                             _ui.tabCrossBarView.busstreamViewModel.NodeStreamList = updatedProperty.Value as StreamAggregator;
                         }
 
-                        if (updatedProperty.Name == "NodeLinkStatusInternal")
+                        if (updatedProperty.Name == "LinkStatus")
                         {
                             _ui.tabStreamView.streamViewModel.LinkStatus = updatedProperty.Value as NodeLinkStatus;
                         }
@@ -234,7 +234,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                         }
 
 
-                        if (updatedProperty.Name == "NodeDiscoveryStatusInternal")
+                        if (updatedProperty.Name == "nodeStatus")
                         {
                             _ui.ViewModel.nodeStatus = updatedProperty.Value as NodeDiscoveryStatus;
                             // The read and write buttons both follow ReadWriteEn, so a null
@@ -245,14 +245,14 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
                         }
 
-                        if (updatedProperty.Name == "PartNumInternal")
+                        if (updatedProperty.Name == "NodePartNum")
                         {
                             _ui.tabGeneralView.genViewModel.PartNum = Convert.ToString(updatedProperty.Value);
                             _ui.tabRegisterView.regViewModel.TrxVariant = Convert.ToString(updatedProperty.Value);
                             _ui.ViewModel.PartNum = Convert.ToString(updatedProperty.Value);
                         }
 
-                        if (updatedProperty.Name == "CrossbarMapInternal")
+                        if (updatedProperty.Name == "CrossbarMap")
                         {
                             _ui.tabCrossBarView.busstreamViewModel.CrossbarMap = updatedProperty.Value as A2BCrossBar;
                         }
@@ -269,7 +269,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                             _ui.tabCrossBarView.busstreamViewModel.DnSlotSize = Convert.ToInt32(updatedProperty.Value);
                         }
 
-                        if (updatedProperty.Name == "DisableManualSlotInternal")
+                        if (updatedProperty.Name == "ManualSlotStat")
                         {
                             if (Convert.ToBoolean(updatedProperty.Value))
                             {
@@ -340,13 +340,13 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
             // The payload order is slot number, crossbar position, then TxRx pin, and the receiver
             // depends on this order. The key is the property name prefixed with
-            // "BusStreamMapInternal".
+            // "NodeDispCBMapUpdate_".
             List<object> obj = new List<object>();
             Dictionary<string, object> Messages = new Dictionary<string, object>();
             obj.Add(e.SlotNo);
             obj.Add(e.CrossbarPos);
             obj.Add(e.TxRxPin);
-            Messages.Add("BusStreamMapInternal" + e.PropertyName, obj);
+            Messages.Add("NodeDispCBMapUpdate_" + e.PropertyName, obj);
 
             var interPluginMessages = new IntraPluginMessageEventArgs(Messages);
             NotifyIntraPlugInMessage(interPluginMessages);
@@ -356,7 +356,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
         {
             
 
-            var interPluginMessages = new IntraPluginMessageEventArgs("BusStreamMapInternal" + e.PropertyName, e.strValue);
+            var interPluginMessages = new IntraPluginMessageEventArgs("NodeDispHelperMsgUpdate_" + e.PropertyName, e.strValue);
             NotifyIntraPlugInMessage(interPluginMessages);
         }
 
