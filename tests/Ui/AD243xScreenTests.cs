@@ -13,6 +13,7 @@ using DortaTor.TypeDefinitions.Hosting;
 using DortaTor.TypeDefinitions.Plugins;
 using Xunit;
 using static DortaTor.Tests.Sdk.StreamTestNetwork;
+using ScreenConstants = DortaTor.Plugins.SigmaStudioControls.Constants;
 
 namespace DortaTor.Tests.Ui
 {
@@ -63,9 +64,10 @@ namespace DortaTor.Tests.Ui
 
         // The crossbar tab (005 BusStreamView, in the AD243x main's window) asks for the crossbar
         // ("CrossbarMat", raised by BaseA2BViewModel.GetCrossBarInfo) and draws the map the node sends as
-        // "CrossbarMap": each entry is a slot named by a one-letter direction (Constants.Down "D",
-        // Constants.Up "U") and the slot number, which the tab reads back with Substring(0, 1) and
-        // Substring(1). The main puts the two downstream slots of "Front" on the bus from its RX pin.
+        // "CrossbarMap": each entry is a slot named by a one-letter direction and the slot number, the form
+        // of the tab's own slot names (Constants.Up/Constants.Down + number), which it reads back with
+        // Substring(0, 1) and Substring(1). The main puts the two downstream slots of "Front" on the bus
+        // from its RX pin.
         [Fact]
         public void TheCrossbarTabGetsTheSlotsOnTheMainsPinsAsItReadsThem()
         {
@@ -81,7 +83,7 @@ namespace DortaTor.Tests.Ui
 
             var map = Assert.IsType<A2BCrossBar>(window.Last("CrossbarMap")).UpdatedCrossBarMap;
             var slots = map["RXSDAT0"].Take(2).ToList();
-            Assert.Equal(new[] { "D", "D" }, slots.Select(s => s.Substring(0, 1)));
+            Assert.Equal(new[] { ScreenConstants.Down, ScreenConstants.Down }, slots.Select(s => s.Substring(0, 1)));
             Assert.Equal(new[] { 0, 1 }, slots.Select(s => int.Parse(s.Substring(1))));
         }
 
