@@ -10,8 +10,8 @@ using DortaTor.TypeDefinitions.Plugins;
 namespace DortaTor.Start
 {
     /// <summary>
-    /// The actions on the A2B channel and the simulated bus: each sets the channel properties (or
-    /// calls the communicators) the plug-ins' views would, and prints what comes back.
+    /// The actions on the A2B channel and the simulated bus: each sets the properties the plug-ins'
+    /// windows would, and prints what the plug-ins send back.
     /// </summary>
     public static partial class Program
     {
@@ -54,10 +54,11 @@ namespace DortaTor.Start
                 files.AddRange(new[] { bcf, bcfC, flash, eeprom });
             }
 
+            // Each node's NCF export window: Apply sends its policy (the file) as ExportNcfPolicy.
             foreach (var transceiver in session.Host.Plugins.OfType<BaseA2BTransceiver>())
             {
                 var ncf = Path.Combine(folder, session.Host.ParentOf(transceiver.Uid) + ".ncf.xml");
-                transceiver.SdkComm.ExportNCF(new A2bNodeExportPolicy { XmlFilePath = ncf });
+                session.View(transceiver.Uid).Set("ExportNcfPolicy", new A2bNodeExportPolicy { XmlFilePath = ncf });
                 files.Add(ncf);
             }
 
@@ -76,57 +77,71 @@ namespace DortaTor.Start
             ChannelResult(session, "PwrCalcRun", "PwrOpParams");
         }
 
-        // Downloads, applies the BERT settings given as Name=value (BertCalc...), starts the BERT,
-        // fetches and prints its results per node, then stops it.
+        // Downloads, then uses the BERT window as a user does: the settings given as Name=value
+        // (BertCalc...), Start, Reset, the errors asked for (BertCalcGen...), then a display tick (Run)
+        // fetches the results, printed per node as the window gets them; then it stops.
         private static void Bert(Session session)
         {
             session.Download();
+            var settings = session.Arguments.Select(a => a.Split('=')).Where(a => a.Length == 2)
+                .Select(a => new KeyValuePair<string, object>(a[0], bool.TryParse(a[1], out var flag) ? (object)flag : a[1])).ToList();
             foreach (var channel in session.Channels)
             {
-                foreach (var setting in session.Arguments.Select(a => a.Split('=')).Where(a => a.Length == 2))
+                var window = session.View(channel.Uid);
+                foreach (var setting in settings.Where(s => !s.Key.StartsWith("BertCalcGen", StringComparison.Ordinal)))
                 {
-                    session.Host.SetProperty(channel.Uid, setting[0], bool.TryParse(setting[1], out var flag) ? (object)flag : setting[1]);
+                    window.Set(setting.Key, setting.Value);
                 }
 
-                session.Host.SetProperty(channel.Uid, "BertCalcStart", true);
-                session.Host.SetProperty(channel.Uid, "A2bBertClear", true);
-                session.Host.SetProperty(channel.Uid, "BertCalcRun", true);
-                var results = channel.PluginProperties.FirstOrDefault(p => p.Name == "BertCalcResult")?.Value as A2bBertResults;
-                for (int i = 0; results != null && i < results.NodeName.Count; i++)
+                // Start, then Reset (the window's clear: start off and on again).
+                window.Set("BertCalcStart", true);
+                window.Set("BertCalcStart", false);
+                window.Set("BertCalcStart", true);
+                foreach (var setting in settings.Where(s => s.Key.StartsWith("BertCalcGen", StringComparison.Ordinal)))
                 {
-                    session.Output.WriteLine(channel.Uid + " BERT " + results.NodeName[i] + ": analyzed bits " + results.AnalyzedBits[i]
-                        + ", bit errors " + results.BitErrorCount[i] + ", ratio " + results.BitErrorRatio[i]);
+                    window.Set(setting.Key, setting.Value);
                 }
 
-                session.Host.SetProperty(channel.Uid, "BertCalcRun", false);
+                var from = window.Count;
+                window.Set("BertCalcRun", true);
+                foreach (var results in window.Published<A2bBertResults>("BertCalcResult", from))
+                {
+                    for (int i = 0; i < results.NodeName.Count; i++)
+                    {
+                        session.Output.WriteLine(channel.Uid + " BERT " + results.NodeName[i] + ": analyzed bits " + results.AnalyzedBits[i]
+                            + ", bit errors " + results.BitErrorCount[i] + ", ratio " + results.BitErrorRatio[i]);
+                    }
+                }
+
+                window.Set("BertCalcRun", false);
                 session.Output.WriteLine(channel.Uid + " BERT stopped");
             }
         }
 
-        // regread <node board or transceiver Uid> <register>: read through the transceiver's communicator.
+        // regread <node board or transceiver Uid> <register>: read on the node's register tab.
         private static void RegisterRead(Session session)
         {
             session.Download();
             PrintRegister(session, Transceiver(session), session.Number(1));
         }
 
-        // regwrite <node board or transceiver Uid> <register> <value>: written through the
-        // transceiver's communicator, then read back.
+        // regwrite <node board or transceiver Uid> <register> <value>: written on the node's register
+        // tab, then read back.
         private static void RegisterWrite(Session session)
         {
             session.Download();
             WriteRegister(session, Transceiver(session));
         }
 
-        // periread <peripheral Uid> <register>: read through the peripheral's communicator.
+        // periread <peripheral Uid> <register>: read on the peripheral's window.
         private static void PeripheralRead(Session session)
         {
             session.Download();
             PrintPeripheralRegister(session, Peripheral(session), session.Number(1));
         }
 
-        // periwrite <peripheral Uid> <register> <value>: written through the peripheral's
-        // communicator, then read back.
+        // periwrite <peripheral Uid> <register> <value>: written on the peripheral's window, then
+        // read back.
         private static void PeripheralWrite(Session session)
         {
             session.Download();
@@ -176,36 +191,50 @@ namespace DortaTor.Start
             return session.Host.Find(session.Argument(0)) as BaseA2bPeriDevice ?? throw new ArgumentException("No peripheral " + session.Argument(0) + ".");
         }
 
-        // Sets the register (argument 1) to the value (argument 2) as the register view does, writes it
-        // through the transceiver's communicator and reads it back.
+        // The register tab of the node's window: the value set (SetReg), Write (WriteReg).
         private static void WriteRegister(Session session, BaseA2BTransceiver transceiver)
         {
             int register = session.Number(1);
-            transceiver.ProcessVMEvents(Constants.SetReg, new RegAddrValPair(register, session.Number(2)));
-            session.Output.WriteLine("write " + (transceiver.NodeComm.WriteReg(new List<int> { register }) ? "done" : "failed"));
+            var window = session.View(transceiver.Uid);
+            window.Set(Constants.SetReg, new RegAddrValPair(register, session.Number(2)));
+            window.Set(Constants.WriteReg, new List<int> { register });
             PrintRegister(session, transceiver, register);
         }
 
-        // Writes the value (argument 2) to the peripheral's register (argument 1) through its
-        // communicator and reads it back.
+        // The peripheral window's Write: a packet with PeriWrite set (WriteReadReg); then it reads back.
         private static void WritePeripheral(Session session, BaseA2bPeriDevice peripheral)
         {
-            var packet = new ReadWritePacket { Addr = session.Number(1), AddrWidth = 1, DataWidth = 1, Data = session.Number(2) };
-            session.Output.WriteLine("write " + (peripheral.PeriComm.RegWrite(packet) ? "done" : "failed"));
-            PrintPeripheralRegister(session, peripheral, packet.Addr);
+            int register = session.Number(1);
+            var window = session.View(peripheral.Uid);
+            var from = window.Count;
+            window.Set("WriteReadReg", new ReadWritePacket { Addr = register, AddrWidth = 1, DataWidth = 1, Data = session.Number(2), PeriWrite = true });
+            foreach (var written in window.Published<ReadWritePacket>("ReadWriteResult", from))
+            {
+                session.Output.WriteLine(peripheral.Uid + " wrote register 0x" + written.Addr.ToString("X2") + " = 0x" + written.Data.ToString("X2"));
+            }
+
+            PrintPeripheralRegister(session, peripheral, register);
         }
 
+        // The register tab's Read (ReadReg); prints the register list the node sends back to the tab.
         private static void PrintRegister(Session session, BaseA2BTransceiver transceiver, int register)
         {
-            var value = transceiver.NodeComm.ReadAndSetReg(new List<int> { register }).FirstOrDefault();
-            session.Output.WriteLine(transceiver.Uid + " register 0x" + register.ToString("X2") + (value != null ? " = 0x" + value.RegVal.ToString("X2") : ": read failed"));
+            var window = session.View(transceiver.Uid);
+            var from = window.Count;
+            window.Set(Constants.ReadReg, new List<int> { register });
+            var value = window.Published<List<RegAddrValPair>>("regAddrValPairList", from).LastOrDefault()?.FirstOrDefault(r => r.RegAddr == register);
+            session.Output.WriteLine(transceiver.Uid + " register 0x" + register.ToString("X2") + (value != null ? " = 0x" + value.RegVal.ToString("X2") : ": nothing read"));
         }
 
+        // The peripheral window's Read: a packet without PeriWrite (WriteReadReg); prints the packet the
+        // peripheral sends back.
         private static void PrintPeripheralRegister(Session session, BaseA2bPeriDevice peripheral, int register)
         {
-            var packet = new ReadWritePacket { Addr = register, AddrWidth = 1, DataWidth = 1 };
-            var ok = peripheral.PeriComm.RegRead(packet);
-            session.Output.WriteLine(peripheral.Uid + " register 0x" + register.ToString("X2") + (ok ? " = 0x" + packet.Data.ToString("X2") : ": read failed"));
+            var window = session.View(peripheral.Uid);
+            var from = window.Count;
+            window.Set("WriteReadReg", new ReadWritePacket { Addr = register, AddrWidth = 1, DataWidth = 1 });
+            var read = window.Published<ReadWritePacket>(nameof(ReadWritePacket), from).LastOrDefault();
+            session.Output.WriteLine(peripheral.Uid + " register 0x" + register.ToString("X2") + (read != null ? " = 0x" + read.Data.ToString("X2") : ": nothing read"));
         }
 
         private static void PrintFiles(Session session, IEnumerable<string> files)

@@ -28,11 +28,7 @@ namespace DortaTor.Start
             { "periread", PeripheralRead },
             { "periwrite", PeripheralWrite },
             { "multiexport", MultiMainExport },
-            { "analyze", Analyze },
-            { "analyzer-regread", AnalyzerRegisterRead },
-            { "analyzer-regwrite", AnalyzerRegisterWrite },
-            { "analyzer-periread", AnalyzerPeripheralRead },
-            { "analyzer-periwrite", AnalyzerPeripheralWrite }
+            { "analyze", Analyze }
         };
 
         public static int Main(string[] args)

@@ -41,6 +41,8 @@ namespace DortaTor.Start
         /// <summary>The host's connection to the target: the channels download through it.</summary>
         public SimulatedCommProvider Target { get; private set; }
 
+        private readonly Dictionary<string, View> views = new Dictionary<string, View>();
+
         public IEnumerable<BaseChannel> Channels => Host.Plugins.OfType<BaseChannel>().ToList();
 
         public void Open()
@@ -125,6 +127,17 @@ namespace DortaTor.Start
             {
                 ResultPrinter.PrintErrors(Output, error);
             }
+        }
+
+        /// <summary>The window of the plug-in with the Uid, attached by the host the first time it is asked for.</summary>
+        public View View(string uid)
+        {
+            if (!views.TryGetValue(uid, out var view))
+            {
+                view = views[uid] = Host.AttachControl(new View(), uid);
+            }
+
+            return view;
         }
 
         /// <summary>The action argument at <paramref name="index"/>, or <paramref name="fallback"/> when missing.</summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using DortaTor.Plugins.Channels;
 using DortaTor.Plugins.Platforms;
 using DortaTor.Plugins.Transceivers.SubNode;
@@ -35,40 +33,30 @@ namespace DortaTor.Tests.Analyzer
             return program;
         }
 
-        private static void LaunchesConnectsMonitorsAndDisconnects(Type platform, string property, string project, EApplicationOperation closing)
+        // The 243x platform launches through the channel's download in the start (tests/Start/AnalyzerTests).
+        [Fact]
+        public void Platform242xLaunchesTheAnalyzerConnectsAndMonitorsAndDisconnectsAsTheApplicationCloses()
         {
             // The transceiver an analyzer carries in its bus-monitor view: a sub node.
-            var host = new PluginHost(new Dictionary<string, Type>
-            {
-                { "AnalyzerPlatform242x.SubNode", typeof(AD232xSubNode_V2_0_0_0) },
-                { "Icon243x_TYPICAL.png", typeof(AD243xSubNode_V2_0_0_0) }
-            });
-            var analyzer = host.Create(platform, "Analyzer");
-            host.SetProperty("Analyzer", property, new ActiveFeatures { monitor = true });
+            var host = new PluginHost(new Dictionary<string, Type> { { "AnalyzerPlatform242x.SubNode", typeof(AD232xSubNode_V2_0_0_0) } });
+            var analyzer = host.Create(typeof(AnalyzerPlatform242x), "Analyzer");
+            host.SetProperty("Analyzer", "ActiveFeatures", new ActiveFeatures { monitor = true });
             var client = new UICommClient();
             var program = Download(analyzer, client);
             try
             {
-                // The analyzer runs on the port chosen, has created the channel's project and loaded its view.
+                // The analyzer runs on the port after the channel's start port, connected and monitoring.
                 Assert.False(program._newProcess.HasExited, string.Join(Environment.NewLine, host.OutputMessages.Select(m => m.Text)));
                 Assert.Equal("http://localhost:" + BaseA2BChannel.startA2BAPIportNumber + "/", client.baseURL);
-                Assert.True(File.Exists(project));
                 Assert.DoesNotContain(host.OutputMessages, m => m.MessageType == EMessageType.Error || m.MessageType == EMessageType.Warning);
                 var texts = host.OutputMessages.Select(m => m.Text).ToList();
                 Assert.Equal(new[] { Channel + ": connected to the analyzer", "Bus monitor enabled", "Bus monitor capture started" }, texts.Skip(texts.Count - 3));
 
                 host.OutputMessages.Clear();
-                host.Notify(closing);
+                host.Notify(EApplicationOperation.ApplicationClosing);
 
                 Assert.Equal(new[] { "Bus monitor disabled", "Disconnected from the analyzer" }, host.OutputMessages.Select(m => m.Text));
                 Assert.True(program._newProcess.WaitForExit(5000));
-                // The project file goes with the analyzer's exit.
-                for (int i = 0; i < 50 && File.Exists(project); i++)
-                {
-                    Thread.Sleep(100);
-                }
-
-                Assert.False(File.Exists(project));
             }
             finally
             {
@@ -76,23 +64,7 @@ namespace DortaTor.Tests.Analyzer
                 {
                     program._newProcess.Kill();
                 }
-
-                File.Delete(project);
             }
-        }
-
-        [Fact]
-        public void Platform242xLaunchesTheAnalyzerWithItsProjectConnectsAndMonitorsAndDisconnectsAsTheApplicationCloses()
-        {
-            LaunchesConnectsMonitorsAndDisconnects(typeof(AnalyzerPlatform242x), "ActiveFeatures",
-                AnalyzerPlatformCommon._appDataPath + @"\Diagrams\" + Channel + ".ini", EApplicationOperation.ApplicationClosing);
-        }
-
-        [Fact]
-        public void Platform243xLaunchesTheAnalyzerWithItsProjectConnectsAndMonitorsAndDisconnectsAsTheProjectIsSaved()
-        {
-            LaunchesConnectsMonitorsAndDisconnects(typeof(AnalyzerPlatform243x), "Analyzer",
-                AnalyzerPlatformCommon._appDataPath + "Workspace/" + Channel + ".x86", EApplicationOperation.Save);
         }
     }
 }

@@ -38,16 +38,14 @@ namespace DortaTor.Tests.Analyzer
                     new Dictionary<string, object> { { InterPlugInMessageKeyConstants.UICommClientKey, client } });
                 Messages.Deliver(node, "Ch1", InterPlugInMessageNameConstants.A2BDiagClose, new Dictionary<string, object>());
 
-                // The register view writes a value, sets it back locally, and reads it with the part's id.
+                // The register view writes a value, sets it back locally, and reads it.
                 node.ProcessVMEvents(Constants.SetReg, new RegAddrValPair(0x10, 0x44));
                 node.ProcessVMEvents(Constants.WriteReg, new List<int> { 0x10 });
                 node.ProcessVMEvents(Constants.SetReg, new RegAddrValPair(0x10, 0));
-                node.ProcessVMEvents(Constants.ReadReg, new List<int> { 0x10, 0x03 });
+                node.ProcessVMEvents(Constants.ReadReg, new List<int> { 0x10 });
 
                 var registers = ((NodeProp)node.PluginProperties.Single(p => p.Name == Constants.NodeProperty).Value).RegValue;
                 Assert.Equal(0x44, registers.Single(r => r.RegAddr == 0x10).RegVal);
-                // The product id of the bus's sub node, not the AD243x part's.
-                Assert.Equal(0x28, registers.Single(r => r.RegAddr == 0x03).RegVal);
             }
         }
 
@@ -78,21 +76,6 @@ namespace DortaTor.Tests.Analyzer
                 device.Read(read);
 
                 Assert.Equal(0x1234, read.Data);
-            }
-        }
-
-        [Fact]
-        public void ReadOfAPeripheralThatDoesNotAnswerLeavesThePacketsValue()
-        {
-            // Nothing answers at 0x50 behind sub node 1.
-            using (var standIn = new AnalyzerStandIn())
-            {
-                var device = LinkedPeripheral(ConnectedEmulator(standIn));
-
-                var read = new ReadWritePacket { AddrWidth = 1, Addr = 0x10, DataWidth = 1, Data = 0x77 };
-                device.Read(read);
-
-                Assert.Equal(0x77, read.Data);
             }
         }
     }

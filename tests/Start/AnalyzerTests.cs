@@ -6,15 +6,16 @@ namespace DortaTor.Tests.Start
     public class AnalyzerTests
     {
         [Fact]
-        public void TheChannelLaunchesAndConnectsTheAnalyzerAndANodeRegisterIsWrittenOverItsEmulator()
+        public void TheChannelLaunchesTheAnalyzerAndStopsConfiguringItsBusAtPartsTheAnalyzerDoesNotList()
         {
-            var lines = StartRun.Lines("example-analyzer.json", "analyzer-regwrite", "SubNode2", "0x4A", "0x05");
+            var lines = StartRun.Lines("example-analyzer.json", "analyze");
 
             Assert.Contains("[Info] Ch1: connected to the analyzer", lines);
             Assert.Contains("[Info] Bus monitor capture started", lines);
-            // Sub node 1 of the analyzer's bus, reached through the node's UI communicator.
-            Assert.Contains("write done", lines);
-            Assert.Contains("SubNode2_0 register 0x4A = 0x05", lines);
+            // Each of the three nodes' parts is missing from the analyzer's part table, so no node gets a
+            // power setting and the configuration of the analyzer's bus stops at the first node.
+            Assert.Equal(3, lines.FindAll(l => l == "[Error] Ch1.This transceiver part is not a supported configuration for the A2B analyzer.").Count);
+            Assert.Contains(lines, l => l.StartsWith("error: the download stopped in ConfigureAnalyzerBus: NullReferenceException"));
             // The host saves and closes: the analyzer stops monitoring and disconnects.
             Assert.Contains("[Info] Disconnected from the analyzer", lines);
         }

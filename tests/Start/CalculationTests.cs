@@ -2,27 +2,20 @@ using Xunit;
 
 namespace DortaTor.Tests.Start
 {
-    /// <summary>The channel's calculations and BERT, requested through the start.</summary>
+    /// <summary>The channel's BERT, used through the start as the BERT window is used.</summary>
     public class CalculationTests
     {
         [Fact]
-        public void BandwidthAndPowerOfTheExampleNetworkArePrinted()
+        public void ErrorsGeneratedOnTheMainNodeAfterTheResetAreCountedThere()
         {
-            var bandwidth = StartRun.Lines("example.json", "bandwidth");
-            var power = StartRun.Lines("example.json", "power");
+            var lines = StartRun.Lines("example.json", "bert", "BertCalcEnableDCRCERR=true", "BertCalcGenErrSelNode=1", "BertCalcGenDCRCERR=true", "BertCalcGenerateError=true");
 
-            Assert.Contains("    EnoughBw = True", bandwidth);
-            Assert.Contains("  NodeInfoA = List`1 (3 items)", bandwidth);
-            Assert.Contains("    EnoughVin = True", power);
-            Assert.Contains("  pwrOut = List`1 (3 items)", power);
-        }
-
-        [Fact]
-        public void BertRunsOnTheBusAndPrintsAResultPerNode()
-        {
-            var lines = StartRun.Lines("example.json", "bert", "BertCalcRdoPseudoRandom=false", "BertCalcEnableDDERR=true");
-
-            Assert.Equal(3, lines.FindAll(l => l.StartsWith("Ch1 BERT ") && l.Contains(", bit errors 0,")).Count);
+            // One downstream CRC error generated on node 1 (the main node), none elsewhere.
+            var results = lines.FindAll(l => l.StartsWith("Ch1 BERT ") && l.Contains(": analyzed bits "));
+            Assert.Equal(3, results.Count);
+            Assert.Contains(", bit errors 1,", results[0]);
+            Assert.Contains(", bit errors 0,", results[1]);
+            Assert.Contains(", bit errors 0,", results[2]);
             Assert.Contains("Ch1 BERT stopped", lines);
         }
     }

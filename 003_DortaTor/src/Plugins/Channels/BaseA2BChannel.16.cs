@@ -235,6 +235,12 @@ namespace DortaTor.Plugins.Channels
                 CreateProgFiles(node, nodeResult);
             }
 
+            // On a chain with an analyzer platform, the node's emulator settings for the analyzer's bus.
+            if (NUw4lnCKmp.A2BAPltfrmConnected)
+            {
+                NwInfoNodebyNode(node, nodeResult);
+            }
+
             // The node's plug-ins are known now: they get the SDK client and join the network, so
             // their settings reach the SDK before discovery writes them to the device.
             HandOn(node, Niu4YmbMtW.SdkCommAllowed);

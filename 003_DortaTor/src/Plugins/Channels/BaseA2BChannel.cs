@@ -390,7 +390,7 @@ namespace DortaTor.Plugins.Channels
             // First throws if no sub-result is in the Silicon state. A result that is not a
             // TransceiverCompileResult becomes null here and fails on the next line.
             var siliconTransceiverDevice = result.SubCompileResults.First(x => x.SiliconState == SiliconState.Silicon) as TransceiverCompileResult;
-            siliconTransceiverDevice.ConfigData.TryGetValue("TransceiverPolicy", out object prop);
+            object prop = siliconTransceiverDevice.ConfigData.Values.OfType<NodeProp>().FirstOrDefault();
             var partNum = (prop as NodeProp).Policy.ePartNum.ToString();
             // Only the last two characters of the part enum name are kept, with "ID_" in front. A
             // name shorter than two characters makes Substring throw.
