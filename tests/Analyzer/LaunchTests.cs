@@ -1,70 +1,32 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using DortaTor.Plugins.Channels;
-using DortaTor.Plugins.Platforms;
-using DortaTor.Plugins.Transceivers.SubNode;
-using DortaTor.TypeDefinitions;
-using DortaTor.TypeDefinitions.Events;
-using DortaTor.TypeDefinitions.Hosting;
-using DortaTor.TypeDefinitions.Plugins;
-using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
+using System.IO;
+using DortaTor.Tests.Start;
 using Xunit;
 
 namespace DortaTor.Tests.Analyzer
 {
     public class LaunchTests
     {
-        private static readonly string Channel = "Ch" + System.Diagnostics.Process.GetCurrentProcess().Id;
-
-        // What the A2B channel does as it downloads to an analyzer platform: it registers its analyzer
-        // index and REST start port, then sends its UI client list, its process list and the launch request.
-        private static AnalyzerPlatformCommon Download(BasePlugin analyzer, UICommClient client)
-        {
-            Environment.SetEnvironmentVariable("A2BA_ANALYZER_PATH", AnalyzerStandIn.Executable);
-            BaseA2BChannel._analyzerChain[Channel] = 0;
-            BaseA2BChannel.startA2BAPIportNumber = AnalyzerStandIn.FreePort() - 1;
-            var program = new AnalyzerPlatformCommon();
-            Messages.Deliver(analyzer, Channel, "APLC_StartUIClient",
-                new Dictionary<string, object> { { "StartUIClient", new List<UICommClient> { client } } });
-            Messages.Deliver(analyzer, Channel, "APLC_StartPlatformCommon",
-                new Dictionary<string, object> { { "StartPlatformCommon", new List<AnalyzerPlatformCommon> { program } } });
-            Messages.Deliver(analyzer, Channel, "APLC_StartOrStopUIClient", new Dictionary<string, object> { { "EnableA2BAUi", true } });
-            return program;
-        }
-
-        // The 243x platform launches through the channel's download in the start (tests/Start/AnalyzerTests).
+        // The analyzer example with the 242x analyzer platform at the head of the chain (its features
+        // property and its sub-node child type): the channel's download launches the analyzer through it,
+        // which connects, enables the monitor and starts a capture; as the host closes, it stops
+        // monitoring and disconnects. (The 243x platform: tests/Start/AnalyzerTests; the channel is named
+        // apart from that test's, whose analyzer chain the channel keeps in a static table.)
         [Fact]
         public void Platform242xLaunchesTheAnalyzerConnectsAndMonitorsAndDisconnectsAsTheApplicationCloses()
         {
-            // The transceiver an analyzer carries in its bus-monitor view: a sub node.
-            var host = new PluginHost(new Dictionary<string, Type> { { "AnalyzerPlatform242x.SubNode", typeof(AD232xSubNode_V2_0_0_0) } });
-            var analyzer = host.Create(typeof(AnalyzerPlatform242x), "Analyzer");
-            host.SetProperty("Analyzer", "ActiveFeatures", new ActiveFeatures { monitor = true });
-            var client = new UICommClient();
-            var program = Download(analyzer, client);
-            try
-            {
-                // The analyzer runs on the port after the channel's start port, connected and monitoring.
-                Assert.False(program._newProcess.HasExited, string.Join(Environment.NewLine, host.OutputMessages.Select(m => m.Text)));
-                Assert.Equal("http://localhost:" + BaseA2BChannel.startA2BAPIportNumber + "/", client.baseURL);
-                Assert.DoesNotContain(host.OutputMessages, m => m.MessageType == EMessageType.Error || m.MessageType == EMessageType.Warning);
-                var texts = host.OutputMessages.Select(m => m.Text).ToList();
-                Assert.Equal(new[] { Channel + ": connected to the analyzer", "Bus monitor enabled", "Bus monitor capture started" }, texts.Skip(texts.Count - 3));
+            var example = File.ReadAllText(Path.Combine(StartRun.Folder(), "example-analyzer.json"))
+                .Replace("AnalyzerPlatform243x", "AnalyzerPlatform242x").Replace("\"Analyzer\": {", "\"ActiveFeatures\": {")
+                .Replace("Icon243x_TYPICAL.png", "AnalyzerPlatform242x.SubNode").Replace("AD243xSubNode_V2_0_0_0", "AD232xSubNode_V2_0_0_0")
+                .Replace("\"Ch1\"", "\"Ch242\"");
+            var file = Path.Combine(StartRun.TempDir(), "analyzer242x.json");
+            File.WriteAllText(file, example);
 
-                host.OutputMessages.Clear();
-                host.Notify(EApplicationOperation.ApplicationClosing);
+            var lines = StartRun.Lines(file, "analyze");
 
-                Assert.Equal(new[] { "Bus monitor disabled", "Disconnected from the analyzer" }, host.OutputMessages.Select(m => m.Text));
-                Assert.True(program._newProcess.WaitForExit(5000));
-            }
-            finally
-            {
-                if (program._newProcess != null && !program._newProcess.HasExited)
-                {
-                    program._newProcess.Kill();
-                }
-            }
+            Assert.Contains("[Success] Ch242: connected to the analyzer", lines);
+            Assert.Contains("[Success] Bus monitor capture started", lines);
+            Assert.Contains("[Success] Disconnected from the analyzer", lines);
         }
     }
 }

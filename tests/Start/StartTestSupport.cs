@@ -42,13 +42,19 @@ namespace DortaTor.Tests.Start
         // start/<name> of the repository.
         private static string Example(string name)
         {
+            return Path.Combine(Folder(), name);
+        }
+
+        // The repository's start/ folder.
+        public static string Folder()
+        {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "start", name)))
+            while (!File.Exists(Path.Combine(dir.FullName, "start", "example.json")))
             {
                 dir = dir.Parent;
             }
 
-            return Path.Combine(dir.FullName, "start", name);
+            return Path.Combine(dir.FullName, "start");
         }
     }
 }
