@@ -27,8 +27,7 @@ namespace DortaTor.Tests.Channel
     {
         /// <param name="subNodes">Sub nodes drawn.</param>
         /// <param name="busSubNodes">Sub nodes on the (simulated) bus.</param>
-        /// <param name="transceivers">Whether the nodes' transceiver plug-ins (AD232x, Uid "Node_0") are placed too.</param>
-        public DrawnChain(int subNodes, int busSubNodes, bool transceivers = true)
+        public DrawnChain(int subNodes, int busSubNodes)
         {
             Host = new PluginHost();
             Channel = (A2BChannel)Host.Create(typeof(A2BChannel), "Ch1");
@@ -51,12 +50,10 @@ namespace DortaTor.Tests.Channel
 
             Host.SetProperty("Ch1", "LinkModelsFormA2BPlugin", links);
 
-            if (transceivers)
+            // The nodes' transceiver plug-ins (AD232x, Uid "<node>_0").
+            foreach (var node in Nodes)
             {
-                foreach (var node in Nodes)
-                {
-                    Host.Create(node == "Main" ? typeof(AD232xMain_V2_0_0_0) : typeof(AD232xSubNode_V2_0_0_0), node + "_0");
-                }
+                Host.Create(node == "Main" ? typeof(AD232xMain_V2_0_0_0) : typeof(AD232xSubNode_V2_0_0_0), node + "_0");
             }
         }
 
@@ -128,11 +125,6 @@ namespace DortaTor.Tests.Channel
             chain.Scan();
             chain.Download();
             return chain;
-        }
-
-        public object Property(string name)
-        {
-            return Channel.PluginProperties.FirstOrDefault(p => p.Name == name)?.Value;
         }
     }
 }

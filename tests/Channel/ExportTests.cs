@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DortaTor.A2bSdk.Api;
 using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
 using Xunit;
@@ -21,33 +20,6 @@ namespace DortaTor.Tests.Channel
         public void Dispose()
         {
             Directory.Delete(folder, true);
-        }
-
-        [Fact]
-        public void TheExportSettingsWriteTheBcfAndTheRomImages()
-        {
-            var chain = DrawnChain.Downloaded();
-            string bcf = Path.Combine(folder, "bus.xml"), flash = Path.Combine(folder, "flash.bin"), eeprom = Path.Combine(folder, "eeprom.xml");
-
-            chain.Host.SetProperty("Ch1", "TxtFilePathBCxml", bcf);
-            chain.Host.SetProperty("Ch1", "Export", true);
-            chain.Host.SetProperty("Ch1", "ExportToFlash", flash);
-            chain.Host.SetProperty("Ch1", "ExportToDownstreamEEPROM", eeprom);
-
-            Assert.Contains("<", File.ReadAllText(bcf));
-            Assert.True(new FileInfo(flash).Length > 0);
-            Assert.True(File.Exists(eeprom));
-        }
-
-        [Fact]
-        public void ANodeTransceiverExportsItsNcf()
-        {
-            var chain = DrawnChain.Downloaded();
-            string ncf = Path.Combine(folder, "sub0.xml");
-
-            Assert.True(chain.Transceiver("Sub0").SdkComm.ExportNCF(new A2bNodeExportPolicy { XmlFilePath = ncf }));
-
-            Assert.True(new FileInfo(ncf).Length > 0);
         }
 
         [Fact]

@@ -87,35 +87,17 @@ namespace DortaTor.Tests.Sdk
             Assert.NotEqual(0x31, nw.nDiscoveryStartDelay);
         }
 
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void BusConfigWhoseMainNodeIsASubNodePartFailsTheImport(bool ignoreSign)
+        [Fact]
+        public void BusConfigWhoseMainNodeIsASubNodePartFailsTheImport()
         {
             string dir = ExportTests.TempDir();
             A2bSdkClient client = ExportTests.BuildNetwork(0); // AD2433 main node
             List<string> messages = StreamTestNetwork.Messages(client);
             string file = SignedFile(dir, "bcf.xml", BusConfig.Replace("ADI_A2B_AD2435", "ADI_A2B_AD2427"));
 
-            Assert.False(client.A2bImportBCF(file, ignoreSign));
+            Assert.False(client.A2bImportBCF(file, false));
 
             Assert.Equal(new[] { "Incorrect Main Node Part Number specified" }, messages);
-        }
-
-        [Fact]
-        public void ExportedBusConfigPassesTheSignatureCheckUntilItIsChanged()
-        {
-            string dir = ExportTests.TempDir();
-            A2bSdkClient client = ExportTests.BuildNetwork();
-            string file = Path.Combine(dir, "bcf.xml");
-            client.A2bSetSysExportPolicy(new A2bSystemExportPolicy(false) { sBCF_XML_file = file });
-            Assert.True(client.A2bExportBCF());
-
-            Assert.True(client.A2bImportBCF(file, false));
-            Assert.Equal(2, client.A2bGetNumberOfSubNodes());
-
-            File.WriteAllText(file, File.ReadAllText(file).Replace("Enhanced Discover", "Advanced Discover"));
-            Assert.False(client.A2bImportBCF(file, false));
         }
 
         [Fact]

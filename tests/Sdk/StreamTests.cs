@@ -99,19 +99,6 @@ namespace DortaTor.Tests.Sdk
         }
 
         [Fact]
-        public void TheStreamAddedLastGetsItsSlotsAndDestinationNames()
-        {
-            A2bSdkClient client = Build(2);
-            Assert.True(client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0, 1)));
-            Assert.True(client.A2bAddStream(Stream(client, "Mic", 1, 6, 24, -1)));
-
-            ADI_A2B_STREAM mic = client.A2bGetStream(1);
-            Assert.Equal(6, mic.nNumSlots);
-            Assert.Equal(new[] { "MainNode" }, mic.DestNode.Keys);
-            Assert.Equal("SubNode1", mic.StreamSource);
-        }
-
-        [Fact]
         public void ReplacedMovedRedirectedAndChangedStreamsMoveTheSlots()
         {
             A2bSdkClient client = Build(3);

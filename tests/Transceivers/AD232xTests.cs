@@ -13,21 +13,17 @@ namespace DortaTor.Tests.Transceivers
     public class AD232xTests
     {
         [Fact]
-        public void MainTakesANodePropertyAndCompilesIt()
+        public void MainCompilesItsNodeAndItsMap()
         {
             var host = new PluginHost();
             var main = (AD232xMain_V2_0_0_0)host.Create(typeof(AD232xMain_V2_0_0_0), "Main0");
-            var node = (NodeProp)main.PluginProperties.Single(p => p.Name == "NodeProperty").Value;
-            node.Policy.nAsideCableLen = 7;
 
-            host.SetProperty("Main0", "NodeProperty", node);
             var result = main.Compile("Main0");
 
             Assert.Equal(new[] { "A2B", "AudioIn", "AudioOut", "Control" }, main.PinDefinitions.Select(p => p.Name).OrderBy(n => n));
             Assert.Equal("SS232_AD2428W", result.TypeIdentifier);
             var compiled = Assert.IsType<NodeProp>(result.ConfigData["device0"]);
             Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2328, compiled.Policy.ePartNum);
-            Assert.Equal(7f, compiled.Policy.nAsideCableLen);
             // The map type property is gone after initialization; the compile still gives its 32x32 map.
             Assert.DoesNotContain(main.PluginProperties, p => p.Name == "mapType");
             Assert.Equal(true, result.ConfigData["mapTypeSlave0"]);

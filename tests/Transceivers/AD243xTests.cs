@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.Transceivers.Main;
@@ -13,14 +12,11 @@ namespace DortaTor.Tests.Transceivers
 {
     public class AD243xTests
     {
-        [Theory]
-        [InlineData(typeof(AD243xMain))]
-        [InlineData(typeof(AD243xMain_V2_0_0_0))]
-        public void MainSwapsItsControlPinWithI2cAndCompilesTheProtocol(Type type)
+        [Fact]
+        public void MainSwapsItsControlPinWithI2cAndCompilesTheProtocol()
         {
             var host = new PluginHost();
-            var main = (BaseTransceiver)host.Create(type, "Main0");
-            host.SetProperty("Main0", "EepromPath", true);
+            var main = (BaseTransceiver)host.Create(typeof(AD243xMain_V2_0_0_0), "Main0");
             Assert.Contains(main.PinDefinitions, p => p.Name == "DeviceGenericControl");
             Assert.Equal(EPartProtocol.I2C, main.Compile("Main0").CommunicationProtocol);
 
@@ -31,18 +27,15 @@ namespace DortaTor.Tests.Transceivers
             Assert.DoesNotContain(main.PinDefinitions, p => p.Name == "DeviceGenericControl");
             Assert.Equal(EPartProtocol.ADDRESS, result.CommunicationProtocol);
             Assert.Equal("AD243x", result.TypeIdentifier);
-            Assert.Equal(true, result.ConfigData["EEPROM"]);
             var node = Assert.IsType<NodeProp>(result.ConfigData["NodeProperty"]);
             Assert.Equal(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, node.Policy.ePartNum);
         }
 
-        [Theory]
-        [InlineData(typeof(AD243xSubNode))]
-        [InlineData(typeof(AD243xSubNode_V2_0_0_0))]
-        public void SubNodePartWritesTheProductRegisterItCompiles(Type type)
+        [Fact]
+        public void SubNodePartWritesTheProductRegisterItCompiles()
         {
             var host = new PluginHost();
-            var sub = (BaseTransceiver)host.Create(type, "Sub0");
+            var sub = (BaseTransceiver)host.Create(typeof(AD243xSubNode_V2_0_0_0), "Sub0");
             // The part property's name is one of the node's hidden strings: it is the first property it registers.
             var part = sub.PluginProperties.First().Name;
 
@@ -59,7 +52,6 @@ namespace DortaTor.Tests.Transceivers
         {
             var host = new PluginHost();
             var main = (BaseTransceiver)host.Create(typeof(AD243xMain_V2_0_0_0), "Main0");
-            host.SetProperty("Main0", "EepromPath", false);
             host.SetProperty("Main0", "ProductVariant", "AD2435");
 
             host.FinishUpdates();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using DortaTor.Tests.Channel;
 using Xunit;
 
@@ -28,14 +29,20 @@ namespace DortaTor.Tests.Ui
         {
             var chain = DrawnChain.Downloaded();
             var window = chain.Host.AttachControl(new ScreenProbe(), "Ch1");
-            string xml = Path.Combine(folder, "bus.xml"), header = Path.Combine(folder, "bus.h");
+            string xml = Path.Combine(folder, "bus.xml"), c = Path.Combine(folder, "bus.c");
 
             Assert.True(window.Set("TxtFilePathBCxml", xml));
-            Assert.True(window.Set("TxtFilePathBCc", header));
+            Assert.True(window.Set("TxtFilePathBCc", c));
             Assert.True(window.Set("Export", true));
 
-            Assert.Contains("<", File.ReadAllText(xml));
-            Assert.True(new FileInfo(header).Length > 0);
+            // The drawn and downloaded chain: one main node and two sub nodes.
+            var bcf = new XmlDocument();
+            bcf.Load(xml);
+            var blocks = (XmlElement)bcf.SelectSingleNode("/ADI_A2B_BCF_CONFIGURATION/NumOfBlocks");
+            Assert.Equal(("1", "2"), (blocks.GetAttribute("NumMainNodes"), blocks.GetAttribute("NumSubNodesInGrps")));
+            string code = File.ReadAllText(c);
+            Assert.Contains("ADI_A2B_CHAIN0_SUBNODE1_NCD", code);
+            Assert.DoesNotContain("ADI_A2B_CHAIN0_SUBNODE2_NCD", code);
         }
     }
 }

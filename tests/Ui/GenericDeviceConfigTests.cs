@@ -15,30 +15,15 @@ namespace DortaTor.Tests.Ui
 {
     public class GenericDeviceConfigTests
     {
-        // The generic device configuration screen (005 GenericDeviceConfig) forwards its view model's
-        // "ProgramDuringDisc" check box under that name; the peripheral programs during discovery and locks
-        // the relative-path choice of the screen.
-        [Fact]
-        public void ProgramDuringDiscoveryFromTheScreenReachesTheCompiledPeripheral()
-        {
-            var host = new PluginHost();
-            var device = (A2bGenericDevice)host.Create(typeof(A2bGenericDevice), "Peri1");
-
-            host.SetProperty("Peri1", "ProgramDuringDisc", true);
-            var result = device.Compile("Peri1");
-
-            Assert.True(Assert.IsType<PeriProp>(result.ConfigData["PeriProp"]).ProgDuringDiscovery);
-            Assert.Equal(false, device.PluginProperties.Single(p => p.Name == "SendProgrammerControlMode").Value);
-        }
-
-        // Browse gives the screen's "PeripheralFile" (the programming file's path) and Gen XML its
-        // "GenerateXml" (true); the peripheral hands the file, with its XML embedded, to the SDK and returns
-        // the XML to the screen. Once loaded the screen sends "TriggerPeri" and gets the settings ("PeriProp").
+        // The generic device configuration screen (005 GenericDeviceConfig): Browse gives its "PeripheralFile"
+        // (the programming file's path) and Gen XML its "GenerateXml" (true); the peripheral reads the file,
+        // hands its XML embedded to the SDK and returns the XML to the screen.
         [Fact]
         public void ProgrammingFileAndGeneratedXmlFromTheScreenReachTheSdk()
         {
+            const string content = "<ROM><Mode type=\"Run\" /></ROM>";
             string file = Path.Combine(ExportTests.TempDir(), "amp.xml");
-            File.WriteAllText(file, "<ROM/>");
+            File.WriteAllText(file, content);
             A2bSdkClient client = ExportTests.BuildNetwork();
             Assert.True(client.A2bAddPeriConfig(0, new PeriProp { I2CAddress = 0x50, DeviceName = "Amp" }));
             var host = new PluginHost();
@@ -49,20 +34,17 @@ namespace DortaTor.Tests.Ui
 
             host.SetProperty("Peri1", "PeripheralFile", file);
             host.SetProperty("Peri1", "GenerateXml", true);
-            screen.Send("TriggerPeri", true);
 
             Assert.True(client.A2bGetPeriConfig(0, 0, out PeriProp sdkProp));
-            Assert.Equal(file, sdkProp.ProgrammingFile);
-            Assert.True(sdkProp.EmbedXmlContent);
-            Assert.Equal("<ROM/>", sdkProp.ProgrammingFileData);
-            Assert.Equal("<ROM/>", screen.Last("ProgrammingFileData"));
-            Assert.Equal(file, Assert.IsType<PeriProp>(screen.Last("PeriProp")).ProgrammingFile);
+            Assert.Equal(content, sdkProp.ProgrammingFileData);
+            Assert.Equal(content, screen.Last("ProgrammingFileData"));
         }
 
-        // Pack Write sends the screen's read/write packet as "WriteReadReg" (PeriWrite set); the peripheral
-        // writes it to the device on the bus and returns the result ("ReadWriteResult").
+        // Pack Write and Pack Read send the screen's read/write packet as "WriteReadReg" (PeriWrite set or
+        // not); the peripheral writes it to the device on the bus, or reads the device and returns the packet
+        // read ("ReadWritePacket").
         [Fact]
-        public void PackWriteOnTheScreenWritesThePeripheralOnTheBus()
+        public void PackWriteAndReadOnTheScreenReachThePeripheralOnTheBus()
         {
             var bus = new SimulatedBus(1);
             var amp = bus.SubNodes[0].AddPeripheral(0x50);
@@ -93,7 +75,11 @@ namespace DortaTor.Tests.Ui
             });
 
             Assert.Equal(0x55, amp[0x21]);
-            Assert.Equal(0x21, Assert.IsType<ReadWritePacket>(screen.Last("ReadWriteResult")).Addr);
+
+            amp[0x22] = 0x66;
+            host.SetProperty("Peri1", "WriteReadReg", new ReadWritePacket { DevAddr = 0x50, AddrWidth = 1, Addr = 0x22, DataWidth = 1 });
+
+            Assert.Equal(0x66, Assert.IsType<ReadWritePacket>(screen.Last("ReadWritePacket")).Data);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.Transceivers.Main;
 using DortaTor.Tests.Sdk;
@@ -32,7 +33,10 @@ namespace DortaTor.Tests.Ui
                 SupInfo = new byte[] { 1, 2 }, DevFuncInfo = new byte[] { 3 }, Action = "3", ModuleInfoDatDumpPath = file
             });
 
-            Assert.True(new FileInfo(file).Length > 0);
+            byte[] image = File.ReadAllBytes(file);
+            Assert.Equal(0xAA, image[0]);                                               // header block
+            Assert.Equal(new byte[] { 1, 0, 0, 0 }, image.Skip(9).Take(4));             // module version 1
+            Assert.Equal("Amp", System.Text.Encoding.ASCII.GetString(image, 0x2B, 3)); // device name
         }
     }
 }

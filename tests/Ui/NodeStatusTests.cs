@@ -28,9 +28,11 @@ namespace DortaTor.Tests.Ui
 
             ((IPluginHostSink)host).InterPlugInMessage(null, new InterPlugInMessageEventArgs { SenderUid = "Channel", Messages = { linked } });
 
-            Assert.False(Assert.IsType<NodeLinkStatus>(nodeWidget.Last("LinkStatus")).LinkDone);
-            Assert.IsType<NodeDiscoveryStatus>(nodeWidget.Last("nodeStatus"));
-            Assert.IsType<NodeDiscoveryStatus>(boardWidget.Last("nodeStatus"));
+            // The node's link status is read from the channel's entry under the node's Uid.
+            var link = Assert.IsType<NodeLinkStatus>(nodeWidget.Last("LinkStatus"));
+            Assert.Equal((false, -1), (link.LinkDone, link.NodeID));
+            // The board's widget gets the discovery status the node published.
+            Assert.Same(nodeWidget.Last("nodeStatus"), boardWidget.Last("nodeStatus"));
         }
     }
 }
