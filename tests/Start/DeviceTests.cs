@@ -2,9 +2,19 @@ using Xunit;
 
 namespace DortaTor.Tests.Start
 {
-    /// <summary>The start on the simulated bus: register and peripheral access through the plug-ins' windows.</summary>
+    /// <summary>The start on the simulated bus: discovery failing, register and peripheral access through the plug-ins' windows.</summary>
     public class DeviceTests
     {
+        [Fact]
+        public void ABusWithFewerSubNodesThanDrawnTakesTheDiscoveryFailurePath()
+        {
+            var lines = StartRun.Lines("example.json", "discover", "--sub-nodes", "1");
+
+            Assert.Contains("error A2B Channel: A2B discovery failed.", lines);
+            Assert.Contains("SubNode1 [SubNode1_0]: node 0, linked", lines);
+            Assert.Contains("SubNode2 [SubNode2_0]: node 1, not linked", lines);
+        }
+
         [Fact]
         public void ANodeRegisterIsWrittenAndReadBackOnItsRegisterTab()
         {
