@@ -1,4 +1,5 @@
 using System.IO;
+using System.Xml.Linq;
 using Xunit;
 
 namespace DortaTor.Tests.Start
@@ -13,10 +14,14 @@ namespace DortaTor.Tests.Start
 
             var lines = StartRun.Lines("example.json", "export", dir);
 
-            foreach (var file in new[] { "Ch1.xml", "Ch1.c", "Ch1_flash.bin", "Ch1_eeprom.xml", "MainNode.ncf.xml", "SubNode2.ncf.xml" })
+            foreach (var file in new[] { "Ch1.xml", "Ch1.c", "Ch1_flash.bin", "Ch1_eeprom.xml" })
             {
                 Assert.Contains(lines, l => l.StartsWith("wrote " + Path.Combine(dir, file) + " ("));
             }
+
+            // Each node's NCF, from its NCF export window: the main node's as a main node, a sub node's as a sub node.
+            Assert.NotNull(XDocument.Load(Path.Combine(dir, "MainNode.ncf.xml")).Root.Element("MainNode"));
+            Assert.Equal("A2B_BUS", XDocument.Load(Path.Combine(dir, "SubNode2.ncf.xml")).Root.Name.LocalName);
         }
 
         [Fact]
