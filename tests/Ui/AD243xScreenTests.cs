@@ -14,6 +14,7 @@ using DortaTor.TypeDefinitions.Plugins;
 using Xunit;
 using static DortaTor.Tests.Sdk.StreamTestNetwork;
 using ScreenConstants = DortaTor.Plugins.SigmaStudioControls.Constants;
+using WidgetViewModel = DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD243xMainInternals.MinimizedViewModel;
 
 namespace DortaTor.Tests.Ui
 {
@@ -32,8 +33,9 @@ namespace DortaTor.Tests.Ui
             var widget = host.AttachControl(new ScreenProbe(), "Main0");
             var part = A2bSdkInfo.VariantInfo.VariantList[A2bSdkInfo.VariantInfo.AD243xBasePartName].First();
 
-            Assert.Contains(widget.Received, p => p.Name == "ProductVariant");
-            Assert.True(widget.Set("ProductVariant", part));
+            // The widget sends and takes the variant under its view model's property name.
+            Assert.Contains(widget.Received, p => p.Name == nameof(WidgetViewModel.ProductVariant));
+            Assert.True(widget.Set(nameof(WidgetViewModel.ProductVariant), part));
             host.FinishUpdates();
 
             Assert.Contains(main.PinDefinitions, p => p.Name == "GeneralControl");
