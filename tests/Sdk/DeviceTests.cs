@@ -5,7 +5,6 @@ using A2bDevice;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
 using DortaTor.A2bSdk.Utility;
-using DortaTor.Plugins.Channels.A2BChannelInternals;
 using Xunit;
 
 namespace DortaTor.Tests.Sdk
@@ -15,22 +14,11 @@ namespace DortaTor.Tests.Sdk
     public class DeviceTests
     {
         private readonly SimulatedBus bus = new SimulatedBus(2);
-        private readonly A2bSdkClient client = new A2bSdkClient();
+        private readonly A2bSdkClient client;
 
         public DeviceTests()
         {
-            client.A2bSDKInit(new A2bChHwComm
-            {
-                CommProvider = new SimulatedCommProvider(bus),
-                SenderIds = new Dictionary<int, string> { { -1, "Main" }, { 0, "Sub0" }, { 1, "Sub1" } }
-            }, false);
-            client.A2bAddMainNode();
-            client.A2bAddSubNode();
-            client.A2bAddSubNode();
-            client.A2bSetNwCommProtocol(A2bTransactProtocol.A2B_I2C);
-            var policy = client.A2bGetNetworkPolicy();
-            policy.oStackDebug.FilePath = Path.GetTempPath();
-            client.A2bSetNetworkTracePath(policy);
+            client = BusClient.On(bus);
         }
 
         [Fact]

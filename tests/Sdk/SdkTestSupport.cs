@@ -1,4 +1,10 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using A2bDevice;
 using DortaTor.A2bSdk.Api;
+using DortaTor.A2bSdk.Api.SingleMain;
+using DortaTor.Plugins.Channels.A2BChannelInternals;
 
 namespace DortaTor.Tests.Sdk
 {
@@ -12,5 +18,32 @@ namespace DortaTor.Tests.Sdk
         public bool A2bRead(A2bSdkPackage a2bPack) => false;
 
         public bool A2bFDWriteRead(A2bSdkPackage a2bPack) => false;
+    }
+
+    /// <summary>An SDK client on the channel's adapter over a simulated bus: its main node and a sub node for each of the bus's, over I2C.</summary>
+    internal static class BusClient
+    {
+        public static A2bSdkClient On(SimulatedBus bus)
+        {
+            var client = new A2bSdkClient();
+            var senderIds = new Dictionary<int, string> { { -1, "Main" } };
+            foreach (var index in Enumerable.Range(0, bus.SubNodes.Count))
+            {
+                senderIds.Add(index, "Sub" + index);
+            }
+
+            client.A2bSDKInit(new A2bChHwComm { CommProvider = new SimulatedCommProvider(bus), SenderIds = senderIds }, false);
+            client.A2bAddMainNode();
+            foreach (var unused in bus.SubNodes)
+            {
+                client.A2bAddSubNode();
+            }
+
+            client.A2bSetNwCommProtocol(A2bTransactProtocol.A2B_I2C);
+            var policy = client.A2bGetNetworkPolicy();
+            policy.oStackDebug.FilePath = Path.GetTempPath();
+            client.A2bSetNetworkTracePath(policy);
+            return client;
+        }
     }
 }

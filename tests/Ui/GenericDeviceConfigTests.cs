@@ -1,10 +1,8 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using A2bDevice;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
-using DortaTor.Plugins.Channels.A2BChannelInternals;
 using DortaTor.Plugins.Peripherals.A2BPeriDevice;
 using DortaTor.Tests.Sdk;
 using DortaTor.TypeDefinitions.Hosting;
@@ -48,18 +46,7 @@ namespace DortaTor.Tests.Ui
         {
             var bus = new SimulatedBus(1);
             var amp = bus.SubNodes[0].AddPeripheral(0x50);
-            var client = new A2bSdkClient();
-            client.A2bSDKInit(new A2bChHwComm
-            {
-                CommProvider = new SimulatedCommProvider(bus),
-                SenderIds = new Dictionary<int, string> { { -1, "Main" }, { 0, "Sub0" } }
-            }, false);
-            client.A2bAddMainNode();
-            client.A2bAddSubNode();
-            client.A2bSetNwCommProtocol(A2bTransactProtocol.A2B_I2C);
-            var policy = client.A2bGetNetworkPolicy();
-            policy.oStackDebug.FilePath = Path.GetTempPath();
-            client.A2bSetNetworkTracePath(policy);
+            var client = BusClient.On(bus);
             client.A2bAddPeriConfig(0, new PeriProp { I2CAddress = 0x50, DeviceName = "Amp" });
             Assert.True(client.A2bDiscover(false));
             var host = new PluginHost();

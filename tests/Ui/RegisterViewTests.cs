@@ -1,11 +1,10 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using A2bDevice;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
-using DortaTor.Plugins.Channels.A2BChannelInternals;
 using DortaTor.Plugins.Transceivers.SubNode;
+using DortaTor.Tests.Sdk;
 using DortaTor.TypeDefinitions.Hosting;
 using DortaTor.TypeDefinitions.Plugins;
 using Xunit;
@@ -23,19 +22,7 @@ namespace DortaTor.Tests.Ui
         public void WriteAndReadOnTheRegisterTabReachTheNodeOnTheBus()
         {
             var bus = new SimulatedBus(2);
-            var client = new A2bSdkClient();
-            client.A2bSDKInit(new A2bChHwComm
-            {
-                CommProvider = new SimulatedCommProvider(bus),
-                SenderIds = new Dictionary<int, string> { { -1, "Main" }, { 0, "Sub0" }, { 1, "Sub1" } }
-            }, false);
-            client.A2bAddMainNode();
-            client.A2bAddSubNode();
-            client.A2bAddSubNode();
-            client.A2bSetNwCommProtocol(A2bTransactProtocol.A2B_I2C);
-            var policy = client.A2bGetNetworkPolicy();
-            policy.oStackDebug.FilePath = Path.GetTempPath();
-            client.A2bSetNetworkTracePath(policy);
+            var client = BusClient.On(bus);
             Assert.True(client.A2bDiscover(false));
             var host = new PluginHost();
             var node = (BaseTransceiver)host.Create(typeof(AD243xSubNode_V2_0_0_0), "Sub1");
