@@ -780,7 +780,7 @@ namespace DortaTor.Plugins.Platforms
                         NotifyA2BChannelAdd(STR_USBPinName);
                     }
 
-                    if (!this._pinDefinitions.Any(x => x.Name == STR_DataPin))
+                    if (!this._pinDefinitions.Any(x => x.Name == STR_DataPinName + Uid + STR_PinNameSuffix))
                     {
                         arg.NewPins.Add(
                             new PinDefinition()
@@ -796,7 +796,7 @@ namespace DortaTor.Plugins.Platforms
                             });
                     }
 
-                    if (!this._pinDefinitions.Any(x => x.Name == STR_A2BPin))
+                    if (!this._pinDefinitions.Any(x => x.Name == STR_A2BPinName + Uid + STR_PinNameSuffix))
                     {
                         arg.NewPins.Add(
                        new PinDefinition()
