@@ -956,13 +956,12 @@ namespace DortaTor.Plugins.Platforms
         {
             var pinArgs = new PinChangedEventArgs();
             // The bus-monitor profile swaps the USB pin for A2B in and out pins named with the
-            // full Uid. The existence checks test A2BInPin and A2BOutPin, which are different
-            // names from the ones added.
+            // full Uid. The existence checks test the same names as the ones added.
             if (profile == Strings.ADSP2183X1Z)
             {
                 if (_pinDefinitions.Any(x => x.Name == Strings.USBPin))
                     RemovePin(Strings.USBPin);
-                if (!_pinDefinitions.Any(x => x.Name == Strings.A2BInPin))
+                if (!_pinDefinitions.Any(x => x.Name == Strings.A2BInPinPrefix + Uid + Strings.A2BPinSuffix))
                 {
                     pinArgs.NewPins.Add(
                         new PinDefinition
@@ -978,7 +977,7 @@ namespace DortaTor.Plugins.Platforms
                         }
                     );
                 }
-                if (!_pinDefinitions.Any(x => x.Name == Strings.A2BOutPin))
+                if (!_pinDefinitions.Any(x => x.Name == Strings.A2BOutPinPrefix + Uid + Strings.A2BPinSuffix))
                 {
                     pinArgs.NewPins.Add(
                         new PinDefinition
