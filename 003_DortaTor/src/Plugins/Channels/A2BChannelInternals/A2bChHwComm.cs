@@ -72,7 +72,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
 
             try
             {
-                m_commMutex.WaitOne(DiscoveryBufferPacketInterval);
+                if (!m_commMutex.WaitOne(DiscoveryBufferPacketInterval)) return false;
                 result = CommProvider.Send(collection);
 
                 m_commMutex.ReleaseMutex();
@@ -80,6 +80,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             catch
             {
                 m_commMutex.ReleaseMutex();
+                return false;
             }
 
             // Success means the provider reported no errors for the single packet sent.
@@ -109,7 +110,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
 
             try
             {
-                m_commMutex.WaitOne(DiscoveryBufferPacketInterval);
+                if (!m_commMutex.WaitOne(DiscoveryBufferPacketInterval)) return false;
                 outCollection = CommProvider.Receive(outCollection);
 
                 m_commMutex.ReleaseMutex();
@@ -117,6 +118,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             catch
             {
                 m_commMutex.ReleaseMutex();
+                return false;
             }
 
             // Each response is copied into pack.values from index zero, so pack.values must be at
