@@ -112,9 +112,9 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
 
         void CallBack_GUIRequestRaised(string message)
         {
-            // This raises the event without a null check. If nothing is subscribed to
-            // GUIRequestRaised, a GUI request from the SDK throws here.
-            GUIRequestRaised(message);
+            // Uses a null-conditional invoke, so GUI requests are dropped quietly when nothing is
+            // subscribed to GUIRequestRaised.
+            GUIRequestRaised?.Invoke(message);
         }
 
         protected virtual void OnMessageRecvd(string message, string messageType)
