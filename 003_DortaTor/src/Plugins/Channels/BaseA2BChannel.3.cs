@@ -94,7 +94,7 @@ namespace DortaTor.Plugins.Channels
                             // b marks that this pin names a link end, so the node becomes the
                             // transceiver and is added to the node list.
                             bool b = false;
-                            if (recievedLinks.Any(x => x.SourcePinName == prd.Key || x.TargetPinName == prd.Key))
+                            if (recievedLinks.Any(x => x != null && (x.SourcePinName == prd.Key || x.TargetPinName == prd.Key)))
                             {
                                 b = true;
                                 _a2bChannel.SetTransceiverName(prd.Key);
@@ -112,10 +112,10 @@ namespace DortaTor.Plugins.Channels
                                 _a2bChannel.GetPinDataList().Add(new TransceiverPinData(prd.Key, prd.Value.BaseType.Name, true, true));
                             }
 
-                            if (b)
+                            if (b && !oJ2433HUDs.Contains(_a2bChannel))
                             {
-                                // The add happens inside the pin loop, so a node with several link
-                                // pins is added once per such pin.
+                                // The add happens inside the pin loop, but a node with several link
+                                // pins is added only once.
                                 oJ2433HUDs.Add(_a2bChannel);
                             }
                         }
