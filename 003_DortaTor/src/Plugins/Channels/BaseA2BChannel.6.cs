@@ -122,7 +122,7 @@ namespace DortaTor.Plugins.Channels
                         break;
 
                     case "ConfigDevices":
-                        ConfigureDevices(Convert.ToString((m.MessageInfo as Dictionary<string, object>)["CSourcemdfFilesPath"], CultureInfo.InvariantCulture));
+                        ConfigureDevices(Convert.ToString((message.MessageInfo as Dictionary<string, object>)["CSourcemdfFilesPath"], CultureInfo.InvariantCulture));
                         break;
 
                     case "Compile_Crossbar":
