@@ -162,7 +162,7 @@ namespace DortaTor.Plugins.Channels
             foreach (var cfg in fnP4xhDnAN[Uid])
             {
                 cfg.busConfigPath = kvY4fdd3Nl;
-                if (cfg.power.Equals("ActivePeripheral", StringComparison.InvariantCultureIgnoreCase))
+                if (string.Equals(cfg.power, "ActivePeripheral", StringComparison.InvariantCultureIgnoreCase))
                 {
                     activePeripheralCount++;
                 }
