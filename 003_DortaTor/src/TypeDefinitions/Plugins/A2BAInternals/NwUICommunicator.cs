@@ -148,7 +148,14 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
                 _response = _uiCommClient[_currentChannel].client.Execute(_req);
 
                 A2baNwDiscStatus = new A2BAMainNwDiscoveryStatus();
-                ResponseStatusNwDiscoveryStat statNwdiscovery = JsonConvert.DeserializeObject<ResponseStatusNwDiscoveryStat>(_response.Content);
+                ResponseStatusNwDiscoveryStat statNwdiscovery = null;
+                try
+                {
+                    statNwdiscovery = JsonConvert.DeserializeObject<ResponseStatusNwDiscoveryStat>(_response.Content);
+                }
+                catch (JsonException)
+                {
+                }
                 if ((statNwdiscovery != null) && (statNwdiscovery.status != null))
                 {
                     if (statNwdiscovery.status.Equals("0", StringComparison.InvariantCultureIgnoreCase))
@@ -321,6 +328,10 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
                                     _lastErrCode = A2baNwDiscStatus.ErrCode;
                                     ShowDiscError(A2baNwDiscStatus.ErrCode, nwStatus);
                                     break;
+
+                                default:
+                                    readCounter++;
+                                    break;
                             }
                             break;
 
@@ -454,7 +465,14 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
         {
             if (_nodeReadCounterEnabled == true)
             {
-                GetNwDiscSts();
+                try
+                {
+                    GetNwDiscSts();
+                }
+                catch (Exception)
+                {
+                    readCounter++;
+                }
                 // Only statuses 1 and 2, or unparsed replies, increment readCounter here. Status 0
                 // or 3 in POST_DISCOVERY resets it, so a steady network never hits the limit.
                 if (readCounter == rediscRetryCount)
@@ -612,7 +630,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
             transactions.Add(periWriteRead);
 
             string periWriteReadJsonData = JsonConvert.SerializeObject(paramsPeriWriteRead);
-            _req = new RestRequest(AnalyzerRestAPI.A2baEmulatorPeriWriteRead, Method.POST);
+            IRestRequest _req = new RestRequest(AnalyzerRestAPI.A2baEmulatorPeriWriteRead, Method.POST);
             _req.AddJsonBody(periWriteReadJsonData);
             _response = _uiCommClient[_currentChannel].client.Execute(_req);
             RespPeriTransaction statResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(_response.Content);
@@ -657,7 +675,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
             transactions.Add(periWriteRead);
 
             string periWriteReadJsonData = JsonConvert.SerializeObject(paramsPeriWriteRead);
-            _req = new RestRequest(AnalyzerRestAPI.A2baEmulatorPeriWriteRead, Method.POST);
+            IRestRequest _req = new RestRequest(AnalyzerRestAPI.A2baEmulatorPeriWriteRead, Method.POST);
             _req.AddJsonBody(periWriteReadJsonData);
 
             _response = _uiCommClient[_currentChannel].client.Execute(_req);
