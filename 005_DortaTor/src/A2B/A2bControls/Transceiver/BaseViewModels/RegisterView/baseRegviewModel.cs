@@ -351,10 +351,10 @@ namespace A2B.A2bControls.Transceiver.BaseViewModels.RegisterView
                     sReader = new StreamReader(fileStream);
                     String sLine = sReader.ReadLine();
 
-                    Regex rgx = new Regex(":|=");
+                    Regex rgx = new Regex(":|=|\t");
                     String[] sTokens = rgx.Split(sLine);
-                    String sNodeType = sTokens[1];
-                    String sPartNo = sTokens[3];
+                    String sNodeType = sTokens[1].Trim();
+                    String sPartNo = sTokens[3].Trim();
                     
                     // A node type mismatch asks first. The part number is compared only when the
                     // node types agree, so at most one warning is shown. Answering No leaves every
@@ -385,7 +385,7 @@ namespace A2B.A2bControls.Transceiver.BaseViewModels.RegisterView
                     //Import the registers and update the AD242x view top
                     while ((sLine = sReader.ReadLine()) != null)
                     {
-                        sTokens = rgx.Split(sLine);
+                        sTokens = sLine.Split(new char[] { '\t' }, StringSplitOptions.RemoveEmptyEntries);
                         // regAddress must be set before regValue, because the regValue setter
                         // raises regPropertyChanged with whatever _regAddress holds at that
                         // moment.
