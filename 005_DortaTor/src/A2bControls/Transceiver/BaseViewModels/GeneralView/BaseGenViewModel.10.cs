@@ -499,13 +499,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             tablePWM[2].UpdateEvent += Update_selected;
             tablePWM[3].UpdateEvent += Update_selected;
             // Assigning the property to itself only re-runs the setter to raise a change
-            // notification. The notification name it raises is "tablePwm".
+            // notification. The notification name it raises is "tablePWM".
             tablePWM = tablePWM;
         }
 
 
         /// <summary>
-        /// The setter notifies under "tablePwm", which differs in case from the property name.
+        /// The setter notifies under "tablePWM", the property name.
         /// </summary>
         public ObservableCollection<PWMTable> tablePWM
         {
@@ -516,7 +516,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             set
             {
                 xPyVBSQnoY = value;
-                _notifyPropertyChange("tablePwm");
+                _notifyPropertyChange("tablePWM");
             }
         }
 
