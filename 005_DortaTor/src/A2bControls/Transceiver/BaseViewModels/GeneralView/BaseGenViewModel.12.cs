@@ -525,7 +525,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 			int nodenum = ParseNodeNumFromName(nodeName);
 			// Only node numbers 0 to 15 change the minimum; for node 3 it becomes -32 - 8 * 3 =
 			// -56, for node 0 it is -32.
-			if (nodenum <= 0xF)
+			if (nodenum >= 0 && nodenum <= 0xF)
 				this.SyncOffset_sliderMin = -32 - 8 * nodenum;
 		}
 
@@ -874,9 +874,9 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 				// The device receives half the post-divide minus one; a selection of "8" sends
 				// "3", and "2" sends "0".
 				_notifyGenViewPropertyChanged("CLK1DIV_clk1div_cmbbox", (Convert.ToInt32(_clk1Div) / 2 - 1).ToString());
-				// Recomputes the total divider from the current pre-divide text, which must parse
-				// as a number here.
-				_clk1TotalDivider = Convert.ToInt32(_clk1PreDiv) * Convert.ToInt32(clk1div_cmbbox);
+				// Recomputes the total divider from the current pre-divide selection, in the same
+				// way as clk1pdiv_cmbbox.
+				_clk1TotalDivider = (_clk1PreDiv == "Pre-divide Bypassed" ? 32 : 2) * Convert.ToInt32(clk1div_cmbbox);
 				// Same formula as in clk1pdiv_cmbbox; a total divider of 64 gives 98304000 / 64 =
 				// 1536000.
 				int val = 98304000 / _clk1TotalDivider;
