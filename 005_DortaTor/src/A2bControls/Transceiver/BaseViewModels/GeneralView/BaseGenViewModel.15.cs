@@ -1061,7 +1061,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 // cleared below. Listeners therefore see the new path paired with the old IncInDat
                 // for a moment, followed by a separate IncInDat notification.
                 _notifyIDTabValChanged("customFilePath", _customFilePath);
-                _notifyPropertyChange("customFilePath");
+                _notifyPropertyChange("CustomFilePath");
                 // An exact bare name of "UPDATE.xml" or "UPDATE_DSX.xml" clears IncInDat and
                 // disables the include checkbox. A longer path ending in either name, such as
                 // "C:\cfg\UPDATE.xml", only enables the checkbox and leaves IncInDat as it was.
