@@ -902,8 +902,9 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             // 1 gives 2^8 - 1 = 255, and 2 gives 65535. Convert.ToInt32 throws if the selected
             // width is not numeric text.
             CntDeviceMax = (uint)Math.Pow(2, (Convert.ToInt32(sItemAddrWidth) * 8)) - 1u;
-            _notifyPropertyChange("CntDeviceAddrMax");
-            // The current device count is clamped to the new maximum so it never stays above it.
+            _notifyPropertyChange("CntDeviceMax");
+            // CntDevice holds the memory address (nMemAddr) whose width this is, so it is clamped
+            // to the new maximum and never stays above it.
             // Its setter then notifies the identifier tab.
             if (CntDevice > CntDeviceMax)
             {
