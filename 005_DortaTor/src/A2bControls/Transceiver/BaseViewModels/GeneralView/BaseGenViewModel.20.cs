@@ -50,17 +50,17 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             }
 
             /// <summary>
-            /// Sets or clears the bits in value within this.mask, then writes the whole mask into
-            /// the chkVP property named by bit. That property must exist, or pr_info is null and
+            /// Sets or clears the bits in value within this.mask, then writes those bits of the mask
+            /// into the chkVP property named by bit. That property must exist, or pr_info is null and
             /// SetValue throws.
             /// </summary>
             private void setMask(int bit, int value, bool bfValue)
             {
                 System.Reflection.PropertyInfo pr_info = this.GetType().GetProperty("chkVP" + bit.ToString());
                 this.mask = bfValue == true ? this.mask | value : this.mask & ~value;
-                // Convert.ChangeType turns the int mask into the property's type. For a bool
-                // property, any non-zero mask gives true.
-                pr_info.SetValue(this, Convert.ChangeType(this.mask, pr_info.PropertyType), null);
+                // Convert.ChangeType turns the masked bits into the property's type. For a bool
+                // property, any non-zero result gives true.
+                pr_info.SetValue(this, Convert.ChangeType(this.mask & value, pr_info.PropertyType), null);
             }
 
             #endregion
