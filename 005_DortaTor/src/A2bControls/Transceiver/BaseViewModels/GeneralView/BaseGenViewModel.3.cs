@@ -266,6 +266,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                     cmbgpio7 = oCmbGpio7Slave;
                     sItemgpio7_cmbbox = UpdateGPIOTab(7);
                 }
+                _notifyPropertyChange("IO7assign_cmbbox");
             }
         }
 
