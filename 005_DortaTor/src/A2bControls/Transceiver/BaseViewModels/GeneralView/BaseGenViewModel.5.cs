@@ -210,10 +210,10 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                         case "PWMOUT":
                             {
                                 Enstrb_chkbox = false;
-                                // For PWMOUT the checkbox is cleared while the notification passes
-                                // "true". The UI handler receives a value that differs from the
+                                // For PWMOUT the checkbox is cleared and the notification passes
+                                // "false". The UI handler receives the same value as the
                                 // property.
-                                _notifyGenViewPropertyChanged("Enstrb_chkbox", "true");
+                                _notifyGenViewPropertyChanged("Enstrb_chkbox", "false");
                                 clk1en_chkbox = false;
                                 tablePWM[0].pwmStatus = true;
                                 this.enblgpio4 = false;
