@@ -179,7 +179,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                     {
                         GPIO7assign_cmbbox = "GPIO7 HIGH";
                     }
-                    else if ((list.FirstOrDefault(x => x.RegAddr == 82).RegVal >> 4 & 1) == 1)
+                    else if ((list.FirstOrDefault(x => x.RegAddr == 82).RegVal >> 4 & 1) == 0)
                     {
                         GPIO7assign_cmbbox = "GPIO7 LOW";
                     }
