@@ -57,9 +57,9 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                     }
                 }
 
-                // This branch is skipped when CntTxPin is 4. In that case SIO0 and SIO1 keep their
-                // previous values, and the TX pass later sets SIO1 itself.
-                if ((CntPdmPin == 2)&&(CntTxPin != 4))
+                // When CntTxPin is 4, the TX pass later replaces SIO1 and SIO2 itself; SIO0 keeps
+                // the PDM0 data set here.
+                if (CntPdmPin == 2)
                 {
                     SIO0assign_cmbbox = "SIO0 - PDM0 RDATA";
                     SIO1assign_cmbbox = "SIO1 - PDM1 RDATA";
