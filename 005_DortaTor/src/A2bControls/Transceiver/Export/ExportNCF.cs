@@ -77,10 +77,9 @@ namespace A2bControls.Transceiver.Export
             if (args.NewProperties.Any(m => m.OwnerUid == Uid))
             {
                 // property must be of ours
-                foreach (var propertyItem in args.NewProperties)
+                foreach (var propertyItem in args.NewProperties.Where(m => m.OwnerUid == Uid))
                 {
-                    // Once any incoming property carries this Uid, every property in the list is
-                    // applied, including ones owned by other Uids. A LinkStatus value that is not
+                    // Only properties carrying this Uid are applied. A LinkStatus value that is not
                     // a NodeLinkStatus makes the as-cast yield null and the next line throw.
                     if (propertyItem.Name == "LinkStatus")
                     {
@@ -113,7 +112,7 @@ namespace A2bControls.Transceiver.Export
             if (args.UpdatedProperties.Any(m => m.OwnerUid == Uid))
             {
                 // property must be of ours
-                foreach (var propertyItem in args.UpdatedProperties)
+                foreach (var propertyItem in args.UpdatedProperties.Where(m => m.OwnerUid == Uid))
                 {
                     if (propertyItem.Name == "LinkStatus")
                     {
