@@ -105,8 +105,11 @@ namespace A2bControls.Transceiver.ModuleInfo
                             }
                         }
 
-                        // If no entry matched Uid, a2bNode is still null here and this loop
-                        // throws.
+                        // If no entry matched Uid, this response carries nothing for this control.
+                        if (a2bNode == null)
+                        {
+                            continue;
+                        }
                         for (int i = 0; i < a2bNode.nConnectedToCount; i++)
                         {
                             // Connected peripherals named "AD2428" are left out of the list passed
