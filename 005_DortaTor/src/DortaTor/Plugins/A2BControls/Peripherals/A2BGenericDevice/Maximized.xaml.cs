@@ -102,7 +102,7 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice
         {
             OpenFileDialog FilePicker = new OpenFileDialog();
             FilePicker.Multiselect = false; 
-            FilePicker.Filter = "XML (.xml) files (*.xml) | * .xml";
+            FilePicker.Filter = "XML (.xml) files (*.xml)|*.xml";
 
             // On the first browse the dialog starts in the remembered folder, and afterwards in
             // the folder of the last chosen file.
@@ -212,10 +212,19 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice
                     this.ViewModel.PeripheralFile = this.ViewModel.Txtperipheralprogram = this.sequenceFilePath;
                     this.ViewModel.EnblChkBox = true;
                 }
+                else
+                {
+                    seqView.ViewModel.ToggleChange = tempToggeleChange;
+                    return;
+                }
             }
 
             ////Set the saving file name in the textbox
             this.sequenceFilePath = this.ViewModel.PeripheralFile = this.ViewModel.Txtperipheralprogram;
+            if (!string.IsNullOrEmpty(this.sequenceFilePath) && !Path.IsPathRooted(this.sequenceFilePath) && !string.IsNullOrEmpty(this.ViewModel.ProjectSavedPath))
+            {
+                this.sequenceFilePath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(this.ViewModel.ProjectSavedPath), this.sequenceFilePath));
+            }
 
             seqView.ViewModel.WriteSeqToFile(this.sequenceFilePath, true, 0);
             seqView.ViewModel.ToggleChange = tempToggeleChange;
