@@ -245,6 +245,7 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice
                 {
                     IsGenerateXmlEn = false;
                 }
+                NotifyPropertyChange("EmbedXml");
                 NotifyPropertyChange("IsProgramModified"); }
         }
 
@@ -414,9 +415,10 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice
                 {
                     if ((txtperipheralprogram.EndsWith(".s19")) || (txtperipheralprogram.EndsWith(".S19")))
                     {
-                        // Only the first check box is enabled here. EnblChkBox1 and the option
-                        // values are left as they were.
+                        // Both check boxes are enabled here. The option values are left as
+                        // they were.
                         EnblChkBox = true;
+                        EnblChkBox1 = true;
                     }
                     else
                     {
@@ -708,25 +710,30 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice
         public bool _spien;
 
         /// <summary>
-        /// Each hex field is split on lowercase 'x' and the text after the first 'x' is parsed as
-        /// hex. The fields must therefore hold "0x" followed by at least one digit.
+        /// Each hex field may carry an "0x" or "0X" prefix. The text after it is parsed as hex,
+        /// and a field with no digits counts as zero.
         /// </summary>
         public void PackReadWrite(bool write)
         {
             ReadWritePacket packet;
             ReadWritePacket wrPack = new ReadWritePacket();
-            wrPack.DevAddr = (int.Parse(I2CAddress.Split('x')[1], NumberStyles.HexNumber));
-            wrPack.SPICmd = (int.Parse(CntSPICmd.Split('x')[1], NumberStyles.HexNumber));
+            wrPack.DevAddr = ParseHexField(I2CAddress);
+            wrPack.SPICmd = ParseHexField(CntSPICmd);
             wrPack.SPICmdWidth = Convert.ToInt32(SItemCmdWidth);
             wrPack.AddrWidth = Convert.ToInt32(SItemAddrWidth);
-            wrPack.Addr = (int.Parse(CntAddress.Split('x')[1], NumberStyles.HexNumber));
+            wrPack.Addr = ParseHexField(CntAddress);
             wrPack.DataWidth = Convert.ToInt32(SItemDataWidth);
-            wrPack.Data = (int.Parse(TxtData.Split('x')[1], NumberStyles.HexNumber));
+            wrPack.Data = ParseHexField(TxtData);
             packet = wrPack;
             // The new packet is assigned through WriteReadReg so that listeners to that property
             // see the request.
             packet.PeriWrite = write;
             WriteReadReg = packet;
+        }
+        private static int ParseHexField(string text)
+        {
+            string digits = text.Substring(text.IndexOfAny(new[] { 'x', 'X' }) + 1);
+            return digits.Length == 0 ? 0 : int.Parse(digits, NumberStyles.HexNumber);
         }
         private ReadWritePacket DefaultPacket { get; set; }
         private ReadWritePacket i2CReadWritePacket;
