@@ -72,9 +72,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             // updated properties contain new properties at start up
             if (args.NewProperties.Any(c => c.OwnerUid == Uid))
             {
-                // Runs over every new property, not only those owned by this Uid, once any one of
-                // them is owned by it.
-                foreach (PluginProperty p in args.NewProperties)
+                // Runs over the new properties owned by this Uid.
+                foreach (PluginProperty p in args.NewProperties.Where(c => c.OwnerUid == Uid))
                 {
                     PropertyInfo prop = theControl.ViewModel.GetType().GetProperty(p.Name);
                     if (prop != null)
@@ -111,7 +110,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             // the new ones, win.
             if (args.UpdatedProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (PluginProperty p in args.UpdatedProperties)
+                foreach (PluginProperty p in args.UpdatedProperties.Where(c => c.OwnerUid == Uid))
                 {
                     PropertyInfo prop = theControl.ViewModel.GetType().GetProperty(p.Name);
                     // These two names are never copied from the host, so the panel keeps its own
