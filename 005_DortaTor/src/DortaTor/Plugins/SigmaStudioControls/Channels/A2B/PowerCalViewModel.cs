@@ -204,7 +204,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                 }
                 // Tab i belongs to subordinate node i - 1, because tab 0 is the main node. The
                 // mode table is keyed by node id from 0, hence the i - 1 lookup.
-                for (int i = 1; i < nodepowermode.Count; i++)
+                for (int i = 1; nodepowermode != null && i < nodepowermode.Count; i++)
                 {
                     // The tabs keep the mode as the text "Self" or "Bus".
                     // UpdatePowerParamProperies and UpdateUIPowerParamProperties compare against
@@ -247,6 +247,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
                     sNodePos = "Last";
                 }
                 FillRowDgPwrInfo(pwrResList[i], "Node " + (i - 1).ToString(), sNodePos);
+                sNodePos = "Middle";
             }
         }
         /// <summary>
