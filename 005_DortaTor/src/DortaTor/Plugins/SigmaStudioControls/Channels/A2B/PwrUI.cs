@@ -85,10 +85,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             // handlers. The handler is only re-attached at the end.
             pwrCal.ViewModel.PropertyChanged -= PowerCal_PropertyChanged;
             // The whole batch is processed only if at least one property belongs to this plugin's
-            // Uid. After that, every property in the batch is matched by name alone.
+            // Uid. After that, each property owned by this Uid is matched by name.
             if (args.NewProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.NewProperties)
+                foreach (var prop in args.NewProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (prop.Name == nameof(PowerCalViewModel.EnblPowerSection))
                     {
