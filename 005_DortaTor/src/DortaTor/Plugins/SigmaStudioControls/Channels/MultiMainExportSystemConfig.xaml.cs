@@ -65,14 +65,17 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
 
         private void ChkDefault_Click(object sender, RoutedEventArgs e)
         {
-            // Clearing every row is only done on check; the clicked row's own ChkDefault goes
-            // false too, and the binding writes it back afterwards, so the result is exactly one
-            // default row.
+            // Clearing is only done on check; every row except the clicked one is cleared, so the
+            // result is exactly one default row.
             if (((ToggleButton)sender).IsChecked.Value)
             {
+                object clickedRow = ((FrameworkElement)sender).DataContext;
                 for (int i = 0; i < ViewModel.TableBCFMerge.Count(); i++)
                 {
-                    ViewModel.TableBCFMerge[i].ChkDefault = false;
+                    if (!ReferenceEquals(ViewModel.TableBCFMerge[i], clickedRow))
+                    {
+                        ViewModel.TableBCFMerge[i].ChkDefault = false;
+                    }
                 }
             }
 
