@@ -232,6 +232,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                 // state on or off. This writes the field directly rather than going through the
                 // EnblEnableCompressionBCF setter.
                 this.enblEnableCompressionBCF = value;
+                NotifyPropertyChange("EnblEnableCompressionBCF");
                 NotifyPropertyChange("ChkOptimizeexprtfileBCF");
             }
         }
