@@ -870,8 +870,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             set
             {
                 this.CmbStreamSourceMainvar = value;
-                // Raises the notice for CmbStreamSource, not for CmbStreamSourceMain.
-                NotifyPropertyChange("CmbStreamSource");
+                // Raises the notice for CmbStreamSourceMain.
+                NotifyPropertyChange("CmbStreamSourceMain");
             }
         }
 
@@ -1052,7 +1052,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                     EnblvalueDr[(item.StreamSourceNodeID + 1)] = false;
 
                 if (item.StreamSourceNodeID + 1 < CmbStreamSource.Count())
-                    assgnTable.Add(new AudioStreamAssngmntTable((uint)item.StreamID, item.StreamName,CmbStreamSource[(item.StreamSourceNodeID + 1)],
+                    assgnTable.Add(new AudioStreamAssngmntTable((uint)item.StreamID, item.StreamName,(VisViewByNameChk == "Visible" ? CmbStreamSourceMain : CmbStreamSource)[(item.StreamSourceNodeID + 1)],
                         new List<bool>(valueDr), new List<bool>(EnblvalueDr)));
             }
 
@@ -1668,8 +1668,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
 
         /// <summary>
         /// Publishes the ticked member nodes of a tunnel row, where column c becomes ID c-1.
-        /// Members are appended to the tunnel object of the shared _tunnelConfig without clearing
-        /// it first, so repeated calls add to the earlier entries.
+        /// Each call works on its own copy of _tunnelConfig (whose member list stays empty), so it
+        /// publishes exactly the ticked columns.
         /// </summary>
         public void UpdateParticipatingNodes(int row)
         {
