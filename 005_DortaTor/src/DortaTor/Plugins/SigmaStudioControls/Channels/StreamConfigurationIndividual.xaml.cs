@@ -135,6 +135,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             ViewModel.SItemSampleRate = ((StreamConfigViewModel.AudioStreamDefntnTable)selectedItem).streamFs;
             ViewModel.SItemDataWidth = ((StreamConfigViewModel.AudioStreamDefntnTable)selectedItem).streamDataWidth;
             ViewModel.CntNoofChannels = ((StreamConfigViewModel.AudioStreamDefntnTable)selectedItem).streamNoChannels;
+            ViewModel.ChannelsToSkipValue = ((StreamConfigViewModel.AudioStreamDefntnTable)selectedItem).ChannelsToSkip.ToUInt32();
             ViewModel.EnblAddID = false;
             ViewModel.Txtstreamaddbtn = Properties.Resources.EditStream_CAPs;
             window.DataContext = ViewModel;
@@ -309,9 +310,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                 // check.
                 if (ViewModel.TableAudioStreamDefntn.Count == 0)
                 {
-                    ViewModel.TableAudioStreamDefntn.Add(new StreamConfigViewModel.AudioStreamDefntnTable(ViewModel.TxtAddID, ViewModel.TxtAddName, ViewModel.SItemSampleRate, ViewModel.SItemDataWidth, ViewModel.CntNoofChannels, ViewModel.ChannelsToSkipValue));
                     if (ViewModel.CmbStreamSource.Count > 0)
                     {
+                        ViewModel.TableAudioStreamDefntn.Add(new StreamConfigViewModel.AudioStreamDefntnTable(ViewModel.TxtAddID, ViewModel.TxtAddName, ViewModel.SItemSampleRate, ViewModel.SItemDataWidth, ViewModel.CntNoofChannels, ViewModel.ChannelsToSkipValue));
                         ViewModel.TableAudioStreamAssngmnt.Add(new StreamConfigViewModel.AudioStreamAssngmntTable(ViewModel.TxtAddID, ViewModel.TxtAddName,
                         ViewModel.CmbStreamSource[0], new List<bool>(tblist1), new List<bool>(tblist2)));
                         ViewModel.TxtAddName = ViewModel.TxtAddName;
@@ -1139,7 +1140,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
 
         /// <summary>
         /// Saves the tunnel dialog. In add mode a duplicate ID becomes the highest ID plus one, and
-        /// each new tunnel starts with three false source flags.
+        /// each new tunnel starts with one false source flag per source, and at least three.
         /// </summary>
         private void AddSave_Tunnel(object sender, RoutedEventArgs e)
         {
@@ -1148,7 +1149,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             {
                 if (ViewModel.TableDataTunnelConfig.Count == 0)
                 {
-                    ViewModel.TableDataTunnelConfig.Add(new StreamConfigViewModel.DataTunnelConfigTable(ViewModel.TxtTunnelAddID, ViewModel.TxtAddTunnelName + "_" + ViewModel.TxtTunnelAddID.ToString(), ViewModel.CntNoofDownslots, ViewModel.CntNoofUpslots, new List<bool> { false, false, false }));
+                    ViewModel.TableDataTunnelConfig.Add(new StreamConfigViewModel.DataTunnelConfigTable(ViewModel.TxtTunnelAddID, ViewModel.TxtAddTunnelName + "_" + ViewModel.TxtTunnelAddID.ToString(), ViewModel.CntNoofDownslots, ViewModel.CntNoofUpslots, Enumerable.Repeat(false, Math.Max(3, ViewModel.CmbStreamSourceMain.Count())).ToList()));
                 }
                 else
                 {
@@ -1179,7 +1180,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                     {
                         streamAddName = ViewModel.TxtAddTunnelName;
                     }
-                    ViewModel.TableDataTunnelConfig.Add(new StreamConfigViewModel.DataTunnelConfigTable(addID, streamAddName, ViewModel.CntNoofDownslots, ViewModel.CntNoofUpslots, new List<bool> { false, false, false }));
+                    ViewModel.TableDataTunnelConfig.Add(new StreamConfigViewModel.DataTunnelConfigTable(addID, streamAddName, ViewModel.CntNoofDownslots, ViewModel.CntNoofUpslots, Enumerable.Repeat(false, Math.Max(3, ViewModel.CmbStreamSourceMain.Count())).ToList()));
                     ViewModel.TxtTunnelAddID = addID;
                 }
                 // Suggests the next name in the dialog from the same base text and the current ID,
@@ -1244,6 +1245,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             this.Dispatcher.Invoke(() =>
             {
                 audioStreamAssngmntTable.Columns.Clear();
+                audioStreamAssngmntTableChk.Columns.Clear();
             });
         }
 
@@ -1302,7 +1304,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
         {
             foreach (Window window in System.Windows.Application.Current.Windows)
             {
-                window.Close();
+                if (window.Name == "AddStreamWindow")
+                {
+                    window.Close();
+                    break;
+                }
             }
         }
 
