@@ -138,7 +138,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             mainI2CAddressList.Add("0x7A");
             mainI2CAddressList.Add("0x7B");
             // Runs after the fields are set; with rdoSuperBCF true and rdoMultiMain false this
-            // makes the super section "Hidden" and leaves the multi-main section "Collapsed",
+            // makes the super section "Visible" and leaves the multi-main section "Collapsed",
             // overriding the values set above.
             UpdateSubnetworkVisibility();
             // The table must exist before any binding reads it; the property setter raises no
@@ -254,12 +254,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
         public bool ChkOptimizeexprtfileBCF
         {
             get { return chkOptimizeexprtfileBCF; }
-            // Optimisation gates compression: the backing field for the compression enable flag is
-            // written directly, so no change notice is raised for EnblEnableCompressionBCF here,
-            // and a bound control only sees the new enabled state when something else raises that
-            // notice. Clearing optimisation also clears compression through the property, so
+            // Optimisation gates compression: the compression enable flag is set through its
+            // property, so the change notice for EnblEnableCompressionBCF is raised here,
+            // and a bound control sees the new enabled state at once.
+            // Clearing optimisation also clears compression through the property, so
             // compression can never stay checked while optimisation is off.
-            set { chkOptimizeexprtfileBCF = value; enblEnableCompressionBCF = value; if (false == value) { ChkEnableCompressionBCF = false; } NotifyPropertyChange("ChkOptimizeexprtfileBCF"); }
+            set { chkOptimizeexprtfileBCF = value; EnblEnableCompressionBCF = value; if (false == value) { ChkEnableCompressionBCF = false; } NotifyPropertyChange("ChkOptimizeexprtfileBCF"); }
         }
         /// <summary>
         /// used to enable/disable the Enable Compression In Export BCF checkbox
@@ -327,16 +327,15 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             // neither during a switch leaves the sections unchanged.
             if (rdoSuperBCF && (false == rdoMultiMain))
                 {
-                    // The selected mode's section becomes "Hidden", so it keeps its layout space,
-                    // while the other becomes "Collapsed" and gives its space up; neither mode
-                    // ever makes its section "Visible".
-                    VisSuperBCF_sec = "Hidden";
+                    // The selected mode's section becomes "Visible", while the other becomes
+                    // "Collapsed" and gives its space up.
+                    VisSuperBCF_sec = "Visible";
                     VisMultiMain_sec = "Collapsed";
                 }
             else if (rdoMultiMain && (false == rdoSuperBCF))
                 {
                     VisSuperBCF_sec = "Collapsed";
-                    VisMultiMain_sec = "Hidden";
+                    VisMultiMain_sec = "Visible";
                 }
             }
         /// <summary>
