@@ -51,9 +51,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
         {
             try
             {
-                // Split('.')[0] keeps only the text before the first dot, so "my.proj.dspproj"
-                // yields "my", not "my.proj".
-                string projectNameWithoutExtension = System.IO.Path.GetFileName(ViewModel.ProjectSavedPath).Split('.')[0];
+                // Only the last extension is removed, so "my.proj.dspproj" yields "my.proj".
+                string projectNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(ViewModel.ProjectSavedPath);
                 Process.Start(new ProcessStartInfo(Path.GetDirectoryName(ViewModel.ProjectSavedPath) + "\\" + projectNameWithoutExtension + ".dspproj")
                 {
                     Verb = "Open"
@@ -158,9 +157,13 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                     Process DspBinExecutable = new Process();
                     DspBinExecutable.StartInfo = DspBinOperation;
                     DspBinExecutable.Start();
-                    // The converter must finish before its output is copied; its exit code is not
-                    // checked, so a failed conversion still proceeds to the copy.
+                    // The converter must finish before its output is copied; a non-zero exit code
+                    // stops before the copy.
                     DspBinExecutable.WaitForExit();
+                    if (DspBinExecutable.ExitCode != 0)
+                    {
+                        return false;
+                    }
                     //copy param file to src
                     try
                     {
@@ -181,9 +184,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                         Process DspOutputExecute = new Process();
                         DspOutputExecute.StartInfo = DspOutputOperation;
                         DspOutputExecute.Start();
-                        // The xcopy exit code is ignored, so a failed copy still returns true and
-                        // the replica is deleted.
+                        // A non-zero xcopy exit code returns false, so the replica is kept.
                         DspOutputExecute.WaitForExit();
+                        if (DspOutputExecute.ExitCode != 0)
+                        {
+                            return false;
+                        }
                     }
                     catch (Exception)
                     {
