@@ -620,6 +620,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             set
             {
                 m_ListLevel = value;
+                NotifyPropertyChange("ListLevel");
             }
         }
 
@@ -641,9 +642,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
                                              new LevelList(this, @bLevels[7], Common.AllLevels)
                                             };
 
-            // The ListLevel setter raises no change notification, so a bound view only sees the
-            // new list if it is refreshed another way, such as through the NetworkPolicy
-            // notification.
+            // The ListLevel setter raises a change notification, so a bound view sees the new
+            // list.
             ListLevel = collection;
         }
 
@@ -653,6 +653,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             set
             {
                 m_ListDomain = value;
+                NotifyPropertyChange("ListDomain");
             }
         }
 
@@ -1020,10 +1021,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
         /// <summary>
         /// Sets only the radio and enable fields for the given mode, and sets them directly, so no
         /// change notification is raised and NetworkPolicy.DsvryMode is not written back. The other
-        /// modes' fields keep whatever values they had. Unknown values fall back to Simple.
+        /// modes' radio fields are cleared; their enable fields keep whatever values they had.
+        /// Unknown values fall back to Simple.
         /// </summary>
         private void SetMode(ADI_A2B_DISCOVERY_MODE eMode)
         {
+            m_bRdoModeSimple = m_bRdoModeModified = m_bRdoModeOptimized = m_bRdoModeAdvanced = false;
             switch (eMode)
             {
                 case ADI_A2B_DISCOVERY_MODE.A2B_SIMPLE_DISCOVERY:
