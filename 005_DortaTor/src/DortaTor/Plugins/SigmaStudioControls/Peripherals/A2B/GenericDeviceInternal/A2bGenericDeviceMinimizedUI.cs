@@ -63,7 +63,7 @@ using System.Windows;
             if (args.NewProperties.Any(c => c.OwnerUid == Uid))
             {
 
-                foreach (var newProperty in args.NewProperties)
+                foreach (var newProperty in args.NewProperties.Where(c => c.OwnerUid == Uid))
                 {
                    if (newProperty.Name == "PrmInterfaceInUse")
                     {
@@ -132,7 +132,7 @@ using System.Windows;
             // if some updated properties match our gui ID, then update it
             if (args.UpdatedProperties.Any(c => c.OwnerUid == this.Uid))
             {
-                foreach (var updatedProperty in args.UpdatedProperties)
+                foreach (var updatedProperty in args.UpdatedProperties.Where(c => c.OwnerUid == this.Uid))
                 {
 
                     if (updatedProperty.Name == "PeriSlaveAddress")
