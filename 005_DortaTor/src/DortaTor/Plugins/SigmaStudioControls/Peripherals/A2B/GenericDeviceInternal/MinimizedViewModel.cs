@@ -58,7 +58,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Peripherals.A2B.GenericDeviceInte
             set
             {
                 _A2BPeriColor = value;
-                NotifyPropertyChange("nodeImageColor");
+                NotifyPropertyChange("A2BPeriColor");
             }
         }
 
@@ -155,7 +155,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Peripherals.A2B.GenericDeviceInte
             set
             {
                 _PeriName = value;
-                NotifyPropertyChange("GenericName");
+                NotifyPropertyChange("PeriName");
             }
         }
 
