@@ -56,13 +56,13 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
       base.Configure(sender, args);
       string uid = Uid;
       // Uid is copied to a local so the lambda captures the value read at this point. The whole
-      // list is scanned once any property is owned here, and names are matched without checking
-      // the owner.
+      // list is scanned once any property is owned here, and names are matched only for this
+      // owner.
       if (System.Linq.Enumerable.Any(args.NewProperties, c => c.OwnerUid == uid))
       {
         foreach (PluginProperty newProperty in args.NewProperties)
         {
-          if (newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
+          if (newProperty.OwnerUid == uid && newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
             viewInstance.ViewModel.nodeStatus = newProperty.Value as NodeDiscoveryStatus;
         }
       }
@@ -71,7 +71,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
         return;
       foreach (PluginProperty updatedProperty in args.UpdatedProperties)
       {
-        if (updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
+        if (updatedProperty.OwnerUid == uid2 && updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
           viewInstance.ViewModel.nodeStatus = updatedProperty.Value as NodeDiscoveryStatus;
       }
     }
