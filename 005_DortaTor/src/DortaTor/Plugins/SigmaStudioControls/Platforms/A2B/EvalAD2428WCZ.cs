@@ -44,12 +44,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             base.Configure(sender, args);
 
             // The block runs only when at least one new property belongs to this control. Once it
-            // runs, every NODE_STATUS entry in the batch is applied, whoever owns it.
+            // runs, only the NODE_STATUS entries owned by this control are applied.
             if (args.NewProperties.Any(c => c.OwnerUid == Uid))
             {
                 foreach (var prop in args.NewProperties)
                 {
-                    if (prop.Name == Resources.NODE_STATUS)
+                    if (prop.Name == Resources.NODE_STATUS && prop.OwnerUid == Uid)
                     {
                         // A value that is not a NodeDiscoveryStatus is set as null rather than
                         // throwing.
@@ -64,7 +64,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             {
                 foreach (var prop in args.UpdatedProperties)
                 {
-                    if (prop.Name == Resources.NODE_STATUS)
+                    if (prop.Name == Resources.NODE_STATUS && prop.OwnerUid == Uid)
                     {
                         _view.ViewModel.nodeStatus = prop.Value as NodeDiscoveryStatus;
                     }
