@@ -54,6 +54,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
       {
         foreach (PluginProperty newProperty in args.NewProperties)
         {
+          if (newProperty.OwnerUid != uid)
+            continue;
           if (newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
             viewInstance.ViewModel.nodeStatus = newProperty.Value as NodeDiscoveryStatus;
           if (newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(3364))
@@ -67,7 +69,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
         return;
       foreach (PluginProperty updatedProperty in args.UpdatedProperties)
       {
-        if (updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
+        if (updatedProperty.OwnerUid == uid2 && updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
           viewInstance.ViewModel.nodeStatus = updatedProperty.Value as NodeDiscoveryStatus;
       }
     }
