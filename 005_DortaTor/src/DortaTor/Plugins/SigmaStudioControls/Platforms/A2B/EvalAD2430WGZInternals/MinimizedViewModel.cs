@@ -55,7 +55,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2430WGZIntern
             set
             {
                 _NodeProperty = value;
-                RaiseChanged("_NodeProperty");
+                RaiseChanged("NodeProperty");
             }
         }
 
