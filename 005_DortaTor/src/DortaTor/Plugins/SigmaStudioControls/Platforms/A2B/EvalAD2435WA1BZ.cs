@@ -49,11 +49,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // back as user edits. Unhooking a handler that was never hooked does nothing.
             _view.ViewModel.PropertyChanged -= OnPropertyChanged;
 
-            // If any new property has this Uid, every entry in the batch is applied, not only the
-            // ones owned by this control.
+            // If any new property has this Uid, only the entries in the batch owned by this
+            // control are applied.
             if (args.NewProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.NewProperties)
+                foreach (var prop in args.NewProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (prop.Name == Resources.DEVICE_VERSION)
                     {
@@ -71,7 +71,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // the same name.
             if (args.UpdatedProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.UpdatedProperties)
+                foreach (var prop in args.UpdatedProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (prop.Name == Resources.DEVICE_VERSION)
                     {
