@@ -52,14 +52,14 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // reads them.
             base.Configure(sender, args);
 
-            // The loop only runs if at least one new property belongs to this control, but once it
-            // runs, every property in the batch whose name matches is applied, whatever its owner.
+            // The loop only runs if at least one new property belongs to this control, and once it
+            // runs, only properties owned by this control whose name matches are applied.
             if (args.NewProperties.Any(c => c.OwnerUid == this.Uid))
             {
 
                 foreach (var pluginProperty in args.NewProperties)
                 {
-                    if (pluginProperty.Name == "nodeStatus")
+                    if (pluginProperty.OwnerUid == this.Uid && pluginProperty.Name == "nodeStatus")
                     {
                         // A value that is not a NodeDiscoveryStatus becomes null through the "as"
                         // cast and clears the status instead of throwing.
@@ -73,7 +73,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             {
                 foreach (var pluginProperty in args.UpdatedProperties)
                 {
-                    if (pluginProperty.Name == "nodeStatus")
+                    if (pluginProperty.OwnerUid == this.Uid && pluginProperty.Name == "nodeStatus")
                     {
                         this._cpuModuleControl.ViewModel.nodeStatus = pluginProperty.Value as NodeDiscoveryStatus;
                     }
