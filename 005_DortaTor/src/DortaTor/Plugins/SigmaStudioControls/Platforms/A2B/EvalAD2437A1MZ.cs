@@ -48,12 +48,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // The handler is detached while incoming values are written, so that copying them into
             // the view model is not echoed back as a property change.
             _cpuModuleControl.ViewModel.PropertyChanged -= ViewModelPropertyChanged;
-            // The loop only runs if at least one property belongs to this control, but once it
-            // runs, every matching name in the batch is applied regardless of owner.
+            // The loop only runs if at least one property belongs to this control, and it applies
+            // only the properties owned by this control.
             if (args.NewProperties.Any(c => c.OwnerUid == this.Uid))
             {
 
-                foreach (var pluginProperty in args.NewProperties)
+                foreach (var pluginProperty in args.NewProperties.Where(c => c.OwnerUid == this.Uid))
                 {
                     if (pluginProperty.Name == "SelectedItem")
                     {
@@ -73,7 +73,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // value in the same batch.
             if (args.UpdatedProperties.Any(c => c.OwnerUid == this.Uid))
             {
-                foreach (var pluginProperty in args.UpdatedProperties)
+                foreach (var pluginProperty in args.UpdatedProperties.Where(c => c.OwnerUid == this.Uid))
                 {
                     if (pluginProperty.Name == "SelectedItem")
                     {
