@@ -48,13 +48,17 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // The handler is detached while incoming values are written, so that copying them into
             // the view model is not echoed back as a property change.
             _cpuModuleControl.ViewModel.PropertyChanged -= ViewModelPropertyChanged;
-            // The loop only runs if at least one property belongs to this control, but once it
-            // runs, every matching name in the batch is applied regardless of owner.
+            // The loop only runs if at least one property belongs to this control, and it applies
+            // only the properties owned by this control.
             if (args.NewProperties.Any(c => c.OwnerUid == this.Uid))
             {
 
                 foreach (var pluginProperty in args.NewProperties)
                 {
+                    if (pluginProperty.OwnerUid != this.Uid)
+                    {
+                        continue;
+                    }
                     if (pluginProperty.Name == "SelectedItem")
                     {
                         // Convert.ToString turns a null value into an empty string rather than
@@ -75,6 +79,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             {
                 foreach (var pluginProperty in args.UpdatedProperties)
                 {
+                    if (pluginProperty.OwnerUid != this.Uid)
+                    {
+                        continue;
+                    }
                     if (pluginProperty.Name == "SelectedItem")
                     {
                         this._cpuModuleControl.ViewModel.SelectedItem = Convert.ToString(pluginProperty.Value);
