@@ -46,14 +46,14 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
         public override void Configure(object sender, PluginPropertyChangedEventArgs args)
         {
             base.Configure(sender, args);
-            // The loop only runs if at least one property belongs to this control, but once it
-            // runs, every property named nodeStatus in the batch is applied regardless of owner.
+            // The loop only runs if at least one property belongs to this control, and only
+            // properties named nodeStatus that this control owns are applied.
             if (args.NewProperties.Any(c => c.OwnerUid == this.Uid))
             {
 
                 foreach (var pluginProperty in args.NewProperties)
                 {
-                    if (pluginProperty.Name == "nodeStatus")
+                    if (pluginProperty.Name == "nodeStatus" && pluginProperty.OwnerUid == this.Uid)
                     {
                         // A value that is not a NodeDiscoveryStatus becomes null through the "as"
                         // cast.
@@ -67,7 +67,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             {
                 foreach (var pluginProperty in args.UpdatedProperties)
                 {
-                    if (pluginProperty.Name == "nodeStatus")
+                    if (pluginProperty.Name == "nodeStatus" && pluginProperty.OwnerUid == this.Uid)
                     {
                         this._cpuModuleControl.ViewModel.nodeStatus = pluginProperty.Value as NodeDiscoveryStatus;
                     }
