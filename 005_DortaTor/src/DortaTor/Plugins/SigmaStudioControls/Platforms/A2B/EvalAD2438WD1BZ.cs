@@ -56,11 +56,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             _minControl.ViewModel.PropertyChanged -= _minControl_PropertyChanged;
 
             // A batch is applied only if at least one of its properties belongs to this control's
-            // Uid; once it qualifies, every property in the batch with a matching name is applied,
-            // whatever its owner.
+            // Uid; once it qualifies, only the properties with a matching name owned by this
+            // control are applied.
             if (args.NewProperties.Any(c => (c.OwnerUid == Uid)))
             {
-                foreach (PluginProperty property in args.NewProperties)
+                foreach (PluginProperty property in args.NewProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (property.Name == "SelectedItem")
                     {
@@ -78,7 +78,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
 
             if (args.UpdatedProperties.Any(c => (c.OwnerUid == Uid)))
             {
-                foreach (PluginProperty property in args.UpdatedProperties)
+                foreach (PluginProperty property in args.UpdatedProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (property.Name == "SelectedItem")
                     {
