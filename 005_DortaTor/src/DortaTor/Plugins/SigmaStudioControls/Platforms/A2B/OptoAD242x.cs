@@ -51,13 +51,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             base.Configure(sender, args);
 
             // A batch is applied only if at least one of its properties belongs to this control's
-            // Uid; once it qualifies, every nodeStatus in the batch is applied, whatever its
-            // owner.
+            // Uid; once it qualifies, only the nodeStatus owned by this Uid is applied.
             if (args.NewProperties.Any(c => (c.OwnerUid == Uid)))
             {                
                 foreach (PluginProperty property in args.NewProperties)
                 {
-                    if (property.Name == "nodeStatus")
+                    if (property.Name == "nodeStatus" && property.OwnerUid == Uid)
                     {
                         // A value that is not a NodeDiscoveryStatus becomes null, which the view
                         // model stores without recolouring.
@@ -70,7 +69,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             {
                 foreach (PluginProperty property in args.UpdatedProperties)
                 {
-                    if (property.Name == "nodeStatus")
+                    if (property.Name == "nodeStatus" && property.OwnerUid == Uid)
                     {
                         _minControl.ViewModel.nodeStatus = property.Value as NodeDiscoveryStatus;
                     }
