@@ -902,7 +902,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Comm
                 {
                     panel = (StackPanel)moveBorder.Child;
                     Label moveStrmlabel = (Label)panel.Children[0];
-                    if (moveStrmlabel.Content.ToString().Substring(0, 1).Contains(Constants.Up) || moveStrmlabel.Content.ToString().Substring(0, 1).Contains(Constants.Down))
+                    if (Convert.ToString(moveStrmlabel.Content).Length > 0 && (moveStrmlabel.Content.ToString().Substring(0, 1).Contains(Constants.Up) || moveStrmlabel.Content.ToString().Substring(0, 1).Contains(Constants.Down)))
                     {
                         string movetunneltype = ((Grid)VisualTreeHelper.GetParent(moveBorder)).Tag.ToString();
                         string droptunneltype = ((Grid)VisualTreeHelper.GetParent(droppedon)).Tag.ToString();
