@@ -187,6 +187,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             }
             catch
             {
+                maximizedMain.ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
+                maximizedMain.ViewModel.CrossBarViewPropertyChanged -= _handleStateChangeCrossBar;
+                maximizedMain.ViewModel.HelperMsgChange -= _handleStateChangeHelperMsg;
+                maximizedMain.ViewModel.PropertyChanged += ViewModel_PropertyChanged;
+                maximizedMain.ViewModel.CrossBarViewPropertyChanged += _handleStateChangeCrossBar;
+                maximizedMain.ViewModel.HelperMsgChange += _handleStateChangeHelperMsg;
                 mutex.ReleaseMutex();
             }
         }
