@@ -110,6 +110,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     // wired to the main view model above, so both links are needed for edits to
                     // reach it.
                     tabGeneralView.genViewModel.GenViewPropertyChanged += tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification;
+                    tabGeneralView.genViewModel.IDTabChanged -= ViewModel._handleIDTabNotification;
 
                     tabGeneralView.genViewModel.IDTabChanged += ViewModel._handleIDTabNotification;                    
                     tabGeneralView.genViewModel.AssignTabChanged += ViewModel._handleAssignTabNotification;
@@ -139,6 +140,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     // below is the set of events from the MaximizedMain to Register View.
                     tabRegisterView.regViewModel.regPropertyChanged += ViewModel._getVMHelperNotification;
                     tabRegisterView.regViewModel.registerWriteRead += ViewModel._getregisterWriteNotification;
+                    tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= ViewModel._getGeneralViewNotification;
                     // This handler is removed here but not added in any branch shown.
                     tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= tabRegisterView.regViewModel._getGeneralViewModelUpdateNotification;                   
                     tabGeneralView.genViewModel.GenViewPropertyChanged -= tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification;
@@ -159,6 +161,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     tabStreamView.streamViewModel.IsMaster = true;
                     #region set the events
                     // Unsubscribe the events of the other views.
+                    tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= ViewModel._getGeneralViewNotification;
                     tabRegisterView.regViewModel.regPropertyChanged -= ViewModel._getVMHelperNotification;
                     tabRegisterView.regViewModel.registerWriteRead -= ViewModel._getregisterWriteNotification;
                     tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= tabRegisterView.regViewModel._getGeneralViewModelUpdateNotification;                    
@@ -187,6 +190,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 {                    
                     // Any tab not named above is treated as the crossbar tab.
                     tabCrossBarView.busstreamViewModel.nodeProp = this.ViewModel.NodeProperty;
+                    tabRegisterView.regViewModel.regPropertyChanged -= ViewModel._getVMHelperNotification;
+                    tabRegisterView.regViewModel.registerWriteRead -= ViewModel._getregisterWriteNotification;
+                    tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= ViewModel._getGeneralViewNotification;
+                    tabGeneralView.genViewModel.GenViewPropertyChanged -= tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification;
+                    tabGeneralView.genViewModel.AssignTabChanged -= ViewModel._handleAssignTabNotification;
+                    tabGeneralView.genViewModel.ControlTabChanged -= ViewModel._handleControlTabNotification;
                     tabGeneralView.genViewModel.HelperMsgChange -= ViewModel._handleHelperMsgNotification;
                     tabCrossBarView.DockGridDetails.Visibility = Visibility.Visible;
                     tabCrossBarView.StreamDock.Visibility = Visibility.Visible;
