@@ -238,8 +238,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     }
                 }
 
-                // Handlers are attached again only once all properties are applied; an exception
-                // skips this, and the view stays detached until the next successful Configure.
+                // Handlers are attached again once all properties are applied; on an exception the
+                // catch below attaches them again.
                 _maximizedMain.ViewModel.PropertyChanged += OnViewModelPropertyChanged;
                 _maximizedMain.ViewModel.CrossBarViewPropertyChanged += _handleStateChangeCrossBar;
                 _maximizedMain.ViewModel.HelperMsgChange += _handleStateChangeHelperMsg;
@@ -249,6 +249,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             {
                 // Any failure is swallowed after the mutex is released, so a bad property leaves
                 // the view partly updated.
+                _maximizedMain.ViewModel.PropertyChanged -= OnViewModelPropertyChanged;
+                _maximizedMain.ViewModel.CrossBarViewPropertyChanged -= _handleStateChangeCrossBar;
+                _maximizedMain.ViewModel.HelperMsgChange -= _handleStateChangeHelperMsg;
+                _maximizedMain.ViewModel.PropertyChanged += OnViewModelPropertyChanged;
+                _maximizedMain.ViewModel.CrossBarViewPropertyChanged += _handleStateChangeCrossBar;
+                _maximizedMain.ViewModel.HelperMsgChange += _handleStateChangeHelperMsg;
                 _mutex.ReleaseMutex();
             }
         }
