@@ -169,18 +169,17 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 }
                 // The checks below run in order and the first match wins. Matching is
                 // case-insensitive substring matching, so a broader test shadows a narrower one
-                // placed after it: anything containing "iddisabled" already contains "id" and is
-                // set true.
+                // placed after it, so "iddisabled" is tested before the broader "id".
                 if (!(fieldVal == string.Empty))
                 {
-                    if (fieldVal.ToLower().Contains("ID".ToLower()))
-                    {
-                        item.Key.SetValue((object)this, (object)true);
-                        continue;
-                    }
-                    else if (fieldVal.ToLower().Contains("IDdisabled".ToLower()))
+                    if (fieldVal.ToLower().Contains("IDdisabled".ToLower()))
                     {
                         item.Key.SetValue((object)this, (object)false);
+                        continue;
+                    }
+                    else if (fieldVal.ToLower().Contains("ID".ToLower()))
+                    {
+                        item.Key.SetValue((object)this, (object)true);
                         continue;
                     }
 
@@ -295,7 +294,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                         if (item.Key.PropertyType == typeof(bool))
                             item.Key.SetValue((object)this, (object)false);
                     }
-                    else if (item.Value == "I2Sources7bid")
+                    else if (item.Value == "i2sources7bid")
                     {
                         // Register 15 is read and shown in hex form, for example 5 shows as
                         // "0x05". Nothing is written when the list is empty.
@@ -313,17 +312,17 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     {
                         item.Key.SetValue((object)this, (object)"viewmodel_952");
                     }
-                    else if (item.Value == "a618Time18mSec" || item.Value == "a618Time18")
+                    else if (item.Value == "a618time18msec" || item.Value == "a618time18")
                         item.Key.SetValue((object)this, (object)Convert.ToUInt32(fieldVal));
-                    else if (fieldVal.ToLower().Contains("ad242x".ToLower()))
-                    {
-                        this.ssdepth_highradiobtn = false;
-                        this.ssdepth_lowradiobtn = true;
-                    }
                     else if (fieldVal.ToLower().Contains("ad242xrev3_1".ToLower()))
                     {
                         this.ssdepth_highradiobtn = true;
                         this.ssdepth_lowradiobtn = false;
+                    }
+                    else if (fieldVal.ToLower().Contains("ad242x".ToLower()))
+                    {
+                        this.ssdepth_highradiobtn = false;
+                        this.ssdepth_lowradiobtn = true;
                     }
                     else
                     {
@@ -339,8 +338,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 }
             }
 
-            // j counts only addresses present in RegValue, so a missing address shifts every later
-            // GPIO to a lower index and bit.
+            // j follows the list position, so a missing address leaves its GPIO index unused and
+            // later GPIOs keep their index and bit.
             var j = 0;
             foreach (var item in this.GpiodRegMaskRegs)
             {
@@ -352,8 +351,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     bool sitemgpio_value = Convert.ToBoolean(nodeProp.RegValue.FirstOrDefault(x => x.RegAddr == 138).RegVal & (1 << j));
                     bool sitemgpioen_value = Convert.ToBoolean(nodeProp.RegValue.FirstOrDefault(x => x.RegAddr == 128).RegVal & (1 << j));
                     populateGPIOTabs(j, sssitemgpio, sitemgpio_value, sitemgpioen_value);
-                    j++;
                 }
+                j++;
             }
           
             // Each of the eight I2S pins takes mode "0" when its bit in register 78 is set;
