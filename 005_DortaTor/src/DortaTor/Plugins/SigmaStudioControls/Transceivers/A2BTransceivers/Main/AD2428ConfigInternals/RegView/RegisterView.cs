@@ -168,6 +168,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
     // Method to Add Register Tabs
     private void AddTabs()
     {
+      stackTabs.Children.Clear();
       foreach (aA2BRegDB regDbSet in regDb.RegDB)
       {
         if (regViewModel.TrxVariant == DisplayStrings.TrxVariants.tmdtx6afYS<string>(20946) || regViewModel.TrxVariant == DisplayStrings.TrxVariants.tmdtx6afYS<string>(20962) || regViewModel.TrxVariant == DisplayStrings.TrxVariants.tmdtx6afYS<string>(20978))
@@ -347,6 +348,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
           if (item is CheckBox && (item as CheckBox).Name == regUpd)
           {
             rowNum = Grid.GetRow((item as CheckBox));
+            rowNum = regDb.RegDB[regDisplayTabInfo.currTabIndex].aRegisters[0].IndexOf(regDb.RegDB[regDisplayTabInfo.currTabIndex].aRegisters[0].FirstOrDefault(x => x.nRegAddr == allRegAddress[rowNum]));
             check = CurrentRegisterValue(rowNum, val.ToString());
 
             uint regAddr = regDb.RegDB[regDisplayTabInfo.currTabIndex].aRegisters[0][rowNum].nRegAddr;
@@ -514,6 +516,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
 
       //- Checking whether the user input holds non hex characters
       bool nonHex = reg.IsMatch(e.Text);
+      e.Handled = reg.IsMatch(e.Text.ToLower());
       //- Inserting the typed text at the caret
       if ((object)e != null && nonHex != true)
       {
