@@ -91,9 +91,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                         tabGeneralView.genViewModel.PltMasterVisibility = LocalizationProviders.DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main.AD243xConfigInternals.A2BMain.MaximizedMain.Collapsed;
                     }
                     tabGeneralView.genViewModel.AssignInfo = ViewModel.AssignTabInfo;
-                    // Handlers are added each time this tab is selected, and the other branches do
-                    // not remove all of them. Repeated visits can stack duplicate subscriptions,
-                    // so each change would be handled more than once.
+                    // Handlers are added each time this tab is selected, and the other branches
+                    // remove them when another tab is selected.
                     tabGeneralView.genViewModel.viewModelhelper.PropertyChanged += new EventHandler<A2BPropChangedEventHandlerArgs>(ViewModel._getGeneralViewNotification);
                     tabGeneralView.genViewModel.GenViewPropertyChanged += new EventHandler<GeneralViewPropChangedEvent>(tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification);
                     tabGeneralView.genViewModel.IDTabChanged += new EventHandler<GeneralViewPropChangedEvent>(ViewModel._handleIDTabNotification);
@@ -122,6 +121,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     // added leaves the subscription in place. An unsubscribe takes effect only if
                     // the same handler on the same object was added.
                     tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= new EventHandler<A2BPropChangedEventHandlerArgs>(tabRegisterView.regViewModel._getGeneralViewModelUpdateNotification);
+                    tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= new EventHandler<A2BPropChangedEventHandlerArgs>(ViewModel._getGeneralViewNotification);
+                    tabGeneralView.genViewModel.IDTabChanged -= new EventHandler<GeneralViewPropChangedEvent>(ViewModel._handleIDTabNotification);
 
                     tabGeneralView.genViewModel.GenViewPropertyChanged -= new EventHandler<GeneralViewPropChangedEvent>(tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification);
 
@@ -138,6 +139,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
 
                     tabRegisterView.regViewModel.registerWriteRead -= ViewModel._getregisterWriteNotification;
                     tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= new EventHandler<A2BPropChangedEventHandlerArgs>(tabRegisterView.regViewModel._getGeneralViewModelUpdateNotification);
+                    tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= new EventHandler<A2BPropChangedEventHandlerArgs>(ViewModel._getGeneralViewNotification);
+                    tabGeneralView.genViewModel.IDTabChanged -= new EventHandler<GeneralViewPropChangedEvent>(ViewModel._handleIDTabNotification);
 
                     tabGeneralView.genViewModel.GenViewPropertyChanged -= new EventHandler<GeneralViewPropChangedEvent>(tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification);
 
