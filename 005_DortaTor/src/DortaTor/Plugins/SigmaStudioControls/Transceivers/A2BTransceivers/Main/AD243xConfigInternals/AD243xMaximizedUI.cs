@@ -226,9 +226,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                         }
                     }
                 }
-                // Reattached only after both batches are applied. On the exception path these
-                // lines are skipped and the handlers stay detached until the next Configure call
-                // completes.
+                // Reattached only after both batches are applied. On the exception path the
+                // handlers are reattached in the catch block.
                 mainView.ViewModel.PropertyChanged += ViewModel_PropertyChanged;
                 mainView.ViewModel.CrossBarViewPropertyChanged += this._handleStateChangeCrossBar;
                 mainView.ViewModel.HelperMsgChange += this._handleStateChangeHelperMsg;
@@ -239,6 +238,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             {
                 // The mutex is still released when any step above throws, so a failed update does
                 // not block later Configure calls; the exception itself is dropped.
+                mainView.ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
+                mainView.ViewModel.CrossBarViewPropertyChanged -= this._handleStateChangeCrossBar;
+                mainView.ViewModel.HelperMsgChange -= this._handleStateChangeHelperMsg;
+                mainView.ViewModel.PropertyChanged += ViewModel_PropertyChanged;
+                mainView.ViewModel.CrossBarViewPropertyChanged += this._handleStateChangeCrossBar;
+                mainView.ViewModel.HelperMsgChange += this._handleStateChangeHelperMsg;
                 mutex.ReleaseMutex();
             }
         }
@@ -286,6 +291,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     //for enable property
                     propChangeEvent = new PluginPropertyChangedEventArgs();
                     PluginProperty source = new PluginProperty();
+                    source.OwnerUid = this.Uid;
                     if (pluginPropertyToNotify != null)
                     {
                         pluginPropertyToNotify.Value = propertyInfo.GetValue(view);
