@@ -234,7 +234,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     case "ntimeout":
                         CntTimeout = (uint)nodeProp.Policy.oCustomNodeID.nMaxTimeOut;
                         continue;
-                    case "score_num":
+                    case "score":
                         // The register field holds count/2 - 1, and this turns it back into the
                         // count. For example, a field of 3 gives (3+1)*2 = 8.
                         int scoreNum = (Convert.ToInt32(regValue) + 1) * 2;
