@@ -298,6 +298,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 // The loop bound comes from the shared SDK model while the entries come from this
                 // view's own model; both sets must have the same length.
                 aA2BRegDB regDB = AD243xRegModelInfo.RegDB[i];
+                if (!regDB.isTabReq)
+                {
+                    continue;
+                }
                 for (int j = 0; j < regDB.aRegisters[0].Count; j++)
                 {
                     if (!exclusionTableAD243x.Contains((int)regDB.aRegisters[0][j].nRegAddr))
@@ -690,9 +694,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             }
             if (chkSelect == true)
             {
-                // Adding all addresses on top of the existing list can leave duplicates of earlier
-                // selections.
-                regAddrSelList.AddRange(AllRegisterAddressList);
+                // Only addresses not already in the list are added, so earlier selections are not
+                // duplicated.
+                regAddrSelList.AddRange(AllRegisterAddressList.Except(regAddrSelList).ToList());
 
             }
             else
