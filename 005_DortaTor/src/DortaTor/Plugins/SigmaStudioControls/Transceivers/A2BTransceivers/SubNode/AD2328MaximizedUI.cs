@@ -228,6 +228,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             }
             catch
             {
+                _maximizedUI.ViewModel.PropertyChanged -= RaisePropertyChanged;
+                _maximizedUI.ViewModel.CrossBarViewPropertyChanged -= _handleStateChangeCrossBar;
+                _maximizedUI.ViewModel.HelperMsgChange -= _handleStateChangeHelperMsg;
+                _maximizedUI.ViewModel.PropertyChanged += RaisePropertyChanged;
+                _maximizedUI.ViewModel.CrossBarViewPropertyChanged += _handleStateChangeCrossBar;
+                _maximizedUI.ViewModel.HelperMsgChange += _handleStateChangeHelperMsg;
                 _lockMsg.ReleaseMutex();
             }
         }
