@@ -69,9 +69,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     tabGeneralView.genViewModel.AssignInfo = ViewModel.AssignTabInfo;
 
                     //link all the notify events
+                    tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= ViewModel._getGeneralViewNotification;
                     tabGeneralView.genViewModel.viewModelhelper.PropertyChanged += ViewModel._getGeneralViewNotification;
-                    // These += run on every visit to the general tab with no matching -= first, so
-                    // repeated visits can attach the same handler more than once.
+                    // Each handler is removed before it is added, so repeated visits keep exactly
+                    // one subscription per handler.
+                    tabGeneralView.genViewModel.GenViewPropertyChanged -= tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification;
                     tabGeneralView.genViewModel.GenViewPropertyChanged += tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification;
 
                     // Removing before adding keeps exactly one routing subscription however often
@@ -79,14 +81,18 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     tabGeneralView.genViewModel.PropertyChanged -= ViewModel.RouteEventToTransceiverConfigPluginEventHandler;
                     tabGeneralView.genViewModel.PropertyChanged += ViewModel.RouteEventToTransceiverConfigPluginEventHandler;
 
+                    tabGeneralView.genViewModel.IDTabChanged -= ViewModel._handleIDTabNotification;
                     tabGeneralView.genViewModel.IDTabChanged += ViewModel._handleIDTabNotification;
 
+                    tabGeneralView.genViewModel.AssignTabChanged -= ViewModel._handleAssignTabNotification;
                     tabGeneralView.genViewModel.AssignTabChanged += ViewModel._handleAssignTabNotification;
 
+                    tabGeneralView.genViewModel.SlotTabChanged -= ViewModel._handleSlotTabNotification;
                     tabGeneralView.genViewModel.SlotTabChanged += ViewModel._handleSlotTabNotification;
 
                     tabCrossBarView.busstreamViewModel.CrossBarViewPropertyChanged -= ViewModel._handleCrossBarNotification;
 
+                    tabGeneralView.genViewModel.HelperMsgChange -= ViewModel._handleHelperMsgNotification;
                     tabGeneralView.genViewModel.HelperMsgChange += ViewModel._handleHelperMsgNotification;
                 }
                 else if (a.Name == "RegisterView")
@@ -105,7 +111,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     tabRegisterView.RefreshRegBitInfo();
 
                     // link the register view events and unlink the general view updates
+                    tabRegisterView.regViewModel.regPropertyChanged -= ViewModel._getVMHelperNotification;
                     tabRegisterView.regViewModel.regPropertyChanged += ViewModel._getVMHelperNotification;
+                    tabRegisterView.regViewModel.registerWriteRead -= ViewModel._getregisterWriteNotification;
                     tabRegisterView.regViewModel.registerWriteRead += ViewModel._getregisterWriteNotification;
                     tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= tabRegisterView.regViewModel._getGeneralViewModelUpdateNotification;
                     tabGeneralView.genViewModel.GenViewPropertyChanged -= tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification;
