@@ -299,13 +299,13 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                             }
                             else if (strregvalue.ToLower().Contains(Globalization.Value_8ch.ToLower()))
                             {
-                                // Both channel-count phrases set the property to true, so the
-                                // shown value cannot tell 8 channels from 4.
+                                // The eight-channel phrase sets the property to true and the
+                                // four-channel phrase sets it to false.
                                 propitem.Key.SetValue(this, true);
                             }
                             else if (strregvalue.ToLower().Contains(Globalization.Value_4ch.ToLower()))
                             {
-                                propitem.Key.SetValue(this, true);
+                                propitem.Key.SetValue(this, false);
                             }
                             else if (strregvalue.ToLower().Contains(Globalization.LoopBackDisabled.ToLower()))
                             {
@@ -1611,6 +1611,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             set
             {
                 dnAddRcvOffsetValue = value;
+                nodeProp.Policy.DownstreamAdditionalReceiveOffset = dnAddRcvOffsetValue;
                 _notifyPropertyChange(Globalization.Win_DownstreamAdditionalReceiveOffsetValue);
             }
         }
