@@ -306,10 +306,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     {
                         if ((regCtrlRow as CheckBox).Name == regName)
                         {
-                            // The CheckBox's grid row is used to index the tab's full register
-                            // list, so it points to the same register only while no excluded
-                            // register comes before it on the tab.
+                            // The CheckBox's grid row is mapped through _lstAvialRegs to the
+                            // register's index in the tab's full register list.
                             int row = Grid.GetRow(regCtrlRow as CheckBox);
+                            row = _curSubNodeModel.RegDB[_regBankInfo.iCurrRegBankIndex].aRegisters[0].IndexOf(_curSubNodeModel.RegDB[_regBankInfo.iCurrRegBankIndex].aRegisters[0].FirstOrDefault(x => x.nRegAddr == _lstAvialRegs[row]));
                             uint m_dEditReg = RegNewValueTo_16BitAlignValue(row, val.ToString());
 
                             // Only the register shown in the current tab is updated; names not in
@@ -477,16 +477,17 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             selRegIdx = _curSubNodeModel.RegDB[_regBankInfo.iCurrRegBankIndex].aRegisters[0].IndexOf(_curSubNodeModel.RegDB[_regBankInfo.iCurrRegBankIndex].aRegisters[0].FirstOrDefault(x => x.nRegAddr == _lstAvialRegs[selRegIdx]));
 
 
-            // The pattern succeeds for hex digits (and '|'), and the value is rebuilt only when it
-            // fails, so accepted hex digits are typed into the box while this handler sees the
-            // text as it stood before the key.
+            // The pattern succeeds for hex digits (and '|'); the value is rebuilt with the typed
+            // character only when it succeeds, and other characters are not typed into the box.
             Regex regex = new Regex("^[a|b|c|d|e|f|A|B|C|D|E|F|0-9]");
             bool result = regex.IsMatch(e.Text);
 
-            if ((object)e != null && !result)
+            if ((object)e != null && result)
                 rtemp = rtemp.Insert(txtbox.CaretIndex, e.Text);
+            else
+                e.Handled = true;
 
-            if (!result)
+            if (result)
             {
                 // The text is expected to keep its "0x" prefix; the part after 'x' is read as hex.
                 uint reg_Val = uint.Parse(rtemp.Split('x')[1], System.Globalization.NumberStyles.HexNumber);
