@@ -45,7 +45,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
         }
         else
         {
-          return resColorMap["U" + value[0].ToString()] as SolidColorBrush;
+          return resColorMap[(value[2] as string) == "N/A" ? "N/A" : "U" + value[0].ToString()] as SolidColorBrush;
         }
       }
       else
