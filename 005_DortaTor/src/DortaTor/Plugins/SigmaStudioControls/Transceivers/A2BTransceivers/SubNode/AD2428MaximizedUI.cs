@@ -48,7 +48,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 // One static mutex is shared by every instance, so Configure calls are serialized
                 // across all sub-node panels. It must be released on both exit paths, which is why
                 // the catch block releases it too. Any exception is swallowed there, and the event
-                // handlers detached below then stay detached.
+                // handlers detached below are attached again there.
                 mutex.WaitOne();
 
                 base.Configure(sender, args);
@@ -238,6 +238,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             }
             catch
             {
+                _masterView.ViewModel.PropertyChanged -= ConfigViewModel_PropertyChanged;
+                _masterView.ViewModel.CrossBarViewPropertyChanged -= _handleStateChangeCrossBar;
+                _masterView.ViewModel.HelperMsgChange -= _handleStateChangeHelperMsg;
+                _masterView.ViewModel.PropertyChanged += ConfigViewModel_PropertyChanged;
+                _masterView.ViewModel.CrossBarViewPropertyChanged += _handleStateChangeCrossBar;
+                _masterView.ViewModel.HelperMsgChange += _handleStateChangeHelperMsg;
                 mutex.ReleaseMutex();
             }
 
