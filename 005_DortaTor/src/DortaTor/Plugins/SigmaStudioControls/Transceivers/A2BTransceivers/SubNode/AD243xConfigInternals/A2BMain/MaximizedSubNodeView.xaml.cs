@@ -117,12 +117,14 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     // The General tab's handlers are added each time this tab is selected. Other
                     // tabs remove most of them, so returning here does not normally stack
                     // duplicates.
+                    this.tabGeneralView.genViewModel.viewModelhelper.PropertyChanged -= new System.EventHandler<A2bControls.Transceiver.Main.AD242x.AD2428Config.viewModelHelper.A2BPropChangedEventHandlerArgs>(this.ViewModel._getGeneralViewNotification);
                     this.tabGeneralView.genViewModel.viewModelhelper.PropertyChanged += new System.EventHandler<A2bControls.Transceiver.Main.AD242x.AD2428Config.viewModelHelper.A2BPropChangedEventHandlerArgs>(this.ViewModel._getGeneralViewNotification);
                     this.tabGeneralView.genViewModel.GenViewPropertyChanged += new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.tabGeneralView.genViewModel.viewModelhelper._handleA2BViewModelNotification);
                     // Removing the handler before adding it keeps exactly one subscription,
                     // however often the General tab is reselected.
                     this.tabGeneralView.genViewModel.PropertyChanged -= this.ViewModel.RouteEventToTransceiverConfigPluginEventHandler;
                     this.tabGeneralView.genViewModel.PropertyChanged += this.ViewModel.RouteEventToTransceiverConfigPluginEventHandler;
+                    this.tabGeneralView.genViewModel.IDTabChanged -= new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.ViewModel._handleIDTabNotification);
                     this.tabGeneralView.genViewModel.IDTabChanged += new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.ViewModel._handleIDTabNotification);
                     this.tabGeneralView.genViewModel.AssignTabChanged += new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.ViewModel._handleAssignTabNotification);
                     this.tabGeneralView.genViewModel.SlotTabChanged += new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.ViewModel._handleSlotTabNotification);
@@ -194,6 +196,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     this.tabGeneralView.genViewModel.IDTabChanged -= new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.ViewModel._handleIDTabNotification);
                     this.tabGeneralView.genViewModel.AssignTabChanged -= new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.ViewModel._handleAssignTabNotification);
                     this.tabGeneralView.genViewModel.ControlTabChanged -= new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.ViewModel._handleControlTabNotification);
+                    this.tabGeneralView.genViewModel.SlotTabChanged -= new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.ViewModel._handleSlotTabNotification);
                     this.tabGeneralView.genViewModel.HelperMsgChange -= new System.EventHandler<A2bControls.Transceiver.BaseViewModels.GeneralView.GeneralViewPropChangedEvent>(this.ViewModel._handleHelperMsgNotification);
                     // The crossbar model needs the node properties before the stream and crossbar
                     // information below is gathered.
