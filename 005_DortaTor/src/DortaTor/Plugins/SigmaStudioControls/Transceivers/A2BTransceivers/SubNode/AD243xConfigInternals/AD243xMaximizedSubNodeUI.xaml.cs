@@ -297,8 +297,14 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             catch
             {
                 // Any exception during configuration is swallowed here, and the handlers detached
-                // above are not attached again on this path, so later view-model changes are not
-                // forwarded until the next successful Configure.
+                // above are attached again on this path, so later view-model changes are still
+                // forwarded.
+                _ui.ViewModel.PropertyChanged -= ViewModelPropertyChanged;
+                _ui.ViewModel.CrossBarViewPropertyChanged -= _handleStateChangeCrossBar;
+                _ui.ViewModel.HelperMsgChange -= _handleStateChangeHelperMsg;
+                _ui.ViewModel.PropertyChanged += ViewModelPropertyChanged;
+                _ui.ViewModel.CrossBarViewPropertyChanged += _handleStateChangeCrossBar;
+                _ui.ViewModel.HelperMsgChange += _handleStateChangeHelperMsg;
                 mutex.ReleaseMutex();
             }
         }
