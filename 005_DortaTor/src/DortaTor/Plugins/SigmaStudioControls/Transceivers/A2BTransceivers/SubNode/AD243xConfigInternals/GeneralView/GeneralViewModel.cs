@@ -1407,8 +1407,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             set
             {
                 _upstreamreceiveOffset = value;
-                // Only the upstream value is written back into the node policy on each change. The
-                // downstream value is stored only in this view model.
+                // The value is written back into the node policy on each change.
                 this.nodeProp.Policy.UpstreamAdditionalReceiveOffset = _upstreamreceiveOffset;
                 _notifyPropertyChange("UpstreamAdditionalReceiveOffsetValue");
 
@@ -1447,6 +1446,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             set
             {
                 _downstreamReceiveOffset = value;
+                this.nodeProp.Policy.DownstreamAdditionalReceiveOffset = _downstreamReceiveOffset;
                 _notifyPropertyChange("DownstreamAdditionalReceiveOffsetValue");
 
             }
@@ -1462,9 +1462,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             set
             {
                 _isAdditionalReceiveOffsetsEnabled = value;
-                // The notification name differs from the property name, so bindings to
-                // IsAdditionalReceiveOffsetsEnabled are not refreshed by it.
-                _notifyPropertyChange("IsReceiveOffsetsEnabled");
+                _notifyPropertyChange("IsAdditionalReceiveOffsetsEnabled");
             }
         }
 
