@@ -387,14 +387,18 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             string text = txtBox.Text;
             string address = txtBox.Name.Substring(1);
             int regIndex = Grid.GetRow((System.Windows.UIElement)txtBox.Parent);
-            // Matches input made only of non-hex characters; such input is left to the TextBox and
-            // is not parsed.
+            // Matches input made only of non-hex characters; such input is rejected and is not
+            // parsed.
             System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex("^[^a-fA-F0-9]+$");
             // Rows are built only for addresses missing from excludedAddressList, so the grid row
             // is an index into regAddrList, not into aRegisters[0]; it is mapped back here by
             // address. With excluded entries, grid row 3 can be register index 5.
             regIndex = RegModel.RegDB[indices.regDbBlockIndex].aRegisters[0].IndexOf(RegModel.RegDB[indices.regDbBlockIndex].aRegisters[0].FirstOrDefault(x => (long)x.nRegAddr == regAddrList[regIndex]));
             bool reg = r.IsMatch(e.Text);
+            if (reg)
+            {
+                e.Handled = true;
+            }
             if (e != null && !reg)
             {
                 // The typed text has not been applied yet during PreviewTextInput, so it is put in
