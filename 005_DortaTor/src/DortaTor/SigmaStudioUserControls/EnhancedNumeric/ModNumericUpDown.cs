@@ -83,7 +83,7 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
             {
                 // Only this CLR setter refreshes the text. A binding sets the dependency property
                 // directly and skips this line.
-                this.numberTextBox.Text = value.ToString();
+                this.numberTextBox.Text = this.Value.ToString();
                 this.SetValue(MinimumProperty, value);
             }
         }
@@ -209,7 +209,7 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
             // replaced, so the whole result is checked, not just the typed character.
             if (!string.IsNullOrEmpty(textBox.SelectedText))
             {
-                text = text.Replace(textBox.SelectedText, "");
+                text = text.Remove(textBox.SelectionStart, textBox.SelectionLength);
             }
 
             text = text.Insert(textBox.CaretIndex, e.Text);
@@ -372,6 +372,7 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
             this.numberTextBox.PreviewTextInput += new TextCompositionEventHandler(this.NumberTextBox_PreviewTextInput);
             DataObject.AddPastingHandler(this.numberTextBox, new DataObjectPastingEventHandler(this.NumberTextBox_Pasting));
             this.numberTextBox.KeyUp += new KeyEventHandler(this.NumberTextBox_KeyUp);
+            this.numberTextBox.LostFocus += new RoutedEventHandler(this.NumberTextBox_LostFocus);
 
             /////textbox border        
             Border textBoxBorder = new Border();
