@@ -246,7 +246,7 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
 				{
 					text = "0";
 				}
-				text = text.Insert(textbox.CaretIndex, e.Text);
+				text = text.Insert(Math.Min(textbox.CaretIndex, text.Length), e.Text);
 				if (DisplayHex)
 				{
 					Convert.ToUInt64(text, 16);
