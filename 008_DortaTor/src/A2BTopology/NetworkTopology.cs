@@ -113,7 +113,8 @@ namespace A2BTopology
 
         /// <summary>
         /// This walks forward from link to link. Each step looks for the link whose source alias
-        /// equals the previous link's target alias, and the walk stops when no such link exists.
+        /// equals the previous link's target alias, and the walk stops when no such link exists
+        /// or when it reaches a link already walked.
         /// The uids come back in walk order.
         /// </summary>
         internal List<string> CollectChainUids(string targetPinName)
@@ -124,7 +125,7 @@ namespace A2BTopology
 
             var link        = FindLinkBySourcePinAlias(shapeHelper.ExtractGroupValue(targetPinName));
 
-            while (link != null)
+            while (link != null && !liLinkUids.Contains(link.Uid))
             {
                 var A2BNet  = new NetworkLink();
 
