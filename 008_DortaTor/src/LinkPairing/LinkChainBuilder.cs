@@ -64,13 +64,13 @@ namespace LinkPairing
                     start
                 };
                 var last = chain.LastOrDefault();
-                // Links are not removed once used, so a group that matches itself or a cycle of
-                // groups keeps this loop running without end.
-                while (pairedLinks.Any(i => helper.ExtractGroupValue(last.GetLink().TargetPinName) == helper.ExtractGroupValue(i.GetLink().SourcePinName)))
+                // Links already in this chain are skipped, so a group that matches itself or a
+                // cycle of groups ends the chain instead of repeating it.
+                while (pairedLinks.Any(i => !chain.Contains(i) && helper.ExtractGroupValue(last.GetLink().TargetPinName) == helper.ExtractGroupValue(i.GetLink().SourcePinName)))
                 {
                     // Only the first matching link is taken; further links sharing the group are
                     // not added to this chain.
-                    chain.Add(pairedLinks.FirstOrDefault(i => helper.ExtractGroupValue(last.GetLink().TargetPinName) == helper.ExtractGroupValue(i.GetLink().SourcePinName)));
+                    chain.Add(pairedLinks.FirstOrDefault(i => !chain.Contains(i) && helper.ExtractGroupValue(last.GetLink().TargetPinName) == helper.ExtractGroupValue(i.GetLink().SourcePinName)));
                     last = chain.LastOrDefault();
                 }
                 list.Add(chain);
