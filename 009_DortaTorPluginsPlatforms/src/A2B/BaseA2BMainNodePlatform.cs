@@ -83,12 +83,14 @@ namespace DortaTor.Plugins.Platforms.A2B
         /// <param name="selectedItem"></param>
         protected void UpdateChildren(string selectedItem)
         {
-            // Both branches remove the existing transceiver child, but only a part number without
-            // twoChannelFourport gets a new child, links and channel removal; a part number
-            // containing it leaves the platform with no transceiver child.
+            // Both branches remove the existing transceiver child, then drop the channel children
+            // and add a new child and its links for the selected part number.
             if (selectedItem.Contains(twoChannelFourport))
             {
                 NotiyChildDeleting();
+                _pluginChildren.RemoveAll(t=>t.Type==typeof(IChannel));
+                AddChild(selectedItem);
+                AddLink();
             }
             else
             {
