@@ -247,7 +247,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             var pinArgs = new PinChangedEventArgs();
             if (pinName.Contains("Main"))
             {
-                if (!_pinDefinitions.Any(u => u.Name.Contains("Main")) && !pinName.Contains("Main"))
+                if (!_pinDefinitions.Any(u => u.Name.Contains("Main")))
                 {
                     _pinDefinitions.Add(new PinDefinition
                     {
