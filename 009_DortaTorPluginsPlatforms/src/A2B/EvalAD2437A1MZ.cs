@@ -71,7 +71,7 @@ namespace DortaTor.Plugins.Platforms.A2B
         {
             _customPluginChild = new List<PluginChild>();
             // Index order matters: entries 0, 1 and 3 are devices configured below by index, and
-            // entry 2 is the transceiver slot that `RemoveLastChildNode` drops by position.
+            // entry 2 is the transceiver slot that `RemoveLastChildNode` drops by type.
             _customPluginChild.Add(new PluginChild() { Name = A2B2437Var.AD2437A1MZPlatform, Position = new Position(550, 100), Type = typeof(IGenericDevice) });
             _customPluginChild.Add(new PluginChild() { Name = A2B2437Var.AD2437A1MZPlatform, Position = new Position(550, 300), Type = typeof(IGenericDevice) });
             _customPluginChild.Add(new PluginChild() { Name = A2B2437Var.A2BTxpInterface, Type = typeof(ITransceiver), Position = new Position(200, 300) });
@@ -169,12 +169,12 @@ namespace DortaTor.Plugins.Platforms.A2B
             // through the `ExeFileName` check below.
             if (!(sender is IShapeModel))
             {
-                ChangePins(PluginProperties.FirstOrDefault(x => x.Name == A2B2437Var.NumberPlate).Value.ToString());
+                ChangePins(PluginProperties.FirstOrDefault(x => x.Name == A2B2437Var.NetworkCablingType).Value.ToString());
                 // `ExeFileName` carries the connection descriptor built in
                 // `ReceiveInterPlugInMessage`, not a file name. It starts as an empty string,
                 // which contains neither pin marker, so nothing happens until a neighbour reports.
                 var numberOfChain = Convert.ToString(_pluginProperties.FirstOrDefault(x => x.Name == A2B2437Var.ExeFileName).Value, CultureInfo.InvariantCulture);
-                if (numberOfChain.Contains(A2B2437Var.DownStreamPinNameSkipFirstTwoChar))
+                if (numberOfChain.Contains(A2B2437Var.DownStreamPinNameSkipFirstTwoChar) || numberOfChain.Contains(A2B2437Var.UpstreamPinNameSkipFirstTwoChar))
                 {
                     ChangeControlFlow(numberOfChain);
                 }
@@ -341,11 +341,11 @@ namespace DortaTor.Plugins.Platforms.A2B
         private void RemoveLastChildNode()
         {
             PluginChildChangedEventArgs pluginChildChangedEventArgs = new PluginChildChangedEventArgs();
-            pluginChildChangedEventArgs.DeletedChildren.Add(_customPluginChild.Last());
-            // Removes the entry at index 2, which at construction is the transceiver added
-            // fourth-from-last above. The event reports `Last()` instead, so the removed entry and
-            // the reported one are the same only when the entry at index 2 is also the last one.
-            _customPluginChild.RemoveAt(2);
+            var transceiverChild = _customPluginChild.Last(x => x.Type == typeof(ITransceiver));
+            pluginChildChangedEventArgs.DeletedChildren.Add(transceiverChild);
+            // Removes the transceiver entry, which at construction is at index 2 and afterwards
+            // is the last entry. The event reports the same entry that is removed.
+            _customPluginChild.Remove(transceiverChild);
 
             NotifyChildChanged(pluginChildChangedEventArgs);
         }
