@@ -493,16 +493,15 @@ namespace DortaTor.Plugins.Platforms.A2B
         {
             var childChanges = new PluginChildChangedEventArgs();
 
-            var deletedchild = _childDetails.Last();
+            var deletedchild = _childDetails.Last(x => x.Type == typeof(ITransceiver));
 
             childChanges.DeletedChildren.Add(deletedchild);
 
 
-            // Removes the entry at index 2, which in the constructor's list is the "Transceiver1"
-            // placeholder, while the deleted-child notice reports the last entry. The two agree
-            // only when the transceiver entry is last, so reordering _childDetails changes which
-            // child is removed and which one the notice names.
-            _childDetails.RemoveAt(2);
+            // Removes the last transceiver entry, which is the "Transceiver1" placeholder at first
+            // and the previously appended transceiver afterwards. The deleted-child notice
+            // reports the same entry.
+            _childDetails.Remove(deletedchild);
 
             NotifyChildChanged(childChanges);
         }
