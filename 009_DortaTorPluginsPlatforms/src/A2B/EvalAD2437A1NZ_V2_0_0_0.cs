@@ -96,10 +96,11 @@ namespace DortaTor.Plugins.Platforms.A2B
             _pluginChildren[1].UpdatedChildProperties.Add(new PluginProperty { Name = "Pin Ids", Value = "GPIO0,GPIO1,GPIO2,GPIO3,GPIO4,GPIO5,GPIO6,GPIO7" });
             _pluginChildren[1].UpdatedChildProperties.Add(new PluginProperty { Name = "Header Style", Value = "Default" });
 
-            // Index 3 gets only a usage value and a "UI Reference". It has no "Pin Ids" or "Header
+            // Index 3 gets a usage value, a "UI Reference" and "Pin Ids". It has no "Header
             // Style" entry, unlike headers 0 and 1.
             _pluginChildren[3].UpdatedChildProperties.Add(new PluginProperty { Name = "GPIO1 Usage", Value = 80 });
-            _pluginChildren[3].UpdatedChildProperties.Add(new PluginProperty { Name = "UI Reference", Value = "VDDA,GND,ADC0,ADC1,ADC2,ADC3" });
+            _pluginChildren[3].UpdatedChildProperties.Add(new PluginProperty { Name = "UI Reference", Value = "DortaTor.A2bPlatformPlugins.Header.1x6" });
+            _pluginChildren[3].UpdatedChildProperties.Add(new PluginProperty { Name = "Pin Ids", Value = "VDDA,GND,ADC0,ADC1,ADC2,ADC3" });
 
             // Cable type starts as UTP. "Node Type" starts empty and is left for later
             // configuration to fill in.
