@@ -244,9 +244,13 @@ namespace DortaTor.Plugins.Platforms
     {
       base.ReceiveInterPlugInMessage(sender, args);
       // The cast yields null when Messages is not a List, and FirstOrDefault yields null on an
-      // empty list. Either case makes msg.Name throw. Only the first message is read.
+      // empty list. Either case returns without acting. Only the first message is read.
       var dataTypeList = args.Messages as List<InterPlugInMessage>;
-      InterPlugInMessage msg = dataTypeList.FirstOrDefault();
+      InterPlugInMessage msg = dataTypeList?.FirstOrDefault();
+      if (msg == null)
+      {
+        return;
+      }
 
       var sendingPluginType = msg.Name;
 
