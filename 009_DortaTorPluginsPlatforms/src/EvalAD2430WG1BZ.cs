@@ -46,7 +46,7 @@ namespace DortaTor.Plugins.Platforms
             _pluginChildList.First().UpdatedChildProperties.Add(new PluginProperty { Name = AttributeNames.ChildStatus, Value = PluginChildStatus.Detached });
 
             //Disabling the properties for Wavegen device
-            _pluginChildList[1].UpdatedChildProperties.Add(new PluginProperty { Name = AttributeNames.ReadOnly, Value = 57 });
+            _pluginChildList[1].UpdatedChildProperties.Add(new PluginProperty { Name = AttributeNames.ReadOnly, Value = true });
             // Index 1 is the wavegen child added second.
             _pluginChildList[1].UpdatedChildProperties.Add(new PluginProperty { Name = AttributeNames.ReadOnlyProperties, Value = AttributeNames.MaximumValue });
 
