@@ -492,6 +492,7 @@ namespace DortaTor.A2bSdk.A2BChain
                     MessageBox.Show(A2bSdkResStrings.information_invalid_network_information,A2bSdkResStrings.error_header_error, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, GraphEvents);
             }
             catch {
+                retVal = false;
                 MessageBox.Show(A2bSdkResStrings.information_discover_network_operational_error,A2bSdkResStrings.error_header_error, MessageBoxButtons.OK, MessageBoxIcon.Error, GraphEvents);
             }
             // Discovery results are fetched and processed on every path, including after a failure
