@@ -114,7 +114,16 @@ namespace DortaTor.A2bSdk.A2BChain
 
             // The validation result is not checked here. A rejected tunnel is still stored,
             // possibly with its member list cleared by ValidateDataTunnel.
-            ValidateDataTunnel(ref tunnelInfo);
+            var storedTunnel = TUNNELS_2_ADSP[index];
+            TUNNELS_2_ADSP.RemoveAt(index);
+            try
+            {
+                ValidateDataTunnel(ref tunnelInfo);
+            }
+            finally
+            {
+                TUNNELS_2_ADSP.Insert(index, storedTunnel);
+            }
             TUNNELS_2_ADSP[index] = tunnelInfo.Duplicate<ADI_A2B_TUNNEL_STREAM>();
 
             // The graph is rebuilt from the tunnel list after every edit so that node data stays
@@ -131,8 +140,7 @@ namespace DortaTor.A2bSdk.A2BChain
         internal bool CheckTunnelIDUniqueness(int tunnelIndex)
         {
             bool isUnique = true;
-            // This is a linear scan comparing against every stored tunnel, including the one being
-            // edited.
+            // This is a linear scan comparing against every tunnel currently in the list.
             foreach (var item in TUNNELS_2_ADSP)
             {
                 if (item.tunnelID == tunnelIndex)
@@ -180,11 +188,12 @@ namespace DortaTor.A2bSdk.A2BChain
             // if a selected tunnel member is not valid in the graph, discard the selection.
             if (validResult.Count() != 0)
             {
-                // Members are checked against the last row, which belongs to the most recently
-                // stored tunnel. Each column is the member ID plus one, and an ID outside the node
-                // count throws.
+                // Members are checked against the last row for device validity and against the
+                // members of every stored tunnel. Each column is the member ID plus one, and an ID
+                // outside the node count throws.
                 foreach (int memberID in tunnelInfo.memberNodeID)
-                    if (!validResult[validResult.Count() - 1][memberID + 1])
+                    if (!validResult[validResult.Count() - 1][memberID + 1]
+                        || TUNNELS_2_ADSP.Any(stored => stored.memberNodeID.Contains(memberID)))
                     {
                         // One invalid member discards the whole selection rather than just that
                         // member. Because tunnelInfo is passed by ref, the caller sees the cleared
