@@ -123,6 +123,11 @@ namespace DortaTor.A2bSdk.Api.MultiMain
                 message = $"Only Single Chain has Devices. Please refer single-main export if you want to export single chain";
                 result = false;
             }
+            else if (result && _a2bChainList.Count == 0)
+            {
+                message = $"No A2B chains are added. Please add chains before multi-main export";
+                result = false;
+            }
             else if (result)
             {
                 // Only chain 0 takes the export policy. The other chains are put into
@@ -140,9 +145,8 @@ namespace DortaTor.A2bSdk.Api.MultiMain
      
                 }
 
-                // FirstOrDefault returns null on an empty chain list, and the call then throws. An
-                // empty list reaches this line because zero active chains does not stop the
-                // export.
+                // FirstOrDefault returns null on an empty chain list; that case is stopped above,
+                // so the list holds at least one chain here.
                 result = _a2bChainList.FirstOrDefault().ExportMultiMainBCF(graphObjForAllChains);
             }
             /* Reset node id for each node based on chain index to initial node id */
@@ -196,11 +200,16 @@ namespace DortaTor.A2bSdk.Api.MultiMain
                 }
             }
 
-            // This rejects only the single-chain case. Zero active chains still reach the export
-            // below.
+            // This rejects the single-chain case, and the next branch an empty chain list. Chains
+            // that have no devices still reach the export below.
             if (graphObjForAllChains != null && activeChainsHavingDevices == 1)
             {
                 message = $"Only Single Chain has Devices. Please refer single-main export if you want to export single chain";
+                result = false;
+            }
+            else if (result && _a2bChainList.Count == 0)
+            {
+                message = $"No A2B chains are added. Please add chains before multi-main export";
                 result = false;
             }
             else if (result)
