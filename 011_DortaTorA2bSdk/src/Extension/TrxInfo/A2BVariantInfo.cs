@@ -622,7 +622,7 @@ namespace DortaTor.A2bSdk.Extension.TrxInfo
 
             bitStruct = new aA2BRegBitsstruct();
             bitStruct.aBitField = "PLLON";
-            bitStruct.aBitFieldUID = "TRX_REG_ADAU1761_AP_PLL_CTL_PLLEN";
+            bitStruct.aBitFieldUID = "TRX_REG_ADAU1761_AP_PLL_CTL_PLLON";
             bitStruct.isPublic = true;
             bitStruct.nBitnum = 4;
             bitStruct.nWidth = 1;
