@@ -55,6 +55,7 @@ namespace DortaTor.A2bSdk.ImportExport
             ADI_A2B_TARGET_PROPERTIES oTargetNodeProperty = null;
             uint nTargetNodeIndex = 0;
             int nTargetNodeObject = 0;
+            List<KeyValuePair<int, object>> RemovedGraphObjects = new List<KeyValuePair<int, object>>();
             byte nMainNodeCount;
 
             //We need to remove TARGET and SUPERNODE from graph and save it in oTargetNodeProperty.
@@ -72,8 +73,9 @@ namespace DortaTor.A2bSdk.ImportExport
                     }
                     nTargetNodeObject = i;
                     // The decrement keeps i on the same slot after removal, so the element that
-                    // shifted down is not skipped. Only the last removed position is kept in
-                    // nTargetNodeObject, and only one object is reinserted there at the end.
+                    // shifted down is not skipped. Each removed object is recorded with its
+                    // position so that all of them are reinserted at the end.
+                    RemovedGraphObjects.Add(new KeyValuePair<int, object>(i, A2BGraph[i]));
                     A2BGraph.RemoveAt(i--);
                 }
             }
@@ -99,10 +101,11 @@ namespace DortaTor.A2bSdk.ImportExport
                     nMainNodeCount++;
                 }
             }
-            // With no main node there is nothing to generate. The removed target object is not
-            // reinserted on this early return, so the caller's graph is left without it.
+            // With no main node there is nothing to generate. The removed objects are
+            // reinserted before this early return.
             if (nMainNodeCount == 0)
             {
+                RestoreRemovedGraphObjects(A2BGraph, RemovedGraphObjects);
                 MessageBox.Show(Resources.sMainMissingInGraph, Resources.sWarning, sdkEvents);
                 return false;
             }
@@ -916,22 +919,22 @@ namespace DortaTor.A2bSdk.ImportExport
                         mHFileTemp += "" + d + "";
                     }
 
-                    mHFileTemp +=  "#define SUPERNODE_CONST_CLOCK_MASTER \tMASTER";
-                    mHFileTemp +=  "#define SUPERNODE_CONST_CLOCK_SLAVE \tSLAVE";
+                    mHFileTemp +=  "#define SUPERNODE_CONST_CLOCK_MASTER \tMASTER\n";
+                    mHFileTemp +=  "#define SUPERNODE_CONST_CLOCK_SLAVE \tSLAVE\n";
 
-                    mHFileTemp +=  "#define REF_MODE_DEFAULT  REF_MODE_RCVCLK";
-                    mHFileTemp +=  "#define REF_MODE_TREF_EXT  REF_MODE_TREF_EXT";
-                    mHFileTemp +=  "#define REF_MODE_RCVALIGN  REF_MODE_RCVALIGN";
-                    mHFileTemp +=  "#define REF_MODE_PLLALIGN  REF_MODE_PLLALIGN";
+                    mHFileTemp +=  "#define REF_MODE_DEFAULT  REF_MODE_RCVCLK\n";
+                    mHFileTemp +=  "#define REF_MODE_TREF_EXT  REF_MODE_TREF_EXT\n";
+                    mHFileTemp +=  "#define REF_MODE_RCVALIGN  REF_MODE_RCVALIGN\n";
+                    mHFileTemp +=  "#define REF_MODE_PLLALIGN  REF_MODE_PLLALIGN\n";
 
-                    mHFileTemp +=  "#define ADI_TDM_PHY_EDGE_RATE_NOM     0x44 //TODO sync with XX";
-                    mHFileTemp +=  "#define ADI_TDM_PHY_EDGE_RATE_MED     0x55 //TODO sync with XX";
-                    mHFileTemp +=  "#define ADI_TDM_PHY_EDGE_RATE_SLOW     0x66 //TODO sync with XX";
+                    mHFileTemp +=  "#define ADI_TDM_PHY_EDGE_RATE_NOM     0x44 //TODO sync with XX\n";
+                    mHFileTemp +=  "#define ADI_TDM_PHY_EDGE_RATE_MED     0x55 //TODO sync with XX\n";
+                    mHFileTemp +=  "#define ADI_TDM_PHY_EDGE_RATE_SLOW     0x66 //TODO sync with XX\n";
 
-                    mHFileTemp +=  "#define ADI_PHY_TWO_EDGE_RATE   0x44; //sync with TDM_PHY_EDGE_RATE";
-                    mHFileTemp +=  "#define ADI_PHY_TWO_NOM_EDGE_RATE     0x44 //TODO sync with XX";
-                    mHFileTemp +=  "#define ADI_PHY_TWO_MED_EDGE_RATE     0x55 //TODO sync with XX";
-                    mHFileTemp +=  "#define ADI_PHY_TWO_SLOW_EDGE_RATE     0x66 //TODO sync with XX";
+                    mHFileTemp +=  "#define ADI_PHY_TWO_EDGE_RATE   0x44; //sync with TDM_PHY_EDGE_RATE\n";
+                    mHFileTemp +=  "#define ADI_PHY_TWO_NOM_EDGE_RATE     0x44 //TODO sync with XX\n";
+                    mHFileTemp +=  "#define ADI_PHY_TWO_MED_EDGE_RATE     0x55 //TODO sync with XX\n";
+                    mHFileTemp +=  "#define ADI_PHY_TWO_SLOW_EDGE_RATE     0x66 //TODO sync with XX\n";
 
                     for (int d = 0; d < 8; d++)
                     {
@@ -964,20 +967,27 @@ namespace DortaTor.A2bSdk.ImportExport
                     {
                     }
                 }
-                // Puts the target object back where it was removed, so the caller's graph is
+                // Puts the removed objects back where they were, so the caller's graph is
                 // restored after a successful export.
-                A2BGraph.Insert(nTargetNodeObject, oTargetNodeProperty);
+                RestoreRemovedGraphObjects(A2BGraph, RemovedGraphObjects);
             }
             catch (Exception ex)
             {
                 ret = false;
-                // Restores the graph on failure as well, even when oTargetNodeProperty is null, in
-                // which case a null entry is inserted.
-                A2BGraph.Insert(nTargetNodeObject, oTargetNodeProperty);
+                // Restores the graph on failure as well.
+                RestoreRemovedGraphObjects(A2BGraph, RemovedGraphObjects);
                 MessageBox.Show(Resources.sExcecptionInGenCFile + ex.Message + ")", Resources.sError, MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
             }
 
             return (ret);
+        }
+
+        private static void RestoreRemovedGraphObjects(ArrayList graph, List<KeyValuePair<int, object>> removed)
+        {
+            for (int r = removed.Count - 1; r >= 0; r--)
+            {
+                graph.Insert(removed[r].Key, removed[r].Value);
+            }
         }
     }
 }
