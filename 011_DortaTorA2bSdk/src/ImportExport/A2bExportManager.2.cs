@@ -259,7 +259,7 @@ namespace DortaTor.A2bSdk.ImportExport
                             // array, which the duplicate list then points at the first one.
                             if (val != null && val != "")
                             {
-                                sParameterReferenceList += "\t{" + parameterCommandName + "},//Duplicate of " + val + "\r\n";
+                                sParameterReferenceList += "#define " + parameterCommandName + " " + val + " //Duplicate of " + val + "\r\n";
                                 fSave_Data = false;
                             }
                         }
@@ -434,7 +434,7 @@ namespace DortaTor.A2bSdk.ImportExport
             sI2cList += "\t}\n};\n";
             sI2cList += "#ifdef __cplusplus\n}\n#endif\n\n#endif\n";
 
-            string datamore = "struct RALDAREN_I2C_REG_CMD psI2cRegList[I2C_REG_COUNT] =\n{\n\t{\n";
+            string datamore = "const struct RALDAREN_I2C_CMD psI2cRegList[I2C_REG_COUNT] =\n{\n\t{\n";
 
             // Order matters: the union and count first, then the data arrays and duplicate list,
             // so every name is declared before the table that uses it.
