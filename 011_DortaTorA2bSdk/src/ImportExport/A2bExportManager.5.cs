@@ -38,14 +38,14 @@ namespace DortaTor.A2bSdk.ImportExport
             {
                 if (bCompression)
                 {
-                    bcfDefine += "\nbcf_bcd" + i;
+                    bcfDefine += "\nbcf_bcd" + i + "_bcd";
 
                     ExternDec += "\nextern const compressed_bcd_network_t bcf_bcd" + i + "_bcd;";
 
                 }
                 else
                 {
-                    bcfDefine += "\nbcf_bcd" + i;
+                    bcfDefine += "\nbcf_bcd" + i + "_bcd";
                     ExternDec += "\nextern const bcd_network_t bcf_bcd" + i + "_bcd;";
                 }
 
@@ -68,7 +68,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 string chainConfigDefine = "";
                 for (int x = 0; x < nNumMainNode; x++)
                 {
-                    chainConfigDefine += "&bcf_bcd" + +nCurrBCFIndex + "_bcd.a2b_graph[" + x;
+                    chainConfigDefine += "&bcf_bcd" + +nCurrBCFIndex + "_bcd.a2b_graph[" + x + "]";
                     if (x != (nNumMainNode - 1))
                     {
                         chainConfigDefine += ",";
@@ -99,7 +99,7 @@ namespace DortaTor.A2bSdk.ImportExport
             {
                 if (v_iCount < nConnectedToCount)
                 {
-                    targetConfigDefine += "&bcf_bcd" + nCurrBCFIndex + "_bcd.A2B_DATA_TARGET_PERIPHERALS[" + v_iCount;
+                    targetConfigDefine += "&bcf_bcd" + nCurrBCFIndex + "_bcd.A2B_DATA_TARGET_PERIPHERALS[" + v_iCount + "]";
                 }
                 else
                 {
@@ -142,7 +142,7 @@ namespace DortaTor.A2bSdk.ImportExport
             {
                 if (count < nSubNodesConnectedToCount)
                 {
-                    SubnodeConfig += "&bcf_bcd" + nCurrBCFIndex + "_bcd.A2B_DATA_SUBNODE_PERIPHERALS_" + nChainIndex + "[" + count;
+                    SubnodeConfig += "&bcf_bcd" + nCurrBCFIndex + "_bcd.A2B_DATA_SUBNODE_PERIPHERALS_" + nChainIndex + "[" + count + "]";
                 }
                 else
                 {
@@ -161,7 +161,7 @@ namespace DortaTor.A2bSdk.ImportExport
             {
                 if (count < nSubNodesConnectedToCount)
                 {
-                    SubNodeConfig += "&A2B_DATA_SUBNODE_PERIPHERALS_" + nChainIndex + "[" + count;
+                    SubNodeConfig += "&A2B_DATA_SUBNODE_PERIPHERALS_" + nChainIndex + "_" + count;
                 }
                 else
                 {
@@ -213,7 +213,7 @@ namespace DortaTor.A2bSdk.ImportExport
             GetMainNodeCount(BusConfigParams, ref NoOfNodesInGraph, ref arrMainNodes);
             ExternDeclaration += "\n//Bus configuration by the tool";
             ExternDeclaration += "\nconst uint8_t* bdd[";
-            ExternDeclaration += NoOfNodesInGraph.ToString() ;
+            ExternDeclaration += arrMainNodes.Length.ToString() ;
             ExternDeclaration += "]";
             ExternDeclaration += "={";
 
@@ -234,14 +234,14 @@ namespace DortaTor.A2bSdk.ImportExport
             }
             ExternDeclaration += "};";
 
-            ExternDeclaration += "\nconst ADI_A2B_NODE* A2B_DATA_NODE[] ={";
+            string nodePtrs = "";
 
             for (int mainNodeCnt = 0; mainNodeCnt < NoOfNodesInGraph; mainNodeCnt++)
             {
                 uint nGraphIndex = arrMainNodes[mainNodeCnt];
                 mainNodePtr = (ADI_A2B_NODE)BusConfigParams.A2BGraph[(int)nGraphIndex] ;
 
-                ExternDeclaration += "&A2B_DATA_NODE_" + mainNodeCnt;
+                nodePtrs += "&A2B_DATA_NODE_" + mainNodeCnt + ",";
                 BCFPaths += "\nextern const ADI_A2B_NODE A2B_DATA_NODE_" +  mainNodeCnt + ";";
 
                 ExternDeclaration += "\nconst ADI_A2B_NODE A2B_DATA_NODE_" + mainNodeCnt;
@@ -265,7 +265,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 ExternDeclaration += "};";
                 ExternDeclaration += "\n";
             }
-            ExternDeclaration += "};";
+            ExternDeclaration += "\nconst ADI_A2B_NODE* A2B_DATA_NODE[] ={" + nodePtrs + "};";
 
             ExternDeclaration += "\nconst target_t A2B_DATA_TARGETNODE = {";
             ExternDeclaration += "Standard_or_Extended_Cycle_Format" + ",";
