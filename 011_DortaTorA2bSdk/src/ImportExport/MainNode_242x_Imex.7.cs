@@ -40,7 +40,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 {
                     reader.MoveToElement();
                     // Only the first A2BSETUP element is checked. If the file has none, the chip
-                    // type stays null and parsing still continues with the general reader.
+                    // type stays null and the file is rejected after the scan.
                     if ((reader.Name == ApplicationConstants.A2BSETUP_TAG) && // <A2BSETUP ...>
                         (reader.NodeType == XmlNodeType.Element))
                     {
@@ -82,12 +82,17 @@ namespace DortaTor.A2bSdk.ImportExport
                         break;
                     }
                 }
+                if (myChipType == null)
+                {
+                    MessageBox.Show("Wrong file type, try again", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
+                    return false;
+                }
                 // The readers add their errors to this static field, so it is cleared before they
                 // run. It is not cleared between parsing and updating, so a non-empty value at the
                 // second check comes from the update step.
                 exceptions = "";
 
-                if (myChipType == "2417")
+                if ((myChipType == "2417") || (myChipType == "2417/1292"))
                 {
                     ReadMainNodeNCDFrom_AD241xXml(ref dictionary, ref reader, sdkEvents);
                 }
@@ -101,7 +106,7 @@ namespace DortaTor.A2bSdk.ImportExport
                     return false;
                 }
                 ExceptionList.ToArray();
-                if (myChipType == "2417")
+                if ((myChipType == "2417") || (myChipType == "2417/1292"))
                 {
                     MessageBox.Show("this version of the AD2417 SETUP does not support importing\n GPIO properties or slavenode mailbox number", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, sdkEvents);
                     UpdateMainNodeFromAD241x(dictionary, ref nNode, sdkEvents);
