@@ -212,7 +212,7 @@ namespace DortaTor.A2bSdk.ImportExport
             }
             else if (gView.sGPIOSettings.sPinMuxSettings.bGPIO2PinUsage == 1)
             {
-                data.Add("GPIOCFG 2 GPIO_OUT");
+                data.Add("GPIOCFG 1 GPIO_OUT");
 
                 if (gView.sGPIOSettings.sOutPinVal.bGPIO2Val == 1)
                     data.Add("GPIODAT3 2 GPIO2 Out HIGH");
