@@ -56,7 +56,7 @@ namespace DortaTor.A2bSdk.ImportExport
             ExportNodeParam.Add(DSDK.addr_AD244X_PDM_SM0_BQ1A, DSDK.PDM_SM0_BQ1A);
             ExportNodeParam.Add(DSDK.addr_AD244X_PDM_SM0_BQ1B, DSDK.PDM_SM0_BQ1B);
             ExportNodeParam.Add(DSDK.addr_AD244X_PDM_SM0_BQ1C, DSDK.PDM_SM0_BQ1C);
-            ExportNodeParam.Add(DSDK.addr_AD244X_PDM_SM0_BQ1D, DSDK.BEACON_CONTROL);
+            ExportNodeParam.Add(DSDK.addr_AD244X_PDM_SM0_BQ1D, DSDK.PDM_SM0_BQ1D);
             ExportNodeParam.Add(DSDK.addr_AD244X_PDM_SM0_BQ1E, DSDK.PDM_SM0_BQ1E);
             // Eight keys are built as prefix + index + suffix. For example, i = 3 gives
             // addr_AD244X_PDM_SOURCE + "3" + PDM_SOURCE_SUFFIX0. The suffix is what keeps these
