@@ -63,9 +63,9 @@ namespace DortaTor.A2bSdk.ImportExport
                             {
                                 for (int i = 0; i < node.ChildNodes.Count; i++)
                                 {
-                                    // A text or comment child has null Attributes, so the foreach
-                                    // would throw NullReferenceException, which is not caught
-                                    // here.
+                                    // A text or comment child has null Attributes and is skipped.
+                                    if (node.ChildNodes[i].Attributes == null)
+                                        continue;
                                     foreach (XmlAttribute attribute in node.ChildNodes[i].Attributes)
                                     {
                                         // The indexer assignment overwrites an earlier entry with
@@ -103,6 +103,8 @@ namespace DortaTor.A2bSdk.ImportExport
                                 for (int i = 0; i < node.ChildNodes.Count; i++)
                                 {
                                     XmlNode child = node.ChildNodes[i];
+                                    if (child.Attributes == null)
+                                        continue;
 
                                     foreach (XmlAttribute attribute in child.Attributes)
                                     {
@@ -113,6 +115,8 @@ namespace DortaTor.A2bSdk.ImportExport
                                     {
                                         for (int j = 0; j < child.ChildNodes.Count; j++)
                                         {
+                                            if (child.ChildNodes[j].Attributes == null)
+                                                continue;
                                             foreach (XmlAttribute attribute in child.ChildNodes[j].Attributes)
                                             {
                                                 ExportNodeParam[attribute.Name] = attribute.Value;
