@@ -140,8 +140,8 @@ namespace DortaTor.A2bSdk.ImportExport
             {
                 nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SGCFG |= 0x20;
             }
-            // Only the exact text "Ouput" clears bit 0x80, so a value of "Output" sets it.
-            if (ExportNodeParam["I2sCfgHdCbfs"] == "Ouput")
+            // The text "Ouput" or "Output" clears bit 0x80, and any other value sets it.
+            if (ExportNodeParam["I2sCfgHdCbfs"] == "Ouput" || ExportNodeParam["I2sCfgHdCbfs"] == "Output")
             {
                 nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SGCFG &= unchecked((UInt16)~0x80);
             }
