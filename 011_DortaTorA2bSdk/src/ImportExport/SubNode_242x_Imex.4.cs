@@ -266,7 +266,7 @@ namespace DortaTor.A2bSdk.ImportExport
                     nNode.oProperties.nPINIORegister.nREG_A2B_PINTEN = (UInt16)(nNode.oProperties.nPINIORegister.nREG_A2B_PINTEN | 0x4);
                 else
                 {
-                    nNode.oProperties.nPINIORegister.nREG_A2B_CLKCFG = (UInt16)(nNode.oProperties.nPINIORegister.nREG_A2B_CLKCFG & (~0x4));
+                    nNode.oProperties.nPINIORegister.nREG_A2B_PINTEN = (UInt16)(nNode.oProperties.nPINIORegister.nREG_A2B_PINTEN & (~0x4));
                 }
                 // Set Interrupt level
                 if (ExportNodeParam["GPIO_2IntrLevel"] == "High")
