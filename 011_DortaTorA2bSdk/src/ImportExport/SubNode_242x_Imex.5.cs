@@ -87,6 +87,12 @@ namespace DortaTor.A2bSdk.ImportExport
                     }
                 }
 
+                if (nodename == null)
+                {
+                    MessageBox.Show("Invalid sub node configuration file ", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error, sdkEvents);
+                    return false;
+                }
+
                 // Must be cleared before extraction because the field is static and keeps text
                 // from the previous import, which would otherwise fail this one at the check
                 // below.
