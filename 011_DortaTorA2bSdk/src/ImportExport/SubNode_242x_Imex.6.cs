@@ -21,7 +21,7 @@ namespace DortaTor.A2bSdk.ImportExport
             // att is shared by every stage. It keeps the last attribute value read, so the error
             // message in the outer catch shows the value being handled when parsing failed.
             string att = "";
-            // boardType stays empty until the node-address branch fills it. The two early-exit
+            // boardType stays empty until the board-type branch fills it. The two early-exit
             // checks in the first stage compare against whatever value it holds at that point.
             string boardType = "";
             try
@@ -53,14 +53,13 @@ namespace DortaTor.A2bSdk.ImportExport
                         }
                         else if ((att = textReader.GetAttribute(AppConstants.XMLFILENAME_BOARDTYPE)) != null)
                         {
-                            ExportNodeParam[AppConstants.XMLFILENAME_BOARDTYPE] = att;
+                            boardType = ExportNodeParam[AppConstants.XMLFILENAME_BOARDTYPE] = att;
                         }
                         else if ((att = textReader.GetAttribute(AppConstants.XMLFILENAME_SDK_NODEADDR)) != null)
                         {
-                            // The node-address value is stored in the map and is also kept in
-                            // boardType. The break checks further down compare boardType against
-                            // board names.
-                            boardType = ExportNodeParam[AppConstants.XMLFILENAME_SDK_NODEADDR] = att;
+                            // The node-address value is stored in the map. The break checks
+                            // further down compare boardType against board names.
+                            ExportNodeParam[AppConstants.XMLFILENAME_SDK_NODEADDR] = att;
                         }
                         else if ((att = textReader.GetAttribute(AppConstants.XMLFILENAME_BOARDCAT)) != null)
                         {
