@@ -21,9 +21,16 @@ namespace DortaTor.A2bSdk.ImportExport
             // With no resolver set, external entities and DTDs referenced by the file are not
             // fetched during Load.
             doc.XmlResolver = null;
-            // Load runs outside the try block, so a missing or malformed file throws to the caller
-            // rather than being reported.
-            doc.Load(xmlfile);
+            // A missing or malformed file is reported rather than thrown to the caller.
+            try
+            {
+                doc.Load(xmlfile);
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.ToString(), sdkEvents);
+                return false;
+            }
             XmlNode nAllBitFields;
             String partString=null;
             Dictionary<string, string> dictSchRegAttTable = new Dictionary<string, string>();
