@@ -31,6 +31,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         case "n__ENSGPIODelayPrescaler":
                         case "n__ENSMSTRPDMClockDelay":
                         case "n__ENSGPIOInterruptMask0":
+                        case "n__ENSGPIOInterruptMask1":
                         case "n__ENSGPIOInterruptMask2":
                         case "n__ENSGPIOInterruptMask3":
                         case "n__ENSMessageEnableControl":
