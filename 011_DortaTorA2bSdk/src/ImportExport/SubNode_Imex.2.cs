@@ -160,11 +160,10 @@ namespace DortaTor.A2bSdk.ImportExport
 				{
 					nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SCFG &= 0xFFBF;
 				}
-				// Plain assignment, not OR, so choosing "Delayed" here discards the width value
-				// just set.
+				// ORed in, so choosing "Delayed" here keeps the width value just set.
 				if (ExportNodeParam["016"] == "Delayed")
 				{
-					nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SRATE = 64;
+					nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SRATE |= 64;
 				}
 				else
 				{
