@@ -43,14 +43,14 @@ namespace DortaTor.A2bSdk.ImportExport
                 ssPlusVersion = VersionInfo.GetSSPlusFileVersion();
 
                 // exports the content to the xml format
-                m_xmltextWriter = new System.Xml.XmlTextWriter(xmlfile, System.Text.Encoding.UTF8);
+                m_xmltextWriter = new System.Xml.XmlTextWriter(xmlfile, System.Text.Encoding.Unicode);
                 if (m_xmltextWriter == null)
                 {
                     MessageBox.Show("Unable to create file.", sdkEvents);
                     return false;
                 }
                 m_xmltextWriter.Formatting = System.Xml.Formatting.Indented;
-                // The declaration claims UTF-16 while the writer encodes UTF-8; the prolog text is
+                // The declaration and the writer both use UTF-16; the prolog text is
                 // written verbatim, so the file holds exactly this string.
                 m_xmltextWriter.WriteProcessingInstruction("xml", "version='1.0' encoding='UTF-16' standalone='no'");
                 m_xmltextWriter.WriteStartElement("ADI_A2B_SUBNODE_EXPORT");
