@@ -25,11 +25,11 @@ namespace DortaTor.A2bSdk.RegModel
             byte result = 0;
             result = (byte)(result |
                 ((Rx0Mask != 1) ? (nI2SCFGRegVal & (~0x10)) : (byte)(nI2SCFGRegVal |= 0x10)));
-            result = (byte)(result |
+            result = (byte)(
                 ((Rx1Mask != 1) ? (result & (~0x20)) : (byte)(result |= 0x20)));
-            result = (byte)(result |
+            result = (byte)(
                 ((Tx0Mask != 1) ? (result & (~0x01)) : (byte)(result |= 0x01)));
-            result = (byte)(result |
+            result = (byte)(
                 ((Tx1Mask != 1) ? (result & (~0x02)) : (byte)(result |= 0x02)));
             return result;
         }
@@ -42,7 +42,7 @@ namespace DortaTor.A2bSdk.RegModel
             byte result = 0;
             result = (byte)(result |
                 ((PDM0Mask != 1) ? (nPDMCTLRegVal & (~0x01)) : (byte)(nPDMCTLRegVal |= 0x01)));
-            result = (byte)(result |
+            result = (byte)(
                 ((PDM1Mask != 1) ? (result & (~0x04)) : (byte)(result |= 0x04)));
             return result;
         }
