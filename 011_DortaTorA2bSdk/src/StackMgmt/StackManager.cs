@@ -129,9 +129,9 @@ namespace DortaTor.A2bSdk.StackMgmt
                         {
                             if ((SelectedRxCPregs.RegDB[y].aGrpName.Contains(SelectedRxCPregs.sRxPortTab)) || (SelectedRxCPregs.RegDB[y].aGrpName.Contains(SelectedRxCPregs.sTxPortTab)))
                             {
-                                // Port tables are packed for nRxPort ports, even for groups that
-                                // matched the Tx tab name.
-                                for (int port = 0; port < SelectedRxCPregs.nRxPort; port++)
+                                // Port tables are packed for nRxPort ports for Rx groups and for
+                                // nTxPort ports for Tx groups.
+                                for (int port = 0; port < (SelectedRxCPregs.RegDB[y].aGrpName.Contains(SelectedRxCPregs.sRxPortTab) ? SelectedRxCPregs.nRxPort : SelectedRxCPregs.nTxPort); port++)
                                 {
                                     for (int z = 0; z < SelectedRxCPregs.RegDB[y].aRegisters[port].Count; z++)
                                     {
@@ -1646,9 +1646,8 @@ namespace DortaTor.A2bSdk.StackMgmt
         /// <returns>pointer</returns>
         public IntPtr pal_MemMgrMallocFunc(IntPtr hnd, uint size)
         {
-            byte[] buf = new byte[size];
-            // The returned value is built from the first byte of a managed array.
-            return ((IntPtr)(buf[0]));
+            // The returned block is unmanaged memory that stays in place for the stack.
+            return Marshal.AllocHGlobal((int)size);
         }
 
         /// <summary>
@@ -1658,6 +1657,7 @@ namespace DortaTor.A2bSdk.StackMgmt
         /// <param name="p">p</param>
         public void pal_MemMgrFreeFunc(IntPtr hnd, IntPtr p)
         {
+            Marshal.FreeHGlobal(p);
         }
 
         /// <summary>
