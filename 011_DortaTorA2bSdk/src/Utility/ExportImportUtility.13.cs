@@ -61,48 +61,47 @@ namespace DortaTor.A2bSdk.Utility
             datContent += "        },\r\n";
             datContent += "        /* VMTR_STAT_LIMITS */\r\n";
             datContent += "        {\r\n";
-            // The values are written as bare hex digits with a U suffix and no "0x" prefix. For
-            // example, 0x1F becomes "1FU", which C reads as a name, not a number, while 25 becomes
-            // "19U", which C reads as decimal 19.
-            datContent += "            /* MAX STAT (%)             */ " + oVmtrSettings.nMxStat.ToString("X2") + "U,\r\n";
-            datContent += "            /* MIN STAT (%)             */ " + oVmtrSettings.nMinStat.ToString("X2") + "U,\r\n";
+            // The values are written as "0x"-prefixed hex digits with a U suffix. For example,
+            // 0x1F becomes "0x1FU".
+            datContent += "            /* MAX STAT (%)             */ 0x" + oVmtrSettings.nMxStat.ToString("X2") + "U,\r\n";
+            datContent += "            /* MIN STAT (%)             */ 0x" + oVmtrSettings.nMinStat.ToString("X2") + "U,\r\n";
             datContent += "            /* VTG0=VSENSE  (V)         */\r\n";
             datContent += "            {\r\n";
-            datContent += "                /* MIN VTG              */ " + oVmtrSettings.oVtg0.nVmin.ToString("X2") + "U,\r\n";
-            datContent += "                /* MAX VTG              */ " + oVmtrSettings.oVtg0.nVmax.ToString("X2") + "U,\r\n";
+            datContent += "                /* MIN VTG              */ 0x" + oVmtrSettings.oVtg0.nVmin.ToString("X2") + "U,\r\n";
+            datContent += "                /* MAX VTG              */ 0x" + oVmtrSettings.oVtg0.nVmax.ToString("X2") + "U,\r\n";
             datContent += "            },\r\n";
             datContent += "            /* VTG1=AD3514 VPP (V)      */\r\n";
             datContent += "            {\r\n";
-            datContent += "                /* MIN VTG              */ " + oVmtrSettings.oVtg1.nVmin.ToString("X2") + "U,\r\n";
-            datContent += "                /* MAX VTG              */ " + oVmtrSettings.oVtg1.nVmax.ToString("X2") + "U,\r\n";
+            datContent += "                /* MIN VTG              */ 0x" + oVmtrSettings.oVtg1.nVmin.ToString("X2") + "U,\r\n";
+            datContent += "                /* MAX VTG              */ 0x" + oVmtrSettings.oVtg1.nVmax.ToString("X2") + "U,\r\n";
             datContent += "            },\r\n";
             datContent += "            /* VTG2=AD3514 VPPFB (V)    */\r\n";
             datContent += "            {\r\n";
-            datContent += "                /* MIN VTG              */ " + oVmtrSettings.oVtg2.nVmin.ToString("X2") + "U,\r\n";
-            datContent += "                /* MAX VTG              */ " + oVmtrSettings.oVtg2.nVmax.ToString("X2") + "U,\r\n";
+            datContent += "                /* MIN VTG              */ 0x" + oVmtrSettings.oVtg2.nVmin.ToString("X2") + "U,\r\n";
+            datContent += "                /* MAX VTG              */ 0x" + oVmtrSettings.oVtg2.nVmax.ToString("X2") + "U,\r\n";
             datContent += "            },\r\n";
             datContent += "            /* VTG3=AD5241 VDD (V)      */\r\n";
             datContent += "            {\r\n";
-            datContent += "                /* MIN VTG              */ " + oVmtrSettings.oVtg3.nVmin.ToString("X2") + "U,\r\n";
-            datContent += "                /* MAX VTG              */ " + oVmtrSettings.oVtg3.nVmax.ToString("X2") + "U,\r\n";
+            datContent += "                /* MIN VTG              */ 0x" + oVmtrSettings.oVtg3.nVmin.ToString("X2") + "U,\r\n";
+            datContent += "                /* MAX VTG              */ 0x" + oVmtrSettings.oVtg3.nVmax.ToString("X2") + "U,\r\n";
             datContent += "            },\r\n";
             datContent += "            /* VTG4=VIO (V)             */\r\n";
             datContent += "            {\r\n";
-            datContent += "                /* MIN VTG              */ " + oVmtrSettings.oVtg4.nVmin.ToString("X2") + "U,\r\n";
-            datContent += "                /* MAX VTG              */ " + oVmtrSettings.oVtg4.nVmax.ToString("X2") + "U,\r\n";
+            datContent += "                /* MIN VTG              */ 0x" + oVmtrSettings.oVtg4.nVmin.ToString("X2") + "U,\r\n";
+            datContent += "                /* MAX VTG              */ 0x" + oVmtrSettings.oVtg4.nVmax.ToString("X2") + "U,\r\n";
             datContent += "            },\r\n";
             datContent += "            /* VTG5=VTERM (V)           */\r\n";
             datContent += "            {\r\n";
-            datContent += "                /* MIN VTG              */ " + oVmtrSettings.oVtg5.nVmin.ToString("X2") + "U,\r\n";
-            datContent += "                /* MAX VTG              */ " + oVmtrSettings.oVtg5.nVmax.ToString("X2") + "U,\r\n";
+            datContent += "                /* MIN VTG              */ 0x" + oVmtrSettings.oVtg5.nVmin.ToString("X2") + "U,\r\n";
+            datContent += "                /* MAX VTG              */ 0x" + oVmtrSettings.oVtg5.nVmax.ToString("X2") + "U,\r\n";
             datContent += "            },\r\n";
             datContent += "            /* VTG6=VBUS3V3  (V)        */\r\n";
             datContent += "            {\r\n";
-            datContent += "                /* MIN VTG              */ " + oVmtrSettings.oVtg6.nVmin.ToString("X2") + "U,\r\n";
-            datContent += "                /* MAX VTG              */ " + oVmtrSettings.oVtg6.nVmax.ToString("X2") + "U,\r\n";
+            datContent += "                /* MIN VTG              */ 0x" + oVmtrSettings.oVtg6.nVmin.ToString("X2") + "U,\r\n";
+            datContent += "                /* MAX VTG              */ 0x" + oVmtrSettings.oVtg6.nVmax.ToString("X2") + "U,\r\n";
             datContent += "            },\r\n";
-            // Only the outer brace is closed here. The inner VMTR_STAT_LIMITS brace opened at the
-            // top is left to the surrounding text.
+            // The inner VMTR_STAT_LIMITS brace is closed first, then the outer brace.
+            datContent += "        },\r\n";
             datContent += "    };\r\n";
         }
 
@@ -110,16 +109,16 @@ namespace DortaTor.A2bSdk.Utility
         {
             datContent += "    /* Configure PWM General Purpose Output pins */\r\n";
             datContent += "    {\r\n";
-            // Same bare-hex "X2"+"U" format as the voltage monitor fields. Values at or above
+            // Same "0x"-prefixed "X2"+"U" format as the voltage monitor fields. Values at or above
             // 0x100 print more than two digits.
-            datContent += "        /* PWM_CFG   */ " + oPwmSettings.nPwmCfg.ToString("X2")  + "U,\r\n";
-            datContent += "        /* PWM_FREQ  */ " + oPwmSettings.nPwmFreq.ToString("X2") + "U,\r\n";
-            datContent += "        /* PWM_BLINK1 */ " + oPwmSettings.nPwmBlink1.ToString("X2") + "U,\r\n";
-            datContent += "        /* PWM_BLINK2 */ " + oPwmSettings.nPwmBlink2.ToString("X2") + "U,\r\n";
-            datContent += "        /* PWM[0&1]  */ " + oPwmSettings.nPwm1Val.ToString("X2") + "U,\r\n";
-            datContent += "        /* PWM[2&3]  */ " + oPwmSettings.nPwm2Val.ToString("X2") + "U,\r\n";
-            datContent += "        /* PWM[4&5]  */ " + oPwmSettings.nPwm3Val.ToString("X2") + "U,\r\n";
-            datContent += "        /* PWM[OE]   */ " + oPwmSettings.nPwmOEVal.ToString("X2") + "U,\r\n";
+            datContent += "        /* PWM_CFG   */ 0x" + oPwmSettings.nPwmCfg.ToString("X2")  + "U,\r\n";
+            datContent += "        /* PWM_FREQ  */ 0x" + oPwmSettings.nPwmFreq.ToString("X2") + "U,\r\n";
+            datContent += "        /* PWM_BLINK1 */ 0x" + oPwmSettings.nPwmBlink1.ToString("X2") + "U,\r\n";
+            datContent += "        /* PWM_BLINK2 */ 0x" + oPwmSettings.nPwmBlink2.ToString("X2") + "U,\r\n";
+            datContent += "        /* PWM[0&1]  */ 0x" + oPwmSettings.nPwm1Val.ToString("X2") + "U,\r\n";
+            datContent += "        /* PWM[2&3]  */ 0x" + oPwmSettings.nPwm2Val.ToString("X2") + "U,\r\n";
+            datContent += "        /* PWM[4&5]  */ 0x" + oPwmSettings.nPwm3Val.ToString("X2") + "U,\r\n";
+            datContent += "        /* PWM[OE]   */ 0x" + oPwmSettings.nPwmOEVal.ToString("X2") + "U,\r\n";
             datContent += "    };\r\n";
         }
 
