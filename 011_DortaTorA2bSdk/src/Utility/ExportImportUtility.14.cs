@@ -73,7 +73,7 @@ namespace DortaTor.A2bSdk.Utility
             ADI_A2B_REG_UTILITY.SetRegField(ref curNode.oProperties.nSpiRegister.nREG_A2B_SPIMSK, num2, 2, 1);
             num2 = (byte)((map2ParsedData["0000"] != "0|2-wire") ? 1u : 0u);
             ADI_A2B_REG_UTILITY.SetRegField(ref curNode.oProperties.nSpiRegister.nREG_A2B_SPIMSK, num2, 1, 0);
-            num2 = (byte)((map2ParsedData["2'b01,6'h21"] == "0|Disable") ? 1u : 0u);
+            num2 = (byte)((map2ParsedData["2'b01,6'h21"] != "0|Disable") ? 1u : 0u);
             ADI_A2B_REG_UTILITY.SetRegField(ref curNode.oProperties.nDataTunlRegister.nREG_A2B_DTCFG, num2, 1, 0);
             num2 = (byte)((map2ParsedData["2'b10,6'h04"] == "0|4-bits") ? 1u : 0u);
             ADI_A2B_REG_UTILITY.SetRegField(ref curNode.oProperties.nSpiRegister.nREG_A2B_SPICFG, num2, 4, 2);
