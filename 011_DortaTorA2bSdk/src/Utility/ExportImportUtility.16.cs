@@ -239,9 +239,13 @@ namespace DortaTor.A2bSdk.Utility
                         {
                             if (bClear)
                             {
-                                MessageBox.Show("Importing the configuration file will delete the existing system\r\n" +
+                                var answer = MessageBox.Show("Importing the configuration file will delete the existing system\r\n" +
                                                 "configuration. Do you want to continue?", "ADI SigmaStudio",
                                                 MessageBoxButtons.YesNo, MessageBoxIcon.Warning, sdkEvents);
+                                if (answer == DialogResult.No)
+                                {
+                                    return false;
+                                }
                             }
                         }
 
