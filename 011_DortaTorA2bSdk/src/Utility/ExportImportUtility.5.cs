@@ -97,9 +97,9 @@ namespace DortaTor.A2bSdk.Utility
 
                 while (reader.Read())
                 {
-                    // This matches by element name only, so any node named "tunnel" at any depth
-                    // is treated as a tunnel record.
-                    if (reader.Name == "tunnel")
+                    // This matches start elements by name only, so any element named "tunnel" at
+                    // any depth is treated as a tunnel record.
+                    if (reader.NodeType == XmlNodeType.Element && reader.Name == "tunnel")
                     {
                         ADI_A2B_TUNNEL_STREAM newTunnelNode = new ADI_A2B_TUNNEL_STREAM();
                         // bStatus becomes true only once a tunnel element is seen. A readable file
