@@ -63,13 +63,12 @@ namespace DortaTor.A2bSdk.Utility
 
         public static void UpdateNodename(ref string Nodename, ADI_A2B_NODE nNode)
         {
-            // Compares the full node name built from UID and DaisyIndex. If nothing in _list
-            // matches, Nodename is left as the caller passed it.
-            if (_list.Any(value => value.Value == ConvertNumbersToNodeNames(nNode.UID, nNode.DaisyIndex)))
+            // Compares the full node name built from UID and DaisyIndex with the keys of _list. If
+            // nothing matches, Nodename is left as the caller passed it.
+            if (_list.Any(value => value.Key == ConvertNumbersToNodeNames(nNode.UID, nNode.DaisyIndex)))
             {
-                // Returns the same Value that the Any check just matched, so Nodename becomes the
-                // generated name as it is stored in _list.
-                Nodename = _list.FirstOrDefault(value => value.Value == ConvertNumbersToNodeNames(nNode.UID,nNode.DaisyIndex)).Value;
+                // Returns the label loaded earlier for this node, the Value of the matched entry.
+                Nodename = _list.FirstOrDefault(value => value.Key == ConvertNumbersToNodeNames(nNode.UID,nNode.DaisyIndex)).Value;
             }
         }
 
