@@ -389,9 +389,9 @@ namespace DortaTor.A2bSdk.Utility
 							for (int j = 0; j < tunnelList.Count; j++)
 							{
 								// This is a rank sort by first member: the rank is the count of
-								// tunnels that start earlier. Tunnels with equal first members get
-								// the same rank and overwrite each other, leaving a null entry.
-								if (tunnelList[i].memberNodeID.First() > tunnelList[j].memberNodeID.First())
+								// tunnels that start earlier. Tunnels with equal first members are
+								// ranked by their position in the list.
+								if (tunnelList[i].memberNodeID.First() > tunnelList[j].memberNodeID.First() || (tunnelList[i].memberNodeID.First() == tunnelList[j].memberNodeID.First() && j < i))
 								{
 									cnt++;
 								}
@@ -406,7 +406,7 @@ namespace DortaTor.A2bSdk.Utility
 							{
 								// This ranks by last member in descending order, so rank 0 is the
 								// tunnel that reaches farthest from the main node.
-								if (tunnelList[i].memberNodeID.Last() < tunnelList[j].memberNodeID.Last())
+								if (tunnelList[i].memberNodeID.Last() < tunnelList[j].memberNodeID.Last() || (tunnelList[i].memberNodeID.Last() == tunnelList[j].memberNodeID.Last() && j < i))
 								{
 									cnt++;
 								}
@@ -761,7 +761,7 @@ namespace DortaTor.A2bSdk.Utility
 									}
 									else
 									{
-										Node = adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)j);
+										Node = adi_a2bGetNode(A2BGraph, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(CurNode.nID + (ushort)j));
 									}
 
 									// Every node from the earliest tunnel start up to the farthest
