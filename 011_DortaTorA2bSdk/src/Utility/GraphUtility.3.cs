@@ -234,9 +234,9 @@ namespace DortaTor.A2bSdk.Utility
             if (IsPreviousMainNode)
             {
                 bool terminated = false;
-                // Walks back toward the main node, leaving out index 0, and records the tunnel as
+                // Walks back toward the main node, down to index 0, and records the tunnel as
                 // an upstream leak on each subnode until the helper reports an end.
-                for (int i = iNnodePos - 1; i > 0; i--)
+                for (int i = iNnodePos - 1; i >= 0; i--)
                 {
                     nPreviousSubNodeId = (ushort)(aMainNode.nID + (ushort)i);
                     A2bNode.ADI_A2B_NODE PreviousSubNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nPreviousSubNodeId);
