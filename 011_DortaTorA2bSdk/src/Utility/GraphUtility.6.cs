@@ -20,8 +20,8 @@ namespace DortaTor.A2bSdk.Utility
             // Names are matched exactly and case-sensitively, so "ncd_a", or "NCD_A" with a
             // trailing space, falls to default. A null or empty name matches no case label and
             // also goes to default, without throwing. Case labels must be unique or the file will
-            // not compile, so one name can never map to two addresses. The reverse does not hold,
-            // because a few addresses below are returned for two different names.
+            // not compile, so one name can never map to two addresses. The reverse holds as well,
+            // because no address below is returned for two different names.
             switch (sRegisterName)
             {
                 case "NCD_A":
@@ -466,11 +466,8 @@ namespace DortaTor.A2bSdk.Utility
                         address = 0x9B;
                         break;
                     }
-                // 0x60 is also returned for DMAC_TL. In the same way, NCON1A, NCON1B and NCON15WR0
-                // share 0x61 to 0x63 with DMAC_TH, DMAC_CL and DMAC_CH. Access differs between
-                // each pair: these NCON names keep the caller's write flag, while the DMAC_ names
-                // clear it. So the same address can be reported as writable or not, depending on
-                // which name is looked up.
+                // NCON19, NCON1A, NCON1B and NCON15WR0 occupy 0x60 to 0x63 and keep the caller's
+                // write flag.
                 case "NCON19":
                     {
                         address = 0x60;
@@ -496,10 +493,8 @@ namespace DortaTor.A2bSdk.Utility
                         address = 0x64;
                         break;
                     }
-                // NCON15WR2, NCON15WR3, NCON15RER0 and NCON15RER1 share 0x65 to 0x68 with
-                // E2PRADDRH and E2PRDATA0 to E2PRDATA2. The E2PR names clear bWriteEn for those
-                // addresses and these names do not. A lookup by address cannot tell the two sets
-                // apart.
+                // NCON15WR2, NCON15WR3, NCON15RER0 and NCON15RER1 occupy 0x65 to 0x68 and keep
+                // the caller's write flag.
                 case "NCON15WR2":
                     {
                         address = 0x65;
@@ -680,29 +675,29 @@ namespace DortaTor.A2bSdk.Utility
                         bWriteEn = false;
                         break;
                     }
-                // Shares 0x60 with NCON19 but is reported read-only. The same holds for DMAC_TH,
-                // DMAC_CL and DMAC_CH against NCON1A, NCON1B and NCON15WR0.
+                // DMAC_TL, DMAC_TH, DMAC_CL and DMAC_CH occupy 0x70 to 0x73 and are reported
+                // read-only.
                 case "DMAC_TL":
                     {
-                        address = 0x60;
+                        address = 0x70;
                         bWriteEn = false;
                         break;
                     }
                 case "DMAC_TH":
                     {
-                        address = 0x61;
+                        address = 0x71;
                         bWriteEn = false;
                         break;
                     }
                 case "DMAC_CL":
                     {
-                        address = 0x62;
+                        address = 0x72;
                         bWriteEn = false;
                         break;
                     }
                 case "DMAC_CH":
                     {
-                        address = 0x63;
+                        address = 0x73;
                         bWriteEn = false;
                         break;
                     }
@@ -714,25 +709,25 @@ namespace DortaTor.A2bSdk.Utility
                     }
                 case "E2PRADDRH":
                     {
-                        address = 0x65;
+                        address = 0x75;
                         bWriteEn = false;
                         break;
                     }
                 case "E2PRDATA0":
                     {
-                        address = 0x66;
+                        address = 0x76;
                         bWriteEn = false;
                         break;
                     }
                 case "E2PRDATA1":
                     {
-                        address = 0x67;
+                        address = 0x77;
                         bWriteEn = false;
                         break;
                     }
                 case "E2PRDATA2":
                     {
-                        address = 0x68;
+                        address = 0x78;
                         bWriteEn = false;
                         break;
                     }
