@@ -213,6 +213,7 @@ namespace DortaTor.A2bSdk.Utility
                 string[] ReadData = new string[2];
                 strROMList = new List<string>();
                 Bytes_per_Page = new List<int>();
+                int nFirstMode = m_ROMFilVals.Count;
                 int nCnt = 0;
                 try
                 {
@@ -669,22 +670,22 @@ namespace DortaTor.A2bSdk.Utility
                 // Addresses are computed only after the whole file is read, because every page's
                 // position depends on the total number of modes in m_ROMFilVals. This loop also
                 // runs when reading stopped on an exception, using whatever pages were completed.
-                for (int i = 0; i < m_ROMFilVals.Count; i++)
+                for (int i = nFirstMode; i < m_ROMFilVals.Count; i++)
                 {
-                    if (i == 0)
+                    if (i == nFirstMode)
                     {
                         ((ROMInfo)m_ROMFilVals[i]).StartRomAddress = (m_ROMFilVals.Count) * 3;
-                        ((ROMInfo)m_ROMFilVals[i]).EndRomAddress = (((Bytes_per_Page[i] / 3) + (m_ROMFilVals.Count) - 1) * 3) + 2;
+                        ((ROMInfo)m_ROMFilVals[i]).EndRomAddress = (((Bytes_per_Page[i - nFirstMode] / 3) + (m_ROMFilVals.Count) - 1) * 3) + 2;
                     }
                     else
                     {
-                        ((ROMInfo)m_ROMFilVals[i]).StartRomAddress = (((Bytes_per_Page[i - 1] / 3) + (m_ROMFilVals.Count) - 1) * 3) + 3;
+                        ((ROMInfo)m_ROMFilVals[i]).StartRomAddress = (((Bytes_per_Page[i - 1 - nFirstMode] / 3) + (m_ROMFilVals.Count) - 1) * 3) + 3;
                         // The last page ends 3 bytes later than the others, one byte past its
                         // final row, as the inline note says.
                         if (i == m_ROMFilVals.Count - 1) // Last Entry ends with 3 extra bytes
-                            ((ROMInfo)m_ROMFilVals[i]).EndRomAddress = (((Bytes_per_Page[i] / 3) + (m_ROMFilVals.Count) - 1) * 3) + 3;
+                            ((ROMInfo)m_ROMFilVals[i]).EndRomAddress = (((Bytes_per_Page[i - nFirstMode] / 3) + (m_ROMFilVals.Count) - 1) * 3) + 3;
                         else
-                            ((ROMInfo)m_ROMFilVals[i]).EndRomAddress = (((Bytes_per_Page[i] / 3) + (m_ROMFilVals.Count) - 1) * 3) + 2;
+                            ((ROMInfo)m_ROMFilVals[i]).EndRomAddress = (((Bytes_per_Page[i - nFirstMode] / 3) + (m_ROMFilVals.Count) - 1) * 3) + 2;
                     }
                 }
             }
@@ -737,8 +738,9 @@ namespace DortaTor.A2bSdk.Utility
                             strType = "UNDEFINED";
                         }
                         // Data is a string, so the X format given to string.Format does not apply
-                        // to it. The text is written after the "0x" prefix as it is.
-                        write_file.WriteLine("0x" + uiNodeAddr.ToString("X") + "," + strType + "," + uiAddrWidth.ToString() + "," + strAddr + "," + strParamName + "," + uiDataWidth.ToString() + "," + uiLength.ToString() + "," + string.Format("0x{0:X" + uiDataWidth.ToString() + "}", cInfo.Data) + "," + uiIncrement.ToString());
+                        // to it. The text is written after the "0x" prefix with its commas turned
+                        // into spaces, which the reader turns back into commas.
+                        write_file.WriteLine("0x" + uiNodeAddr.ToString("X") + "," + strType + "," + uiAddrWidth.ToString() + "," + strAddr + "," + strParamName + "," + uiDataWidth.ToString() + "," + uiLength.ToString() + "," + string.Format("0x{0:X" + uiDataWidth.ToString() + "}", cInfo.Data.Replace(",", " ")) + "," + uiIncrement.ToString());
                     }
                 }
                 write_file.Close();
