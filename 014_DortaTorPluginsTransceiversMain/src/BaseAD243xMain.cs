@@ -34,6 +34,7 @@ namespace DortaTor.Plugins.Transceivers.Main
             _propOperator = new NodePropertyHelper(default(ADI_A2B_NODE_TYPE));
             _propOperator.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433;
             rawRegList = new List<RegAddrValPair>();
+            registerList = new List<DataResult>();
             tempPair = new RegAddrValPair(0, 0);
             // The node type is fixed here. Nothing in this class changes it.
             nodeType = "Simple_Node";
