@@ -39,12 +39,11 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             };
             interMsg.MessageInfo.Add(InterPlugInMessageKeyConstants.ChannelRefKey, ChannelReference);
             eventInterArgs.Messages.Add(interMsg);
-            // The busy flag is cleared before the request goes out and before the
-            // diagnostics-enabled message is sent, so that message always reports false after a
-            // stream status request.
-            isNodeBusy = false;
+            // The busy flag is cleared only after the request and the diagnostics-enabled
+            // message have been sent, so that message reports the current busy state.
             NotifyInterPlugInMessage(eventInterArgs);
             SendA2BDiagEnabledIntraPluginMessage();
+            isNodeBusy = false;
         }
 
         /// <summary>
@@ -64,11 +63,13 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
 
         public override void ReceiveInterPlugInMessage(object sender, InterPlugInMessageEventArgs args)
         {
-            // StreamStatusRequest messages are stripped before the base class sees the batch, so
-            // the StreamStatusRequest case in the loop below never runs for messages arriving
-            // through this path; replies to that request are not sent from here.
+            // StreamStatusRequest messages are withheld from the base class; the full batch is
+            // restored afterwards so the StreamStatusRequest case in the loop below still runs.
+            var allMessages = args.Messages.ToList();
             args.Messages.RemoveAll(x => x.Name == InterPlugInMessageNameConstants.StreamStatusRequest);
             base.ReceiveInterPlugInMessage(sender, args);
+            args.Messages.Clear();
+            args.Messages.AddRange(allMessages);
             foreach (var message in args.Messages)
             {
                 var name = message.Name;
