@@ -82,9 +82,8 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                         {
                             RegAddrValPair arguments = new RegAddrValPair();
                             arguments = args as RegAddrValPair;
-                            // For a single pair, its RegVal, not its RegAddr, is the entry added
-                            // to the write list.
-                            lRegAddr.Add(arguments.RegVal);
+                            // For a single pair, its RegAddr is the entry added to the write list.
+                            lRegAddr.Add(arguments.RegAddr);
                         }
                         // Any other argument type leaves the list empty, and WriteReg is still
                         // called with zero addresses.
@@ -104,10 +103,14 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                                 break;
                             }
                         }
-                        // Only an int list or a double array is accepted here; any other type
-                        // makes the double-array conversion throw.
+                        // Only an int list, a list of doubles or a double array is accepted here;
+                        // any other type makes the double-array conversion throw.
                         lRegAddr = args as List<int>;
-                        if (lRegAddr == null)
+                        if (args is List<double>)
+                        {
+                            lRegAddr = (args as List<double>).ConvertAll(delegate (double i) { return (int)i; });
+                        }
+                        else if (lRegAddr == null)
                         {
                             lRegAddr = ((args as double[]).ToList()).ConvertAll(delegate (double i) { return (int)i; });
                         }
