@@ -157,14 +157,14 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             DRx0IO5assignComment = "--";
             DRx1IO6assignComment = "--";
             IO7assignComment = "--";
-            // A chained assignment takes its value from right to left, so both sda_row and scl_row
-            // end up holding "SDA".
-            sda_row = scl_row = "SDA";
+            // Each of sda_row and scl_row gets its own label.
+            sda_row = "SDA";
+            scl_row = "SCL";
             adr1_row = "ADR1";
             adr2_row = "ADR2";
             miso_row = "MISO";
-            mosi_row = "MISO";
-            sck_row = "MISO";
+            mosi_row = "MOSI";
+            sck_row = "SCK";
             // These comment properties are set after the row labels, but each property writes only
             // its own backing field, so the order of these assignments has no effect on the
             // result.
