@@ -227,7 +227,14 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
 
             _response = _uiCommClient[_currentChannel].client.Execute(_req);
             A2baNwDiscStatus = new A2BAMainNwDiscoveryStatus();
-            ResponseStatusNwDiscoveryStat statNwdiscovery = JsonConvert.DeserializeObject<ResponseStatusNwDiscoveryStat>(_response.Content);
+            ResponseStatusNwDiscoveryStat statNwdiscovery = null;
+            try
+            {
+                statNwdiscovery = JsonConvert.DeserializeObject<ResponseStatusNwDiscoveryStat>(_response.Content);
+            }
+            catch (JsonException)
+            {
+            }
             if ((statNwdiscovery != null) && (statNwdiscovery.status != null))
             {
                 if (statNwdiscovery.status.Equals("0", StringComparison.InvariantCultureIgnoreCase))
