@@ -640,7 +640,14 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
             IRestRequest _req = new RestRequest(AnalyzerRestAPI.A2baEmulatorPeriWriteRead, Method.POST);
             _req.AddJsonBody(periWriteReadJsonData);
             _response = _uiCommClient[_currentChannel].client.Execute(_req);
-            RespPeriTransaction statResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(_response.Content);
+            RespPeriTransaction statResponse = null;
+            try
+            {
+                statResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(_response.Content);
+            }
+            catch (JsonException)
+            {
+            }
             bool bStatus = false;
 
             if ((statResponse != null) && (statResponse.status != null) && (statResponse.status.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase)))
@@ -686,7 +693,14 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
             _req.AddJsonBody(periWriteReadJsonData);
 
             _response = _uiCommClient[_currentChannel].client.Execute(_req);
-            RespPeriTransaction statResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(_response.Content);
+            RespPeriTransaction statResponse = null;
+            try
+            {
+                statResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(_response.Content);
+            }
+            catch (JsonException)
+            {
+            }
 
             bool bStatus = false;
             if ((statResponse != null) && (statResponse.status != null) && (statResponse.status.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase)))
