@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
+using A2bDevice;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.Transceivers.Main;
 using DortaTor.Plugins.Transceivers.SubNode;
+using DortaTor.Tests.Sdk;
 using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
 using DortaTor.TypeDefinitions.Hosting;
 using DortaTor.TypeDefinitions.Package;
@@ -12,6 +15,19 @@ namespace DortaTor.Tests.Transceivers
 {
     public class AD243xTests
     {
+        /// <summary>A sub node plug-in "Sub1" on node 1 of a discovered simulated bus, through an SDK communicator.</summary>
+        private static PluginHost SubNodeOnBus(SimulatedBus bus)
+        {
+            var client = BusClient.On(bus);
+            Assert.True(client.A2bDiscover(false));
+            var host = new PluginHost();
+            host.Create(typeof(AD243xSubNode_V2_0_0_0), "Sub1");
+            var comm = new NodeSDKCommunicator { SdkClient = client, NodeID = 1 };
+            comm.SdkCommAllowed = true;
+            host.SetProperty("Sub1", "SdkComm", comm);
+            return host;
+        }
+
         [Fact]
         public void MainSwapsItsControlPinWithI2cAndCompilesTheProtocol()
         {
@@ -60,6 +76,18 @@ namespace DortaTor.Tests.Transceivers
             Assert.DoesNotContain(main.PinDefinitions, p => p.Name == "DeviceGenericControl");
             Assert.Equal(false, main.PluginProperties.Single(p => p.Name == "I2C").Value);
             Assert.Equal(EPartProtocol.ADDRESS, main.Compile("Main0").CommunicationProtocol);
+        }
+
+        [Fact]
+        public void WriteOfOneRegisterPairWritesThePairsRegister()
+        {
+            var bus = new SimulatedBus(2);
+            var host = SubNodeOnBus(bus);
+
+            host.SetProperty("Sub1", "SetReg", new RegAddrValPair(0x4A, 0x03));
+            host.SetProperty("Sub1", "WriteReg", new RegAddrValPair(0x4A, 0x03));
+
+            Assert.Equal(0x03, bus.SubNodes[1][0x4A]);
         }
     }
 }
