@@ -89,5 +89,18 @@ namespace DortaTor.Tests.Transceivers
 
             Assert.Equal(0x03, bus.SubNodes[1][0x4A]);
         }
+
+        [Fact]
+        public void ReadOfAddressesGivenAsDoublesReadsTheRegisters()
+        {
+            var bus = new SimulatedBus(2);
+            var host = SubNodeOnBus(bus);
+            bus.SubNodes[1][0x4B] = 0x09;
+
+            host.SetProperty("Sub1", "ReadReg", new List<double> { 0x4B });
+
+            var compiled = (NodeProp)((BaseTransceiver)host.Find("Sub1")).Compile("Sub1").ConfigData.Single(c => c.Value is NodeProp).Value;
+            Assert.Equal(0x09, compiled.RegValue.Single(r => r.RegAddr == 0x4B).RegVal);
+        }
     }
 }
