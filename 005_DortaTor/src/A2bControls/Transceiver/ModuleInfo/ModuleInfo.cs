@@ -146,11 +146,10 @@ namespace A2bControls.Transceiver.ModuleInfo
             base.Configure(sender, args);
             moduleInfoView.ViewModel.PropertyChanged -= this.OnModuleInfoPropertyChanged;
 
-            // Every new property is walked once any of them is owned by Uid, so entries with other
-            // owners are applied too.
+            // Only the new properties owned by Uid are walked.
             if (args.NewProperties.Any(t => t.OwnerUid == Uid))
             {
-                foreach (var newProp in args.NewProperties)
+                foreach (var newProp in args.NewProperties.Where(t => t.OwnerUid == Uid))
                 {
                     if (newProp.Name == "NodeLinkStatus")
                     { 
@@ -197,7 +196,7 @@ namespace A2bControls.Transceiver.ModuleInfo
             //Update module info view with the updated properties and update the UI
             if (args.UpdatedProperties.Any(t => t.OwnerUid == Uid))
             {
-                foreach (var updatedProp in args.UpdatedProperties)
+                foreach (var updatedProp in args.UpdatedProperties.Where(t => t.OwnerUid == Uid))
                 {
                    if (updatedProp.Name == "NodeLinkStatus")
                     {
