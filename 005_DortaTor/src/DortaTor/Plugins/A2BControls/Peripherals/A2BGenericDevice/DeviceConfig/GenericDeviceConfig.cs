@@ -40,11 +40,10 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice.DeviceConfig
             base.Configure(sender, args);
             // Unhook events
             _view.ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
-            // Both lists are read only when at least one entry is owned by this plugin's Uid;
-            // after that, every entry in the list is applied, whatever its owner.
+            // Of both lists, only the entries owned by this plugin's Uid are applied.
             if (args.NewProperties.Any(x => x.OwnerUid == Uid))
             {
-                foreach (PluginProperty startUpProp in args.NewProperties)
+                foreach (PluginProperty startUpProp in args.NewProperties.Where(x => x.OwnerUid == Uid))
                 {
                     if (startUpProp.Name == "PeriProp")
                     {
@@ -92,7 +91,7 @@ namespace DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice.DeviceConfig
             // Read In and Write Register map updates.
             if (args.UpdatedProperties.Any(x => x.OwnerUid == Uid))
             {
-                foreach (PluginProperty updateProp in args.UpdatedProperties)
+                foreach (PluginProperty updateProp in args.UpdatedProperties.Where(x => x.OwnerUid == Uid))
                 {
                     // A read result (ReadWritePacket) and a write result (ReadWriteResult) are
                     // converted the same way, and both replace the view's current address/value
