@@ -79,14 +79,13 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             // again at the end.
             strmCfg.ViewModel.PropertyChanged -= this.ViewModel_PropertyChanged;
 
-            // Runs only if at least one property is owned by this plugin's Uid. Once that holds,
-            // every property in the list is applied, whatever its owner.
+            // Only the properties owned by this plugin's Uid are applied.
             if (args.NewProperties.Any(x => x.OwnerUid == Uid))
             {
                 // Each property is checked against every name. When a name repeats, or both
                 // StreamList and DiscoveryStreamList are present, the later entry in the list
                 // wins.
-                foreach (PluginProperty pluginProperty in args.NewProperties)
+                foreach (PluginProperty pluginProperty in args.NewProperties.Where(x => x.OwnerUid == Uid))
                 {
                     if (pluginProperty.Name == "NodeNames")
                     {
@@ -139,7 +138,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             // ignored here, and NetworkStreamInfo is handled only here.
             if (args.UpdatedProperties.Any(x => x.OwnerUid == Uid))
             {
-                foreach (PluginProperty pluginProperty in args.UpdatedProperties)
+                foreach (PluginProperty pluginProperty in args.UpdatedProperties.Where(x => x.OwnerUid == Uid))
                 {
                     if (pluginProperty.Name == "NetworkStreamInfo")
                     {
