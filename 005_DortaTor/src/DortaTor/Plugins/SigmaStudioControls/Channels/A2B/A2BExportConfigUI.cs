@@ -92,7 +92,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
 
             if (args.NewProperties.Any(p => p.OwnerUid == Uid))
             {
-                foreach (PluginProperty property in args.NewProperties)
+                foreach (PluginProperty property in args.NewProperties.Where(p => p.OwnerUid == Uid))
                 {
                     if ((property.Name != PluginConstants.Uid) && (property.Name != APIPropertyConstants.Result))
                     {
@@ -125,7 +125,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             // The whole batch is applied as soon as any one property carries this control's Uid.
             if (args.UpdatedProperties.Any(p => p.OwnerUid == Uid))
             {
-                foreach (PluginProperty property in args.UpdatedProperties)
+                foreach (PluginProperty property in args.UpdatedProperties.Where(p => p.OwnerUid == Uid))
                 {
 
                     PropertyInfo info = _SystemConfigView.ViewModel.GetType().GetProperty(property.Name);
