@@ -88,11 +88,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             // writes are not echoed back to the host; it is reattached at the end.
             _SystemConfigView.ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
 
-            // New properties are applied only when at least one of them belongs to this control's
-            // Uid, but then every property in the batch is applied.
+            // Only the new properties that belong to this control's Uid are applied.
             if (args.NewProperties.Any(p => p.OwnerUid == Uid))
             {
-                foreach (PluginProperty property in args.NewProperties)
+                foreach (PluginProperty property in args.NewProperties.Where(p => p.OwnerUid == Uid))
                 {
                     // Uid and Result are kept out of the reflective copy so the host's identifiers
                     // never overwrite view model members of the same name.
@@ -131,7 +130,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             // properties.
             if (args.UpdatedProperties.Any(p => p.OwnerUid == Uid))
             {
-                foreach (PluginProperty property in args.UpdatedProperties)
+                foreach (PluginProperty property in args.UpdatedProperties.Where(p => p.OwnerUid == Uid))
                 {
                     PropertyInfo info = _SystemConfigView.ViewModel.GetType().GetProperty(property.Name);
 
