@@ -43,11 +43,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             // attaching the handler more than once.
             m_ViewPageInstance.ViewModel.PropertyChanged -= bw_cal_PropertyChanged;
 
-            // The whole list is applied only if at least one property carries this control's Uid.
-            // Once that holds, properties are matched by name alone.
+            // Only the properties that carry this control's Uid are matched by name.
             if (args.NewProperties.Any(s => s.OwnerUid == Uid))
             {
-                foreach (PluginProperty _p in args.NewProperties)
+                foreach (PluginProperty _p in args.NewProperties.Where(s => s.OwnerUid == Uid))
                 {
                     if (_p.Name == "DiscoveryStatus")
                     {
@@ -89,7 +88,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             }
             if (args.UpdatedProperties.Any(s => s.OwnerUid == Uid))
             {
-                foreach (PluginProperty _p in args.UpdatedProperties)
+                foreach (PluginProperty _p in args.UpdatedProperties.Where(s => s.OwnerUid == Uid))
                 {
                     // In an update, this name carries a number that is stored as the read register
                     // value, not as the link status flag.
