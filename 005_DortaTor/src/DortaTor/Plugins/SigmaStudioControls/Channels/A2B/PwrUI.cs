@@ -143,7 +143,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
             }
             if (args.UpdatedProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.UpdatedProperties)
+                foreach (var prop in args.UpdatedProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (prop.Name == nameof(PowerCalViewModel.EnblPowerSection))
                     {
