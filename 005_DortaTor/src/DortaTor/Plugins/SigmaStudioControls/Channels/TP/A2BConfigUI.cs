@@ -72,12 +72,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.TP
             // reported back to the host as view changes; line 110 reattaches. Removing a handler
             // that is not attached does nothing, so the first call is harmless.
             _targetProcessor.ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
-            // Incoming properties are applied only when at least one of them belongs to this
-            // control, but once that holds, every property in the batch with a matching name is
-            // applied, whatever its owner.
+            // Only the incoming properties that belong to this control are applied by name.
             if (args.NewProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.NewProperties)
+                foreach (var prop in args.NewProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (prop.Name == StudioPartsIntraPluginMessage.NETWORK_POLICY)
                     {
@@ -103,7 +101,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.TP
             // updated value is the one that stays.
             if (args.UpdatedProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.UpdatedProperties)
+                foreach (var prop in args.UpdatedProperties.Where(c => c.OwnerUid == Uid))
                 {
 
                     if (prop.Name == StudioPartsIntraPluginMessage.LINK_DONE)
