@@ -76,12 +76,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Peripherals.A2B.NpGenericDeviceIn
             this.theMinimizedView.ViewModel.PropertyChanged -= this.OnViewModelPropertyChanged;
 
 
-            // Nothing is applied unless at least one new property belongs to this control, but
-            // once one does, every property in the list is matched by name, including those of
-            // other owners.
+            // Only the new properties that belong to this control are matched by name.
             if (args.NewProperties.Any(i => i.OwnerUid == this.Uid))
             {
-                foreach (var property in args.NewProperties)
+                foreach (var property in args.NewProperties.Where(i => i.OwnerUid == this.Uid))
                 {
                     //Update the properties of the hardwrae control to report enumeration status
                     if (property.Name == "PERIPHERAL_STATUS")
@@ -120,7 +118,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Peripherals.A2B.NpGenericDeviceIn
 
             if (args.UpdatedProperties.Any(i => i.OwnerUid == this.Uid))
             {
-                foreach (var property in args.UpdatedProperties)
+                foreach (var property in args.UpdatedProperties.Where(i => i.OwnerUid == this.Uid))
                 {
 
                     //Update the properties of the hardwrae control to report enumeration status
