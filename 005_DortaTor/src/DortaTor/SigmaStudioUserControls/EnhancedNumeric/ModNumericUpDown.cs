@@ -249,7 +249,7 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
 
                 if (!string.IsNullOrEmpty(textBox.SelectedText))
                 {
-                    text = text.Replace(textBox.SelectedText, "");
+                    text = text.Remove(textBox.SelectionStart, textBox.SelectionLength);
                 }
 
                 val = text.Insert(textBox.CaretIndex, val);
