@@ -219,7 +219,7 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
 			var text = textbox.Text;
 			if (!string.IsNullOrEmpty(textbox.SelectedText))
 			{
-				text = text.Replace(textbox.SelectedText, "");
+				text = text.Remove(textbox.SelectionStart, textbox.SelectionLength);
 			}
 			text = text.Insert(textbox.CaretIndex, e.Text);
 			try
@@ -250,7 +250,7 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
 				var text2 = textBox.Text;
 				if (!string.IsNullOrEmpty(textBox.SelectedText))
 				{
-					text2 = text2.Replace(textBox.SelectedText, "");
+					text2 = text2.Remove(textBox.SelectionStart, textBox.SelectionLength);
 				}
 				text = text2.Insert(textBox.CaretIndex, text);
 				try
