@@ -69,7 +69,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
         /// <param name="e"></param>
         private void Button_Click_GoToProject_Replica(object sender, RoutedEventArgs e)
         {
-            string projectNameWithoutExtension = System.IO.Path.GetFileName(ViewModel.ProjectSavedPath).Split('.')[0];
+            string projectNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(ViewModel.ProjectSavedPath);
 
             // Both paths share the saved project's folder and base name and differ only in
             // extension, ".dspproj_replica" versus ".dspproj".
