@@ -67,7 +67,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Peripherals.A2B.GenericDeviceInte
             set
             {
                 _PrmInterfaceEnable = value;
-                NotifyPropertyChange("IsChecked");
+                NotifyPropertyChange("PrmInterfaceEnable");
             }
         }
 
@@ -100,7 +100,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Peripherals.A2B.GenericDeviceInte
             set
             {
                 _I2CAddress = value;
-                NotifyPropertyChange("I2CAddress");
+                NotifyPropertyChange("nI2CAddress");
             }
         }
 
@@ -185,7 +185,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Peripherals.A2B.GenericDeviceInte
             set
             {
                 _CanEditGenericName = value;
-                NotifyPropertyChange("CanEditGenericName");
+                NotifyPropertyChange("CanEditPeriName");
             }
         }
 
