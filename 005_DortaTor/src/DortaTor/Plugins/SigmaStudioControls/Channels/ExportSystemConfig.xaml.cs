@@ -344,7 +344,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             ViewModel.Import = true;
         }
         /// <summary>
-        /// clears the default flag of every merge entry when the check box is checked
+        /// clears the default flag of every other merge entry when the check box is checked
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -354,9 +354,13 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels
             // up checked; unchecking leaves the other rows untouched.
             if (((System.Windows.Controls.Primitives.ToggleButton)sender).IsChecked == true)
             {
+                object clickedRow = ((System.Windows.FrameworkElement)sender).DataContext;
                 for (int i = 0; i <ViewModel.TableBCFMerge.Count(); i++)
                 {
-                    ViewModel.TableBCFMerge[i].ChkDefault = false;
+                    if (!ReferenceEquals(ViewModel.TableBCFMerge[i], clickedRow))
+                    {
+                        ViewModel.TableBCFMerge[i].ChkDefault = false;
+                    }
                 }
             }
         }
