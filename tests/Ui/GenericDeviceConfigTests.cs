@@ -3,6 +3,7 @@ using System.Linq;
 using A2bDevice;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
+using DortaTor.Plugins.A2BControls.Peripherals.A2BGenericDevice;
 using DortaTor.Plugins.Peripherals.A2BPeriDevice;
 using DortaTor.Tests.Sdk;
 using DortaTor.TypeDefinitions.Hosting;
@@ -67,6 +68,22 @@ namespace DortaTor.Tests.Ui
             host.SetProperty("Peri1", "WriteReadReg", new ReadWritePacket { DevAddr = 0x50, AddrWidth = 1, Addr = 0x22, DataWidth = 1 });
 
             Assert.Equal(0x66, Assert.IsType<ReadWritePacket>(screen.Last("ReadWritePacket")).Data);
+        }
+
+        // A packet read back shows its SPI command as plain digits (GenericDeviceConfig writes
+        // Convert.ToString(SPICmd)); Pack Read after that still builds the packet from the screen's fields.
+        [Fact]
+        public void PackReadAfterAReadBackBuildsThePacket()
+        {
+            var view = new MaximizedViewModel();
+            view.CntSPICmd = "0";
+            view.CntAddress = "0x22";
+
+            view.PackReadWrite(false);
+
+            Assert.Equal(0x50, view.WriteReadReg.DevAddr);
+            Assert.Equal(0x22, view.WriteReadReg.Addr);
+            Assert.Equal(0, view.WriteReadReg.SPICmd);
         }
     }
 }
