@@ -49,11 +49,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // detached first. Detaching when it is not attached does nothing.
             _view.ViewModel.PropertyChanged -= OnPropertyChanged;
 
-            // The owner check covers the whole batch: one matching entry causes every entry to be
-            // applied.
+            // Only the entries owned by this control are applied.
             if (args.NewProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.NewProperties)
+                foreach (var prop in args.NewProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (prop.Name == Resources.DEVICE_VERSION)
                     {
@@ -70,7 +69,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // Applied after the new properties, so these values override them.
             if (args.UpdatedProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.UpdatedProperties)
+                foreach (var prop in args.UpdatedProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (prop.Name == Resources.DEVICE_VERSION)
                     {
