@@ -59,9 +59,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
       {
         foreach (PluginProperty newProperty in args.NewProperties)
         {
-          if (newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26328))
+          if (newProperty.OwnerUid == uid && newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26328))
             viewInstance.ViewModel.SelectedItem = Convert.ToString(newProperty.Value);
-          if (newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
+          if (newProperty.OwnerUid == uid && newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
             viewInstance.ViewModel.nodeStatus = newProperty.Value as NodeDiscoveryStatus;
         }
       }
@@ -70,9 +70,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
       {
         foreach (PluginProperty updatedProperty in args.UpdatedProperties)
         {
-          if (updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26328))
+          if (updatedProperty.OwnerUid == uid2 && updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26328))
             viewInstance.ViewModel.SelectedItem = Convert.ToString(updatedProperty.Value);
-          if (updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
+          if (updatedProperty.OwnerUid == uid2 && updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
             viewInstance.ViewModel.nodeStatus = updatedProperty.Value as NodeDiscoveryStatus;
         }
       }
