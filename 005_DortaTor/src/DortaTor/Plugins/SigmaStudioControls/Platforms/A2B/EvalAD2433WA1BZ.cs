@@ -50,11 +50,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // not attached does nothing, so the first call is harmless.
             _view.ViewModel.PropertyChanged -= OnPropertyChanged;
 
-            // Filtering is per batch: if any new property has this Uid, the whole batch is
-            // applied, including entries owned by other controls.
+            // If any new property has this Uid, only the entries owned by this control are
+            // applied.
             if (args.NewProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.NewProperties)
+                foreach (var prop in args.NewProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (prop.Name == Resources.DEVICE_VERSION)
                     {
@@ -72,7 +72,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
             // Updated properties are applied after new ones, so their values take precedence.
             if (args.UpdatedProperties.Any(c => c.OwnerUid == Uid))
             {
-                foreach (var prop in args.UpdatedProperties)
+                foreach (var prop in args.UpdatedProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (prop.Name == Resources.DEVICE_VERSION)
                     {
