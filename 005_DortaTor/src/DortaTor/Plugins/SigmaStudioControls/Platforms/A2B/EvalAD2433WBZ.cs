@@ -49,12 +49,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
     {
       base.Configure(sender, args);
       // Uid is read inside the lambda rather than copied. Once any property is owned here, names
-      // are matched across the whole list.
+      // are matched only for this owner.
       if (System.Linq.Enumerable.Any(args.NewProperties, c => c.OwnerUid == Uid))
       {
         foreach (PluginProperty newProperty in args.NewProperties)
         {
-          if (newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
+          if (newProperty.OwnerUid == Uid && newProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
             viewInstance.ViewModel.nodeStatus = newProperty.Value as NodeDiscoveryStatus;
         }
       }
@@ -63,7 +63,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2B
         return;
       foreach (PluginProperty updatedProperty in args.UpdatedProperties)
       {
-        if (updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
+        if (updatedProperty.OwnerUid == Uid && updatedProperty.Name == d48H9NOLkN9AyVhSvp.YuBeOxQLI85vKtxHgm.tmdtx6afYS(26286))
           viewInstance.ViewModel.nodeStatus = updatedProperty.Value as NodeDiscoveryStatus;
       }
     }
