@@ -6,6 +6,7 @@ using DortaTor.Tests.Platforms;
 using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Plugins;
 using Xunit;
+using BoardWidgetViewModel = DortaTor.Plugins.SigmaStudioControls.Platforms.A2B.EvalAD2430WGZInternals.MinimizedViewModel;
 
 namespace DortaTor.Tests.Ui
 {
@@ -33,6 +34,23 @@ namespace DortaTor.Tests.Ui
             Assert.Equal((false, -1), (link.LinkDone, link.NodeID));
             // The board's widget gets the discovery status the node published.
             Assert.Same(nodeWidget.Last("nodeStatus"), boardWidget.Last("nodeStatus"));
+        }
+
+        // The board widget's view model (005 EvalAD2430WGZ) announces a new node property under the name of
+        // its public property, the name a bound view listens for and reads the value by.
+        [Fact]
+        public void ABoardWidgetAnnouncesItsNodePropertyUnderThePropertysName()
+        {
+            var viewModel = new BoardWidgetViewModel();
+            var announced = new List<string>();
+            viewModel.PropertyChanged += (sender, e) => announced.Add(e.PropertyName);
+            var nodeProp = new NodeProp();
+
+            viewModel.NodeProperty = nodeProp;
+
+            var property = typeof(BoardWidgetViewModel).GetProperty(announced.Single());
+            Assert.NotNull(property);
+            Assert.Same(nodeProp, property.GetValue(viewModel));
         }
     }
 }
