@@ -424,9 +424,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
             }
          
-            // i counts only the mask registers that are present. If a register is absent, the
-            // later masks move down one number, and the inverted and enabled bits are read from
-            // that shifted position.
+            // i follows the list position, so an absent mask register leaves its number unused and
+            // later masks keep their number and bits.
             foreach (var regaddr in GpiodRegMaskRegs)
             {
                 if (nodeProp.RegValue.Any(x => x.RegAddr == regaddr))
@@ -439,8 +438,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     bool isEnabled = Convert.ToBoolean(nodeProp.RegValue.FirstOrDefault(x => x.RegAddr == 128).RegVal & (1 << i));
 
                     populateGPIOTabs(i, regval, isInverted, isEnabled);
-                    i++;
                 }
+                i++;
 
             }
 
