@@ -387,15 +387,13 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 if (nodeProp.RegValue.Any(x => x.RegAddr == maskRegs))
                 {
                     int maskValue = nodeProp.RegValue.FirstOrDefault(x => x.RegAddr == maskRegs).RegVal;
-                    // The bit for this GPIO is picked with kk, which counts only the mask
-                    // registers that were actually found. It does not count positions in the
-                    // 0x81..0x88 list, so a missing register shifts every later GPIO onto the next
-                    // lower bit in 0x8A and 0x80.
+                    // The bit for this GPIO is picked with kk, the register's position in the
+                    // 0x81..0x88 list, so a missing register leaves its bit unused in 0x8A and 0x80.
                     bool isInverted = Convert.ToBoolean(nodeProp.RegValue.FirstOrDefault(x => x.RegAddr == 0x8A).RegVal & (1 << kk)); //0x8A = $SYSTEM_REG91_TO_REG98_GPIO_PCLKEDGE_INVERT Register
                     bool isEnabled = Convert.ToBoolean(nodeProp.RegValue.FirstOrDefault(x => x.RegAddr == 0x80).RegVal & (1 << kk));
                     populateGPIOTabs(kk, maskValue, isInverted, isEnabled);
-                    kk++;
                 }
+                kk++;
             }
             // If 0x4E or 0x4D is absent from the list, FirstOrDefault returns the default pair, so
             // the value is read from that default.
