@@ -542,9 +542,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 }
             }
 
-            // j counts only the mask registers that are present, so it can lag the register
-            // position if one of them is absent. It selects both the GPIO row and the bit tested
-            // in registers 0x8A and 0x80.
+            // j follows the mask register's list position, also past an absent one. It selects
+            // both the GPIO row and the bit tested in registers 0x8A and 0x80.
             int j = 0;
             foreach (var mask in GpiodRegMaskRegs)
             {
@@ -554,8 +553,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                     var regValue = Convert.ToBoolean((nodeProp.RegValue.FirstOrDefault(x => x.RegAddr == 0x8A).RegVal) & (1 << j));
                     var regValue1 = Convert.ToBoolean((nodeProp.RegValue.FirstOrDefault(x => x.RegAddr == 0x80).RegVal) & (1 << j));
                     populateGPIOTabs(j, masknumber, regValue, regValue1);
-                    j++;
                 }
+                j++;
             }
 
             int regMaskvalue = regValues.FirstOrDefault(x => x.RegAddr == 0x4E).RegVal;
