@@ -273,7 +273,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 aA2BRegDB regDbSetBlock = RegModel.RegDB[i];
                 for (int j = 0; j < regDbSetBlock.aRegisters[0].Count; j++)
                 {
-                    if ((excludedAddressList.Contains((int)regDbSetBlock.aRegisters[0][j].nRegAddr)) == false)
+                    if (regDbSetBlock.isTabReq && (excludedAddressList.Contains((int)regDbSetBlock.aRegisters[0][j].nRegAddr)) == false)
                     {
                         regAddressAll.Add((int)regDbSetBlock.aRegisters[0][j].nRegAddr);
                     }
@@ -604,9 +604,8 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             }
             if (isChecked == true)
             {
-                // AddRange does not check for duplicates, so addresses already in SelAllReg can
-                // show up twice.
-                SelAllReg.AddRange(regAddressAll);
+                // Only addresses not already in SelAllReg are added, so none shows up twice.
+                SelAllReg.AddRange(regAddressAll.Except(SelAllReg).ToList());
             }
             else
             {
