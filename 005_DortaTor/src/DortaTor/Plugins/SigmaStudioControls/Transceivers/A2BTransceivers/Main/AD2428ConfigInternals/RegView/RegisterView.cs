@@ -312,6 +312,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
     private void UpdateAllRegAddresses()
     {
       aA2BRegDB[] allTabs = DortaTor.A2bSdk.Extension.TrxInfo.A2bSdkInfo._regMainNodeAd242xModel.GetRegDbSet();
+      regValues.Clear();
 
       //- Iteration to go through all the tabs
       for (int tabIndex = 0; tabIndex < allTabs.Length; tabIndex++)
@@ -323,7 +324,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
         //- Loop through the registers in the selected tab
         for (int i = 0; i < aRegisterTab.aRegisters[0].Count; i++)
         {
-          if (!excList.Contains((int)aRegisterTab.aRegisters[0][i].nRegAddr))
+          if (aRegisterTab.isTabReq && !excList.Contains((int)aRegisterTab.aRegisters[0][i].nRegAddr))
           {
             regValues.Add((int)aRegisterTab.aRegisters[0][i].nRegAddr);
           }
@@ -758,9 +759,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
 
       if (val)
       {
-        // Selecting all tabs adds every non-excluded address gathered by UpdateAllRegAddresses to
-        // the read and write list.
-        newElements.AddRange(regValues);
+        // Selecting all tabs adds every non-excluded address gathered by UpdateAllRegAddresses
+        // that is not yet in the read and write list.
+        newElements.AddRange(regValues.Except(newElements).ToList());
       }
       else
       {
