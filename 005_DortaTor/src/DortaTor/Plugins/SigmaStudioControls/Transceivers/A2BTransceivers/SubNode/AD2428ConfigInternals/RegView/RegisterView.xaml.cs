@@ -141,6 +141,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
         private void AssignTabs()
         {
+            stackTabs.Children.Clear();
             foreach (aA2BRegDB regDB in _curSubNodeModel.RegDB)
             {
                 // These variants hide the I2S register groups. The flag is set on the shared RegDB
@@ -279,17 +280,18 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
         private void GetAllRegListItemsSubnode()
         {
             aA2BRegDB[] rdb = A2bSdkInfo._regSubNodeAd242xModel.GetRegDbSet();
+            _lstExcludeRegs.Clear();
 
             for (int i = 0; i < rdb.Length; i++)
             {
                 aA2BRegDB temp_db = _curSubNodeModel.RegDB[i];
                 for (int j = 0; j < temp_db.aRegisters[0].Count; j++)
                 {
-                    if (GetExcludeRegList().Contains((int)temp_db.aRegisters[0][j].nRegAddr))
+                    if (!temp_db.isTabReq || GetExcludeRegList().Contains((int)temp_db.aRegisters[0][j].nRegAddr))
                         continue;
 
                     // Despite the list's name, this collects every non-excluded register address
-                    // on every tab, the set used by "Select All Tabs".
+                    // on every shown tab, the set used by "Select All Tabs".
                     _lstExcludeRegs.Add((int)temp_db.aRegisters[0][j].nRegAddr);
                 }
             }
@@ -715,10 +717,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 }
             }
 
-            // Selecting across all tabs appends the full non-excluded address list, so addresses
-            // already selected can appear twice.
+            // Selecting across all tabs appends the non-excluded addresses not yet selected.
             if (istoselect)
-                _lstSelRegs.AddRange(_lstExcludeRegs);
+                _lstSelRegs.AddRange(_lstExcludeRegs.Except(_lstSelRegs).ToList());
             else
                 _lstSelRegs.Clear();
         }
