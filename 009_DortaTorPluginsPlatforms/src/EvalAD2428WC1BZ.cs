@@ -235,10 +235,14 @@ namespace DortaTor.Plugins.Platforms
         public override void ReceiveInterPlugInMessage(object sender, InterPlugInMessageEventArgs args)
         {
             base.ReceiveInterPlugInMessage(sender, args);
-            // A non-List Messages value or an empty list leaves msg null, and msg.Name then
-            // throws. Only the first message is handled.
+            // A non-List Messages value or an empty list leaves msg null, and the method then
+            // returns without acting. Only the first message is handled.
             var dataTypeList = args.Messages as List<InterPlugInMessage>;
-            InterPlugInMessage msg = dataTypeList.FirstOrDefault();
+            InterPlugInMessage msg = dataTypeList?.FirstOrDefault();
+            if (msg == null)
+            {
+                return;
+            }
 
             var sendingPluginType = msg.Name;
 
