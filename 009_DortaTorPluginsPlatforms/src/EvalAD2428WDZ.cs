@@ -333,11 +333,11 @@ namespace DortaTor.Plugins.Platforms
         {
             base.ReceiveInterPlugInMessage(sender, args);
             // The as-cast gives null when Messages is not a List of InterPlugInMessage, and an
-            // empty list gives a null message, so either case throws on the next lines. Only the
-            // first message in a batch is looked at.
+            // empty list gives a null message, so either case leaves name null and nothing is
+            // done. Only the first message in a batch is looked at.
             var msg = args.Messages as List<InterPlugInMessage>;
-            var message = msg.FirstOrDefault();
-            string name = message.Name;
+            var message = msg?.FirstOrDefault();
+            string name = message?.Name;
 
             switch (name)
             {
