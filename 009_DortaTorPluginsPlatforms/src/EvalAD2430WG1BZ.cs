@@ -199,8 +199,8 @@ namespace DortaTor.Plugins.Platforms
  
             // Only the first message in the batch is examined; any later messages in the same call
             // are ignored here.
-            var interPlugInMessage = (args.Messages as List<InterPlugInMessage>).FirstOrDefault();
-            switch (interPlugInMessage.Name)
+            var interPlugInMessage = (args.Messages as List<InterPlugInMessage>)?.FirstOrDefault();
+            switch (interPlugInMessage?.Name)
             {
                 case RuntimeTraceManagerLibrary.Constants.RuntimeLogEventIdentifiers.DeviceDiscoveryMessage:
                     {
