@@ -25,5 +25,19 @@ namespace DortaTor.Tests.Platforms
             Assert.IsType<NodeProp>(after.PluginProperties.Single(p => p.Name == "RegisterValueList").Value);
             Assert.DoesNotContain(host.ChildrenOf(Boards.Sub).SelectMany(c => c.PluginProperties), p => p.Name == "TransceiverPartNumber");
         }
+
+        [Fact]
+        public void TwoChannelFourPortPartNumberRenewsTheTransceiverAsAMainNode()
+        {
+            var host = Boards.WithMainAndSubBoard();
+            var before = host.ChildrenOf(Boards.Main).OfType<AD232xMain_V2_0_0_0>().Single();
+
+            host.SetProperty(Boards.Main, "TransceiverPartNumber", "TwoChannelFourPort");
+
+            var after = host.ChildrenOf(Boards.Main).OfType<AD232xMain_V2_0_0_0>().Single();
+            Assert.NotSame(before, after);
+            // A main-node transceiver is locally powered.
+            Assert.True(Assert.IsType<NodeProp>(after.PluginProperties.Single(p => p.Name == "RegisterValueList").Value).Policy.bLocalPowered);
+        }
     }
 }
