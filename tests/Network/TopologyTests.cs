@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
 using DortaTor.Plugins.Channels;
 using DortaTor.Plugins.Network;
 using DortaTor.TypeDefinitions;
@@ -48,6 +50,27 @@ namespace DortaTor.Tests.Network
             Assert.True(loose.IsInvalidConnection);
             Assert.Null(host.Connect("Sub4", "Sub4.A2B_UP", "Sub5", "Sub5.A2B_DOWN", null, A2BLink));
             Assert.Contains(host.OutputMessages, m => m.MessageType == EMessageType.Error);
+        }
+
+        [Fact]
+        public void ALinkDrawnBackToAnEarlierSubNodeEndsTheChainInsteadOfWalkingItForever()
+        {
+            var host = new PluginHost();
+            var network = (A2BNetwork)host.Create(typeof(A2BNetwork), "Network");
+            host.Create(typeof(A2BChannel), "Chain1");
+            foreach (var uid in new[] { "StartBNODE_1", "Sub1", "Sub2" })
+            {
+                host.Create(typeof(NodeBoard), uid);
+            }
+            host.Connect("StartBNODE_1", "StartBNODE_1.A2B Master Channel 1", "Sub1", "Sub1.A2B_DOWN", "Chain1", A2BLink);
+            var down = host.Connect("Sub1", "Sub1.A2B_UP", "Sub2", "Sub2.A2B_DOWN", null, A2BLink);
+            var back = host.Connect("Sub2", "Sub2.A2B_UP", "Sub1", "Sub1.A2B_DOWN", null, A2BLink);
+
+            // The ring Sub1 -> Sub2 -> Sub1 is walked once; the answer comes back.
+            var asked = Task.Run(() => network.GetReuseableChannel(host.Diagram, host.Shape("Sub2"), "Sub2.A2B_UP", host.Shape("Sub1"), "Sub1.A2B_DOWN"));
+            Assert.True(asked.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Equal("StartBNODE_1", asked.Result.ChainMaster);
+            Assert.Equal(new[] { down.Uid, back.Uid }, asked.Result.ReassignedLinks);
         }
     }
 }
