@@ -15,9 +15,6 @@ namespace DortaTor.A2bSdk.ImportExport
         {
             List<string> errors = new List<string>();
             XmlDocument xmlDoc = new XmlDocument();
-            // The file is loaded outside the try block, so a missing or malformed file throws to
-            // the caller instead of showing a message box.
-            xmlDoc.Load(xmlfile);
 
             XmlNode xnRootNodesMainInfo;
             string sPartNum = null;
@@ -26,6 +23,8 @@ namespace DortaTor.A2bSdk.ImportExport
 
             try
             {
+                // A missing or malformed file is reported by the catch below.
+                xmlDoc.Load(xmlfile);
                 // The dictionary starts from the node's current settings, and XML values then
                 // overwrite the matching keys.
                 CreateDictionary(ref dictionary, nNode);
