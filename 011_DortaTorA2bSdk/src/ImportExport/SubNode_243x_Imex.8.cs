@@ -43,6 +43,8 @@ namespace DortaTor.A2bSdk.ImportExport
                                     for (int i = 0; i < itemNode.ChildNodes.Count; i++)
                                     {
                                         XmlNode item = itemNode.ChildNodes[i];
+                                        if (item.Attributes == null)
+                                            continue;
                                         foreach (XmlAttribute attribute in item.Attributes)
                                         {
                                             ExportNodeParam[attribute.Name] = attribute.Value;
@@ -51,6 +53,8 @@ namespace DortaTor.A2bSdk.ImportExport
                                         {
                                             for (int iii = 0; iii < item.ChildNodes.Count; iii++)
                                             {
+                                                if (item.ChildNodes[iii].Attributes == null)
+                                                    continue;
                                                 foreach (XmlAttribute attribute in item.ChildNodes[iii].Attributes)
                                                 {
                                                     ExportNodeParam[attribute.Name] = attribute.Value;
@@ -107,6 +111,8 @@ namespace DortaTor.A2bSdk.ImportExport
                                     for (int i = 0; i < itemNode.ChildNodes.Count; i++)
                                     {
                                         XmlNode item = itemNode.ChildNodes[i];
+                                        if (item.Attributes == null)
+                                            continue;
                                         foreach (XmlAttribute attribute in item.Attributes)
                                         {
                                             ExportNodeParam[attribute.Name] = attribute.Value;
@@ -115,6 +121,8 @@ namespace DortaTor.A2bSdk.ImportExport
                                         {
                                             for (int iii = 0; iii < item.ChildNodes.Count; iii++)
                                             {
+                                                if (item.ChildNodes[iii].Attributes == null)
+                                                    continue;
                                                 foreach (XmlAttribute attribute in item.ChildNodes[iii].Attributes)
                                                 {
                                                     ExportNodeParam[attribute.Name] = attribute.Value;
@@ -150,6 +158,8 @@ namespace DortaTor.A2bSdk.ImportExport
                                     for (int i = 0; i < itemNode.ChildNodes.Count; i++)
                                     {
                                         XmlNode item = itemNode.ChildNodes[i];
+                                        if (item.Attributes == null)
+                                            continue;
                                         foreach (XmlAttribute attribute in item.Attributes)
                                         {
                                             ExportNodeParam[attribute.Name] = attribute.Value;
@@ -158,6 +168,8 @@ namespace DortaTor.A2bSdk.ImportExport
                                         {
                                             for (int iii = 0; iii < item.ChildNodes.Count; iii++)
                                             {
+                                                if (item.ChildNodes[iii].Attributes == null)
+                                                    continue;
                                                 foreach (XmlAttribute attribute in item.ChildNodes[iii].Attributes)
                                                 {
                                                     ExportNodeParam[attribute.Name] = attribute.Value;
