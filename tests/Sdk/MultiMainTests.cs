@@ -66,6 +66,20 @@ namespace DortaTor.Tests.Sdk
         }
 
         [Fact]
+        public void MultiMainExportIsRefusedWhenNoChainIsAdded()
+        {
+            string dir = ExportTests.TempDir();
+            var global = new A2bSdkGlobalClient();
+            var policy = new A2bSystemExportPolicy(false) { sBCF_XML_file = Path.Combine(dir, "mm.xml") };
+
+            Assert.False(global.A2bExportMultiMainBCF(policy, out string message));
+
+            Assert.StartsWith("No A2B chains are added", message);
+            Assert.False(global.A2bExportMultiMainDATFile(policy, Path.Combine(dir, "mm.dat"), out message));
+            Assert.False(File.Exists(Path.Combine(dir, "mm.dat")));
+        }
+
+        [Fact]
         public void PerNetworkCallsReachTheirChain()
         {
             var global = new A2bSdkGlobalClient();
