@@ -70,6 +70,26 @@ namespace DortaTor.Tests.Sdk
         }
 
         [Fact]
+        public void ANewTunnelDoesNotTakeTheMembersOfTheLastStoredTunnel()
+        {
+            A2bSdkClient client = Build(3, ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435);
+            ADI_A2B_TUNNEL_STREAM tunnel = client.A2bGetNewTunnel();
+            tunnel.tunnelName = "T0";
+            Assert.True(client.A2bAddTunnel(tunnel));
+            Assert.True(client.A2bAddNodestoTunnel(0, new List<int> { 0, 2 }));
+
+            ADI_A2B_TUNNEL_STREAM second = client.A2bGetNewTunnel();
+            second.tunnelID = 1;
+            second.tunnelName = "T1";
+            second.memberNodeID = new List<int> { 0, 2 };
+            Assert.True(client.A2bAddTunnel(second));
+
+            // Sub nodes 0 and 2 stay with T0; the second tunnel's overlapping selection is discarded.
+            Assert.Equal(new[] { 0, 2 }, client.A2bGetTunnel(0).memberNodeID);
+            Assert.Empty(client.A2bGetTunnel(1).memberNodeID);
+        }
+
+        [Fact]
         public void TunnelsComeBackFromAStreamFile()
         {
             A2bSdkClient client = Build(3, ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435);
