@@ -259,7 +259,7 @@ namespace DortaTor.A2bSdk.Utility
                         while (xmlReadHwConfigFile.Read())
                         {
                             // check for the STREAM start node
-                            if (xmlReadHwConfigFile.Name == "STREAM")
+                            if (xmlReadHwConfigFile.NodeType == XmlNodeType.Element && xmlReadHwConfigFile.Name == "STREAM")
                             {
                                 // A single STREAM or STREAM_ELEMENT is enough to mark the parse as
                                 // successful. The empty-file case is handled after the loop.
@@ -290,7 +290,7 @@ namespace DortaTor.A2bSdk.Utility
                             }
 
                             // check for the STREAM_ELEMENT
-                            if (xmlReadHwConfigFile.Name == "STREAM_ELEMENT")
+                            if (xmlReadHwConfigFile.NodeType == XmlNodeType.Element && xmlReadHwConfigFile.Name == "STREAM_ELEMENT")
                             {
                                 ADI_A2B_STREAM node_stream = new ADI_A2B_STREAM();
                                 errorStream = false;
@@ -322,7 +322,7 @@ namespace DortaTor.A2bSdk.Utility
                                 StreamListNew.Add(node_stream);
                             }
 
-                            if (xmlReadHwConfigFile.Name == "STREAM_SETTINGS")
+                            if (xmlReadHwConfigFile.NodeType == XmlNodeType.Element && xmlReadHwConfigFile.Name == "STREAM_SETTINGS")
                             {
                                 string bAutoSlotCalc = xmlReadHwConfigFile.GetAttribute("bAutoSlotCalc");
                                 temp_streamsettings.bAutoSlotCalc = Convert.ToBoolean(bAutoSlotCalc);
