@@ -742,7 +742,7 @@ namespace DortaTor.A2bSdk.Utility
 							CollectTunnelNodesByLast(A2BGraph, tunnelList, tunnelListSortBySecond, ref sortarraylist1, CurNode, tunnelListSortByFirst[0].memberNodeID.First());
 
 
-							CollectTunnelNodesByFirst(A2BGraph, tunnelList, tunnelListSortByFirst, ref sortarraylist3, tunnelListSortBySecond[0].memberNodeID.Last());
+							CollectTunnelNodesByFirst(A2BGraph, tunnelList, tunnelListSortByFirst, ref sortarraylist3, CurNode, tunnelListSortBySecond[0].memberNodeID.Last());
 
 							CalculateTunnelOffsetUp(A2BGraph, ref offsetUp, sortarraylist1, CurNode, tunnelListSortByFirst[0].memberNodeID.First(), tunnelListSortBySecond[0].memberNodeID.Last(), tunnelIDTemp);
 

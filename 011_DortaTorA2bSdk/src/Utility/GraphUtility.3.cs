@@ -300,7 +300,7 @@ namespace DortaTor.A2bSdk.Utility
                     if (j == -1)
                         anode = aMainNode;
                     else
-                        anode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)j);
+                        anode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(aMainNode.nID + (ushort)j));
                    int nAnodeTUClockId = anode.TunnelInfo.tunnelstream.tunnelID;
                 
                     if (anode.GetTunnelPosition() == ConstantData.uptunneltype && nAnodeTUClockId!= nLocalTunnelID)
@@ -331,8 +331,9 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="jDwnStreamList">The j dwn stream list.</param>
         /// <param name="sortedDpwnstreamTunnelList">The sorted dpwnstream tunnel list.</param>
         /// <param name="aSubNodeTunInfo">The a sub node tun info.</param>
+        /// <param name="aMainNode">a main node.</param>
         /// <param name="subnodepos">The subnodepos.</param>
-        private static void CollectTunnelNodesByFirst(ArrayList aAllNodes, List<ADI_A2B_TUNNEL_STREAM> jDwnStreamList, ADI_A2B_TUNNEL_STREAM[] sortedDpwnstreamTunnelList, ref ArrayList aSubNodeTunInfo, int subnodepos)
+        private static void CollectTunnelNodesByFirst(ArrayList aAllNodes, List<ADI_A2B_TUNNEL_STREAM> jDwnStreamList, ADI_A2B_TUNNEL_STREAM[] sortedDpwnstreamTunnelList, ref ArrayList aSubNodeTunInfo, A2bNode.ADI_A2B_NODE aMainNode, int subnodepos)
         {
             // Mirrors the upstream search: it checks the nodes after the tunnel's first member, up
             // to subnodepos, for downstream tunnels with another ID.
@@ -344,7 +345,7 @@ namespace DortaTor.A2bSdk.Utility
                     int nLocalTunnelID = sortedDpwnstreamTunnelList[i].tunnelID;
                     for (int j = nEndPos + 1; j <= subnodepos; j++)
                     {
-                        A2bNode.ADI_A2B_NODE anode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)j);
+                        A2bNode.ADI_A2B_NODE anode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(aMainNode.nID + (ushort)j));
                        int nAnodeTUClockId = anode.TunnelInfo.tunnelstream.tunnelID;
                     
                         if (anode.GetTunnelPosition() == ConstantData.dwntunneltype && nAnodeTUClockId != nLocalTunnelID)
@@ -398,7 +399,7 @@ namespace DortaTor.A2bSdk.Utility
                 }
                 else
                 {
-                    A2bNode.ADI_A2B_NODE aNextNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(i+1));
+                    A2bNode.ADI_A2B_NODE aNextNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(aMainNode.nID + (ushort)(i+1)));
                     A2bNode.ADI_A2B_NODE aPreviousNode;
                     if (i - 1 == -1)
                     {
@@ -406,9 +407,9 @@ namespace DortaTor.A2bSdk.Utility
                     }
                     else
                     {
-                        aPreviousNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(i - 1));
+                        aPreviousNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(aMainNode.nID + (ushort)(i - 1)));
                     }
-                     aNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)i);
+                     aNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(aMainNode.nID + (ushort)i));
                     
                     int nValueAccumulated = 0;
                     // Positions listed in aSubNodeTunInfo restart the sum from 0 and do not carry
@@ -483,11 +484,11 @@ namespace DortaTor.A2bSdk.Utility
                 }
                 else
                 {
-                    aPreviousNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(i-1));
+                    aPreviousNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(aMainNode.nID + (ushort)(i-1)));
                    
                 }
-                aNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)i);
-                A2bNode.ADI_A2B_NODE aNextNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(i+1));
+                aNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(aMainNode.nID + (ushort)i));
+                A2bNode.ADI_A2B_NODE aNextNode = adi_a2bGetNode(aAllNodes, ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, (ushort)(aMainNode.nID + (ushort)(i+1)));
 
                 int nValueAccumulated = 0;
                 // The sum carries over only when neither this position nor the next one starts a
