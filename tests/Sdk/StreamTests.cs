@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
 using Xunit;
@@ -67,6 +68,31 @@ namespace DortaTor.Tests.Sdk
             {
                 Directory.Delete(dir, true);
             }
+        }
+
+        /// <summary>
+        /// The same stream file saved with explicit end tags, as an XML editor may write it.
+        /// </summary>
+        [Fact]
+        public void AStreamFileWithEndTagsImportsEachStreamOnce()
+        {
+            A2bSdkClient client = Build(2);
+            client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0, 1));
+            string file = Path.Combine(ExportTests.TempDir(), "streams.xml");
+            Assert.True(client.A2bExportStream(file));
+            var doc = new XmlDocument();
+            doc.Load(file);
+            foreach (XmlElement element in doc.GetElementsByTagName("*"))
+            {
+                element.IsEmpty = false;
+            }
+            doc.Save(file);
+
+            A2bSdkClient other = Build(2);
+            Assert.True(other.A2bImportStream(file));
+
+            Assert.Equal(new[] { ("Front", "MainNode", "0,1") },
+                other.A2bGetAllStreams().Select(s => (s.StreamName, s.StreamSource, string.Join(",", s.DestID))));
         }
 
         /// <summary>
