@@ -24,7 +24,17 @@ namespace DortaTor.Plugins.Platforms
 
         internal static string Name(Process process)
         {
-            string name = process.ProcessName;
+            string name;
+            try
+            {
+                name = process.ProcessName;
+            }
+            catch (InvalidOperationException)
+            {
+                // Mono reads the name when asked, not with the list: a process that has exited since has none.
+                return string.Empty;
+            }
+
             if (!name.StartsWith("mono", StringComparison.Ordinal))
             {
                 return name;
