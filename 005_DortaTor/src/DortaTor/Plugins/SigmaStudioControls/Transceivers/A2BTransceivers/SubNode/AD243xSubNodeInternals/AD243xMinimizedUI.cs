@@ -74,11 +74,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             // they are not echoed back to the host as user edits; it is reattached at the end.
             _view.ViewModel.PropertyChanged -= _view_PropertyChanged;
 
-            // Only batches holding at least one property owned by this control are read, but once
-            // a batch qualifies every property in it is applied, whatever its owner.
+            // Only batches holding at least one property owned by this control are read, and only
+            // the properties it owns are applied.
             if (args.NewProperties.Any(t => t.OwnerUid == Uid))
             {
-                foreach (PluginProperty newProperty in args.NewProperties)
+                foreach (PluginProperty newProperty in args.NewProperties.Where(t => t.OwnerUid == Uid))
                 {
                     if (newProperty.Name == "SelectedItem")
                     {
@@ -96,7 +96,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
             if (args.UpdatedProperties.Any(t => t.OwnerUid == Uid))
             {
-                foreach (PluginProperty updatedProperty in args.UpdatedProperties)
+                foreach (PluginProperty updatedProperty in args.UpdatedProperties.Where(t => t.OwnerUid == Uid))
                 {
                     if (updatedProperty.Name == "SelectedItem")
                     {
