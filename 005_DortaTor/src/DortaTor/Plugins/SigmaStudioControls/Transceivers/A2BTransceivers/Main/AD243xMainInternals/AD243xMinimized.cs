@@ -72,15 +72,15 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             {
                 // Each setting is only touched when its property is present, so a partial update
                 // leaves the others as they are.
-                if (args.NewProperties.Any(i => i.Name == nameof(MinimizedViewModel.ProductVariant)))
+                if (args.NewProperties.Any(i => i.OwnerUid == Uid && i.Name == nameof(MinimizedViewModel.ProductVariant)))
                 {
-                    control.ViewModel.ProductVariant = Convert.ToString(args.NewProperties.FirstOrDefault(i => i.Name == nameof(MinimizedViewModel.ProductVariant)).Value);
+                    control.ViewModel.ProductVariant = Convert.ToString(args.NewProperties.FirstOrDefault(i => i.OwnerUid == Uid && i.Name == nameof(MinimizedViewModel.ProductVariant)).Value);
                 }
-                if (args.NewProperties.Any(i => i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable))
+                if (args.NewProperties.Any(i => i.OwnerUid == Uid && i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable))
                 {
-                    control.ViewModel.SpiEn = Convert.ToBoolean(args.NewProperties.FirstOrDefault(i => i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable).Value);
+                    control.ViewModel.SpiEn = Convert.ToBoolean(args.NewProperties.FirstOrDefault(i => i.OwnerUid == Uid && i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable).Value);
                 }
-                foreach (PluginProperty p in args.NewProperties)
+                foreach (PluginProperty p in args.NewProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (p.Name == A2bSdkInfo.Property.TransceiverStatus)
                     {
@@ -94,15 +94,15 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             // changes nothing.
             if (args.UpdatedProperties.Any(c => c.OwnerUid == Uid))
             {
-                if (args.UpdatedProperties.Any(i => i.Name == nameof(MinimizedViewModel.ProductVariant)))
+                if (args.UpdatedProperties.Any(i => i.OwnerUid == Uid && i.Name == nameof(MinimizedViewModel.ProductVariant)))
                 {
-                    control.ViewModel.ProductVariant = Convert.ToString(args.UpdatedProperties.FirstOrDefault(i => i.Name == nameof(MinimizedViewModel.ProductVariant)).Value);
+                    control.ViewModel.ProductVariant = Convert.ToString(args.UpdatedProperties.FirstOrDefault(i => i.OwnerUid == Uid && i.Name == nameof(MinimizedViewModel.ProductVariant)).Value);
                 }
-                if (args.UpdatedProperties.Any(i => i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable))
+                if (args.UpdatedProperties.Any(i => i.OwnerUid == Uid && i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable))
                 {
-                    control.ViewModel.SpiEn = Convert.ToBoolean(args.UpdatedProperties.FirstOrDefault(i => i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable).Value);
+                    control.ViewModel.SpiEn = Convert.ToBoolean(args.UpdatedProperties.FirstOrDefault(i => i.OwnerUid == Uid && i.Name == TrxInfo.A2bSdkInfo.Property.SPIEnable).Value);
                 }
-                foreach (PluginProperty p in args.UpdatedProperties)
+                foreach (PluginProperty p in args.UpdatedProperties.Where(c => c.OwnerUid == Uid))
                 {
                     if (p.Name == A2bSdkInfo.Property.TransceiverStatus)
                     {
