@@ -58,12 +58,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 _maximizedUI.ViewModel.PropertyChanged -= RaisePropertyChanged;
                 _maximizedUI.ViewModel.CrossBarViewPropertyChanged -= _handleStateChangeCrossBar;
                 _maximizedUI.ViewModel.HelperMsgChange -= _handleStateChangeHelperMsg;
-                // The batch is handled only if at least one property belongs to this Uid. Once it
-                // is, every property in the batch is matched by name, including ones owned by
-                // other plugins.
+                // The batch is handled only if at least one property belongs to this Uid, and then
+                // only the properties owned by this Uid are matched by name.
                 if (args.NewProperties.Any(v => (v.OwnerUid == Uid)))
                 {
-                    foreach (var prop in args.NewProperties)
+                    foreach (var prop in args.NewProperties.Where(v => v.OwnerUid == Uid))
                     {
                         if (prop.Name == nameof(_maximizedUI.ViewModel.NodeProperty) && prop.Value is A2bSdk.Api.NodeProp)
                         {
@@ -137,7 +136,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 }
                 if (args.UpdatedProperties.Any(v => (v.OwnerUid == Uid)))
                 {
-                    foreach (var prop in args.UpdatedProperties)
+                    foreach (var prop in args.UpdatedProperties.Where(v => v.OwnerUid == Uid))
                     {
                         if (prop.Name == nameof(_maximizedUI.tabRegisterView.regViewModel.regAddrValPairList))
                         {
