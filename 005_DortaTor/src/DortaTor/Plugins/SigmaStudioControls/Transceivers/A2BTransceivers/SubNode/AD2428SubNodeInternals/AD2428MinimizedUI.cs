@@ -106,10 +106,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             this.maximized.ViewModel.PropertyChanged -= UpdateDataNode;
 
             // Properties are applied only when at least one of them belongs to this plugin. After
-            // that check the loop reads every property by name, whatever its owner.
+            // that check the loop reads by name only the properties this plugin owns.
             if (args.NewProperties.Any(c => c.OwnerUid == this.Uid))
             {
-                foreach (var plProp in args.NewProperties)
+                foreach (var plProp in args.NewProperties.Where(c => c.OwnerUid == this.Uid))
                 {
                     PluginProperty prop = plProp;
                     if (prop.Name == PropertyNames.TransceiverPart)
@@ -130,7 +130,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
             if (args.UpdatedProperties.Any(c => c.OwnerUid == this.Uid))
             {
-                foreach (var upProp in args.UpdatedProperties)
+                foreach (var upProp in args.UpdatedProperties.Where(c => c.OwnerUid == this.Uid))
                 {
                     PluginProperty prop = upProp;
                     if (prop.Name == PropertyNames.TransceiverPart)
