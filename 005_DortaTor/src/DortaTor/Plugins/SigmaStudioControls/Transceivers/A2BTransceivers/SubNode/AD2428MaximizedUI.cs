@@ -59,12 +59,11 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
                 _masterView.ViewModel.HelperMsgChange -= _handleStateChangeHelperMsg;
                 // Each list is scanned only when at least one property in it belongs to this
-                // node's Uid. Once that holds, every property in the list is applied, whatever its
-                // owner.
+                // node's Uid. Once that holds, only the properties owned by this Uid are applied.
                 if (args.NewProperties.Any(e => e.OwnerUid == this.Uid))
                 {
 
-                    foreach (PluginProperty tmp in args.NewProperties)
+                    foreach (PluginProperty tmp in args.NewProperties.Where(e => e.OwnerUid == this.Uid))
                     {
                         if (tmp.Name == AD2428GeneralDef.nodeProp && tmp.Value is NodeProp)
                         {
@@ -139,7 +138,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
                 if (args.UpdatedProperties.Any(e => e.OwnerUid == this.Uid))
                 {
-                    foreach (PluginProperty stream in args.UpdatedProperties)
+                    foreach (PluginProperty stream in args.UpdatedProperties.Where(e => e.OwnerUid == this.Uid))
                     {
                         if (stream.Name == AD2428GeneralDef.regAddrValPairList)
                         {
