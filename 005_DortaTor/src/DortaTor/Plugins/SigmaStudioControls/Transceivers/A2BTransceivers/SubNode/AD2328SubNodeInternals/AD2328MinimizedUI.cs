@@ -61,10 +61,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
             _transceiverContainerControl.ViewModel.PropertyChanged -= this.OnViewModelPropertyChanged;
 
             // Properties are applied only when at least one belongs to this plugin's Uid; once
-            // that holds, every property in the batch is read, whatever its owner.
+            // that holds, only the properties owned by this Uid are read.
             if (args.NewProperties.Any(x => x.OwnerUid == this.Uid))
             {
-                foreach (var plugInProperty in args.NewProperties)
+                foreach (var plugInProperty in args.NewProperties.Where(x => x.OwnerUid == this.Uid))
                 {
                     if (plugInProperty.Name == "TransceiverPart")
                     {
@@ -82,7 +82,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
             if (args.UpdatedProperties.Any(x => x.OwnerUid == this.Uid))
             {
-                foreach (var plugInProperty in args.UpdatedProperties)
+                foreach (var plugInProperty in args.UpdatedProperties.Where(x => x.OwnerUid == this.Uid))
                 {
                     if (plugInProperty.Name == "TransceiverPart")
                     {
