@@ -64,9 +64,9 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             // New properties we own: handle defaulting the state of the plugin.
             if (args.NewProperties.Any(property => property.OwnerUid == this.Uid))
             {
-                // Once any new property belongs to this instance, every new property in the batch
-                // is applied, including ones with another owner.
-                foreach (PluginProperty property in args.NewProperties)
+                // Once any new property belongs to this instance, only the new properties it owns
+                // are applied.
+                foreach (PluginProperty property in args.NewProperties.Where(p => p.OwnerUid == this.Uid))
                 {
                     if (property.Name == "ExpandStatus")
                     {
@@ -84,7 +84,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             // Updated properties are properties we've already told the worker about previously and just need to notice the new value.
             if (args.UpdatedProperties.Any(property => property.OwnerUid == this.Uid))
             {
-                foreach (PluginProperty property in args.UpdatedProperties)
+                foreach (PluginProperty property in args.UpdatedProperties.Where(p => p.OwnerUid == this.Uid))
                 {
                     if(property.Name == "ExpandStatus")
                     {
