@@ -102,11 +102,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
 
 
                 // Properties are applied only when at least one of them belongs to this control's
-                // Uid, but once that holds every property in the list is applied, whatever its
-                // owner.
+                // Uid, and then only the properties owned by this Uid are applied.
                 if (args.NewProperties.Any((c => c.OwnerUid == Uid)))
                 {
-                    foreach (var newProperty in args.NewProperties)
+                    foreach (var newProperty in args.NewProperties.Where(c => c.OwnerUid == Uid))
                     {
 
 
@@ -184,7 +183,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.SubN
                 }
                 if (args.UpdatedProperties.Any((c => c.OwnerUid == Uid)))
                 {
-                    foreach (var updatedProperty in args.UpdatedProperties)
+                    foreach (var updatedProperty in args.UpdatedProperties.Where(c => c.OwnerUid == Uid))
                     {
                         if (updatedProperty.Name == "regAddrValPairList")
                         {
