@@ -98,11 +98,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 _maximizedMain.ViewModel.HelperMsgChange -= _handleStateChangeHelperMsg;
 
                 // Properties are applied only when at least one of them is owned by this control's
-                // Uid; once that holds, every property in the list is checked by name, whatever
-                // its owner.
+                // Uid; once that holds, only the properties it owns are checked by name.
                 if (args.NewProperties.Any(r => r.OwnerUid == this.Uid))
                 {
-                    foreach (PluginProperty plProp in args.NewProperties)
+                    foreach (PluginProperty plProp in args.NewProperties.Where(r => r.OwnerUid == this.Uid))
                     {
                         // The node properties always get local power set on before they are
                         // stored, whatever value arrived.
@@ -154,11 +153,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                     }
                 }
 
-                // Updated properties follow the same rule: they are applied only if one of them is
-                // owned by this Uid.
+                // Updated properties follow the same rule: only those owned by this Uid are applied.
                 if (args.UpdatedProperties.Any(r => r.OwnerUid == this.Uid))
                 {
-                    foreach (PluginProperty plProp in args.UpdatedProperties)
+                    foreach (PluginProperty plProp in args.UpdatedProperties.Where(r => r.OwnerUid == this.Uid))
                     {
                         if (plProp.Name == StringTable.StringResource(3364) && plProp.Value is NodeProp)
                         {
