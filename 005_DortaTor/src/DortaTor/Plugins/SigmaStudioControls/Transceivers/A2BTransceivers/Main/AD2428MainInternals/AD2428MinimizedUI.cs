@@ -71,7 +71,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             //SelectedItem property received on plugin initialization and configurations update.
             if (args.NewProperties.Any(n => (n.OwnerUid == this.Uid)))
             {
-                foreach (PluginProperty prop in args.NewProperties)
+                foreach (PluginProperty prop in args.NewProperties.Where(n => (n.OwnerUid == this.Uid)))
                 {
                     if (prop.Name == nameof(MinimizedViewModel.SelectedItem))
                     {
@@ -89,7 +89,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
             //These properties will be received when property updated from stack UI.
             if (args.UpdatedProperties.Any(n => (n.OwnerUid == this.Uid)))
             {
-                foreach (PluginProperty prop in args.UpdatedProperties)
+                foreach (PluginProperty prop in args.UpdatedProperties.Where(n => (n.OwnerUid == this.Uid)))
                 {
                     if (prop.Name == nameof(MinimizedViewModel.SelectedItem))
                     {
