@@ -62,10 +62,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 maximizedMain.ViewModel.HelperMsgChange -= _handleStateChangeHelperMsg;
 
                 // This block runs only when at least one new property is owned by this Uid. After
-                // that, every property in the list is applied, whatever its owner.
+                // that, only the properties owned by this Uid are applied.
                 if (args.NewProperties.Any(p => p.OwnerUid == Uid))
                 {
-                    foreach (var prop in args.NewProperties)
+                    foreach (var prop in args.NewProperties.Where(p => p.OwnerUid == Uid))
                     {
                         if (prop.Name == "NodeProperty" && prop.Value is A2bSdk.Api.NodeProp)
                         {
@@ -107,7 +107,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 // rather than the register view.
                 if (args.UpdatedProperties.Any(p => p.OwnerUid == Uid))
                 {
-                    foreach (var prop in args.UpdatedProperties)
+                    foreach (var prop in args.UpdatedProperties.Where(p => p.OwnerUid == Uid))
                     {
                         if (prop.Name == "NodeProperty" && prop.Value is A2bSdk.Api.NodeProp)
                         {
