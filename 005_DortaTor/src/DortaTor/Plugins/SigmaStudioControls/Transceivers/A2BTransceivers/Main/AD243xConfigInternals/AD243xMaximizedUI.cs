@@ -87,10 +87,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
                 mainView.ViewModel.HelperMsgChange -= this._handleStateChangeHelperMsg;
 
                 // Messages for other plugin instances are ignored; a batch is processed only when
-                // at least one property in it carries this control's Uid.
+                // at least one property in it carries this control's Uid; only those are applied.
                 if (args.NewProperties.Any(p => p.OwnerUid == this.Uid))
                 {
-                    foreach (var propspa in args.NewProperties)
+                    foreach (var propspa in args.NewProperties.Where(p => p.OwnerUid == this.Uid))
                     {
                         //set the main view model (Node for us to configure)
                         if (propspa.Name == Resources.PluginProperty_SelectedNode && propspa.Value is NodeProp)
@@ -141,7 +141,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Transceivers.A2BTransceivers.Main
 
                 if (args.UpdatedProperties.Any(p => p.OwnerUid == this.Uid))
                 {
-                    foreach (var propspa in args.UpdatedProperties)
+                    foreach (var propspa in args.UpdatedProperties.Where(p => p.OwnerUid == this.Uid))
                     {
                         //set the main view model (Node for us to configure)
                         if (propspa.Name == Resources.PluginProperty_SelectedNode && propspa.Value is NodeProp)
