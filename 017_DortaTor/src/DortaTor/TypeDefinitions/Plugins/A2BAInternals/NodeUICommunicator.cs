@@ -64,9 +64,16 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
                 request.Timeout = 10000;
 
                 response = uICommClient.client.Execute(request);
-                // If the request times out or fails, the content may be empty, and a null result
-                // leaves the list empty.
-                ResponseStatusNodeRegReadWrite responseStatus = JsonConvert.DeserializeObject<ResponseStatusNodeRegReadWrite>(response.Content);
+                // If the request times out or fails, the content may be empty or not JSON, and a
+                // null result leaves the list empty.
+                ResponseStatusNodeRegReadWrite responseStatus = null;
+                try
+                {
+                    responseStatus = JsonConvert.DeserializeObject<ResponseStatusNodeRegReadWrite>(response.Content);
+                }
+                catch (JsonException)
+                {
+                }
                 // The status must be exactly "SUCCESS" (case-sensitive) for any values to be read
                 // back.
                 if ((responseStatus != null) && (responseStatus.status != null) && (responseStatus.status.Equals("SUCCESS")))
@@ -122,7 +129,14 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
                 request.AddJsonBody(setNodeWriteRegObj);
                 request.Timeout = 10000;
                 response = uICommClient.client.Execute(request);
-                ResponseStatusNodeRegReadWrite responseStatus = JsonConvert.DeserializeObject<ResponseStatusNodeRegReadWrite>(response.Content);
+                ResponseStatusNodeRegReadWrite responseStatus = null;
+                try
+                {
+                    responseStatus = JsonConvert.DeserializeObject<ResponseStatusNodeRegReadWrite>(response.Content);
+                }
+                catch (JsonException)
+                {
+                }
 
                 bool retVal = false;
                 // Success is judged only by the overall status; per-register statuses in the reply
