@@ -509,14 +509,21 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
         #region verifyStatus
 
         /// <summary>
-        /// true only for a JSON body whose status is "0". A reply that parses to null or has no
-        /// status returns false.
+        /// true only for a JSON body whose status is "0". A reply that is not JSON, parses to null
+        /// or has no status returns false.
         /// </summary>
         private static bool verifyResult(string aResult)
         {
             bool blStatus = false;
 
-            ResponseStatusSuccess stat = JsonConvert.DeserializeObject<ResponseStatusSuccess>(aResult);
+            ResponseStatusSuccess stat = null;
+            try
+            {
+                stat = JsonConvert.DeserializeObject<ResponseStatusSuccess>(aResult);
+            }
+            catch (JsonException)
+            {
+            }
             if ((stat != null) && (stat.status != null) && (stat.status.Equals("0", StringComparison.InvariantCultureIgnoreCase)))
             {
                 blStatus = true;
