@@ -507,7 +507,7 @@ namespace DortaTor.Plugins.Platforms
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baUiProject, Method.POST);
             requestcc.AddJsonBody(json);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = JsonConvert.DeserializeObject<ResponseStatusSuccess>(contentproject);
+            var responseResult = ParseStatusReply(contentproject);
             // A missing body, unparsable JSON or a null status all fall into the
             // malformed-response message. Only "success" (in any case) shows nothing.
             if (responseResult != null && responseResult.status != null)
@@ -527,6 +527,20 @@ namespace DortaTor.Plugins.Platforms
             else
             {
                 ShowMessages(linkedAnalyzerpath + STR_ProjectMalformedResponse, STR_Error);
+            }
+        }
+        /// <summary>
+        /// The analyzer's status reply, or null for a body that is empty or not JSON.
+        /// </summary>
+        private static ResponseStatusSuccess ParseStatusReply(string content)
+        {
+            try
+            {
+                return JsonConvert.DeserializeObject<ResponseStatusSuccess>(content);
+            }
+            catch (JsonException)
+            {
+                return null;
             }
         }
         private void UpdateLinkedAnalyzerPath(string linkedAnalyzerpath)
@@ -569,7 +583,7 @@ namespace DortaTor.Plugins.Platforms
         {
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baCommonDisConnect, Method.POST);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = JsonConvert.DeserializeObject<ResponseStatusSuccess>(contentproject);
+            var responseResult = ParseStatusReply(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -586,7 +600,7 @@ namespace DortaTor.Plugins.Platforms
         {
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baMonitorEnable, Method.POST);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = JsonConvert.DeserializeObject<ResponseStatusSuccess>(contentproject);
+            var responseResult = ParseStatusReply(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -603,7 +617,7 @@ namespace DortaTor.Plugins.Platforms
         {
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baMonitorStartcapture, Method.POST);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = JsonConvert.DeserializeObject<ResponseStatusSuccess>(contentproject);
+            var responseResult = ParseStatusReply(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -620,7 +634,7 @@ namespace DortaTor.Plugins.Platforms
         {
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baMonitorDisable, Method.POST);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = JsonConvert.DeserializeObject<ResponseStatusSuccess>(contentproject);
+            var responseResult = ParseStatusReply(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -655,7 +669,7 @@ namespace DortaTor.Plugins.Platforms
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baCommonConnect, Method.POST);
             requestcc.AddJsonBody(json);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = JsonConvert.DeserializeObject<ResponseStatusSuccess>(contentproject);
+            var responseResult = ParseStatusReply(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -692,7 +706,7 @@ namespace DortaTor.Plugins.Platforms
 
             requestcc.AddJsonBody(jsonUImode);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = JsonConvert.DeserializeObject<ResponseStatusSuccess>(contentproject);
+            var responseResult = ParseStatusReply(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
