@@ -100,8 +100,8 @@ namespace DortaTor.Plugins.Platforms
             });
             args.NewProperties.Add(new PluginProperty
             {
-                Name = STR_analyzerViewMode,
-                Value = STR_CommonMonitor,
+                Name = STR_analyzerSerialNumber,
+                Value = STR_defaultSerialNumber,
                 OwnerUid = this.Uid,
                 PropertyType = EPluginPropertyType.String,
                 UpdateDirection = EPropertyUpdateDirection.ReceiveOnly,
@@ -134,11 +134,11 @@ namespace DortaTor.Plugins.Platforms
                 UpdateDirection = EPropertyUpdateDirection.ReceiveOnly,
                 PropertyUsage = EPropertyUsage.IsForPersistence
             });
-            // This property is named STR_analyzerPath but holds the UI mode. Configure copies its
+            // This property holds the UI mode. Configure copies its
             // updates into _uImode.
             args.NewProperties.Add(new PluginProperty
             {
-                Name = STR_analyzerPath,
+                Name = STR_uiMode,
                 Value = _uImode,
                 OwnerUid = this.Uid,
                 PropertyType = EPluginPropertyType.String,
@@ -229,10 +229,10 @@ namespace DortaTor.Plugins.Platforms
             return error;
         }
         public override string Caption => STR_platformCaption;
-        public override string UiReference => STR_A2bUiProjectDll;
-        public override string DefaultExpandedUiReference => STR_MicroUtilitiesUiDll;
-        public override string Documentation => STR_MicroUtilitiesDocumentation;
-        public override string TreeHierarchy => STR_MicroUtilitiesUiPath;
+        public override string UiReference => STR_UiReference;
+        public override string DefaultExpandedUiReference => STR_DefaultExpandedUiReference;
+        public override string Documentation => STR_Documentation;
+        public override string TreeHierarchy => STR_TreeHierarchy;
         protected override List<PluginChild> FormChildDetails()
         {
             return this._pluginChildren;
@@ -283,9 +283,9 @@ namespace DortaTor.Plugins.Platforms
             {
                 this._analyzerPath = args.NewProperties.FirstOrDefault(x => x.Name == STR_linkedAnalyzerpath).Value.ToString();
             }
-            if (args.UpdatedProperties.Any(x => x.Name == STR_analyzerPath))
+            if (args.UpdatedProperties.Any(x => x.Name == STR_uiMode))
             {
-                this._uImode = (string)args.UpdatedProperties.FirstOrDefault(x => x.Name == STR_analyzerPath).Value;
+                this._uImode = (string)args.UpdatedProperties.FirstOrDefault(x => x.Name == STR_uiMode).Value;
             }
             this.NotifyPropertyChanged(args);
         }
@@ -654,10 +654,10 @@ namespace DortaTor.Plugins.Platforms
             UICommonConnect connectParamsTosend = new UICommonConnect();
             try
             {
-                // The serial is taken from the view-mode property. SingleOrDefault throws when
+                // The serial is taken from the serial-number property. SingleOrDefault throws when
                 // more than one property has this name, and a missing property throws on .Value.
                 // Both cases send an empty serial after a message.
-                connectParamsTosend.serial = Convert.ToString(_pluginProperties.SingleOrDefault(t => t.Name == STR_analyzerViewMode).Value);
+                connectParamsTosend.serial = Convert.ToString(_pluginProperties.SingleOrDefault(t => t.Name == STR_analyzerSerialNumber).Value);
             }
             catch
             {
@@ -921,9 +921,9 @@ namespace DortaTor.Plugins.Platforms
 
             base.ReceiveInterPlugInMessage(sender, args);
 
-            if (args.Messages.Any(t => t.Name.Equals(STR_paramManagerRequestsTransceiverPlugin, StringComparison.InvariantCulture)))
+            if (args.Messages.Any(t => t.Name.Equals(STR_StartOrStopUIClient, StringComparison.InvariantCulture)))
             {
-                var parametermanagerMessage = args.Messages.Single(t => t.Name.Equals(STR_paramManagerRequestsTransceiverPlugin, StringComparison.InvariantCulture));
+                var parametermanagerMessage = args.Messages.Single(t => t.Name.Equals(STR_StartOrStopUIClient, StringComparison.InvariantCulture));
                 // The cast throws when the STR_LaunchUI entry is missing or is not a bool. The
                 // sender's Uid is used as the channel name for the launch.
                 if ((bool)(parametermanagerMessage.MessageInfo as Dictionary<string, object>)[STR_LaunchUI])
@@ -941,10 +941,10 @@ namespace DortaTor.Plugins.Platforms
                 
                 args.Messages.Remove(message);
             }
-            if (args.Messages.Any(t => t.Name.Equals(STR_qtInstanceNumberAdd, StringComparison.InvariantCulture)))
+            if (args.Messages.Any(t => t.Name.Equals(STR_StartPlatformCommon, StringComparison.InvariantCulture)))
             {
-                var message = args.Messages.Single(t => t.Name.Equals(STR_qtInstanceNumberAdd, StringComparison.InvariantCulture));
-                _analyzerPlatformCommonList = (message.MessageInfo as Dictionary<string, object>)[STR_QtInstancs] as List<AnalyzerPlatformCommon>;
+                var message = args.Messages.Single(t => t.Name.Equals(STR_StartPlatformCommon, StringComparison.InvariantCulture));
+                _analyzerPlatformCommonList = (message.MessageInfo as Dictionary<string, object>)[STR_PlatformCommonList] as List<AnalyzerPlatformCommon>;
                 args.Messages.Remove(message);
             }
             if (args.Messages.Any(t => t.Name.Equals(STR_A2BUIParamSend, StringComparison.InvariantCulture)))

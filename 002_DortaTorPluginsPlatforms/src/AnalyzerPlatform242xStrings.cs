@@ -9,12 +9,12 @@ namespace DortaTor.Plugins.Platforms
     {
         // Properties.
         internal const string STR_linkedAnalyzerpath = "SelectedItem";
-        internal const string STR_analyzerViewMode = "AnalyzerSerialNumber";
-        internal const string STR_CommonMonitor = "00000000";
+        internal const string STR_analyzerSerialNumber = "AnalyzerSerialNumber";
+        internal const string STR_defaultSerialNumber = "00000000";
         internal const string STR_statusDetails = "NodeDiscoveryStatus";
         internal const string STR_paramsList = "ParamsList";
         internal const string STR_activeFeaturesObj = "ActiveFeatures";
-        internal const string STR_analyzerPath = "UiMode";
+        internal const string STR_uiMode = "UiMode";
         internal const string STR_defaultUiMode = "Default";
         internal const string STR_relaunchUiMode = "Relaunch";
         internal const string STR_A2BPinDefination = "A2BPinDefinitions";
@@ -26,10 +26,10 @@ namespace DortaTor.Plugins.Platforms
 
         // Plug-in description and children.
         internal const string STR_platformCaption = "A2B Bus Analyzer AD242x";
-        internal const string STR_A2bUiProjectDll = "A2BAnalyzerPlatform242x.xaml";
-        internal const string STR_MicroUtilitiesUiDll = "A2BAnalyzerPlatform242xExpanded.xaml";
-        internal const string STR_MicroUtilitiesDocumentation = "A2BAnalyzer.chm";
-        internal const string STR_MicroUtilitiesUiPath = "A2B/Platforms/Analyzer/AD242x";
+        internal const string STR_UiReference = "A2BAnalyzerPlatform242x.xaml";
+        internal const string STR_DefaultExpandedUiReference = "A2BAnalyzerPlatform242xExpanded.xaml";
+        internal const string STR_Documentation = "A2BAnalyzer.chm";
+        internal const string STR_TreeHierarchy = "A2B/Platforms/Analyzer/AD242x";
         internal const string STR_DefaultTransceiverPartNumber = "AD2428";
         internal const string STR_Platform242xWD1Bz = "AnalyzerPlatform242x.MainNode";
         internal const string STR_Platform242xWD1BzSubNode = "AnalyzerPlatform242x.SubNode";
@@ -51,12 +51,12 @@ namespace DortaTor.Plugins.Platforms
         internal const string STR_RemovePinDigramPlatform = "ChildNodeRemovedPinInfo";
         internal const string STR_A2BPinDefinations = "InterPlugInData";
         internal const string STR_DataAddNodeDigramPlatform = "DataAddNodeDiagramPlatform";
-        internal const string STR_paramManagerRequestsTransceiverPlugin = "APLC_StartOrStopUIClient";
+        internal const string STR_StartOrStopUIClient = "APLC_StartOrStopUIClient";
         internal const string STR_LaunchUI = "EnableA2BAUi";
         internal const string STR_A2BAUICommClient = "APLC_StartUIClient";
         internal const string STR_UICommClientList = "StartUIClient";
-        internal const string STR_qtInstanceNumberAdd = "APLC_StartPlatformCommon";
-        internal const string STR_QtInstancs = "StartPlatformCommon";
+        internal const string STR_StartPlatformCommon = "APLC_StartPlatformCommon";
+        internal const string STR_PlatformCommonList = "StartPlatformCommon";
         internal const string STR_A2BUIParamSend = "A2BUIParamSend";
         internal const string STR_A2BUIObjectParams = "A2BUIObjectParams";
         internal const string STR_AgentTransfr = "AgentTransfer";
