@@ -78,7 +78,7 @@ namespace DortaTor.Plugins.Platforms
         /// <value>The transceiver child.</value>
         protected override PluginChild DefaultMainNodePlatformTransceiverChild => new PluginChild
         {
-            Name = Strings.ADSP218XXTransceiver,
+            Name = Strings.MainNodeChild,
             Type = typeof(ITransceiver),
             Position = new Position(200, 300),
         };
@@ -118,7 +118,7 @@ namespace DortaTor.Plugins.Platforms
             _pluginChildren.Add(
                 new PluginChild
                 {
-                    Name = Strings.ADSP218XXTransceiver,
+                    Name = Strings.MainNodeChild,
                     Type = typeof(ITransceiver),
                     Position = new Position(200, 300),
                 }
@@ -146,7 +146,7 @@ namespace DortaTor.Plugins.Platforms
                 new PluginProperty
                 {
                     Name = Strings.PropertyProfile,
-                    Value = Strings.ADSP2183X1Z,
+                    Value = Strings.ProfileBusMonitor,
                     OwnerUid = Uid,
                     PropertyType = EPluginPropertyType.Enum,
                     UpdateDirection = EPropertyUpdateDirection.DeviceToHost,
@@ -822,7 +822,7 @@ namespace DortaTor.Plugins.Platforms
             // A null or unrecognised profile sends a UIToLoadParams with its default id.
             if (loadId != null)
             {
-                if (loadId == Strings.ADSP2183X1Z)
+                if (loadId == Strings.ProfileBusMonitor)
                 {
                     state.id = AnalyzerUIToLoad.BusMonitor;
                 }
@@ -971,7 +971,7 @@ namespace DortaTor.Plugins.Platforms
             var pinArgs = new PinChangedEventArgs();
             // The bus-monitor profile swaps the USB pin for A2B in and out pins named with the
             // full Uid. The existence checks test the same names as the ones added.
-            if (profile == Strings.ADSP2183X1Z)
+            if (profile == Strings.ProfileBusMonitor)
             {
                 if (_pinDefinitions.Any(x => x.Name == Strings.USBPin))
                     RemovePin(Strings.USBPin);
@@ -1238,7 +1238,7 @@ namespace DortaTor.Plugins.Platforms
             args.Messages.RemoveAll(i =>
                 {
                     var rc = false;
-                    if ((i.Name == Strings.ADSP21834_V1E) || (i.Name == Strings.ADSP21831_V1E))
+                    if ((i.Name == Strings.MessageChildNodeAddedPinInfo) || (i.Name == Strings.MessageChildNodeRemovedPinInfo))
                     {
                         if (i.MessageInfo.ContainsKey(Strings.ActivePin))
                         {

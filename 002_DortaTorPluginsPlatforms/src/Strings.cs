@@ -20,7 +20,7 @@ namespace DortaTor.Plugins.Platforms
         internal const string PropertyPluginChildren = "PluginChildren";
 
         // Profiles (the modes the control offers) and baud rates.
-        internal const string ADSP2183X1Z = "Post-Analysis-Mode";
+        internal const string ProfileBusMonitor = "Post-Analysis-Mode";
         internal const string ProfileEmulatorUsb = "PassThrough-Mode";
         internal const string ProfileEmulatorA2B = "PassThroughMaster-Mode";
         internal const string baudRate12_288Mbps = "12.288 Mbps";
@@ -35,7 +35,7 @@ namespace DortaTor.Plugins.Platforms
         internal const string ADSP243xDefaultExpandedReference = "A2BAnalyzerPlatform243xExpanded.xaml";
         internal const string ADSP243xDocumentation = "A2BAnalyzer.chm";
         internal const string ADSP243xTree = "A2B/Platforms/Analyzer/AD243x";
-        internal const string ADSP218XXTransceiver = "AnalyzerPlatform243x.MainNode";
+        internal const string MainNodeChild = "AnalyzerPlatform243x.MainNode";
 
         // Pins.
         internal const string USBPin = "USB";
@@ -50,8 +50,8 @@ namespace DortaTor.Plugins.Platforms
         // The launch request, the UI client list and the process list are the messages the A2B channel
         // sends as it downloads to an analyzer (APLC_StartOrStopUIClient, APLC_StartUIClient,
         // APLC_StartPlatformCommon); the launched answer is the one the channel waits for.
-        internal const string ADSP21834_V1E = "ChildNodeAddedPinInfo";
-        internal const string ADSP21831_V1E = "ChildNodeRemovedPinInfo";
+        internal const string MessageChildNodeAddedPinInfo = "ChildNodeAddedPinInfo";
+        internal const string MessageChildNodeRemovedPinInfo = "ChildNodeRemovedPinInfo";
         internal const string ActivePin = "InterPlugInData";
         internal const string MessageDeleteDataInterpreter = "DeleteDataInterpreter";
         internal const string AnalyzerRunning = "APLC_StartOrStopUIClient";
