@@ -408,7 +408,7 @@ namespace DortaTor.Plugins.Platforms.A2B
                     }
                 }
             }
-            PinChangedEventArgs ppcScs = new PinChangedEventArgs();
+            PinChangedEventArgs pinChangedEventArgs = new PinChangedEventArgs();
             if (args.Messages.Any(t => t.Name.Equals(A2B2437Var.UpstreamPinName, StringComparison.InvariantCulture)))
             {
                 foreach (PinDefinition oldPin in (ICollection<PinDefinition>)args.Messages.Single(t => t.Name.Equals(A2B2437Var.UpstreamPinName, StringComparison.InvariantCulture)).MessageInfo[A2B2437Var.Pins])
@@ -419,12 +419,12 @@ namespace DortaTor.Plugins.Platforms.A2B
                         // the first local pin containing that name is removed.
                         if (_pinDefinitions.Any(x => x.Name.Contains(oldPin.Name)))
                         {
-                            ppcScs.DeletedPins.Add(_pinDefinitions.FirstOrDefault(x => x.Name.Contains(oldPin.Name)));
+                            pinChangedEventArgs.DeletedPins.Add(_pinDefinitions.FirstOrDefault(x => x.Name.Contains(oldPin.Name)));
                         }
-                        // This runs once for each ControlComm pin reported, and `ppcScs` keeps the
+                        // This runs once for each ControlComm pin reported, and `pinChangedEventArgs` keeps the
                         // deletions from earlier iterations.
-                        Configure(this, ppcScs);
-                        NotifyPinChange(ppcScs);
+                        Configure(this, pinChangedEventArgs);
+                        NotifyPinChange(pinChangedEventArgs);
                     }
                 }
             }
