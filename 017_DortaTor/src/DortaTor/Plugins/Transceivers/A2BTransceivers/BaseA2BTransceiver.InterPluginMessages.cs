@@ -51,14 +51,14 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
         /// </summary>
         private void SendTunnelMessageStatusReqInterPluginMessage()
         {
-            var eventInterfalxnArgs = new InterPlugInMessageEventArgs();
-            var interflxnMsg = new InterPlugInMessage
+            var eventInterArgs = new InterPlugInMessageEventArgs();
+            var interMsg = new InterPlugInMessage
             {
                 Name = InterPlugInMessageNameConstants.TunnelMessageStatusRequest,
                 Direction = EInterPlugInMessageDirection.Transmit
             };
-            eventInterfalxnArgs.Messages.Add(interflxnMsg);
-            NotifyInterPlugInMessage(eventInterfalxnArgs);
+            eventInterArgs.Messages.Add(interMsg);
+            NotifyInterPlugInMessage(eventInterArgs);
         }
 
         public override void ReceiveInterPlugInMessage(object sender, InterPlugInMessageEventArgs args)
@@ -202,16 +202,16 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                             if (isInitialized)
                             {
                                 var eventInterArgs = new InterPlugInMessageEventArgs();
-                                var interfalxnMsg = new InterPlugInMessage
+                                var interMsg = new InterPlugInMessage
                                 {
                                     Name = InterPlugInMessageNameConstants.StreamStatusAck,
                                     Direction = EInterPlugInMessageDirection.Transmit
                                 };
-                                interfalxnMsg.MessageInfo.Add(InterPlugInMessageKeyConstants.StreamStatusAck, isInitialized);
+                                interMsg.MessageInfo.Add(InterPlugInMessageKeyConstants.StreamStatusAck, isInitialized);
                                 // The reply names the original sender so that only the requesting
                                 // plug-in acts on the acknowledgement.
-                                interfalxnMsg.MessageInfo.Add(InterPlugInMessageKeyConstants.SourceUIDRef, args.SenderUid);
-                                eventInterArgs.Messages.Add(interfalxnMsg);
+                                interMsg.MessageInfo.Add(InterPlugInMessageKeyConstants.SourceUIDRef, args.SenderUid);
+                                eventInterArgs.Messages.Add(interMsg);
                                 NotifyInterPlugInMessage(eventInterArgs);
                             }
                         }

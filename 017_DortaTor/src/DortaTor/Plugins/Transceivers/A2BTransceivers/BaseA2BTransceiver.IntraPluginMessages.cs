@@ -281,18 +281,18 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
         private void NotifyRefreshRequested()
         {
             var args = new InterPlugInMessageEventArgs();
-            var vvvv = new InterPlugInMessage() { Name = "IPM.ChangeChannelToPointsToNode", Direction = EInterPlugInMessageDirection.OUTGOING };
-            vvvv.MessageInfo.Add("Value", true);
-            args.Messages.Add(vvvv);
+            var message = new InterPlugInMessage() { Name = "IPM.ChangeChannelToPointsToNode", Direction = EInterPlugInMessageDirection.OUTGOING };
+            message.MessageInfo.Add("Value", true);
+            args.Messages.Add(message);
             NotifyInterPlugInMessage(args);
         }
 
         private void NotifyChannelReference()
         {
             var args = new InterPlugInMessageEventArgs();
-            var vvvv = new InterPlugInMessage() { Name = "A2BTransceiver.InterPluginMsg.ChannelReference", Direction = EInterPlugInMessageDirection.OUTGOING };
-            vvvv.MessageInfo.Add("Value", ChannelReference);
-            args.Messages.Add(vvvv);
+            var message = new InterPlugInMessage() { Name = "A2BTransceiver.InterPluginMsg.ChannelReference", Direction = EInterPlugInMessageDirection.OUTGOING };
+            message.MessageInfo.Add("Value", ChannelReference);
+            args.Messages.Add(message);
             NotifyInterPlugInMessage(args);
         }
 

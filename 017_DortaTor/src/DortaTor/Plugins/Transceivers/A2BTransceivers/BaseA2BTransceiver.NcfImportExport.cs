@@ -84,7 +84,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
         private void ExcludeNodeFromDiscovery(bool bExclude)
         {
             InterPlugInMessageEventArgs e = new InterPlugInMessageEventArgs();
-            Dictionary<int, string> reuestData = new Dictionary<int, string>();
+            Dictionary<int, string> requestData = new Dictionary<int, string>();
             InterPlugInMessage message = new InterPlugInMessage()
             {
                 Name = Plugins.Resources.StringResources.EXCLUDENODEMMSG,
@@ -100,7 +100,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                 {
                     // Dictionary.Add throws on a duplicate key, but the dictionary is new on every
                     // call, so this holds at most one entry.
-                    reuestData.Add(SdkComm.NodeID, Uid);
+                    requestData.Add(SdkComm.NodeID, Uid);
                     message.MessageInfo.Add(Plugins.Resources.StringResources.EXCLUDENODE, Uid);
                 }
             }
@@ -108,7 +108,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             {
                 if (SdkComm != null)
                 {
-                    reuestData.Add(SdkComm.NodeID, Uid);
+                    requestData.Add(SdkComm.NodeID, Uid);
                     message.MessageInfo.Add(Plugins.Resources.StringResources.REINCLUDENODE, Uid);
                 }
             }
@@ -154,17 +154,17 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
 
         public void SetDialogServiceInstance(DortaTor.TypeDefinitions.IDialogService dialogService)
         {
-            DialogService2 = dialogService;
+            DialogServiceInstance = dialogService;
         }
 
         /// <summary>
-        /// Uses DialogService2, which is set only through SetDialogServiceInstance and is separate
+        /// Uses DialogServiceInstance, which is set only through SetDialogServiceInstance and is separate
         /// from the DialogService property.
         /// </summary>
         private bool? ShowViewModelDialog(string title, string message)
         {
             DialogViewModel msgDialog = new DialogViewModel(message, title);
-            return DialogService2.ShowDialog(msgDialog);
+            return DialogServiceInstance.ShowDialog(msgDialog);
         }
         
         /// <summary>

@@ -30,7 +30,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
 
       private NodeProp NodeProperties;
 
-      private IDialogService DialogService2;
+      private IDialogService DialogServiceInstance;
 
       private string ChannelTag;
 
