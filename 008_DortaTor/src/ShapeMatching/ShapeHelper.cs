@@ -277,14 +277,14 @@ namespace ShapeMatching
         /// </summary>
         internal bool HasFlagProperty(IShapeModel shapeModel)
         {
-            bool reurn = false;
-            var reurnval = shapeModel?.GetPluginProperties()?.FirstOrDefault(i => i.Name == "EoFEnable")?.Value;
-            if (reurnval is bool)
+            bool hasFlag = false;
+            var flagValue = shapeModel?.GetPluginProperties()?.FirstOrDefault(i => i.Name == "EoFEnable")?.Value;
+            if (flagValue is bool)
             {
-                var isReurn = (bool)reurnval;
-                reurn = isReurn;
+                var isReurn = (bool)flagValue;
+                hasFlag = isReurn;
             }
-            return reurn;
+            return hasFlag;
         }
     }
 }

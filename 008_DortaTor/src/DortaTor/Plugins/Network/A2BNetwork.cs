@@ -264,7 +264,7 @@ namespace DortaTor.Plugins.Network {
             string chainId = string.Empty;
             NetworkReturnData nrd = new NetworkReturnData();
             ChannelDataBuilder nrdUtility = new ChannelDataBuilder(nrd);
-            NetworkTopology a2BNetworkUtility = new NetworkTopology(diagram);
+            NetworkTopology networkTopology = new NetworkTopology(diagram);
             ShapeHelper shapeHelper = new ShapeHelper();
 
             // "NullWire" names an unconnected pin; it is replaced by a synthetic name built from
@@ -279,8 +279,8 @@ namespace DortaTor.Plugins.Network {
             // Toasts raised while the topology resolves names are forwarded as output messages. A
             // new topology object is created on each call, so the handler is not added twice to
             // the same object.
-            a2BNetworkUtility.ToastMessage += OnToastMessageEvent;
-            chainId = a2BNetworkUtility.ResolveSourcePinName(source, sourcePinName, target, targetPinName);
+            networkTopology.ToastMessage += OnToastMessageEvent;
+            chainId = networkTopology.ResolveSourcePinName(source, sourcePinName, target, targetPinName);
             // An empty chain id marks the link invalid, and no channel or reassigned links are
             // filled in.
             if (string.IsNullOrEmpty(chainId)) {
@@ -291,13 +291,13 @@ namespace DortaTor.Plugins.Network {
                 // If the source pin lies on the resolved chain, the target pin is looked up with
                 // the flag true; otherwise the source pin is looked up with the flag false.
                 if (sourcePinName.Contains(chainId)) {
-                    nrd.ReuseableChannelUid = a2BNetworkUtility.ResolveChannelUid(targetPinName, true);
+                    nrd.ReuseableChannelUid = networkTopology.ResolveChannelUid(targetPinName, true);
                 }
                 else {
-                    nrd.ReuseableChannelUid = a2BNetworkUtility.ResolveChannelUid(sourcePinName, false);
+                    nrd.ReuseableChannelUid = networkTopology.ResolveChannelUid(sourcePinName, false);
 
                 }
-                nrd.ReassignedLinks.AddRange(a2BNetworkUtility.CollectChainUids(targetPinName));
+                nrd.ReassignedLinks.AddRange(networkTopology.CollectChainUids(targetPinName));
             }
 
             return nrd;
