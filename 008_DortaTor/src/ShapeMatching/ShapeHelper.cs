@@ -281,8 +281,7 @@ namespace ShapeMatching
             var flagValue = shapeModel?.GetPluginProperties()?.FirstOrDefault(i => i.Name == "EoFEnable")?.Value;
             if (flagValue is bool)
             {
-                var isReurn = (bool)flagValue;
-                hasFlag = isReurn;
+                hasFlag = (bool)flagValue;
             }
             return hasFlag;
         }

@@ -263,7 +263,6 @@ namespace DortaTor.Plugins.Network {
         public override NetworkReturnData GetReuseableChannel(ISystemShapeModel diagram, IShapeModel source, string sourcePinName, IShapeModel target, string targetPinName) {
             string chainId = string.Empty;
             NetworkReturnData nrd = new NetworkReturnData();
-            ChannelDataBuilder nrdUtility = new ChannelDataBuilder(nrd);
             NetworkTopology networkTopology = new NetworkTopology(diagram);
             ShapeHelper shapeHelper = new ShapeHelper();
 
