@@ -390,9 +390,9 @@ namespace DortaTor.Plugins.Platforms
         private void SwitchEvalType(string childNode)
         {
             // switch between EVAL-AD2438WD1BZ and EVAL-AD243xWAZ
-            this.RemoveOnePlatform();
-            // The connector is re-added at the end of the list so that RemoveOnePlatform and
-            // ShowVaukues, which both work on the last child, keep finding it; the name is built
+            this.RemoveConnectorChild();
+            // The connector is re-added at the end of the list so that RemoveConnectorChild and
+            // NotifyConnectorChildAdded, which both work on the last child, keep finding it; the name is built
             // from the prefix, the platform value and the connector suffix.
             this.baseChildren.Add(
                 new PluginChild
@@ -401,33 +401,33 @@ namespace DortaTor.Plugins.Platforms
                     Type = typeof(ITransceiver),
                     Position = new Position(200, 300)
                 });
-            this.ShowVaukues(childNode);
+            this.NotifyConnectorChildAdded(childNode);
         }
 
         /// <summary>
         /// Removes the connector child.
         /// </summary>
-        private void RemoveOnePlatform()
+        private void RemoveConnectorChild()
         {
-            PluginChildChangedEventArgs argus = default;
-            argus = new PluginChildChangedEventArgs();
-            argus.DeletedChildren.Add(baseChildren.Last());
+            PluginChildChangedEventArgs childChangedArgs = default;
+            childChangedArgs = new PluginChildChangedEventArgs();
+            childChangedArgs.DeletedChildren.Add(baseChildren.Last());
             // Index 2 is the connector slot: the two generic devices occupy 0 and 1 and the
             // connector is always appended last, so this removes the same child that was reported
             // as deleted just above. If another child were ever appended after the connector, the
             // reported and the removed child would differ.
             this.baseChildren.RemoveAt(2);
-            this.NotifyChildChanged(argus);
+            this.NotifyChildChanged(childChangedArgs);
         }
 
         /// <summary>
         /// Display the register values for corresponding nodes.
         /// </summary>
         /// <param name="childNode">Name for the corresponding platform node in connection.</param>
-        private void ShowVaukues(string childNode)
+        private void NotifyConnectorChildAdded(string childNode)
         {
-            PluginChildChangedEventArgs argus = default;
-            argus = new PluginChildChangedEventArgs();
+            PluginChildChangedEventArgs childChangedArgs = default;
+            childChangedArgs = new PluginChildChangedEventArgs();
             NodePropertyHelper nodePropertyHelper = null;
             // Platform names that contain the Eval243xW marker get master-node typical register
             // values; anything else is treated as a sub node.
@@ -458,8 +458,8 @@ namespace DortaTor.Plugins.Platforms
                     Value = ResourceHandlers.SlaveNode0
                 });
 
-            argus.NewChildren.Add(this.baseChildren.Last());
-            this.NotifyChildChanged(argus);
+            childChangedArgs.NewChildren.Add(this.baseChildren.Last());
+            this.NotifyChildChanged(childChangedArgs);
         }
 
         /// <summary>
