@@ -443,12 +443,12 @@ namespace DortaTor.Plugins.Platforms.A2B
             }
             if (args.Messages.Any(t => t.Name.Equals(A2B2437Var.NetworkDiscoveryStatus, StringComparison.InvariantCulture)))
             {
-                InterPlugInMessage sll = args.Messages.Single(t => t.Name.Equals(A2B2437Var.NetworkDiscoveryStatus, StringComparison.InvariantCulture));
-                if (sll.MessageInfo.ContainsKey(A2B2437Var.DiscoveryStatus))
+                InterPlugInMessage discoveryMessage = args.Messages.Single(t => t.Name.Equals(A2B2437Var.NetworkDiscoveryStatus, StringComparison.InvariantCulture));
+                if (discoveryMessage.MessageInfo.ContainsKey(A2B2437Var.DiscoveryStatus))
                 {
                     // `as` yields null if the stored value is not a `NodeDiscoveryStatus`, and
                     // that null is still forwarded.
-                    UpdateNodeDiscoveryStatus(sll.MessageInfo[A2B2437Var.DiscoveryStatus] as NodeDiscoveryStatus);
+                    UpdateNodeDiscoveryStatus(discoveryMessage.MessageInfo[A2B2437Var.DiscoveryStatus] as NodeDiscoveryStatus);
                 }
             }
         }
