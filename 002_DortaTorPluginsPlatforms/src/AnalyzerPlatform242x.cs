@@ -752,10 +752,10 @@ namespace DortaTor.Plugins.Platforms
         /// </summary>
         private void SubProcessCloseHandler(object senderProcess, EventArgs e)
         {
-            string fileojt = (senderProcess as Process).StartInfo.EnvironmentVariables[STR_FileName];
-            if (File.Exists(fileojt))
+            string projectFile = (senderProcess as Process).StartInfo.EnvironmentVariables[STR_FileName];
+            if (File.Exists(projectFile))
             {
-                File.Delete(fileojt);
+                File.Delete(projectFile);
             }
         }
         /// <summary>

@@ -534,16 +534,16 @@ namespace DortaTor.Plugins.Platforms
                 Thread.Sleep(2000);
                 while (CheckIfProcessRunning(Strings.appadi) != true) ;
 
-                Process nP;
+                Process runningAnalyzer;
                 // Polls once a second, logging each attempt, until the main window title shows the
                 // application name. This confirms the analyzer's UI and REST server are up before
                 // requests are sent. There is no timeout.
                 do
                 {
                     LogRequestResultsOnUi(channelName+Strings.processI, Strings.normalLog);
-                    nP = Process.GetProcessById(programName[AnalyzerNumber]._newProcess.Id);
+                    runningAnalyzer = Process.GetProcessById(programName[AnalyzerNumber]._newProcess.Id);
                     Thread.Sleep(1000);
-                } while (!AnalyzerProcess.Title(nP).Contains(Strings.appadi));
+                } while (!AnalyzerProcess.Title(runningAnalyzer).Contains(Strings.appadi));
                 // Re-sends Create or Open every 3 s until the title shows the analyzer prefix, the
                 // channel name, a space, and the channel name with the X86 extension. That title
                 // is the sign the project is loaded. Repeated sends after the first can report
@@ -552,8 +552,8 @@ namespace DortaTor.Plugins.Platforms
                 {
                     SetTitleBarIDOnUi(channelName);
                     Thread.Sleep(3000);
-                    nP = Process.GetProcessById(programName[AnalyzerNumber]._newProcess.Id);
-                } while (!AnalyzerProcess.Title(nP).Contains(Strings.A2BAnalyzerPrefix + channelName + Strings.EmptySpace + channelName + Strings.X86));
+                    runningAnalyzer = Process.GetProcessById(programName[AnalyzerNumber]._newProcess.Id);
+                } while (!AnalyzerProcess.Title(runningAnalyzer).Contains(Strings.A2BAnalyzerPrefix + channelName + Strings.EmptySpace + channelName + Strings.X86));
                 // The view can only be loaded after the project is open, which is why this waits
                 // for the title loop.
                 LoadSpecified(_mode, channelName);
@@ -620,8 +620,8 @@ namespace DortaTor.Plugins.Platforms
             var ProcessExist = false;
 
             // Getting array of all processes available
-            var g = Process.GetProcesses();
-            foreach (var i in g)
+            var processes = Process.GetProcesses();
+            foreach (var i in processes)
             {
                 if (AnalyzerProcess.Name(i).Contains(ProcessName))
                 {
@@ -640,8 +640,8 @@ namespace DortaTor.Plugins.Platforms
         bool CloseProcess(string ProcessName)
         {
             // Getting array of all processes available
-            var g = Process.GetProcesses();
-            foreach (var i in g)
+            var processes = Process.GetProcesses();
+            foreach (var i in processes)
             {
                 if (AnalyzerProcess.Name(i).Contains(ProcessName))
                 {
