@@ -45,7 +45,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             args.NewProperties.Add(new PluginProperty() { Name = Constants.NodeProperty, Value = _prop.NodeProperty, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.DO_NOT_TRANSFER_TO_VIEWMODEL });
             // The selected tab starts at index 0 and stays inside the model; it is not sent to the
             // view model.
-            args.NewProperties.Add(new PluginProperty() { Name = Constants.SelectedTab, Value = (int)0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.DO_NOT_TRANSFER_TO_VIEWMODEL });
+            args.NewProperties.Add(new PluginProperty() { Name = Constants.SelectedTab, Value = 0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.DO_NOT_TRANSFER_TO_VIEWMODEL });
             args.NewProperties.Add(new PluginProperty() { Name = Constants.AssignTabInfo, Value = TabInfo, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING,UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.DO_NOT_TRANSFER_TO_VIEWMODEL});
             // Only this entry is marked SAVE, so it is the one flag here stored with the
             // configuration.
@@ -72,9 +72,9 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                 PropertyUsage = EPropertyUsage.VISIBLE
             });
             args.NewProperties.Add(new PluginProperty() { Name = Constants.NewProfilePath, Value = string.Empty, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.STORE, OwnerUid = Uid });
-            args.NewProperties.Add(new PluginProperty() { Name = Constants.checkIsProfileExportedChecked, Value = (int)0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
-            args.NewProperties.Add(new PluginProperty() { Name = Constants.ExportCtrlsNcfInfoNcfIndices, Value = (int)0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
-            args.NewProperties.Add(new PluginProperty() {Name = Constants.ExportCtrlsNcfInfoSelectedCheckbox, Value = (int) 0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING,UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE});
+            args.NewProperties.Add(new PluginProperty() { Name = Constants.checkIsProfileExportedChecked, Value = 0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
+            args.NewProperties.Add(new PluginProperty() { Name = Constants.ExportCtrlsNcfInfoNcfIndices, Value = 0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
+            args.NewProperties.Add(new PluginProperty() {Name = Constants.ExportCtrlsNcfInfoSelectedCheckbox, Value = 0, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING,UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE});
             args.NewProperties.Add(new PluginProperty() { Name = Constants.IsReadyForExport, Value = false, OwnerUid = Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.NONE, PropertyUsage = EPropertyUsage.VISIBLE });
             AddExportNcfViewProperties(ref args);
 
