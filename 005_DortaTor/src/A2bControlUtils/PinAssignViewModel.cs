@@ -1,4 +1,4 @@
-// The pin-assignment view model the general view model creates (BaseGenViewModel.18.cs) and no file declares; nothing
+// The pin-assignment view model the general view model creates (BaseGenViewModel.Constructor.cs) and no file declares; nothing
 // reads a member of it, so it holds none.
 namespace DortaTor.A2b.A2bControlUtils.TransceiverPropViewModels
 {

@@ -10,7 +10,7 @@ using System.Windows;
 namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 {
     /// <summary>
-    /// The members the parameterless constructor (BaseGenViewModel.18.cs) initialises and no other piece declares,
+    /// The members the parameterless constructor (BaseGenViewModel.Constructor.cs) initialises and no other piece declares,
     /// each with the type its initial value gives it, as fields (the derived view models list their public
     /// properties by reflection to look up register fields, so these stay out of that list), and the methods the
     /// other pieces call and none declares.
