@@ -15,12 +15,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return GvBOYEyNi5;
+                return _chkCustomNode;
             }
 
             set
             {
-                GvBOYEyNi5 = value;
+                _chkCustomNode = value;
                 updateCustomNodeChecked();
                 _notifyPropertyChange("chkCustomNode");
             }
@@ -30,12 +30,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return k94O1hBMKA;
+                return _enblCustomNode;
             }
 
             set
             {
-                k94O1hBMKA = value;
+                _enblCustomNode = value;
             }
         }
 
@@ -43,12 +43,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return ruWOr2JIXb;
+                return _chkDisabletransceiver;
             }
 
             set
             {
-                ruWOr2JIXb = value;
+                _chkDisabletransceiver = value;
                 _notifyPropertyChange("chkDisabletransceiver");
                 disableTransceiver();
             }
@@ -58,12 +58,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return L5gOw4J7Vo;
+                return _enblDisabletransceiver;
             }
 
             set
             {
-                L5gOw4J7Vo = value;
+                _enblDisabletransceiver = value;
             }
         }
 
@@ -71,12 +71,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return zjjOpki6o6;
+                return _chkTwoStepDisc;
             }
 
             set
             {
-                zjjOpki6o6 = value;
+                _chkTwoStepDisc = value;
                 _notifyPropertyChange("chkTwoStepDisc");
                 chkTwoStepDiscovery();
             }
@@ -86,12 +86,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return kWTOGM3jrs;
+                return _enblTwoStepDisc;
             }
 
             set
             {
-                kWTOGM3jrs = value;
+                _enblTwoStepDisc = value;
                 _notifyPropertyChange("enblTwoStepDisc");
                 enableTwoStepDiscovery();
             }
@@ -101,12 +101,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return EmlO4il0o3;
+                return _vTwoStepDisc;
             }
 
             set
             {
-                EmlO4il0o3 = value;
+                _vTwoStepDisc = value;
                 _notifyPropertyChange("vTwoStepDisc");
             }
         }
@@ -115,12 +115,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return FchOCRpyuj;
+                return _IDCustomNodeChecked;
             }
 
             set
             {
-                FchOCRpyuj = value;
+                _IDCustomNodeChecked = value;
                 _notifyPropertyChange("IDCustomNodeChecked");
             }
         }
@@ -129,7 +129,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return jvyOJbydr3;
+                return _txtIdentifier;
             }
 
             set
@@ -137,7 +137,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 // The hex path runs only while number mode is on, hex entry is allowed, and no
                 // char rebuild from hextostring is in progress. Without that last flag, the text
                 // that hextostring writes back would be parsed again as hex.
-                if (D5NOP2I4sb && BT2OLYFioG && TtIImVXU1P)
+                if (_rdoIdentifierNumber && BT2OLYFioG && TtIImVXU1P)
                 {
                     if (ValidStringRegex(value))
                     {
@@ -147,21 +147,21 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                         // ignored.
                         if (MCjIhS6Ee6)
                         {
-                            jvyOJbydr3 = value;
+                            _txtIdentifier = value;
                             MCjIhS6Ee6 = false;
                             // ID is rebuilt from the hex text. An odd trailing digit is dropped,
                             // so "ABC" gives {0xAB}.
-                            ID = hextoByteArr(jvyOJbydr3);
+                            ID = hextoByteArr(_txtIdentifier);
                             _notifyIDTabValChanged("identifierVID", ID);
                             MCjIhS6Ee6 = true;
                         }
                     }
                 }
-                else if (UvuOeUfP91 && qXqOBP4MJ6 && MCjIhS6Ee6)
+                else if (_rdoIdentifierString && qXqOBP4MJ6 && MCjIhS6Ee6)
                 {
-                    jvyOJbydr3 = value;
+                    _txtIdentifier = value;
                     MCjIhS6Ee6 = false;
-                    StringHextoString(jvyOJbydr3);
+                    StringHextoString(_txtIdentifier);
                     MCjIhS6Ee6 = true;
                 }
                 // Listeners are notified even when the value was rejected, so a bound control can
@@ -174,12 +174,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return mPmODIKeHp;
+                return _txtIdentifierMailbox;
             }
 
             set
             {
-                mPmODIKeHp = value;
+                _txtIdentifierMailbox = value;
             }
         }
 
@@ -187,15 +187,15 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return zkCO9CS3nZ;
+                return _rdoIdentifierMailboxString;
             }
 
             set
             {
-                zkCO9CS3nZ = value;
+                _rdoIdentifierMailboxString = value;
                 // Selecting this option re-encodes the mailbox text through the same conversion
                 // used for the identifier. As a result, it also overwrites ID and txtIdentifier.
-                StringHextoString(mPmODIKeHp);
+                StringHextoString(_txtIdentifierMailbox);
             }
         }
 
@@ -203,12 +203,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return HMJOTIKTB4;
+                return _rdoIdentifierMailboxNumber;
             }
 
             set
             {
-                HMJOTIKTB4 = value;
+                _rdoIdentifierMailboxNumber = value;
                 // Shows the current ID bytes as characters.
                 hextostring(ID);
             }
@@ -218,25 +218,25 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return UvuOeUfP91;
+                return _rdoIdentifierString;
             }
 
             set
             {
                 // Only a change to true has an effect. Clearing the option leaves the other mode
                 // flags as they are, so the paired option must be set to switch back.
-                if (UvuOeUfP91 != value)
+                if (_rdoIdentifierString != value)
                 {
-                    UvuOeUfP91 = value;
-                    if (UvuOeUfP91)
+                    _rdoIdentifierString = value;
+                    if (_rdoIdentifierString)
                     {
                         NodeProp.Policy.oCustomNodeID.bStringNodeId = true;
-                        D5NOP2I4sb = false;
+                        _rdoIdentifierNumber = false;
                         qXqOBP4MJ6 = true;
                         // Decodes the current hex text and shows its bytes as characters, so
                         // "4142" is shown as "AB". hextostring disables hex parsing while it
                         // writes.
-                        hextostring(hextoByteArr(jvyOJbydr3));
+                        hextostring(hextoByteArr(_txtIdentifier));
                         _notifyPropertyChange("rdoIdentifierString");
                         // Hex entry is turned off only after the text has been rewritten as
                         // characters.
@@ -250,22 +250,22 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return D5NOP2I4sb;
+                return _rdoIdentifierNumber;
             }
 
             set
             {
-                if (D5NOP2I4sb != value)
+                if (_rdoIdentifierNumber != value)
                 {
-                    D5NOP2I4sb = value;
-                    if (D5NOP2I4sb)
+                    _rdoIdentifierNumber = value;
+                    if (_rdoIdentifierNumber)
                     {
                         NodeProp.Policy.oCustomNodeID.bStringNodeId = false;
-                        UvuOeUfP91 = false;
+                        _rdoIdentifierString = false;
                         // Hex entry is allowed again before StringHextoString writes the hex form
                         // of the current characters, so "AB" becomes "4142".
                         BT2OLYFioG = true;
-                        StringHextoString(jvyOJbydr3);
+                        StringHextoString(_txtIdentifier);
                         _notifyPropertyChange("rdoIdentifierNumber");
                         // String mode is turned off last, so the write-back above still takes the
                         // string branch and is blocked by the re-entry flag.
@@ -296,12 +296,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return g3VOFphvXd;
+                return _cmbAddrWidth;
             }
 
             set
             {
-                g3VOFphvXd = value;
+                _cmbAddrWidth = value;
             }
         }
 
@@ -309,12 +309,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return erOOtGMmcy;
+                return _sItemAddrWidth;
             }
 
             set
             {
-                erOOtGMmcy = value;
+                _sItemAddrWidth = value;
                 // The width is passed on as text. restrictAddVal then recomputes the device limit
                 // from it.
                 _notifyIDTabValChanged("AddrWidth", sItemAddrWidth);
@@ -327,12 +327,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return axROKGVWy8;
+                return _enblAddrWidth;
             }
 
             set
             {
-                axROKGVWy8 = value;
+                _enblAddrWidth = value;
             }
         }
 
@@ -340,12 +340,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return lpROvXSwHN;
+                return _CntDeviceAddr;
             }
 
             set
             {
-                lpROvXSwHN = value;
+                _CntDeviceAddr = value;
                 _notifyIDTabValChanged("slvDevStartAddr", (object)CntDeviceAddr);
                 _notifyPropertyChange("CntDeviceAddr");
             }
@@ -356,12 +356,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return FJDOzo3ftg;
+                return _CntDeviceAddrMin;
             }
 
             set
             {
-                FJDOzo3ftg = value;
+                _CntDeviceAddrMin = value;
             }
 
         }
@@ -370,12 +370,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return PQiIk8nF90;
+                return _CntDeviceAddrMax;
             }
 
             set
             {
-                PQiIk8nF90 = value;
+                _CntDeviceAddrMax = value;
             }
 
         }
@@ -384,12 +384,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return U0dIqlQfNG;
+                return _CntDevice;
             }
 
             set
             {
-                U0dIqlQfNG = value;
+                _CntDevice = value;
                 _notifyIDTabValChanged("slaveDeviceCount", (object)CntDevice);
                 _notifyPropertyChange("CntDevice");
             }
@@ -400,12 +400,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return VtsI684yjl;
+                return _CntDeviceMin;
             }
 
             set
             {
-                VtsI684yjl = value;
+                _CntDeviceMin = value;
             }
 
         }
@@ -414,12 +414,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return bYxIAgg7dp;
+                return _CntDeviceMax;
             }
 
             set
             {
-                bYxIAgg7dp = value;
+                _CntDeviceMax = value;
             }
 
         }
@@ -428,12 +428,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return ggFIokSTgY;
+                return _CntTimeout;
             }
 
             set
             {
-                ggFIokSTgY = value;
+                _CntTimeout = value;
                 _notifyPropertyChange("CntTimeout");
                 _notifyIDTabValChanged("slaveNadTimer", (object)CntTimeout);
             }
@@ -444,12 +444,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return CSCIWlllx6;
+                return _CntTimeoutMin;
             }
 
             set
             {
-                CSCIWlllx6 = value;
+                _CntTimeoutMin = value;
             }
 
         }
@@ -458,12 +458,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return pfIIV6Qckp;
+                return _CntTimeoutMax;
             }
 
             set
             {
-                pfIIV6Qckp = value;
+                _CntTimeoutMax = value;
             }
 
         }
@@ -472,12 +472,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return BRjIiugfXi;
+                return _CntRetry;
             }
 
             set
             {
-                BRjIiugfXi = value;
+                _CntRetry = value;
                 _notifyPropertyChange("CntRetry");
                 _notifyIDTabValChanged("scdNadRetryCnt", (object)CntRetry);
             }
@@ -488,12 +488,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return kWaI8VEteM;
+                return _CntRetryMin;
             }
 
             set
             {
-                kWaI8VEteM = value;
+                _CntRetryMin = value;
             }
 
         }
@@ -502,12 +502,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return k20IH5l8nj;
+                return _CntRetryMax;
             }
 
             set
             {
-                k20IH5l8nj = value;
+                _CntRetryMax = value;
             }
 
         }
@@ -516,12 +516,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return xmjIQ8BD1T;
+                return _cmbIDgpio;
             }
 
             set
             {
-                xmjIQ8BD1T = value;
+                _cmbIDgpio = value;
             }
         }
 
@@ -529,16 +529,16 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return QGeIOV2sEi;
+                return _sItemIDgpio0_cmbbox;
             }
 
             set
             {
-                QGeIOV2sEi = value;
+                _sItemIDgpio0_cmbbox = value;
                 _notifyPropertyChange("sItemIDgpio0_cmbbox");
                 // Each selector maps to a fixed slot in aGpioVal. Slots 6 and 7 are wired by
                 // index, not by their order in this file.
-                uIDGpioChanged(0, QGeIOV2sEi);
+                uIDGpioChanged(0, _sItemIDgpio0_cmbbox);
             }
         }
 
@@ -546,14 +546,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return q0OIIRxwa0;
+                return _sItemIDgpio1_cmbbox;
             }
 
             set
             {
-                q0OIIRxwa0 = value;
+                _sItemIDgpio1_cmbbox = value;
                 _notifyPropertyChange("sItemIDgpio1_cmbbox");
-                uIDGpioChanged(1, q0OIIRxwa0);
+                uIDGpioChanged(1, _sItemIDgpio1_cmbbox);
             }
         }
 
@@ -561,14 +561,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return de8IR0OYlb;
+                return _sItemIDgpio2_cmbbox;
             }
 
             set
             {
-                de8IR0OYlb = value;
+                _sItemIDgpio2_cmbbox = value;
                 _notifyPropertyChange("sItemIDgpio2_cmbbox");
-                uIDGpioChanged(2, de8IR0OYlb);
+                uIDGpioChanged(2, _sItemIDgpio2_cmbbox);
             }
         }
 
@@ -576,14 +576,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return vReIfsrwBf;
+                return _sItemIDgpio3_cmbbox;
             }
 
             set
             {
-                vReIfsrwBf = value;
+                _sItemIDgpio3_cmbbox = value;
                 _notifyPropertyChange("sItemIDgpio3_cmbbox");
-                uIDGpioChanged(3, vReIfsrwBf);
+                uIDGpioChanged(3, _sItemIDgpio3_cmbbox);
             }
         }
 
@@ -591,14 +591,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return bhWIlvoOhW;
+                return _sItemIDgpio4_cmbbox;
             }
 
             set
             {
-                bhWIlvoOhW = value;
+                _sItemIDgpio4_cmbbox = value;
                 _notifyPropertyChange("sItemIDgpio4_cmbbox");
-                uIDGpioChanged(4, bhWIlvoOhW);
+                uIDGpioChanged(4, _sItemIDgpio4_cmbbox);
             }
         }
 
@@ -606,13 +606,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return wLnIbNSapZ;
+                return _sItemIDgpio5_cmbbox;
             }
             set
             {
-                wLnIbNSapZ = value;
+                _sItemIDgpio5_cmbbox = value;
                 _notifyPropertyChange("sItemIDgpio5_cmbbox");
-                uIDGpioChanged(5, wLnIbNSapZ);
+                uIDGpioChanged(5, _sItemIDgpio5_cmbbox);
             }
         }
 
@@ -620,13 +620,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return enDI76gFs3;
+                return _sItemIDgpio7_cmbbox;
             }
             set
             {
-                enDI76gFs3 = value;
+                _sItemIDgpio7_cmbbox = value;
                 _notifyPropertyChange("sItemIDgpio7_cmbbox");
-                uIDGpioChanged(7, enDI76gFs3);
+                uIDGpioChanged(7, _sItemIDgpio7_cmbbox);
             }
         }
 
@@ -634,13 +634,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return SnoI0jU6al;
+                return _sItemIDgpio6_cmbbox;
             }
             set
             {
-                SnoI0jU6al = value;
+                _sItemIDgpio6_cmbbox = value;
                 _notifyPropertyChange("sItemIDgpio6_cmbbox");
-                uIDGpioChanged(6, SnoI0jU6al);
+                uIDGpioChanged(6, _sItemIDgpio6_cmbbox);
             }
         }
 
@@ -648,11 +648,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return U0jIcHdaDm;
+                return _enblIDgpio0;
             }
             set
             {
-                U0jIcHdaDm = value;
+                _enblIDgpio0 = value;
             }
         }
 
@@ -660,11 +660,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return pX3I2ocv1G;
+                return _enblIDgpio1;
             }
             set
             {
-                pX3I2ocv1G = value;
+                _enblIDgpio1 = value;
             }
         }
 
@@ -672,11 +672,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return y2pINk7rkr;
+                return _enblIDgpio2;
             }
             set
             {
-                y2pINk7rkr = value;
+                _enblIDgpio2 = value;
             }
         }
 
@@ -684,11 +684,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return xjsIylF1Zy;
+                return _enblIDgpio3;
             }
             set
             {
-                xjsIylF1Zy = value;
+                _enblIDgpio3 = value;
             }
         }
 
@@ -696,11 +696,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return aC8IdxJ4WK;
+                return _enblIDgpio4;
             }
             set
             {
-                aC8IdxJ4WK = value;
+                _enblIDgpio4 = value;
             }
         }
 
@@ -708,11 +708,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return UBLIub4eA5;
+                return _enblIDgpio5;
             }
             set
             {
-                UBLIub4eA5 = value;
+                _enblIDgpio5 = value;
             }
         }
 
@@ -720,11 +720,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return pTnIxTEN1i;
+                return _enblIDgpio6;
             }
             set
             {
-                pTnIxTEN1i = value;
+                _enblIDgpio6 = value;
             }
         }
 
@@ -732,11 +732,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return ejGIXAiRG8;
+                return _enblIDgpio7;
             }
             set
             {
-                ejGIXAiRG8 = value;
+                _enblIDgpio7 = value;
             }
         }
 
@@ -744,16 +744,16 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return bUuIjRl5hc;
+                return _PartNum;
             }
             set
             {
-                bUuIjRl5hc = value;
+                _PartNum = value;
                 // Null or empty part numbers leave the silicon revision list and capability
                 // unchanged.
-                if (!string.IsNullOrEmpty(bUuIjRl5hc))
+                if (!string.IsNullOrEmpty(_PartNum))
                 {
-                    PartNumChanged(bUuIjRl5hc);
+                    PartNumChanged(_PartNum);
                 }
             }
         }
@@ -1043,7 +1043,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         /// </summary>
         private void updateCustomNodeChecked()
         {
-            if (GvBOYEyNi5)
+            if (_chkCustomNode)
             {
                 IDCustomNodeChecked = "YES";
             }
@@ -1052,7 +1052,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 IDCustomNodeChecked = "NO";
             }
             // The custom node option is reported under "bossNodeDiscovery".
-            _notifyIDTabValChanged("bossNodeDiscovery", (object)GvBOYEyNi5);
+            _notifyIDTabValChanged("bossNodeDiscovery", (object)_chkCustomNode);
         }
 
         /// <summary>
@@ -1061,7 +1061,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         public void disableTransceiver()
         {
             // The silicon revision can only be edited while the transceiver is not disabled.
-            if (ruWOr2JIXb)
+            if (_chkDisabletransceiver)
             {
                 enblSiliconRev = false;
             }
@@ -1069,7 +1069,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             {
                 enblSiliconRev = true;
             }
-            _notifyIDTabValChanged("disableTransceiver", (object)ruWOr2JIXb);
+            _notifyIDTabValChanged("disableTransceiver", (object)_chkDisabletransceiver);
         }
 
         /// <summary>
@@ -1078,8 +1078,8 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         public void chkTwoStepDiscovery()
         {
             // The policy is updated before listeners are told, so they read the new value.
-            NodeProp.Policy.bChkTwoStepDisc = zjjOpki6o6;
-            _notifyIDTabValChanged("NodeProp.Policy.bChkTwoStepDisc", (object)zjjOpki6o6);
+            NodeProp.Policy.bChkTwoStepDisc = _chkTwoStepDisc;
+            _notifyIDTabValChanged("NodeProp.Policy.bChkTwoStepDisc", (object)_chkTwoStepDisc);
         }
 
         /// <summary>
@@ -1087,7 +1087,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         /// </summary>
         public void enableTwoStepDiscovery()
         {
-            _notifyIDTabValChanged("vTwoStepDisc", (object)kWTOGM3jrs);
+            _notifyIDTabValChanged("vTwoStepDisc", (object)_enblTwoStepDisc);
         }
         #endregion
     }

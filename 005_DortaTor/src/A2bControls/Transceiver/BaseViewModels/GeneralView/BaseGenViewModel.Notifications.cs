@@ -52,11 +52,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return KG3Iaa0afT;
+                return _typeValue;
             }
             set
             {
-                KG3Iaa0afT = value;
+                _typeValue = value;
             }
         }
 
@@ -64,19 +64,19 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return QFUISlP9cI;
+                return _TrxVariant;
             }
             set
             {
-                QFUISlP9cI = value;
+                _TrxVariant = value;
                 // On null or empty, the value is stored but no variant handling runs, so
                 // visibility stays as it was before.
-                if (!string.IsNullOrEmpty(QFUISlP9cI))
+                if (!string.IsNullOrEmpty(_TrxVariant))
                 {
                     // The visibility update runs before the TDM-mode handling for the same
                     // variant.
-                    TrxVariantChanged(QFUISlP9cI);
-                    TrxVariant_TDMMode(QFUISlP9cI);
+                    TrxVariantChanged(_TrxVariant);
+                    TrxVariant_TDMMode(_TrxVariant);
                 }
             }
         }
@@ -85,11 +85,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return this.SZsIgCU1T1;
+                return this._SpreadSpecVis;
             }
             set
             {
-                this.SZsIgCU1T1 = value;
+                this._SpreadSpecVis = value;
                 _notifyPropertyChange(nameof(SpreadSpecVis));
             }
         }
@@ -98,11 +98,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return this.Th5IsnEb6m;
+                return this._I2SSecView;
             }
             set
             {
-                this.Th5IsnEb6m = value;
+                this._I2SSecView = value;
                 _notifyPropertyChange(nameof(I2SSecView));
             }
         }
@@ -111,11 +111,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return this.wAMI3krOW7;
+                return this._PDMDataOutVis;
             }
             set
             {
-                this.wAMI3krOW7 = value;
+                this._PDMDataOutVis = value;
                 _notifyPropertyChange(nameof(PDMDataOutVis));
             }
         }
@@ -124,11 +124,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return this.zokInnRjrp;
+                return this._ClkOnIO7Vis;
             }
             set
             {
-                this.zokInnRjrp = value;
+                this._ClkOnIO7Vis = value;
                 _notifyPropertyChange(nameof(ClkOnIO7Vis));
             }
         }
@@ -137,11 +137,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return this.VxGIEQRXJw;
+                return this._PDMViewVis;
             }
             set
             {
-                this.VxGIEQRXJw = value;
+                this._PDMViewVis = value;
                 _notifyPropertyChange(nameof(PDMViewVis));
             }
         }
@@ -190,33 +190,33 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         }
         public event System.EventHandler<GeneralViewPropChangedEvent> GenViewPropertyChanged
         {
-            add { IA4I5MfWXh += value; }
-            remove { IA4I5MfWXh -= value; }
+            add { _GenViewPropertyChanged += value; }
+            remove { _GenViewPropertyChanged -= value; }
         }
         public event System.EventHandler<GeneralViewPropChangedEvent> IDTabChanged
         {
-            add { DM1IM9net0 += value; }
-            remove { DM1IM9net0 -= value; }
+            add { _IDTabChanged += value; }
+            remove { _IDTabChanged -= value; }
         }
         public event System.EventHandler<GeneralViewPropChangedEvent> AssignTabChanged
         {
-            add { uYlIURhuyo += value; }
-            remove { uYlIURhuyo -= value; }
+            add { _AssignTabChanged += value; }
+            remove { _AssignTabChanged -= value; }
         }
         public event System.EventHandler<GeneralViewPropChangedEvent> SlotTabChanged
         {
-            add { CnpIZK1WoY += value; }
-            remove { CnpIZK1WoY -= value; }
+            add { _SlotTabChanged += value; }
+            remove { _SlotTabChanged -= value; }
         }
         public event System.EventHandler<GeneralViewPropChangedEvent> ControlTabChanged
         {
-            add { YhcIwn27Vc += value; }
-            remove { YhcIwn27Vc -= value; }
+            add { _ControlTabChanged += value; }
+            remove { _ControlTabChanged -= value; }
         }
         public event System.EventHandler<GeneralViewPropChangedEvent> HelperMsgChange
         {
-            add { JAlIrwIM3N += value; }
-            remove { JAlIrwIM3N -= value; }
+            add { _HelperMsgChange += value; }
+            remove { _HelperMsgChange -= value; }
         }
 
 
@@ -234,7 +234,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         /// </summary>
         public void _notifyGenViewPropertyChanged(string propertyName, object Val) {
             ee?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-            IA4I5MfWXh?.Invoke(this,
+            _GenViewPropertyChanged?.Invoke(this,
                 new GeneralViewPropChangedEvent(propertyName, Val));
         }
 
@@ -244,29 +244,29 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         /// </summary>
         public void _notifyIDTabValChanged(string propertyName, object val)
         {
-            DM1IM9net0?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
+            _IDTabChanged?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
         }
 
         public void _notifyAssignTabChanged(string propertyName, object val)
         {
-            uYlIURhuyo?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
+            _AssignTabChanged?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
         }
 
         public void _notifySlotTabChanged(string propertyName, object val)
         {
-            CnpIZK1WoY?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
+            _SlotTabChanged?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
         }
 
         public void _notifyControlTabChanged(string propertyName, object val)
         {
-            YhcIwn27Vc?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
+            _ControlTabChanged?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
         }
         /// <summary>
         /// Only string values can be sent here, unlike the tab notifiers, which take any object.
         /// </summary>
         public void NotifyHelperMsg(string propertyName, string val)
         {
-            JAlIrwIM3N?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
+            _HelperMsgChange?.Invoke(this, new GeneralViewPropChangedEvent(propertyName, val));
         }
         #endregion
     }

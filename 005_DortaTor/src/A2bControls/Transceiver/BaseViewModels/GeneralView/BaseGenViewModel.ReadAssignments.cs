@@ -29,14 +29,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return V3SWvEX9nk;
+                return _AssignInfo;
             }
             set
             {
-                V3SWvEX9nk = value;
+                _AssignInfo = value;
                 // Assigning null stores null without refreshing, so the combos keep their previous
                 // values.
-                if (V3SWvEX9nk != null)
+                if (_AssignInfo != null)
                 {
                     UpdateAssignments();
                 }

@@ -70,14 +70,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             }
         }
 
-        public bool Enpwmch0 { get => pCFWYrcIVe; set { pCFWYrcIVe = value; _notifyAssignTabChanged("AssignInfo", AssignInfo); _notifyPropertyChange("EnableSlaveAck"); } }
+        public bool Enpwmch0 { get => _Enpwmch0; set { _Enpwmch0 = value; _notifyAssignTabChanged("AssignInfo", AssignInfo); _notifyPropertyChange("EnableSlaveAck"); } }
 
         /// <summary>
         /// Checking or unchecking runs the full SIO4assign_cmbbox setter ("PWM0" or "GPIO"), so
         /// this has every side effect of choosing that item by hand.
         /// </summary>
-        public bool EnChkpwmch0 { get => pXFW11ZrIr; set { pXFW11ZrIr = value; if (EnChkpwmch0) { SIO4assign_cmbbox = "PWM0"; } else { SIO4assign_cmbbox = "GPIO"; } _notifyAssignTabChanged("AssignInfo", AssignInfo); _notifyPropertyChange("PWMCheckBox"); } }
-        public ObservableCollection<string> cmbGPIO7assign { get => pf0WC5fQdp; set { pf0WC5fQdp = value; _notifyPropertyChange("gpio7_cmbbox"); } }
+        public bool EnChkpwmch0 { get => _EnChkpwmch0; set { _EnChkpwmch0 = value; if (EnChkpwmch0) { SIO4assign_cmbbox = "PWM0"; } else { SIO4assign_cmbbox = "GPIO"; } _notifyAssignTabChanged("AssignInfo", AssignInfo); _notifyPropertyChange("PWMCheckBox"); } }
+        public ObservableCollection<string> cmbGPIO7assign { get => _cmbGPIO7assign; set { _cmbGPIO7assign = value; _notifyPropertyChange("gpio7_cmbbox"); } }
 
         /// <summary>
         /// GPIO7 has three roles. "Protocol assist" sets the alternate clock check box, "Strobe"
@@ -120,7 +120,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 _notifyPropertyChange("gpio7_cmbbox");
             }
         }
-        public ObservableCollection<string> cmbSDA { get => auLWJCNWNn; set { auLWJCNWNn = value; _notifyPropertyChange("sda_cmbbox"); } }
+        public ObservableCollection<string> cmbSDA { get => _cmbSDA; set { _cmbSDA = value; _notifyPropertyChange("sda_cmbbox"); } }
 
         public string SDA_cmbbox
         {
@@ -142,7 +142,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 _notifyPropertyChange("sda_cmbbox");
             }
         }
-        public ObservableCollection<string> cmbSCL { get => x4UWD2GwEW; set { x4UWD2GwEW = value; _notifyPropertyChange("scl_cmbbox"); } }
+        public ObservableCollection<string> cmbSCL { get => _cmbSCL; set { _cmbSCL = value; _notifyPropertyChange("scl_cmbbox"); } }
 
         public string SCL_cmbbox
         {
@@ -164,7 +164,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 _notifyPropertyChange("scl_cmbbox");
             }
         }
-        public ObservableCollection<string> cmbMISO { get => xImWT6C3yD; set { xImWT6C3yD = value; _notifyPropertyChange("miso_cmbbox"); } }
+        public ObservableCollection<string> cmbMISO { get => _cmbMISO; set { _cmbMISO = value; _notifyPropertyChange("miso_cmbbox"); } }
 
         public string MISO_cmbbox
         {
@@ -257,7 +257,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 _notifyPropertyChange("miso_cmbbox");
             }
         }
-        public ObservableCollection<string> cmbMOSI { get => bD5WeE0FwW; set { bD5WeE0FwW = value; _notifyPropertyChange("mosi_cmbbox"); } }
+        public ObservableCollection<string> cmbMOSI { get => _cmbMOSI; set { _cmbMOSI = value; _notifyPropertyChange("mosi_cmbbox"); } }
 
         public string MOSI_cmbbox
         {
@@ -341,6 +341,6 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 _notifyPropertyChange("mosi_cmbbox");
             }
         }
-        public ObservableCollection<string> cmbSCK { get => E6QWPnqCfZ; set { E6QWPnqCfZ = value; _notifyPropertyChange("sck_cmbbox"); } }
+        public ObservableCollection<string> cmbSCK { get => _cmbSCK; set { _cmbSCK = value; _notifyPropertyChange("sck_cmbbox"); } }
     }
 }

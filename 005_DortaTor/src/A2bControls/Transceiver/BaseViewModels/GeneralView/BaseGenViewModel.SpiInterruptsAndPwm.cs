@@ -14,16 +14,16 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return lLXVaYXCDE;
+                return _DTEN_chkbox;
             }
 
             set
             {
-                lLXVaYXCDE = value;
+                _DTEN_chkbox = value;
                 // Each checkbox writes "1" or "0" to the register field of the same name. The
                 // change notification uses the field name, not the property name; the other
                 // checkboxes follow the same pattern.
-                string regValue = (lLXVaYXCDE) ? "1" : "0";
+                string regValue = (_DTEN_chkbox) ? "1" : "0";
                 _notifyGenViewPropertyChanged("DTEN", regValue);
                 _notifyPropertyChange("DTEN");
             }
@@ -33,13 +33,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return dxwVSdtdyc;
+                return _FIFOUIEN_chkbox;
             }
 
             set
             {
-                dxwVSdtdyc = value;
-                string regValue = (dxwVSdtdyc) ? "1" : "0";
+                _FIFOUIEN_chkbox = value;
+                string regValue = (_FIFOUIEN_chkbox) ? "1" : "0";
                 _notifyGenViewPropertyChanged("FIFOUIEN", regValue);
                 _notifyPropertyChange("FIFOUIEN");
             }
@@ -49,13 +49,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return FjhVgNMFVy;
+                return _FIFOOIEN_chkbox;
             }
 
             set
             {
-                FjhVgNMFVy = value;
-                string regValue = (FjhVgNMFVy) ? "1" : "0";
+                _FIFOOIEN_chkbox = value;
+                string regValue = (_FIFOOIEN_chkbox) ? "1" : "0";
                 _notifyGenViewPropertyChanged("FIFOOIEN", regValue);
                 _notifyPropertyChange("FIFOOIEN");
             }
@@ -65,13 +65,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return ArlVsS6pxx;
+                return _BADCMDIEN_chkbox;
             }
 
             set
             {
-                ArlVsS6pxx = value;
-                string regValue = (ArlVsS6pxx) ? "1" : "0";
+                _BADCMDIEN_chkbox = value;
+                string regValue = (_BADCMDIEN_chkbox) ? "1" : "0";
                 _notifyGenViewPropertyChanged("BADCMDIEN", regValue);
                 _notifyPropertyChange("BADCMDIEN");
             }
@@ -81,13 +81,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return JkOV39Ybgi;
+                return _SPIDTIEN_chkbox;
             }
 
             set
             {
-                JkOV39Ybgi = value;
-                string regValue = (JkOV39Ybgi) ? "1" : "0";
+                _SPIDTIEN_chkbox = value;
+                string regValue = (_SPIDTIEN_chkbox) ? "1" : "0";
                 _notifyGenViewPropertyChanged("SPIDTIEN", regValue);
                 _notifyPropertyChange("SPIDTIEN");
             }
@@ -97,13 +97,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return lvpVnAfvqA;
+                return _SPII2CIEN_chkbox;
             }
 
             set
             {
-                lvpVnAfvqA = value;
-                string regValue = (lvpVnAfvqA) ? "1" : "0";
+                _SPII2CIEN_chkbox = value;
+                string regValue = (_SPII2CIEN_chkbox) ? "1" : "0";
                 _notifyGenViewPropertyChanged("SPII2CIEN", regValue);
                 _notifyPropertyChange("SPII2CIEN");
             }
@@ -112,13 +112,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return d0OVERm2x0;
+                return _SPIREGIEN_chkbox;
             }
 
             set
             {
-                d0OVERm2x0 = value;
-                string regValue = (d0OVERm2x0) ? "1" : "0";
+                _SPIREGIEN_chkbox = value;
+                string regValue = (_SPIREGIEN_chkbox) ? "1" : "0";
                 _notifyGenViewPropertyChanged("SPIREGIEN", regValue);
                 _notifyPropertyChange("SPIREGIEN");
             }
@@ -128,13 +128,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return kIWV5tJR41;
+                return _SPIDIEN_chkbox;
             }
 
             set
             {
-                kIWV5tJR41 = value;
-                string regValue = (kIWV5tJR41) ? "1" : "0";
+                _SPIDIEN_chkbox = value;
+                string regValue = (_SPIDIEN_chkbox) ? "1" : "0";
                 _notifyGenViewPropertyChanged("SPIDIEN", regValue);
                 _notifyPropertyChange("SPIDIEN");
             }
@@ -144,11 +144,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return LQIVMjNveL;
+                return _CmbFullDplx;
             }
             set
             {
-                LQIVMjNveL = value;
+                _CmbFullDplx = value;
             }
         }
 
@@ -156,15 +156,15 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return TKdVUJ77xP;
+                return _SPIFDSS_cmbbox;
             }
             set
             {
-                TKdVUJ77xP = value;
+                _SPIFDSS_cmbbox = value;
                 // Only "0000", "0001" and "1001" update the device. Any other string is stored,
                 // and the notification still fires, but no register is written and EnblFD keeps
                 // its old value.
-                switch (TKdVUJ77xP)
+                switch (_SPIFDSS_cmbbox)
                 {
                     case "0000":
                         _notifyGenViewPropertyChanged("SPIFDACT", "0"); //Disable SpiFDACT[0]
@@ -194,11 +194,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return yhHVZ8uvZx;
+                return _CmbFDTgt;
             }
             set
             {
-                yhHVZ8uvZx = value;
+                _CmbFDTgt = value;
             }
         }
 
@@ -206,14 +206,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return XfrVGJumYB;
+                return _Ssel_cmbbox;
             }
             set
             {
-                XfrVGJumYB = value;
+                _Ssel_cmbbox = value;
                 // The register receives the item's position in CmbFDssel. An item that isn't in
                 // the list sends -1.
-                _notifyGenViewPropertyChanged("SFDSEL", CmbFDssel.IndexOf(XfrVGJumYB));
+                _notifyGenViewPropertyChanged("SFDSEL", CmbFDssel.IndexOf(_Ssel_cmbbox));
                 _notifyPropertyChange("SFDSEL");
             }
         }
@@ -222,11 +222,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return CXqVrU8RPs;
+                return _CmbFDssel;
             }
             set
             {
-                CXqVrU8RPs = value;
+                _CmbFDssel = value;
             }
         }
 
@@ -234,14 +234,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return peRVw0YQ8r;
+                return _spinode_cmbbox;
             }
             set
             {
-                peRVw0YQ8r = value;
+                _spinode_cmbbox = value;
                 // Index 0 of CmbFDTgt is shifted to -1 and handled by the else branch. A value not
                 // in the list gives IndexOf -1, shifted to -2, and that is sent as the target.
-                var temp = CmbFDTgt.IndexOf(peRVw0YQ8r) - 1;
+                var temp = CmbFDTgt.IndexOf(_spinode_cmbbox) - 1;
                 if (temp != -1)
                 {
                     _notifyGenViewPropertyChanged("FDTGT", temp);
@@ -262,11 +262,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return uStVp5qOEd;
+                return _CmbTnlOwnsp;
             }
             set
             {
-                uStVp5qOEd = value;
+                _CmbTnlOwnsp = value;
             }
         }
 
@@ -274,14 +274,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return JnZV4eUsYb;
+                return _tnlowner_cmbbox;
             }
             set
             {
-                JnZV4eUsYb = value;
+                _tnlowner_cmbbox = value;
                 // The owner is sent as its index in CmbTnlOwnsp, so reordering that list changes
                 // the value written. A value not in the list sends -1.
-                _notifyGenViewPropertyChanged("TNLOWNER", CmbTnlOwnsp.IndexOf(JnZV4eUsYb));
+                _notifyGenViewPropertyChanged("TNLOWNER", CmbTnlOwnsp.IndexOf(_tnlowner_cmbbox));
                 _notifyPropertyChange("TNLOWNER");
             }
         }
@@ -290,11 +290,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return vX5VYZKHCl;
+                return _CmbTnlPos;
             }
             set
             {
-                vX5VYZKHCl = value;
+                _CmbTnlPos = value;
             }
         }
 
@@ -302,11 +302,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return ElVV109TC9;
+                return _SItemTnlPos;
             }
             set
             {
-                ElVV109TC9 = value;
+                _SItemTnlPos = value;
                 _notifyPropertyChange("SItemTnlPos");
             }
         }
@@ -315,25 +315,25 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return SOmVCah3vm;
+                return _CmbBusyIndEnbl;
             }
             set
             {
-                SOmVCah3vm = value;
+                _CmbBusyIndEnbl = value;
             }
         }
         public string spigpiosel_cmbbox
         {
             get
             {
-                return CcFVJLI8Zh;
+                return _spigpiosel_cmbbox;
             }
             set
             {
-                CcFVJLI8Zh = value;
+                _spigpiosel_cmbbox = value;
                 // The selected text goes straight into the "GPIOSEL[...]" value string, so a null
                 // selection produces "GPIOSEL[]".
-                string regValue = "GPIOSEL[" + CcFVJLI8Zh + "]";
+                string regValue = "GPIOSEL[" + _spigpiosel_cmbbox + "]";
                 _notifyGenViewPropertyChanged("REG_GPIO_05", regValue); //Busy Indicator
                 _notifyPropertyChange("REG_GPIO_05");
             }
@@ -345,11 +345,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return Qx4VDKjeNU;
+                return _EnblCondBusyInd;
             }
             set
             {
-                Qx4VDKjeNU = value;
+                _EnblCondBusyInd = value;
             }
         }
 
@@ -357,11 +357,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return TfWV9JTLY1;
+                return _EnblSS0onADR1;
             }
             set
             {
-                TfWV9JTLY1 = value;
+                _EnblSS0onADR1 = value;
                 // The SS0 to SS2 setters only raise a notification under the SSxACT name; no
                 // register write is made here.
                 _notifyPropertyChange("SS0ACT");
@@ -372,11 +372,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return lsgVTCwKLM;
+                return _EnblSS1onSIO2;
             }
             set
             {
-                lsgVTCwKLM = value;
+                _EnblSS1onSIO2 = value;
                 _notifyPropertyChange("SS1ACT");
             }
         }
@@ -385,11 +385,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return nZyVe4HKAR;
+                return _EnblSS2onADR2;
             }
             set
             {
-                nZyVe4HKAR = value;
+                _EnblSS2onADR2 = value;
                 _notifyPropertyChange("SS2ACT");
             }
         }
@@ -398,11 +398,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return Lc3VPfhUbq;
+                return _Countries;
             }
             set
             {
-                Lc3VPfhUbq = value;
+                _Countries = value;
             }
         }
 
@@ -416,22 +416,22 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             double dataoffset = 65536;
             // The low nibble of 0x271 indexes the lookup table, so the table needs at least 16
             // entries. PWM3 below uses the high nibble of 0x273 in the same way.
-            string PWM0EN = syiVtwbsT9[regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x271).RegVal & 15];
+            string PWM0EN = _CmbFrequency[regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x271).RegVal & 15];
             // Bit 4 of 0x272 overrides the lookup for PWM0 and forces "Enabled". The "& 15 & 1"
             // reduces to that single bit.
             if ((((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x272).RegVal) >> 4) & 15 & 1) == 1) { PWM0EN = "Enabled"; }
-            string PWM3EN = syiVtwbsT9[((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x273).RegVal) >> 4) & 15];
+            string PWM3EN = _CmbFrequency[((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x273).RegVal) >> 4) & 15];
             // Bit 5 of 0x272 does the same for PWM3. For example, 0x272 = 0x30 marks both PWM0 and
             // PWM3 as "Enabled", whatever 0x271 and 0x273 hold.
             if (((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x272).RegVal & (1 << 5)) >> 5) == 1) { PWM3EN = "Enabled"; }
 
             // The low and high nibbles of 0x270, 0x271 and 0x275 each index the same lookup table,
             // so every index falls in 0 to 15.
-            string PWM0_brightpercent = dyAVv3O5RH[regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x270).RegVal & 15];
-            string PWM0_freqdiv = dyAVv3O5RH[(((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x271).RegVal) >> 4) & 15)];
+            string PWM0_brightpercent = _CmbBlinkRate[regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x270).RegVal & 15];
+            string PWM0_freqdiv = _CmbBlinkRate[(((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x271).RegVal) >> 4) & 15)];
 
-            string PWM1_brightpercent = dyAVv3O5RH[regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x275).RegVal & 15];
-            string PWM1_MAX = dyAVv3O5RH[((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x275).RegVal >> 4) & 15)];
+            string PWM1_brightpercent = _CmbBlinkRate[regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x275).RegVal & 15];
+            string PWM1_MAX = _CmbBlinkRate[((regAddrValPair.FirstOrDefault(regrel => regrel.RegAddr == 0x275).RegVal >> 4) & 15)];
 
             // The high byte is shifted left 8 and ORed with the low byte, then divided by 65536 to
             // give a fraction of full scale. For example, 0x80 and 0x00 give 32768 / 65536 = 0.5.
@@ -511,11 +511,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return xPyVBSQnoY;
+                return _tablePWM;
             }
             set
             {
-                xPyVBSQnoY = value;
+                _tablePWM = value;
                 _notifyPropertyChange("tablePWM");
             }
         }
@@ -524,11 +524,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return syiVtwbsT9;
+                return _CmbFrequency;
             }
             set
             {
-                syiVtwbsT9 = value;
+                _CmbFrequency = value;
             }
         }
 
@@ -536,11 +536,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             get
             {
-                return dyAVv3O5RH;
+                return _CmbBlinkRate;
             }
             set
             {
-                dyAVv3O5RH = value;
+                _CmbBlinkRate = value;
             }
         }
     }
