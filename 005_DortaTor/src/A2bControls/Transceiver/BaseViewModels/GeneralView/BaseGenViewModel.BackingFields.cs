@@ -14,7 +14,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
     public partial class BaseGenViewModel
     {
         public event Action<string> IoFunctionSelectionChanged;
-        public event Action<string> yDcWs9vdFi;
+        public event Action<string> PwmAssignmentChanged;
         public event Action SlotHandlePDM;
 
         private Visibility _ClkOnIO7Vis;
@@ -276,7 +276,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         private bool bIsI2C;
         private bool bIsSPI;
         private uint _CntRetry;
-        private bool BT2OLYFioG;
+        private bool _hexEntryAllowed;
         private string _PartNum;
         private ObservableCollection<string> bXsWxFqyFQ;
         private uint _CntDeviceMax;
@@ -300,7 +300,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         private bool _FIFOUIEN_chkbox;
         private ObservableCollection<string> _CmbBlinkRate;
         private ObservableCollection<string> _cmbSCK;
-        private PropertyChangedEventHandler ee;
+        private PropertyChangedEventHandler _PropertyChanged;
         private bool _enblIDgpio7;
         private string _SItemTnlPos;
         private string _vTwoStepDisc;
@@ -440,7 +440,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         private bool _SPII2CIEN_chkbox;
         private uint mCalMax;
         private uint mCalMin;
-        private bool MCjIhS6Ee6;
+        private bool _identifierNotConverting;
         private double mClkFreqNum;
         private uint mCntFreqM;
         private uint mCntFreqX;
@@ -482,7 +482,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         private string _TrxVariant;
         private string _sItemIDgpio0_cmbbox;
         private bool _EnblCondBusyInd;
-        private bool qXqOBP4MJ6;
+        private bool _stringModeOn;
         private uint registered030;
         private bool registered040;
         private bool registered041;
@@ -510,7 +510,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         private bool _EnblSS0onADR1;
         private string _SPIFDSS_cmbbox;
         private bool TkWOdfJskp;
-        private bool TtIImVXU1P;
+        private bool _hexParsingEnabled;
         private uint _CntDevice;
         private bool _enblIDgpio0;
         private bool _enblIDgpio5;

@@ -258,7 +258,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             /// <summary>
             /// The virtual-port flags unpacked from the constructor's mask, bit 0 first.
             /// </summary>
-            private List<bool> T3GpHHTeac = new List<bool>();
+            private List<bool> _virtualPortFlags = new List<bool>();
 
             /// <summary>
             /// Sets or clears one virtual-port bit in this pin's mask and writes the whole mask as the pin's

@@ -137,7 +137,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 // The hex path runs only while number mode is on, hex entry is allowed, and no
                 // char rebuild from hextostring is in progress. Without that last flag, the text
                 // that hextostring writes back would be parsed again as hex.
-                if (_rdoIdentifierNumber && BT2OLYFioG && TtIImVXU1P)
+                if (_rdoIdentifierNumber && _hexEntryAllowed && _hexParsingEnabled)
                 {
                     if (ValidStringRegex(value))
                     {
@@ -145,24 +145,24 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                         // so that any write to txtIdentifier triggered by the conversion does not
                         // recurse. It must be set back to true afterwards, or later edits will be
                         // ignored.
-                        if (MCjIhS6Ee6)
+                        if (_identifierNotConverting)
                         {
                             _txtIdentifier = value;
-                            MCjIhS6Ee6 = false;
+                            _identifierNotConverting = false;
                             // ID is rebuilt from the hex text. An odd trailing digit is dropped,
                             // so "ABC" gives {0xAB}.
                             ID = hextoByteArr(_txtIdentifier);
                             _notifyIDTabValChanged("identifierVID", ID);
-                            MCjIhS6Ee6 = true;
+                            _identifierNotConverting = true;
                         }
                     }
                 }
-                else if (_rdoIdentifierString && qXqOBP4MJ6 && MCjIhS6Ee6)
+                else if (_rdoIdentifierString && _stringModeOn && _identifierNotConverting)
                 {
                     _txtIdentifier = value;
-                    MCjIhS6Ee6 = false;
+                    _identifierNotConverting = false;
                     StringHextoString(_txtIdentifier);
-                    MCjIhS6Ee6 = true;
+                    _identifierNotConverting = true;
                 }
                 // Listeners are notified even when the value was rejected, so a bound control can
                 // refresh to the stored text.
@@ -232,7 +232,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                     {
                         NodeProp.Policy.oCustomNodeID.bStringNodeId = true;
                         _rdoIdentifierNumber = false;
-                        qXqOBP4MJ6 = true;
+                        _stringModeOn = true;
                         // Decodes the current hex text and shows its bytes as characters, so
                         // "4142" is shown as "AB". hextostring disables hex parsing while it
                         // writes.
@@ -240,7 +240,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                         _notifyPropertyChange("rdoIdentifierString");
                         // Hex entry is turned off only after the text has been rewritten as
                         // characters.
-                        BT2OLYFioG = false;
+                        _hexEntryAllowed = false;
                     }
                 }
             }
@@ -264,12 +264,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                         _rdoIdentifierString = false;
                         // Hex entry is allowed again before StringHextoString writes the hex form
                         // of the current characters, so "AB" becomes "4142".
-                        BT2OLYFioG = true;
+                        _hexEntryAllowed = true;
                         StringHextoString(_txtIdentifier);
                         _notifyPropertyChange("rdoIdentifierNumber");
                         // String mode is turned off last, so the write-back above still takes the
                         // string branch and is blocked by the re-entry flag.
-                        qXqOBP4MJ6 = false;
+                        _stringModeOn = false;
                     }
                 }
             }
@@ -959,7 +959,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             char ch = ' ';
             // Hex parsing in the txtIdentifier setter is disabled while the character text is
             // written back, so it is not read again as hex.
-            TtIImVXU1P = false;
+            _hexParsingEnabled = false;
             for (int i = 0; i < byteArr.Length; i++)
             {
                 // Zero bytes are skipped. A zero-filled ID therefore shows as empty text.
@@ -971,7 +971,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 }
             }
             txtIdentifier = Val;
-            TtIImVXU1P = true;
+            _hexParsingEnabled = true;
             _notifyIDTabValChanged("identifierVID", byteArr);
             return Val;
         }

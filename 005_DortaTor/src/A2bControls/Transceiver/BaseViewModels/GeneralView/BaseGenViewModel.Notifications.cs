@@ -185,8 +185,8 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             // Handlers go into a private delegate, so _notifyPropertyChange and
             // _notifyGenViewPropertyChanged are the ways shown here to raise PropertyChanged.
-            add { ee += value; }
-            remove { ee -= value; }
+            add { _PropertyChanged += value; }
+            remove { _PropertyChanged -= value; }
         }
         public event System.EventHandler<GeneralViewPropChangedEvent> GenViewPropertyChanged
         {
@@ -225,7 +225,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         /// </summary>
         public void _notifyPropertyChange(string propertyName)
         {
-            ee?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            _PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         /// bindings refresh before the general-view listeners run.
         /// </summary>
         public void _notifyGenViewPropertyChanged(string propertyName, object Val) {
-            ee?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            _PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
             _GenViewPropertyChanged?.Invoke(this,
                 new GeneralViewPropChangedEvent(propertyName, Val));
         }

@@ -187,9 +187,9 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                     }
                     // The callback is invoked only for PWM0 and PWM2, and it receives the newly
                     // chosen value.
-                    if (yDcWs9vdFi != null)
+                    if (PwmAssignmentChanged != null)
                     {
-                        yDcWs9vdFi?.Invoke(sItemMISO);
+                        PwmAssignmentChanged?.Invoke(sItemMISO);
                     }
                     // gpioon_cmbbox must be non-null here, because Contains is called on it. In
                     // modes without "Assign", the GPIO5 drop-down is left unchanged.
@@ -269,9 +269,9 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 // Mirrors the MISO setter, but for GPIO6 and PWM table row 1.
                 if (sItemMOSI == "PWM0" || sItemMOSI == "PWM2")
                 {
-                    if (yDcWs9vdFi != null)
+                    if (PwmAssignmentChanged != null)
                     {
-                        yDcWs9vdFi?.Invoke(sItemMOSI);
+                        PwmAssignmentChanged?.Invoke(sItemMOSI);
                     }
                     _notifyGenViewPropertyChanged("MOSIPwmCheckbox", "0");
                     _notifyGenViewPropertyChanged("PwmChkBox", "0");

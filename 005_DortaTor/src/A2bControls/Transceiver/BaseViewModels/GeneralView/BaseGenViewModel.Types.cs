@@ -31,19 +31,19 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 // and clears the rest.
                 for (int bit = 0; bit < 8; bit++)
                 {
-                    // T3GpHHTeac is appended to, not reset, so indexes 0 to 7 only match this mask
+                    // _virtualPortFlags is appended to, not reset, so indexes 0 to 7 only match this mask
                     // while the list starts empty.
-                    T3GpHHTeac.Add(Convert.ToBoolean(mask & (0x1 << bit)));
+                    _virtualPortFlags.Add(Convert.ToBoolean(mask & (0x1 << bit)));
                 }
 
-                this.chkVP0 = T3GpHHTeac[0];
-                this.chkVP1 = T3GpHHTeac[1];
-                this.chkVP2 = T3GpHHTeac[2];
-                this.chkVP3 = T3GpHHTeac[3];
-                this.chkVP4 = T3GpHHTeac[4];
-                this.chkVP5 = T3GpHHTeac[5];
-                this.chkVP6 = T3GpHHTeac[6];
-                this.chkVP7 = T3GpHHTeac[7];
+                this.chkVP0 = _virtualPortFlags[0];
+                this.chkVP1 = _virtualPortFlags[1];
+                this.chkVP2 = _virtualPortFlags[2];
+                this.chkVP3 = _virtualPortFlags[3];
+                this.chkVP4 = _virtualPortFlags[4];
+                this.chkVP5 = _virtualPortFlags[5];
+                this.chkVP6 = _virtualPortFlags[6];
+                this.chkVP7 = _virtualPortFlags[7];
 
                 this.PinName = pinName;
                 this.Function = function;
