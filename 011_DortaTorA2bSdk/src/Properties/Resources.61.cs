@@ -1,7 +1,7 @@
 namespace DortaTor.A2bSdk.Properties
 {
     /// <summary>
-    /// Messages of the bus-configuration C file export (ImportExport/A2BExportManager.7.cs).
+    /// Messages of the bus-configuration C file export (ImportExport/A2bExportManager.ExportBusConfigCFile.cs).
     /// </summary>
     public static partial class Resources
     {
