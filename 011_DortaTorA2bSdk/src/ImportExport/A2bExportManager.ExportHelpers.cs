@@ -37,7 +37,7 @@ namespace DortaTor.A2bSdk.ImportExport
         /// Commands of the merged (main branch + sub branch) I2C command list, filled by
         /// ExportI2C and written by writeXml.
         /// </summary>
-        private List<ROMGenerate.ROMInfo.CommandInfo> rL4QTGTF5H;
+        private List<ROMGenerate.ROMInfo.CommandInfo> mergedCommandList;
 
         #region I2C command list header (ExportCSlistROMtoHfile)
         /// <summary>

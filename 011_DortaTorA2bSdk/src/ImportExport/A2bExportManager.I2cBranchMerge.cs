@@ -79,7 +79,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 // Fallback value only. The main-branch parse always overwrites it through its out
                 // parameter.
                 uint device_address = 0x68;
-                this.rL4QTGTF5H = new List<ROMGenerate.ROMInfo.CommandInfo>();
+                this.mergedCommandList = new List<ROMGenerate.ROMInfo.CommandInfo>();
                 for (int j = 0; j < fileList.Count; j++)
                 {
                     if (!success)
@@ -91,19 +91,19 @@ namespace DortaTor.A2bSdk.ImportExport
                     {
                         // The main branch must be parsed first. It yields the main device address
                         // that the sub-branch parse uses to retarget its commands.
-                        success = this.ParseMainBranchXml(fileList[j], ref this.rL4QTGTF5H, out device_address, events);
+                        success = this.ParseMainBranchXml(fileList[j], ref this.mergedCommandList, out device_address, events);
                     }
                     else
                     {
                         // The secondary node address is passed as text and later parsed as
                         // hexadecimal by the pseudo-node helpers.
-                        success = this.ParseSubBranchXml(fileList[j], ref this.rL4QTGTF5H, device_address, policy.nPriBranchSubNodeID, policy.nSecBranchMainNodeAddress.ToString(), events);
+                        success = this.ParseSubBranchXml(fileList[j], ref this.mergedCommandList, device_address, policy.nPriBranchSubNodeID, policy.nSecBranchMainNodeAddress.ToString(), events);
                     }
                 }
 
                 // The shared list holds main-branch commands followed by the rewritten sub-branch
                 // commands and the inserted pseudo-node writes.
-                if (success && this.writeXml(policy.sMergeI2CList_XML_file, this.rL4QTGTF5H, DortaTor.A2bSdk.Utility.VersionInfo.nGUIVerisionID.ToString(), "", "", events))
+                if (success && this.writeXml(policy.sMergeI2CList_XML_file, this.mergedCommandList, DortaTor.A2bSdk.Utility.VersionInfo.nGUIVerisionID.ToString(), "", "", events))
                 {
                     MessageBox.Show("The I2C XML merged completed and exported.", "A2b XML exporter", MessageBoxButtons.OK, MessageBoxIcon.Information, events);
                 }
