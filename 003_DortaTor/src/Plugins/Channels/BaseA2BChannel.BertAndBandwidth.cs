@@ -66,7 +66,7 @@ namespace DortaTor.Plugins.Channels
             bertInst.GenICRCERR = Convert.ToBoolean(_pluginProperties.Find(p => p.Name == "GenICRCERR").Value, CultureInfo.InvariantCulture);
             // The whole configuration is built first and then passed in one call, so a missing or
             // unparsable property throws before anything is configured.
-            Niu4YmbMtW.UpdateBertProperties(bertInst);
+            sdkCommunicator.UpdateBertProperties(bertInst);
         }
 
         public void CheckBertStart()
@@ -114,7 +114,7 @@ namespace DortaTor.Plugins.Channels
 
             // The results are fetched at the moment of the call, so each call reports the current
             // statistics.
-            A2bBertResults bertResult = Niu4YmbMtW.GetBertResults();
+            A2bBertResults bertResult = sdkCommunicator.GetBertResults();
 
             cEvent.UpdatedProperties.Add(new PluginProperty()
             {
@@ -230,20 +230,20 @@ namespace DortaTor.Plugins.Channels
                 case string n when n == "BWCalResultData":
                     // Refreshes the cached result through the out parameter before sending it, so
                     // the user interface receives the new data rather than the previous one.
-                    Niu4YmbMtW.GetNwBwInfo(out RHPvg5N6ev);
+                    sdkCommunicator.GetNwBwInfo(out RHPvg5N6ev);
                     SendNwBandwidthInfoToVM();
                     break;
                 case string n when n == "BWCalStatus":
                     // propVal is converted to bool, and a null value converts to false. The
                     // response cycle is then read back so the cached value and the user interface
                     // follow the change.
-                    Niu4YmbMtW.MainRespCycleUpdate(Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.MainRespCycleUpdate(Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     GetNwRespCycle();
                     break;
                 case string n when n == "BWGetRespTime":
                     // Unlike the other cases, this one does not read the cycle back or notify the
                     // user interface.
-                    Niu4YmbMtW.SubNodeRespCycleUpdate(Convert.ToInt32(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.SubNodeRespCycleUpdate(Convert.ToInt32(propVal, CultureInfo.InvariantCulture));
                     break;
                 case string n when n == "BWCalInputData":
                     // Accepts either a BwParams instance or a value whose string form is BwParams
@@ -257,7 +257,7 @@ namespace DortaTor.Plugins.Channels
                     }
                     // The parsed inputs are applied first and then echoed back, so the user
                     // interface shows the stored values.
-                    Niu4YmbMtW.SetBwParams(RqYvAFyLFS);
+                    sdkCommunicator.SetBwParams(RqYvAFyLFS);
                     UpdateBWInputValue();
                     break;
 
@@ -265,7 +265,7 @@ namespace DortaTor.Plugins.Channels
                 case string n when n == "RefreshRespTime":
                     // Converted to UInt32, so a negative value throws OverflowException instead of
                     // wrapping. The cycle is then read back and sent.
-                    Niu4YmbMtW.MainRespCycleManualUpdate(Convert.ToUInt32(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.MainRespCycleManualUpdate(Convert.ToUInt32(propVal, CultureInfo.InvariantCulture));
                     GetNwRespCycle();
                     break;
                 default:
@@ -414,9 +414,9 @@ namespace DortaTor.Plugins.Channels
         {
             // The overall cable length is read before the bandwidth inputs. It is then written
             // into those inputs after they are replaced through the out parameter.
-            ubjvNw9GjR = Niu4YmbMtW.GetOverAllCableLength();
+            ubjvNw9GjR = sdkCommunicator.GetOverAllCableLength();
             // RqYvAFyLFS is overwritten here even when the call reports the data as invalid.
-            bool valid = Niu4YmbMtW.GetBwInfoForCalc(out RqYvAFyLFS);
+            bool valid = sdkCommunicator.GetBwInfoForCalc(out RqYvAFyLFS);
 
             RqYvAFyLFS.overAllCableLen = ubjvNw9GjR;
             
@@ -435,7 +435,7 @@ namespace DortaTor.Plugins.Channels
         {
             // Caches the cycle so that later property registrations and notifications report this
             // value.
-            LvAvEY9CtA = Niu4YmbMtW.GetMainNodeRespCycle();
+            LvAvEY9CtA = sdkCommunicator.GetMainNodeRespCycle();
             // Must run after the cache is updated, because UpdateNwRespCycle sends the cached
             // field.
             UpdateNwRespCycle();

@@ -25,7 +25,7 @@ namespace DortaTor.Plugins.Channels
             args.Messages.Add(coreId);
             var chain = new InterPlugInMessage { Name = MsgSubordinateCoreNumberResponse, Direction = EInterPlugInMessageDirection.Send };
             chain.MessageInfo.Add(KeyChainName, Uid);
-            chain.MessageInfo.Add(KeyToSubordinateNumber, Niu4YmbMtW.SdkClient);
+            chain.MessageInfo.Add(KeyToSubordinateNumber, sdkCommunicator.SdkClient);
             args.Messages.Add(chain);
             NotifyInterPlugInMessage(args);
         }

@@ -35,8 +35,8 @@ namespace DortaTor.Plugins.Channels
         {
             // Both communication flags are cleared before the link data changes, so no SDK or UI
             // traffic runs against a half-updated network. This method never sets them back.
-            Niu4YmbMtW.SdkCommAllowed = false;
-            NUw4lnCKmp.A2baUiCommAllowed = false;
+            sdkCommunicator.SdkCommAllowed = false;
+            uiCommunicator.A2baUiCommAllowed = false;
 
             ILinkModel DelDataModel = ((IDictionary<string, object>) message.MessageInfo)[KEY_LINKDELETE] as ILinkModel;
             bool CheckPipe = (bool) ((IDictionary<string, object>) message.MessageInfo)[KEY_ISPIPE];
@@ -297,7 +297,7 @@ namespace DortaTor.Plugins.Channels
             GenerateRomFile(compileResult, romFilepath);
 
             //Assign ROM File Path
-            Niu4YmbMtW.GetPeriProperty(out PeriProp peripheralProperties, networkNumber, schematics.GetDeviceAddress());
+            sdkCommunicator.GetPeriProperty(out PeriProp peripheralProperties, networkNumber, schematics.GetDeviceAddress());
             // Programming during discovery is turned off whenever the compile result excludes the
             // download, whatever the schematic requests.
             peripheralProperties.ProgDuringDiscovery = schematics.GetProgramDuringDiscovery() && !compileResult.ExcludeDownload;
@@ -319,7 +319,7 @@ namespace DortaTor.Plugins.Channels
 
             // The peripheral property is read, changed and written back under the same network
             // number and device address, so fields not set here keep their previous values.
-            Niu4YmbMtW.SetPeriProperty(peripheralProperties, networkNumber, schematics.GetDeviceAddress());
+            sdkCommunicator.SetPeriProperty(peripheralProperties, networkNumber, schematics.GetDeviceAddress());
         }
 
         private void GenerateRomFile(ICompileResult deviceCompileResult, string romFileName)
@@ -424,11 +424,11 @@ namespace DortaTor.Plugins.Channels
                     if (request.Mode == EPackageMode.Write ||
                                request.Mode == EPackageMode.Burst)
                     {
-                        uZp4sUDNTr.A2BWrite(request, ndModel.GetNodeIndex());
+                        nwComm.A2BWrite(request, ndModel.GetNodeIndex());
                     }
                     else if (request.Mode == EPackageMode.Read)
                     {
-                        uZp4sUDNTr.A2BRead(request, ndModel.GetNodeIndex());
+                        nwComm.A2BRead(request, ndModel.GetNodeIndex());
                     }
                 }
                 else
@@ -436,11 +436,11 @@ namespace DortaTor.Plugins.Channels
                     if (request.Mode == EPackageMode.Write ||
                       request.Mode == EPackageMode.Burst)
                     {
-                        uZp4sUDNTr.PeriWrite(request, ndModel.GetNodeIndex(), deviceAddress);
+                        nwComm.PeriWrite(request, ndModel.GetNodeIndex(), deviceAddress);
                     }
                     else if (request.Mode == EPackageMode.Read)
                     {
-                        uZp4sUDNTr.PeriRead(request, ndModel.GetNodeIndex(), deviceAddress);
+                        nwComm.PeriRead(request, ndModel.GetNodeIndex(), deviceAddress);
                     }
                 }
             }
@@ -450,9 +450,9 @@ namespace DortaTor.Plugins.Channels
         {
             // Only the device name is changed, and the rest of the peripheral property is written
             // back as read.
-            Niu4YmbMtW.GetPeriProperty(out PeriProp peripheralProperties, networkId, schematics.GetDeviceAddress());
+            sdkCommunicator.GetPeriProperty(out PeriProp peripheralProperties, networkId, schematics.GetDeviceAddress());
             peripheralProperties.DeviceName = schematics.GetName();
-            Niu4YmbMtW.SetPeriProperty(peripheralProperties, networkId, schematics.GetDeviceAddress());
+            sdkCommunicator.SetPeriProperty(peripheralProperties, networkId, schematics.GetDeviceAddress());
         }
 
         [ExcludeFromCodeCoverage]

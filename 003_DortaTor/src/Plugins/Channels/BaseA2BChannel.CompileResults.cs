@@ -29,9 +29,9 @@ namespace DortaTor.Plugins.Channels
             var temp = new NwDiscvryStatus();
 
             base.ProcessCompileResults(targetCommProvider, compileResult);
-            // The comm provider is stored before discovery so later calls on hew4tre6Wt use this
+            // The comm provider is stored before discovery so later calls on hwComm use this
             // build's target.
-            hew4tre6Wt.CommProvider = targetCommProvider;
+            hwComm.CommProvider = targetCommProvider;
 
             if (compileResult is DortaTor.TypeDefinitions.CodeGenerator.CompileResult.ChannelCompileResult && skXvbMobvh == true)
             {
@@ -69,9 +69,9 @@ namespace DortaTor.Plugins.Channels
 
                 // Cleared before rediscovery so that DownloadA2BPeriBlock refuses node-addressed
                 // data until this run sets it again.
-                hew4tre6Wt.DiscDone = false;
+                hwComm.DiscDone = false;
 
-                if (NUw4lnCKmp.A2BAPltfrmConnected)
+                if (uiCommunicator.A2BAPltfrmConnected)
                 {
                     // The current count is the analyzer index for this channel. It is incremented
                     // only after the whole setup, so each connected build gets the next index.
@@ -96,9 +96,9 @@ namespace DortaTor.Plugins.Channels
                     {
                         RegisterA2BaNetwork();
 
-                        if (NUw4lnCKmp.A2BAMainNodeConnected)
+                        if (uiCommunicator.A2BAMainNodeConnected)
                         {
-                            NUw4lnCKmp.SetRediscoveryCallback(SdkDialogAvailable, OnRediscNodeRefresh,
+                            uiCommunicator.SetRediscoveryCallback(SdkDialogAvailable, OnRediscNodeRefresh,
                                 OnA2baNwStatusUpdate, OnA2baRediscoveryDone);
                         }
                     }
@@ -107,19 +107,19 @@ namespace DortaTor.Plugins.Channels
                 }
                 else
                 {
-                    // Without the analyzer platform, discovery runs through Niu4YmbMtW. Otherwise
-                    // uZp4sUDNTr keeps whatever it already holds.
-                    uZp4sUDNTr = Niu4YmbMtW;
+                    // Without the analyzer platform, discovery runs through sdkCommunicator. Otherwise
+                    // nwComm keeps whatever it already holds.
+                    nwComm = sdkCommunicator;
                 }
 
                 // Three outcomes: discovery could not run, its status could not be read, or it
                 // ran. Only the last goes on to monitoring and the optical power-down.
-                if (!uZp4sUDNTr.Discovery())
+                if (!nwComm.Discovery())
                 {
                     error.AddError(Resources.STR_PLUGIN_NAME, Resources.STR_RETRY_DISCVRY);
                     AddPluginLogMessage(Resources.STR_RETRY_DISCVRY);
                 }
-                else if (!uZp4sUDNTr.GetNwDiscoveryStatus(out temp))
+                else if (!nwComm.GetNwDiscoveryStatus(out temp))
                 {
                     error.AddError(Resources.STR_PLUGIN_NAME,
                         Resources.STR_CONNECT_SUBNODES_FROM);
@@ -139,7 +139,7 @@ namespace DortaTor.Plugins.Channels
                         SetDiscoveryPassed(true);
                     }
 
-                    if (NUw4lnCKmp.A2BAMainNodeConnected)
+                    if (uiCommunicator.A2BAMainNodeConnected)
                     {
                         SdkDialogAvailable();
                     }
@@ -152,16 +152,16 @@ namespace DortaTor.Plugins.Channels
                         if (Convert.ToBoolean(
                             _pluginProperties.First(r => r.Name == Resources.STR_A2B_SELECT_NWIFACE)
                                 .Value, CultureInfo.InvariantCulture))
-                            Niu4YmbMtW.SelectNetworkInterface();
+                            sdkCommunicator.SelectNetworkInterface();
 
                     OnRediscNodeRefresh();
 
                     // The discovered subnode count is appended to the pass message.
                     AddPluginLogMessage(Resources.STR_DISCVRY_PASS + temp.NumDiscSubNodes);
-                    hew4tre6Wt
+                    hwComm
                         .DiscDone = true;
 
-                    uZp4sUDNTr.NwMonitor(true);
+                    nwComm.NwMonitor(true);
 
                     // The optical power-down is sent only after a clean discovery, for a channel
                     // flagged in Wrb4PFMKic that drives an optical node. It targets
@@ -170,7 +170,7 @@ namespace DortaTor.Plugins.Channels
                     {
                         HSa4XQ7fGR.nodeNum = optoA2BSubNodeNum;
 
-                        if (NUw4lnCKmp.a2baPeriFileWriteRead(HSa4XQ7fGR) == true)
+                        if (uiCommunicator.a2baPeriFileWriteRead(HSa4XQ7fGR) == true)
                         {
                             ShowOptoStatus(Resources.str_opto_A2B_powdown_success,
                                 Resources.STR_CheckMark);
@@ -215,9 +215,9 @@ namespace DortaTor.Plugins.Channels
                                 // other id needs DiscDone from a completed discovery.
                                 if (plat.GetNodeIndex() != -1)
                                 {
-                                    if (hew4tre6Wt.DiscDone)
+                                    if (hwComm.DiscDone)
                                     {
-                                        if (Niu4YmbMtW.SdkClient.A2bPeriBlockProgram(plat.GetNodeIndex(),
+                                        if (sdkCommunicator.SdkClient.A2bPeriBlockProgram(plat.GetNodeIndex(),
                                             proc.GetDeviceAddress()) == false)
                                         {
                                             error.AddError(procResult.Uid, Resources.STR_ERR_A2B_PERIBLOCK);
@@ -236,7 +236,7 @@ namespace DortaTor.Plugins.Channels
                                 }
                                 else
                                 {
-                                    if (Niu4YmbMtW.SdkClient.A2bPeriBlockProgram(plat.GetNodeIndex(),
+                                    if (sdkCommunicator.SdkClient.A2bPeriBlockProgram(plat.GetNodeIndex(),
                                         proc.GetDeviceAddress()) == false)
                                     {
                                         error.AddError(procResult.Uid, Resources.STR_ERR_A2B_PERIBLOCK);
@@ -273,8 +273,8 @@ namespace DortaTor.Plugins.Channels
             // A refresh always resets discovery state and the pending-send flag before anything
             // else runs.
             base.ProcessCompileRefreshResult(targetCommProvider, compileResult);
-            hew4tre6Wt.CommProvider = targetCommProvider;
-            hew4tre6Wt.DiscDone = false;
+            hwComm.CommProvider = targetCommProvider;
+            hwComm.DiscDone = false;
             skXvbMobvh = false;
 
             if (compileResult is DortaTor.TypeDefinitions.CodeGenerator.CompileResult.ChannelCompileResult && skXvbMobvh == true)

@@ -45,10 +45,10 @@ namespace DortaTor.Plugins.Channels
 
             // Each node type uses only the first id in its list; with an empty list, that node
             // type is left out. Entries are added in the order bus monitor, sub node, main node.
-            if (NUw4lnCKmp.BusMonitorNodeId.Count > 0)
+            if (uiCommunicator.BusMonitorNodeId.Count > 0)
             {
                 Xdn41RV1Vy = A2BA_CONFIG_TYPE.BUSMONITOR;
-                List<ADI_A2B_STREAM> busMonitorStreams = Niu4YmbMtW.GetNodeStreamInfo(NUw4lnCKmp.BusMonitorNodeId[0], Xdn41RV1Vy, out upstreamSlots, out downstreamSlots);
+                List<ADI_A2B_STREAM> busMonitorStreams = sdkCommunicator.GetNodeStreamInfo(uiCommunicator.BusMonitorNodeId[0], Xdn41RV1Vy, out upstreamSlots, out downstreamSlots);
                 A2BAUIStreamConfig busMonitorConfig = new A2BAUIStreamConfig();
                 busMonitorConfig.nodeType = "";
                 // The bus monitor entry gets an empty power string, while the sub node and main
@@ -58,7 +58,7 @@ namespace DortaTor.Plugins.Channels
                 // The same tunnel info, details and name variables are reused for every node type
                 // and are passed by ref, so whatever one call leaves in them is still there for
                 // the next node type.
-                Niu4YmbMtW.GetNodeTunnelInfo(NUw4lnCKmp.BusMonitorNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
+                sdkCommunicator.GetNodeTunnelInfo(uiCommunicator.BusMonitorNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
                 if (tunnelInfo.tunnelstream != null)
                 {
                     AddTunnelSlotUI(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
@@ -67,17 +67,17 @@ namespace DortaTor.Plugins.Channels
                 MpQ4HW1h9M.Add(busMonitorConfig);
             }
 
-            if (NUw4lnCKmp.SubNodeId.Count > 0)
+            if (uiCommunicator.SubNodeId.Count > 0)
             {
                 Xdn41RV1Vy = A2BA_CONFIG_TYPE.SUBNODE;
-                List<ADI_A2B_STREAM> subNodeStreams = Niu4YmbMtW.GetNodeStreamInfo(NUw4lnCKmp.SubNodeId[0], A2BA_CONFIG_TYPE.SUBNODE, out upstreamSlots, out downstreamSlots);
+                List<ADI_A2B_STREAM> subNodeStreams = sdkCommunicator.GetNodeStreamInfo(uiCommunicator.SubNodeId[0], A2BA_CONFIG_TYPE.SUBNODE, out upstreamSlots, out downstreamSlots);
                 A2BAUIStreamConfig subNodeConfig = new A2BAUIStreamConfig();
                 subNodeConfig.nodeType = "";
                 // This lookup throws KeyNotFoundException if the table has no entry for this
                 // channel or for this node id.
-                subNodeConfig.power = nlF4awxk5s[this.Uid][NUw4lnCKmp.SubNodeId[0]];
+                subNodeConfig.power = nlF4awxk5s[this.Uid][uiCommunicator.SubNodeId[0]];
                 nodeStreams = AddNonTunnelSlotUI(subNodeStreams, upstreamSlots, downstreamSlots);
-                Niu4YmbMtW.GetNodeTunnelInfo(NUw4lnCKmp.SubNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
+                sdkCommunicator.GetNodeTunnelInfo(uiCommunicator.SubNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
                 if (tunnelInfo.tunnelstream != null)
                 {
                     AddTunnelSlotUI(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
@@ -86,16 +86,16 @@ namespace DortaTor.Plugins.Channels
                 MpQ4HW1h9M.Add(subNodeConfig);
             }
 
-            if (NUw4lnCKmp.MainNodeId.Count > 0)
+            if (uiCommunicator.MainNodeId.Count > 0)
             {
                 Xdn41RV1Vy = A2BA_CONFIG_TYPE.MAINNODE;
-                List<ADI_A2B_STREAM> mainNodeStreams = Niu4YmbMtW.GetNodeStreamInfo(NUw4lnCKmp.MainNodeId[0], A2BA_CONFIG_TYPE.MAINNODE, out upstreamSlots, out downstreamSlots);
+                List<ADI_A2B_STREAM> mainNodeStreams = sdkCommunicator.GetNodeStreamInfo(uiCommunicator.MainNodeId[0], A2BA_CONFIG_TYPE.MAINNODE, out upstreamSlots, out downstreamSlots);
                 A2BAUIStreamConfig mainNodeConfig = new A2BAUIStreamConfig();
                 mainNodeConfig.streamInfo = new List<UIStreamInfo>();
                 mainNodeConfig.nodeType = "";
-                mainNodeConfig.power = nlF4awxk5s[this.Uid][NUw4lnCKmp.MainNodeId[0]];
+                mainNodeConfig.power = nlF4awxk5s[this.Uid][uiCommunicator.MainNodeId[0]];
                 nodeStreams = AddNonTunnelSlotUI(mainNodeStreams, upstreamSlots, downstreamSlots);
-                Niu4YmbMtW.GetNodeTunnelInfo(NUw4lnCKmp.MainNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
+                sdkCommunicator.GetNodeTunnelInfo(uiCommunicator.MainNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
                 if (tunnelInfo.tunnelstream != null)
                 {
                     AddTunnelSlotUI(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
@@ -114,14 +114,14 @@ namespace DortaTor.Plugins.Channels
             // Communication opens only while the main node is connected. Before the network and
             // stream data are sent, the handler is removed and then added again, so calling this
             // more than once never leaves two subscriptions.
-            if (NUw4lnCKmp.A2BAMainNodeConnected)
+            if (uiCommunicator.A2BAMainNodeConnected)
             {
-                NUw4lnCKmp.MessageRecvd -= OnUiMessageRecvd;
-                NUw4lnCKmp.MessageRecvd += OnUiMessageRecvd;
+                uiCommunicator.MessageRecvd -= OnUiMessageRecvd;
+                uiCommunicator.MessageRecvd += OnUiMessageRecvd;
                 SendNetworkInfoToUi();
                 SendStreamConfigToUi();
                 // The flag is set only after the network info and stream config have been sent.
-                NUw4lnCKmp.A2baUiCommAllowed = true;
+                uiCommunicator.A2baUiCommAllowed = true;
             }
         }
 
@@ -185,15 +185,15 @@ namespace DortaTor.Plugins.Channels
             xrave88iDV = new Dictionary<int, float>();
             d0VvUkJOQa = new Dictionary<int, int>();
             UbxvLObXZK = new A2bNwPolicy();
-            hew4tre6Wt = new A2bChHwComm();
-            Niu4YmbMtW = new NwSDKCommunicator();
+            hwComm = new A2bChHwComm();
+            sdkCommunicator = new NwSDKCommunicator();
             vjD4ICGjD8 = new Dictionary<int, string>();
             FoZvFFWnxv = new Dictionary<string, string>();
-            NUw4lnCKmp = new NwUICommunicator();
+            uiCommunicator = new NwUICommunicator();
             // Both fields refer to the same communicator instance, and the export manager is given
             // that same instance.
-            uZp4sUDNTr = Niu4YmbMtW;
-            bIO4z6xRnU = new A2BExportManager(Niu4YmbMtW);
+            nwComm = sdkCommunicator;
+            exportManager = new A2BExportManager(sdkCommunicator);
             oJ2433HUDs = new List<A2BChannelNode>();
 
             rN6v4UZPLs = new List<string>();
@@ -253,7 +253,7 @@ namespace DortaTor.Plugins.Channels
 
             AddA2bProperties(ref newPropertieArgs);
             AddTPConfigProperties(ref newPropertieArgs);
-            bIO4z6xRnU.AddExportProperties(ref newPropertieArgs, this.Uid);
+            exportManager.AddExportProperties(ref newPropertieArgs, this.Uid);
             AddBwCalProperties(ref newPropertieArgs);
             AddPwrCalProperties(ref newPropertieArgs);
             AddBertCalProperties(ref newPropertieArgs);
@@ -382,9 +382,9 @@ namespace DortaTor.Plugins.Channels
                     // Exact name matches in the export list are handled before the substring
                     // prefix checks below; a name matching both is always treated as an export
                     // property.
-                    if (bIO4z6xRnU.ExportPropList.Any(value => updatedProperty.Name == value))
+                    if (exportManager.ExportPropList.Any(value => updatedProperty.Name == value))
                     {
-                        bIO4z6xRnU.UpdateExportProperty(updatedProperty.Name, updatedProperty.Value);
+                        exportManager.UpdateExportProperty(updatedProperty.Name, updatedProperty.Value);
                         // Turning export on or off also refreshes the export sample rates and the
                         // export data, in that order.
                         if (updatedProperty.Name == A2BExportManager.KProperty_ExportEnable)
@@ -466,7 +466,7 @@ namespace DortaTor.Plugins.Channels
 
                         // The discovery mode is applied from the policy first, and GetSetPolicy
                         // runs only after that.
-                        Niu4YmbMtW.TPDiscModeSelect(dummyA2bPolocy);
+                        sdkCommunicator.TPDiscModeSelect(dummyA2bPolocy);
 
                         GetSetPolicy();
 
@@ -490,11 +490,11 @@ namespace DortaTor.Plugins.Channels
                     // export list and are not one of the enable, discovery-mode, power-state,
                     // timing or run flags listed here; those flags are skipped when a property is
                     // first registered.
-                    if ((bIO4z6xRnU.ExportPropList.Any(value => newProperty.Name == value)) && (newProperty.Name != A2BExportManager.KProperty_ExportEnable)
+                    if ((exportManager.ExportPropList.Any(value => newProperty.Name == value)) && (newProperty.Name != A2BExportManager.KProperty_ExportEnable)
                         && (newProperty.Name != KProperty_a2bDiscModeSel) && (newProperty.Name != kPropery_powerState) && !(newProperty.Name == PowerExportManager.KProperty_PowerCalcTimingEnable)
                         && (newProperty.Name != BwExportManager.KProperty_BwExportEnable) && (newProperty.Name != BwExportManager.kPropery_allowRun))
                     {
-                        bIO4z6xRnU.UpdateExportProperty(newProperty.Name, newProperty.Value);
+                        exportManager.UpdateExportProperty(newProperty.Name, newProperty.Value);
                     }
                 }
             }

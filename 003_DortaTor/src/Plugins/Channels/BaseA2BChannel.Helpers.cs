@@ -117,20 +117,20 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void updatePhysicalUpload()
         {
-            updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+            updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
             setNetworkData();
         }
 
         /// <summary>A stream source is a node of the network: -1 (main node) up to the last sub node.</summary>
         private bool checkSrcID(ADI_A2B_STREAM stream)
         {
-            return stream != null && stream.StreamSourceNodeID >= -1 && stream.StreamSourceNodeID < Niu4YmbMtW.GetNumberOfSubNode();
+            return stream != null && stream.StreamSourceNodeID >= -1 && stream.StreamSourceNodeID < sdkCommunicator.GetNumberOfSubNode();
         }
 
         /// <summary>Every destination must be a node of the network, none twice.</summary>
         private bool checkDestSocketIdList(List<int> destinations)
         {
-            int subNodes = Niu4YmbMtW.GetNumberOfSubNode();
+            int subNodes = sdkCommunicator.GetNumberOfSubNode();
             return destinations != null && destinations.All(id => id >= -1 && id < subNodes) && destinations.Distinct().Count() == destinations.Count;
         }
 
@@ -142,7 +142,7 @@ namespace DortaTor.Plugins.Channels
                 return;
             }
 
-            Niu4YmbMtW.SetNwInfo(streams);
+            sdkCommunicator.SetNwInfo(streams);
             updateNetworkSignalCalLBox(streams);
             uploadNetworkStreams();
         }
@@ -150,13 +150,13 @@ namespace DortaTor.Plugins.Channels
         /// <summary>The network has no stream list of its own: the SDK's streams are shown.</summary>
         private void tMnJGGsR8s()
         {
-            updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+            updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
         }
 
         /// <summary>The network has no tunnel list of its own: the SDK's tunnels are taken.</summary>
         private void jo0Jk4MTue()
         {
-            TunnelInt = Niu4YmbMtW.GetTunnelInfo();
+            TunnelInt = sdkCommunicator.GetTunnelInfo();
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void tyAJZs6nUQ()
         {
-            Niu4YmbMtW.SetTraceAndSeqChartPath(AppDataDir);
+            sdkCommunicator.SetTraceAndSeqChartPath(AppDataDir);
         }
 
         private void SetTunnelInformation(List<ADI_A2B_TUNNEL_STREAM> tunnels)
@@ -222,11 +222,11 @@ namespace DortaTor.Plugins.Channels
             int known = node.GetSchematics().Count;
             node.SetCompileResult(nodeResult);
             var added = node.GetSchematics().Skip(known).ToList();
-            if (added.Count > 0 && Niu4YmbMtW.AddPeriDevices(node.GetNodeIndex(), added.Count))
+            if (added.Count > 0 && sdkCommunicator.AddPeriDevices(node.GetNodeIndex(), added.Count))
             {
                 foreach (var peripheral in added)
                 {
-                    Niu4YmbMtW.SetPeriProperty(peripheral.ErHvtqBjxB(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
+                    sdkCommunicator.SetPeriProperty(peripheral.ErHvtqBjxB(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
                 }
             }
 
@@ -236,14 +236,14 @@ namespace DortaTor.Plugins.Channels
             }
 
             // On a chain with an analyzer platform, the node's emulator settings for the analyzer's bus.
-            if (NUw4lnCKmp.A2BAPltfrmConnected)
+            if (uiCommunicator.A2BAPltfrmConnected)
             {
                 NwInfoNodebyNode(node, nodeResult);
             }
 
             // The node's plug-ins are known now: they get the SDK client and join the network, so
             // their settings reach the SDK before discovery writes them to the device.
-            HandOn(node, Niu4YmbMtW.SdkCommAllowed);
+            HandOn(node, sdkCommunicator.SdkCommAllowed);
         }
 
         /// <summary>Writes the programming files of every node of the chain that has processors.</summary>
@@ -305,12 +305,12 @@ namespace DortaTor.Plugins.Channels
         /// <summary>An audio device on the bus or a connected platform: the bus does not discover itself.</summary>
         private void EnableHasSecondaryNodes()
         {
-            Niu4YmbMtW.SetOverrideSelfDisc(true);
+            sdkCommunicator.SetOverrideSelfDisc(true);
         }
 
         private void EnableStandAlone()
         {
-            Niu4YmbMtW.SetOverrideSelfDisc(false);
+            sdkCommunicator.SetOverrideSelfDisc(false);
         }
 
         private void ClearNodesList()
@@ -386,7 +386,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void b1FJMGbi7q(string peripheralUid, int nodeId, int position)
         {
-            SendPeripheralLinkStatus(peripheralUid, nodeId, position, Niu4YmbMtW.SdkCommAllowed);
+            SendPeripheralLinkStatus(peripheralUid, nodeId, position, sdkCommunicator.SdkCommAllowed);
         }
 
         private void SendPeripheralLinkStatus(string peripheralUid, int nodeId, int position, bool linked)
@@ -426,7 +426,7 @@ namespace DortaTor.Plugins.Channels
         private InterPlugInMessage GetSdkInterChannelCommMesg(EInterPlugInMessageDirection direction)
         {
             var message = new InterPlugInMessage { Name = "SdkInterChannelComm", Direction = direction };
-            message.MessageInfo.Add(KeySdkClient, Niu4YmbMtW.SdkClient);
+            message.MessageInfo.Add(KeySdkClient, sdkCommunicator.SdkClient);
             message.MessageInfo.Add("ChannelUid", Uid);
             return message;
         }
@@ -439,7 +439,7 @@ namespace DortaTor.Plugins.Channels
         private void OnRediscNodeRefresh()
         {
             // The sub nodes found are the first NumDiscSubNodes of the chain.
-            bool read = Niu4YmbMtW.GetNwDiscoveryStatus(out NwDiscvryStatus status);
+            bool read = sdkCommunicator.GetNwDiscoveryStatus(out NwDiscvryStatus status);
             foreach (var node in oJ2433HUDs)
             {
                 HandOn(node, read && (node.GetNodeIndex() == -1 || node.GetNodeIndex() < status.NumDiscSubNodes));
@@ -458,7 +458,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void HandOn(A2BChannelNode node, bool linked)
         {
-            var sdkClient = Niu4YmbMtW.SdkClient;
+            var sdkClient = sdkCommunicator.SdkClient;
             cVCJb7L6WW(sdkClient);
             XC6JN7O5VW(node.UDRvyWSxRv(), node.GetNodeIndex(), linked);
             hldJ9vKhph(sdkClient);
@@ -498,7 +498,7 @@ namespace DortaTor.Plugins.Channels
         /// <summary>Rediscovery needs a discovered network the SDK may talk to.</summary>
         private bool mlbValid()
         {
-            return hew4tre6Wt.DiscDone && Niu4YmbMtW.SdkCommAllowed;
+            return hwComm.DiscDone && sdkCommunicator.SdkCommAllowed;
         }
 
         private void activityFailed(string activity, string status)
@@ -564,11 +564,11 @@ namespace DortaTor.Plugins.Channels
         private void CaptureA2bRegisterDump()
         {
             var dump = new Dictionary<int, IList<RegAddrValPair>>();
-            if (Niu4YmbMtW.SdkCommAllowed)
+            if (sdkCommunicator.SdkCommAllowed)
             {
                 foreach (var node in oJ2433HUDs)
                 {
-                    dump[node.GetNodeIndex()] = Niu4YmbMtW.SdkClient.A2bGetAllRegister(node.GetNodeIndex());
+                    dump[node.GetNodeIndex()] = sdkCommunicator.SdkClient.A2bGetAllRegister(node.GetNodeIndex());
                 }
             }
 
@@ -584,7 +584,7 @@ namespace DortaTor.Plugins.Channels
         /// <summary>The stream list (with its sample rates) an export carries is taken from the SDK again.</summary>
         private void UpdateExportSampleRates()
         {
-            updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+            updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
         }
 
         private void Clearbwexportadata()
@@ -594,12 +594,12 @@ namespace DortaTor.Plugins.Channels
 
         private void PrepareBertResults()
         {
-            Niu4YmbMtW.ClearNodes();
+            sdkCommunicator.ClearNodes();
         }
 
         private string getAdvInterfaceType()
         {
-            return Niu4YmbMtW.getCurrentInterface();
+            return sdkCommunicator.getCurrentInterface();
         }
 
         private string getSchematicPath()
@@ -619,7 +619,7 @@ namespace DortaTor.Plugins.Channels
 
         private void GetSoftware(string baseXml)
         {
-            Niu4YmbMtW.NwImport(baseXml);
+            sdkCommunicator.NwImport(baseXml);
         }
 
         private void GetSoftwareModels(string projectPath)
@@ -629,14 +629,14 @@ namespace DortaTor.Plugins.Channels
 
         private void ReadSoftwareVersion()
         {
-            PublishProperty("A2bSdkVersion", Niu4YmbMtW.SdkClient.A2bGetVersionInfo());
+            PublishProperty("A2bSdkVersion", sdkCommunicator.SdkClient.A2bGetVersionInfo());
         }
 
         /// <summary>The configuration of the devices is exported as C source to the given folder.</summary>
         private void ConfigureDevices(string sourceFilesPath)
         {
-            bIO4z6xRnU.UpdateExportProperty("FilePathEpr", System.IO.Path.Combine(sourceFilesPath ?? string.Empty, "adi_a2b_busconfig.c"));
-            bIO4z6xRnU.UpdateExportProperty(A2BExportManager.KProperty_ExportEnable, true);
+            exportManager.UpdateExportProperty("FilePathEpr", System.IO.Path.Combine(sourceFilesPath ?? string.Empty, "adi_a2b_busconfig.c"));
+            exportManager.UpdateExportProperty(A2BExportManager.KProperty_ExportEnable, true);
         }
 
         private void CompileLinkRun(string linkUid)
@@ -711,9 +711,9 @@ namespace DortaTor.Plugins.Channels
         /// <summary>Every node's crossbar goes back to its default.</summary>
         private void ClearBusCrossBar()
         {
-            if (Niu4YmbMtW.SdkCommAllowed)
+            if (sdkCommunicator.SdkCommAllowed)
             {
-                oJ2433HUDs.ForEach(node => Niu4YmbMtW.SdkClient.A2bCBResetToDef(node.GetNodeIndex()));
+                oJ2433HUDs.ForEach(node => sdkCommunicator.SdkClient.A2bCBResetToDef(node.GetNodeIndex()));
             }
         }
 
@@ -786,8 +786,8 @@ namespace DortaTor.Plugins.Channels
 
         private void StopUiComm()
         {
-            NUw4lnCKmp.A2baUiCommAllowed = false;
-            NUw4lnCKmp.MessageRecvd -= OnUiMessageRecvd;
+            uiCommunicator.A2baUiCommAllowed = false;
+            uiCommunicator.MessageRecvd -= OnUiMessageRecvd;
         }
 
         private void OnUiMessageRecvd(string message, string messageType)
@@ -823,7 +823,7 @@ namespace DortaTor.Plugins.Channels
 
         private void A2BOptoUnConfigure()
         {
-            NUw4lnCKmp._disconnectEmulator(NUw4lnCKmp.MainNodePwrCfg);
+            uiCommunicator._disconnectEmulator(uiCommunicator.MainNodePwrCfg);
         }
 
         private void ShowOptoStatus(string message, string mark)

@@ -117,7 +117,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(12296),
                 OwnerUid = Uid,
-                Value = hew4tre6Wt.SenderIds,  // Dictionary<int, string> Key: streamer id, value: Sender Name
+                Value = hwComm.SenderIds,  // Dictionary<int, string> Key: streamer id, value: Sender Name
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -291,7 +291,7 @@ namespace DortaTor.Plugins.Channels
             // True when the sender table holds at least StreamSourceNodeID + 2 entries. For
             // example, source node 0 needs 2 entries and source node 3 needs 5. Only the count is
             // compared, not which keys are present.
-            return (stream.StreamSourceNodeID + 2) <= hew4tre6Wt.SenderIds.Count();
+            return (stream.StreamSourceNodeID + 2) <= hwComm.SenderIds.Count();
         }
 
         /// <summary>
@@ -304,7 +304,7 @@ namespace DortaTor.Plugins.Channels
             // Goes over the table keys and looks each one up in ids, so the cost is roughly the
             // key count times the length of ids. Duplicate ids do not change the result. A null
             // ids list throws only when the table has at least one key.
-            foreach (var item in hew4tre6Wt.SenderIds.Keys)
+            foreach (var item in hwComm.SenderIds.Keys)
             {
                 if (ids.Contains(item))
                 {

@@ -42,15 +42,15 @@ namespace DortaTor.Plugins.Channels
                             // SdkCommAllowed is cleared just below, so EnterPreDiscovery runs once
                             // per entry. A repeated lookup or prediscovery state message only
                             // calls ConfigureUi(false) again.
-                            if (Niu4YmbMtW.SdkCommAllowed == true)
+                            if (sdkCommunicator.SdkCommAllowed == true)
                             {
                                 // The argument is 1 for UI prediscovery and 0 for LookingForNodes.
                                 if (aLh45fMTZS == EProjectState.EProjectState_UIPrediscovery)
-                                    Niu4YmbMtW.EnterPreDiscovery(1);
+                                    sdkCommunicator.EnterPreDiscovery(1);
                                 else
-                                    Niu4YmbMtW.EnterPreDiscovery(0);
-                                Niu4YmbMtW.SdkCommAllowed = false;
-                                NUw4lnCKmp.A2baUiCommAllowed = false;
+                                    sdkCommunicator.EnterPreDiscovery(0);
+                                sdkCommunicator.SdkCommAllowed = false;
+                                uiCommunicator.A2baUiCommAllowed = false;
                             }
                             ConfigureUi(false);
                         }
@@ -126,7 +126,7 @@ namespace DortaTor.Plugins.Channels
                         break;
 
                     case "Compile_Crossbar":
-                        Niu4YmbMtW.CompileCrossbar();
+                        sdkCommunicator.CompileCrossbar();
                         break;
 
                     case MsgChainIdSend:
@@ -136,7 +136,7 @@ namespace DortaTor.Plugins.Channels
                     case "RequestSlotSize":
                         // The SDK reports the slot and size, which are sent back together in a
                         // single SlotSize response.
-                        Niu4YmbMtW.GetSlotSize(out int slot, out int size);
+                        sdkCommunicator.GetSlotSize(out int slot, out int size);
                         SendMessageSlotSize(slot, size);
                         break;
 
@@ -204,17 +204,17 @@ namespace DortaTor.Plugins.Channels
                         // The export properties are set before the device list, stream,
                         // auto-calculation and tunnel settings are pushed from the SDK. The steps
                         // then use the newly applied file.
-                        bIO4z6xRnU.UpdateExportProperty("FilePath", message.MessageInfo["ProjectFilePath"]);
-                        bIO4z6xRnU.UpdateExportProperty("A2BUIApplied", true);
+                        exportManager.UpdateExportProperty("FilePath", message.MessageInfo["ProjectFilePath"]);
+                        exportManager.UpdateExportProperty("A2BUIApplied", true);
                         PrepareDevicelist();
-                        ConfigureNwSDK(Niu4YmbMtW.getNwStreamInfo());
-                        SendEnDisManualSlotCfg(Niu4YmbMtW.getAutoCalcInfo());
-                        SetTunnelInformation(Niu4YmbMtW.GetTunnelInfo());
+                        ConfigureNwSDK(sdkCommunicator.getNwStreamInfo());
+                        SendEnDisManualSlotCfg(sdkCommunicator.getAutoCalcInfo());
+                        SetTunnelInformation(sdkCommunicator.GetTunnelInfo());
                         if (getSchematicPath() != null)
                         {
                             SetDeviceCanvasPath(getSchematicPath());
                         }
-                        string strInterfaceTypes = Niu4YmbMtW.getCurrentInterface();
+                        string strInterfaceTypes = sdkCommunicator.getCurrentInterface();
                         // An empty or null interface string leaves the current interface
                         // unchanged.
                         if (!String.IsNullOrEmpty(strInterfaceTypes))
@@ -259,7 +259,7 @@ namespace DortaTor.Plugins.Channels
                         // A null or empty stream list is ignored, so the SDK keeps its previous
                         // stream settings.
                         if (streamInfos != null && streamInfos.Count != 0)
-                            Niu4YmbMtW.SetNwInfo(streamInfos);
+                            sdkCommunicator.SetNwInfo(streamInfos);
                         break;
 
                     case "SendTunnelInfo":
@@ -267,7 +267,7 @@ namespace DortaTor.Plugins.Channels
                         // A null or empty tunnel list is ignored in the same way, keeping the
                         // previous tunnel settings.
                         if (tunnelinfos != null && tunnelinfos.Count != 0)
-                            Niu4YmbMtW.SetTunnelInfo(tunnelinfos);
+                            sdkCommunicator.SetTunnelInfo(tunnelinfos);
                         break;
 
                     case "UpdateSecondaryA2B":

@@ -107,7 +107,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = "A2bBertSenderIds",
                 OwnerUid = Uid,
-                Value = hew4tre6Wt.SenderIds,
+                Value = hwComm.SenderIds,
                 PropertyType = EPluginPropertyType.BOOL,
                 PropertyUsage = EPropertyUsage.Other
             });
@@ -330,121 +330,121 @@ namespace DortaTor.Plugins.Channels
                     // Each setting is a read-modify-write. Current settings are fetched, one field
                     // is changed, and all settings are written back, so other fields keep their
                     // values. If no settings are available, the change is dropped silently.
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     // True selects standard encoding and false selects custom mode. There is no
                     // third state.
                     properties.BertMode = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture) ? ADI_A2B_BERT_MODE.PRBS : ADI_A2B_BERT_MODE.AUDIO;
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcEnablePrbsNodetoNodeChecking":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnablePrbsNode2Node = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcEnableDCRCERR":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableDCRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcEnableICRCERR":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableICRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcEnableDDERR":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableDDERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcEnableDPERR":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableDPERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcEnableAutoReset":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableAutoReset = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcAutoResetInterval":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     // Convert.ToInt32 throws on text that is not a number and rounds fractional
                     // values. The auto-trigger interval is converted the same way.
                     properties.AutoResetInterval = Convert.ToInt32(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcEnableShowErrorDiff":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.CalcualteDiffErr = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcAutoGenerateBusErrors":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.EnableAutoTrigger = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcTriggerTimeInterval":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.AutoTriggerInterval = Convert.ToInt32(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcGenErrSelNode":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     // Turns the published node number into a zero-based index. For example, 1
                     // becomes 0 and 3 becomes 2, while 0 becomes -1.
                     properties.AutoTriggerSelNode = Convert.ToInt32(propVal, CultureInfo.InvariantCulture) - 1;
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcGenDCRCERR":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.GenDCRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcGenICRCERR":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.GenICRCERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcGenDDERR":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.GenDDERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcGenDPERR":
-                    properties = Niu4YmbMtW.GetBertProperties();
+                    properties = sdkCommunicator.GetBertProperties();
                     if (properties == null) { break; }
                     properties.GenDPERR = Convert.ToBoolean(propVal, CultureInfo.InvariantCulture);
-                    Niu4YmbMtW.UpdateBertProperties(properties);
+                    sdkCommunicator.UpdateBertProperties(properties);
                     break;
 
                 case "BertCalcGenerateError":
@@ -452,7 +452,7 @@ namespace DortaTor.Plugins.Channels
                     // nothing.
                     if (Convert.ToBoolean(propVal, CultureInfo.InvariantCulture))
                     {
-                        Niu4YmbMtW.GenerateBertErrors();
+                        sdkCommunicator.GenerateBertErrors();
                     }
                     break;
 
@@ -460,7 +460,7 @@ namespace DortaTor.Plugins.Channels
                     // Writing false does nothing, so a running test is not stopped here.
                     if (Convert.ToBoolean(propVal, CultureInfo.InvariantCulture))
                     {
-                        Niu4YmbMtW.StartNodes();
+                        sdkCommunicator.StartNodes();
                     }
                     break;
 
@@ -469,7 +469,7 @@ namespace DortaTor.Plugins.Channels
                     {
                         // The nodes are cleared first, so the result sent next reflects the
                         // cleared state.
-                        Niu4YmbMtW.ClearNodes();
+                        sdkCommunicator.ClearNodes();
                         SendBertResultToVM();
                     }
                     break;
@@ -480,7 +480,7 @@ namespace DortaTor.Plugins.Channels
                         // Results are prepared before collection starts, so the first data
                         // received has somewhere to go.
                         PrepareBertResults();
-                        Niu4YmbMtW.StartGetResults();
+                        sdkCommunicator.StartGetResults();
                         // The counts of this poll go to the view, one entry per node.
                         SendBertResultToVM();
                     }
@@ -488,7 +488,7 @@ namespace DortaTor.Plugins.Channels
                     {
                         // Writing false stops result collection, unlike start and clear, which
                         // ignore false.
-                        Niu4YmbMtW.StopGetResults();
+                        sdkCommunicator.StopGetResults();
                     }
                     break;
             }

@@ -23,9 +23,9 @@ namespace DortaTor.Plugins.Channels {
             rN6v4UZPLs.Clear();
             // The MsgEventRgd flag keeps the message handler from being subscribed more than once.
             // A second subscription would deliver every received message twice.
-            if (!Niu4YmbMtW.MsgEventRgd) {
-                Niu4YmbMtW.MessageRecvd += NotifyMessageRecvd;
-                Niu4YmbMtW.MsgEventRgd = true;
+            if (!sdkCommunicator.MsgEventRgd) {
+                sdkCommunicator.MessageRecvd += NotifyMessageRecvd;
+                sdkCommunicator.MsgEventRgd = true;
             }
             foreach (A2BChannelNode node in oJ2433HUDs) {
                 InterPlugInMessageEventArgs messageArgs = new InterPlugInMessageEventArgs();
@@ -57,12 +57,12 @@ namespace DortaTor.Plugins.Channels {
                 // The SDK is started lazily, once, by the first node that is not excluded. If the
                 // first node is excluded, the SDK is never initialised in this call.
                 if (!sdkInitialised) {
-                    Niu4YmbMtW.InitSdk(hew4tre6Wt, false);
-                    Niu4YmbMtW.SdkCommAllowed = true;
-                    Niu4YmbMtW.EnterPreDiscovery(0);
-                    cVCJb7L6WW(Niu4YmbMtW.SdkClient);
+                    sdkCommunicator.InitSdk(hwComm, false);
+                    sdkCommunicator.SdkCommAllowed = true;
+                    sdkCommunicator.EnterPreDiscovery(0);
+                    cVCJb7L6WW(sdkCommunicator.SdkClient);
                     UpdateA2BSdkGuiRequestRaised();
-                    hldJ9vKhph(Niu4YmbMtW.SdkClient);
+                    hldJ9vKhph(sdkCommunicator.SdkClient);
                     sdkInitialised = true;
                 }
                 // The node key is added to vjD4ICGjD8 with Dictionary.Add, so a repeated key
@@ -71,13 +71,13 @@ namespace DortaTor.Plugins.Channels {
                 // Key -1 is handled differently from all other keys. It is registered through
                 // AddMainNode, while every other key is added as a sub node.
                 if (node.GetNodeIndex() == -1) {
-                    Niu4YmbMtW.AddMainNode();
+                    sdkCommunicator.AddMainNode();
                 } else {
-                    Niu4YmbMtW.AddSubNode();
+                    sdkCommunicator.AddSubNode();
                 }
                 // Peripherals are registered by count before each one gets its index in the loop
                 // below.
-                Niu4YmbMtW.AddPeriDevices(node.GetNodeIndex(), node.GetSchematics().Count);
+                sdkCommunicator.AddPeriDevices(node.GetNodeIndex(), node.GetSchematics().Count);
                 (_pluginProperties.FirstOrDefault(property =>
                         property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6645))).Value as
                     Dictionary<int, string>).Add(node.GetNodeIndex(), node.UDRvyWSxRv());
@@ -96,7 +96,7 @@ namespace DortaTor.Plugins.Channels {
                     peripheral.q8HvlVSlHi(index);
                     b1FJMGbi7q(peripheral.GetName(), node.GetNodeIndex(), index++);
                     if (peripheral.w0cvT10TTt()) {
-                        Niu4YmbMtW.SetPeriProperty(peripheral.ErHvtqBjxB(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
+                        sdkCommunicator.SetPeriProperty(peripheral.ErHvtqBjxB(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
                     }
                 }
             }
@@ -106,12 +106,12 @@ namespace DortaTor.Plugins.Channels {
                 if (rN6v4UZPLs.Count > 0 &&
                     rN6v4UZPLs[0].Contains(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(762))) {
                     nd0JVh0MYU();
-                    Niu4YmbMtW.SdkCommAllowed = false;
+                    sdkCommunicator.SdkCommAllowed = false;
                     return result;
                 }
                 // One is added because GetNumberOfSubNode counts sub nodes only. For example, 3
                 // sub nodes give a node count of 4.
-                int nodeCount = Niu4YmbMtW.GetNumberOfSubNode() + 1;
+                int nodeCount = sdkCommunicator.GetNumberOfSubNode() + 1;
                 SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6512) +
                     nodeCount.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 if (rN6v4UZPLs.Count > 0) {
@@ -127,7 +127,7 @@ namespace DortaTor.Plugins.Channels {
                             .GetTransceiverName());
                     }
                 }
-                Niu4YmbMtW.SetStrictBound(Convert.ToBoolean(_pluginProperties.SingleOrDefault(property =>
+                sdkCommunicator.SetStrictBound(Convert.ToBoolean(_pluginProperties.SingleOrDefault(property =>
                             property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15525)))
                         .Value, System.Globalization.CultureInfo.CurrentCulture));
                 // The type check is done on one property key, but the value passed to the SDK is
@@ -135,17 +135,17 @@ namespace DortaTor.Plugins.Channels {
                 if (_pluginProperties.SingleOrDefault(property =>
                         property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15557)))
                     .Value is A2bNwPolicy) {
-                    Niu4YmbMtW.SetNwPolicy(_pluginProperties.SingleOrDefault(property =>
+                    sdkCommunicator.SetNwPolicy(_pluginProperties.SingleOrDefault(property =>
                             property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15693)))
                         .Value as A2bNwPolicy);
                 }
                 // The I2C address is set after the policy, and before the bandwidth and power
                 // settings.
-                Niu4YmbMtW.SetMainI2CAddr();
+                sdkCommunicator.SetMainI2CAddr();
                 if (_pluginProperties.SingleOrDefault(property =>
                         property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15726)))
                     .Value is BwParams) {
-                    Niu4YmbMtW.SetBwParams(_pluginProperties.SingleOrDefault(property =>
+                    sdkCommunicator.SetBwParams(_pluginProperties.SingleOrDefault(property =>
                             property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15847)))
                         .Value as BwParams);
                 }
@@ -155,18 +155,18 @@ namespace DortaTor.Plugins.Channels {
                     if (_pluginProperties.SingleOrDefault(property =>
                             property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15871)))
                         .Value is PowerParamForCalc) {
-                        Niu4YmbMtW.SetNodesPowerParamsForCalc(_pluginProperties.SingleOrDefault(property =>
+                        sdkCommunicator.SetNodesPowerParamsForCalc(_pluginProperties.SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15889)))
                             .Value as PowerParamForCalc);
                     }
                     if (_pluginProperties.SingleOrDefault(property =>
                             property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15922)))
                         .Value is List<ADI_A2B_STREAM>) {
-                        Niu4YmbMtW.ChangeAutoCalcProp(Convert.ToBoolean(_pluginProperties
+                        sdkCommunicator.ChangeAutoCalcProp(Convert.ToBoolean(_pluginProperties
                             .SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15948)))
                             .Value, System.Globalization.CultureInfo.CurrentCulture));
-                        Niu4YmbMtW.SetNwInfo(_pluginProperties.SingleOrDefault(property =>
+                        sdkCommunicator.SetNwInfo(_pluginProperties.SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(15997)))
                             .Value as List<ADI_A2B_STREAM>);
                         // uploadNetworkStreams runs only when this property is null. A non-null value that
@@ -193,7 +193,7 @@ namespace DortaTor.Plugins.Channels {
                     if (_pluginProperties.SingleOrDefault(property =>
                             property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16187)))
                         .Value is List<ADI_A2B_TUNNEL_STREAM>) {
-                        Niu4YmbMtW.SetTunnelInfo(_pluginProperties.SingleOrDefault(property =>
+                        sdkCommunicator.SetTunnelInfo(_pluginProperties.SingleOrDefault(property =>
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16206)))
                             .Value as List<ADI_A2B_TUNNEL_STREAM>);
                     } else {
@@ -201,11 +201,11 @@ namespace DortaTor.Plugins.Channels {
                     }
                     // Both checks always run, so a single pass can report an auto-calculation
                     // error and a slot-limit error together.
-                    if (!Niu4YmbMtW.AutoCalcAndValidate()) {
+                    if (!sdkCommunicator.AutoCalcAndValidate()) {
                         result.AddError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(3866),
                             TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7730));
                     }
-                    if (!Niu4YmbMtW.SlotLimitChk()) {
+                    if (!sdkCommunicator.SlotLimitChk()) {
                         result.AddError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(3866),
                             TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7790));
                     }
@@ -215,7 +215,7 @@ namespace DortaTor.Plugins.Channels {
                     if (result.Errors.Count <= 0) {
                         updatePhysicalUpload();
                     }
-                    updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+                    updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
                     Dictionary<int, string> nodeNames = new Dictionary<int, string>();
                     // nodeNames is a copy of the registered nodes. When there are errors, each
                     // node is also sent to XC6JN7O5VW with false, which reverses the true passed
@@ -229,13 +229,13 @@ namespace DortaTor.Plugins.Channels {
                     if (networkFromHost() != null) {
                         uploadNetworkSignalCalList(networkFromHost(), nodeNames);
                     }
-                    TunnelInt = Niu4YmbMtW.GetTunnelInfo();
+                    TunnelInt = sdkCommunicator.GetTunnelInfo();
                     if (TunnelInt != null) {
                         SetTunnelLabelProperty(TunnelInt);
                     }
                     // SenderIds holds a reference to the live dictionary, not a copy. Later
                     // changes to vjD4ICGjD8 also show up through SenderIds.
-                    hew4tre6Wt.SenderIds = vjD4ICGjD8;
+                    hwComm.SenderIds = vjD4ICGjD8;
                     // The node table now holds this configuration's nodes: the views list them again.
                     PublishProperty(KProperty_connectedNodeStatus, PluginProperties.First(p => p.Name == KProperty_connectedNodeStatus).Value);
                     GetSetPolicy();
@@ -244,13 +244,13 @@ namespace DortaTor.Plugins.Channels {
                     get_PSCBmask();
                     update_pdCompParams();
                     // A null tunnel config is skipped, so SetDestSocketDropdown is only given a list.
-                    List<bool[]> tunnelConfig = Niu4YmbMtW.GetValidTunnelConfig();
+                    List<bool[]> tunnelConfig = sdkCommunicator.GetValidTunnelConfig();
                     if (tunnelConfig != null) {
                         SetDestSocketDropdown(tunnelConfig);
                     }
                 } else {
                     SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7824));
-                    updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+                    updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
                     Dictionary<int, string> nodeNames = new Dictionary<int, string>();
                     foreach (KeyValuePair<int, string> entry in vjD4ICGjD8) {
                         nodeNames.Add(entry.Key, entry.Value);
@@ -263,11 +263,11 @@ namespace DortaTor.Plugins.Channels {
                     if (networkFromHost() != null) {
                         uploadNetworkSignalCalList(networkFromHost(), nodeNames);
                     }
-                    TunnelInt = Niu4YmbMtW.GetTunnelInfo();
+                    TunnelInt = sdkCommunicator.GetTunnelInfo();
                     if (TunnelInt != null) {
                         SetTunnelLabelProperty(TunnelInt);
                     }
-                    hew4tre6Wt.SenderIds = vjD4ICGjD8;
+                    hwComm.SenderIds = vjD4ICGjD8;
                 }
             }
             return result;

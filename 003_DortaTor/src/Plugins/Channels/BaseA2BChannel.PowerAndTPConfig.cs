@@ -44,7 +44,7 @@ namespace DortaTor.Plugins.Channels
                 case "PwrCalcSubNodeCnt":
                     // The incoming value is ignored. The published count is always re-read from
                     // the SDK, so a client cannot set the number of subnodes.
-                    update_NoOfSubnode(Niu4YmbMtW.GetNumberOfSubNode());
+                    update_NoOfSubnode(sdkCommunicator.GetNumberOfSubNode());
                     break;
                 case "PwrCalcProp":
                     // The value can arrive either as a typed object or in serialized form. The
@@ -57,7 +57,7 @@ namespace DortaTor.Plugins.Channels
                         // the SDK is touched.
                         _powerParamsForCalc = (PowerParamForCalc)JsonConvert.DeserializeObject(Convert.ToString(propVal, CultureInfo.InvariantCulture), typeof(PowerParamForCalc));
                     }
-                    Niu4YmbMtW.SetNodesPowerParamsForCalc(_powerParamsForCalc);
+                    sdkCommunicator.SetNodesPowerParamsForCalc(_powerParamsForCalc);
                     break;
                 case "PwrCalcRun":
                     // Only a true value starts the computation. False is accepted and does
@@ -67,7 +67,7 @@ namespace DortaTor.Plugins.Channels
                         // This reads _powerParamsForCalc, so "PwrCalcProp" must have been
                         // set before "PwrCalcRun" is sent. The results are written straight
                         // into the field that update_PowerCalcResults publishes.
-                        Niu4YmbMtW.PowerOutputComputation(out dqovnRBTFX, _powerParamsForCalc.PowerCalcSettings, _powerParamsForCalc.bStandbyMode);
+                        sdkCommunicator.PowerOutputComputation(out dqovnRBTFX, _powerParamsForCalc.PowerCalcSettings, _powerParamsForCalc.bStandbyMode);
                         // Results are published before the network policy is refreshed, so
                         // listeners see the new power figures first.
                         update_PowerCalcResults();
@@ -154,15 +154,15 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void get_PSCBmask()
         {
-            if (Niu4YmbMtW.GetNodeCableLen(out xrave88iDV))
+            if (sdkCommunicator.GetNodeCableLen(out xrave88iDV))
             {
                 update_CableLen_PerNode();
             }
-            if (Niu4YmbMtW.GetNodePowerModeInfo(out L7tvhWypU0))
+            if (sdkCommunicator.GetNodePowerModeInfo(out L7tvhWypU0))
             {
                 update_NodePowerModeInfo();
             }
-            if (Niu4YmbMtW.GetNodesPowerParamsForCalc(out jwMvO172WC.PowerCalcSettings))
+            if (sdkCommunicator.GetNodesPowerParamsForCalc(out jwMvO172WC.PowerCalcSettings))
             {
                 update_PwrParamsForCalc();
             }
@@ -214,30 +214,30 @@ namespace DortaTor.Plugins.Channels
             switch (propName)
             {
                 case "TargetPropCntDiscoveryStartDelay":
-                    Niu4YmbMtW.TPDiscoveryStartDelay(System.Convert.ToUInt16(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.TPDiscoveryStartDelay(System.Convert.ToUInt16(propVal, CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropChkEnableLineFaultDiagnostics":
-                    Niu4YmbMtW.TPEnableLFD(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.TPEnableLFD(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropChkAutoRediscoveryuponFaults":
-                    Niu4YmbMtW.TPAutoRedisonFaults(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.TPAutoRedisonFaults(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropPartialDiscoveryCheckBoxState":
-                    Niu4YmbMtW.TPSetCanPerformPartialDiscovery(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.TPSetCanPerformPartialDiscovery(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropCntNoofAttempts":
                     // int.Parse goes through ToString, so a null propVal throws before the SDK
                     // call. "2" yields 2, and "2.0" throws.
-                    Niu4YmbMtW.TPSetNoOfAttempts(int.Parse(propVal.ToString(), CultureInfo.InvariantCulture));
+                    sdkCommunicator.TPSetNoOfAttempts(int.Parse(propVal.ToString(), CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropCntDiscoveryInterval":
-                    Niu4YmbMtW.TPSetRediscoveryInterval(int.Parse(propVal.ToString(), CultureInfo.InvariantCulture));
+                    sdkCommunicator.TPSetRediscoveryInterval(int.Parse(propVal.ToString(), CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropChkTrace":
-                    Niu4YmbMtW.TPCheckTrace(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.TPCheckTrace(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropChkChart":
-                    Niu4YmbMtW.TPCheckSeqChart(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.TPCheckSeqChart(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropLevelList":
                     // This follows the same typed-or-JSON fallback as _powerParamsForCalc.
@@ -246,7 +246,7 @@ namespace DortaTor.Plugins.Channels
                     {
                         ltl = (A2BChannelInternals.LevelListSent)JsonConvert.DeserializeObject(Convert.ToString(propVal, CultureInfo.InvariantCulture), typeof(A2BChannelInternals.LevelListSent));
                     }
-                    Niu4YmbMtW.TPLevelSelect(ltl);
+                    sdkCommunicator.TPLevelSelect(ltl);
                     break;
                 case "TargetPropDomainList":
                     A2BChannelInternals.DomainListSent dmn = propVal as A2BChannelInternals.DomainListSent;
@@ -254,21 +254,21 @@ namespace DortaTor.Plugins.Channels
                     {
                        dmn = (A2BChannelInternals.DomainListSent)JsonConvert.DeserializeObject(Convert.ToString(propVal, CultureInfo.InvariantCulture), typeof(A2BChannelInternals.DomainListSent));
                     }
-                    Niu4YmbMtW.TPDomainSelect(dmn);
+                    sdkCommunicator.TPDomainSelect(dmn);
                     break;
                 case "TargetPropRediscoveryWaitTimeInMilliSeconds":
-                    Niu4YmbMtW.TPSetRediscoveryWaitTimeInMilliSeconds(Convert.ToUInt32(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.TPSetRediscoveryWaitTimeInMilliSeconds(Convert.ToUInt32(propVal, CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropOverrideBusSelfDisc":
                     // Whether discovery overrides the bus's self discovery.
-                    Niu4YmbMtW.SetOverrideSelfDisc(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
+                    sdkCommunicator.SetOverrideSelfDisc(System.Convert.ToBoolean(propVal, CultureInfo.InvariantCulture));
                     break;
                 case "TargetPropRefreshButton":
                     // The value of this property is ignored and only acts as a trigger.
                     // Rediscovery starts only when mlbValid passes. Otherwise the REDISCOVERY
                     // activity is reported as finished with errors.
                     if (mlbValid())
-                        Niu4YmbMtW.TPRefreshButtonSelect();
+                        sdkCommunicator.TPRefreshButtonSelect();
                     else
                         activityFailed("REDISCOVERY", "DONE_WITH_ERRORS");
                     break;
@@ -285,7 +285,7 @@ namespace DortaTor.Plugins.Channels
         {
             // The field is refreshed before publishing, so later AddTPConfigProperties calls
             // expose the same policy that listeners were just sent.
-            UbxvLObXZK = Niu4YmbMtW.TPGetNwPolicy();
+            UbxvLObXZK = sdkCommunicator.TPGetNwPolicy();
             PluginPropertyChangedEventArgs args = new PluginPropertyChangedEventArgs();
             args.UpdatedProperties.Add(new PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             this.Configure(this, args);
@@ -318,12 +318,12 @@ namespace DortaTor.Plugins.Channels
             }
 
             // The SDK writes both traces and sequence charts into this per-file folder.
-            Niu4YmbMtW.SetTraceAndSeqChartPath(traceFolderPath + "/" + reqFileName);
+            sdkCommunicator.SetTraceAndSeqChartPath(traceFolderPath + "/" + reqFileName);
         }
 
         private void LP_EnabledOutput(bool state)
         {
-            Niu4YmbMtW.LPEnableOutput(state);
+            sdkCommunicator.LPEnableOutput(state);
         }
 
         /// <summary>

@@ -31,13 +31,13 @@ namespace DortaTor.Plugins.Channels
                 // Unsubscribing before pre-discovery and subscribing again afterwards keeps GUI
                 // requests and messages raised while it runs from reaching the handlers, and keeps
                 // each handler attached only once.
-                Niu4YmbMtW.GUIRequestRaised -= PushToGUI;
-                Niu4YmbMtW.MessageRecvd -= NotifyMessageRecvd;
-                Niu4YmbMtW.MsgEventRgd = false;
-                Niu4YmbMtW.EnterPreDiscovery(0);
-                Niu4YmbMtW.GUIRequestRaised += PushToGUI;
-                Niu4YmbMtW.MessageRecvd += NotifyMessageRecvd;
-                Niu4YmbMtW.MsgEventRgd = true;
+                sdkCommunicator.GUIRequestRaised -= PushToGUI;
+                sdkCommunicator.MessageRecvd -= NotifyMessageRecvd;
+                sdkCommunicator.MsgEventRgd = false;
+                sdkCommunicator.EnterPreDiscovery(0);
+                sdkCommunicator.GUIRequestRaised += PushToGUI;
+                sdkCommunicator.MessageRecvd += NotifyMessageRecvd;
+                sdkCommunicator.MsgEventRgd = true;
                 ScanforTDMEclipsesPresent(scanResults);
                 ScanforCANEclipsesPresent(scanResults);
                 // Entries that are not LinkModel become null here; the loop below skips them.
@@ -130,8 +130,8 @@ namespace DortaTor.Plugins.Channels
                 // Any error from the sequence auto-calculation replaces the one collected so far
                 // and decides the link status below.
                 adiError = ConfigureNetwork();
-                if (Niu4YmbMtW.getAutoCalcInfo())
-                    Niu4YmbMtW.Calculate();
+                if (sdkCommunicator.getAutoCalcInfo())
+                    sdkCommunicator.Calculate();
 
             }
             else
@@ -319,7 +319,7 @@ namespace DortaTor.Plugins.Channels
 
             // An audio device on the bus or a connected platform selects the secondary-node mode;
             // otherwise the network runs stand-alone.
-            if (NUw4lnCKmp.A2BAPltfrmConnected || bAudioDevAdded)
+            if (uiCommunicator.A2BAPltfrmConnected || bAudioDevAdded)
             {
                 EnableHasSecondaryNodes();
             }
@@ -327,12 +327,12 @@ namespace DortaTor.Plugins.Channels
             {
                 EnableStandAlone();
             }
-            Niu4YmbMtW.SetNwCommProtocol(communication_protocol);
+            sdkCommunicator.SetNwCommProtocol(communication_protocol);
 
             if (oJ2433HUDs.Count != 0 )
             {
                 // The count adds one to the sub-node number reported by the object.
-                var totalNumberOfSlaves = Niu4YmbMtW.GetNumberOfSubNode() + 1;
+                var totalNumberOfSlaves = sdkCommunicator.GetNumberOfSubNode() + 1;
                 SendLogEvents(ResourceStrings.A2BAnalyzerPlugin_PostCompileSlaveShort);
                 SendLogEvents(ResourceStrings.A2BAnalyzerPlugin_PostCompileSlaveLongV2 + totalNumberOfSlaves);
 
@@ -351,13 +351,13 @@ namespace DortaTor.Plugins.Channels
                 // secondary and the primary's chain each get a different app-data path.
                 if (this.Uid == optoChList)
                 {
-                    bIO4z6xRnU.UpdateExportProperty(ResourceStrings.A2BChannelsPlugin_308, AnalyzerPlatformCommon._appDataPath + ResourceStrings.A2BChannelsPlugin_309);
-                    bIO4z6xRnU.UpdateExportProperty(ResourceStrings.A2BChannelsPlugin_36,ResourceStrings.A2BChannelsPlugin_310);
+                    exportManager.UpdateExportProperty(ResourceStrings.A2BChannelsPlugin_308, AnalyzerPlatformCommon._appDataPath + ResourceStrings.A2BChannelsPlugin_309);
+                    exportManager.UpdateExportProperty(ResourceStrings.A2BChannelsPlugin_36,ResourceStrings.A2BChannelsPlugin_310);
                 }
                 else if (this.Uid == optoA2BSecondaryChain)
                 {
-                    bIO4z6xRnU.UpdateExportProperty(ResourceStrings.A2BChannelsPlugin_308, AnalyzerPlatformCommon._appDataPath + ResourceStrings.A2BChannelsPlugin_311);
-                    bIO4z6xRnU.UpdateExportProperty(ResourceStrings.A2BChannelsPlugin_36, ResourceStrings.A2BChannelsPlugin_310);
+                    exportManager.UpdateExportProperty(ResourceStrings.A2BChannelsPlugin_308, AnalyzerPlatformCommon._appDataPath + ResourceStrings.A2BChannelsPlugin_311);
+                    exportManager.UpdateExportProperty(ResourceStrings.A2BChannelsPlugin_36, ResourceStrings.A2BChannelsPlugin_310);
                 }
             }
             return channelCompileResult;

@@ -46,11 +46,11 @@ namespace DortaTor.Plugins.Channels
                             // The sender entry stored under key -1 supplies the source name, cut
                             // at the first underscore. For example, "abc_2" gives "abc". The entry
                             // under -1 must exist whenever SenderIds is not null.
-                            if (hew4tre6Wt.SenderIds != null)
-                                newStream.StreamSource = hew4tre6Wt.SenderIds[-1].Split('_')[0];
+                            if (hwComm.SenderIds != null)
+                                newStream.StreamSource = hwComm.SenderIds[-1].Split('_')[0];
                             // The table upload and the network refresh happen only when the stream
                             // was accepted.
-                            if (Niu4YmbMtW.AddStream(newStream))
+                            if (sdkCommunicator.AddStream(newStream))
                             {
                                 uploadAdiA2bStreamTable(newStream);
                                 NetworkStreamConfig streamConfig = new NetworkStreamConfig(networkFromHost().Count - 1, newStream, null);
@@ -62,7 +62,7 @@ namespace DortaTor.Plugins.Channels
                         {
                             // A value of -1 means no stream is selected, so nothing is removed.
                             if (Convert.ToInt32(value, CultureInfo.InvariantCulture) != -1)
-                                Niu4YmbMtW.RemoveStream(Convert.ToInt32(value, CultureInfo.InvariantCulture));
+                                sdkCommunicator.RemoveStream(Convert.ToInt32(value, CultureInfo.InvariantCulture));
                             break;
                         }
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13662):
@@ -75,18 +75,18 @@ namespace DortaTor.Plugins.Channels
                             // EditStream returns false when there is no host network. In that case
                             // the error has already been reported and no table is uploaded.
                             if (EditStream(streamConfig))
-                                uploadAdiA2bStreamTable(Niu4YmbMtW.GetStream(streamConfig.Position));
+                                uploadAdiA2bStreamTable(sdkCommunicator.GetStream(streamConfig.Position));
                             break;
                         }
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13752):
-                        Niu4YmbMtW.ExportStream((value.ToString()));
+                        sdkCommunicator.ExportStream((value.ToString()));
                         break;
                     // The tunnel label and destination socket lists are refreshed after every
                     // import attempt, including a failed one.
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13780):
-                        if (Niu4YmbMtW.ImportStream((value.ToString())))
+                        if (sdkCommunicator.ImportStream((value.ToString())))
                         {
-                            updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+                            updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
                             if (networkFromHost() == null)
                                 handleError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14324));
                             else
@@ -94,10 +94,10 @@ namespace DortaTor.Plugins.Channels
                         }
                         else
                             handleError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14324));
-                        TunnelInt = Niu4YmbMtW.GetTunnelInfo();
+                        TunnelInt = sdkCommunicator.GetTunnelInfo();
                         if (TunnelInt != null)
                             SetTunnelLabelProperty(TunnelInt);
-                        PeripheralGpioSettings = Niu4YmbMtW.GetValidTunnelConfig();
+                        PeripheralGpioSettings = sdkCommunicator.GetValidTunnelConfig();
                         if (PeripheralGpioSettings != null)
                             SetDestSocketDropdown(PeripheralGpioSettings);
                         break;
@@ -107,14 +107,14 @@ namespace DortaTor.Plugins.Channels
                         // reports success.
                         if (Convert.ToInt32(value, CultureInfo.InvariantCulture) != -1)
                         {
-                            Niu4YmbMtW.MoveStreamUp(Convert.ToInt32(value, CultureInfo.InvariantCulture));
+                            sdkCommunicator.MoveStreamUp(Convert.ToInt32(value, CultureInfo.InvariantCulture));
                             setNetworkData();
                         }
                         break;
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13732):
                         if (Convert.ToInt32(value, CultureInfo.InvariantCulture) != -1)
                         {
-                            if (Niu4YmbMtW.MoveStreamDown(Convert.ToInt32(value, CultureInfo.InvariantCulture)))
+                            if (sdkCommunicator.MoveStreamDown(Convert.ToInt32(value, CultureInfo.InvariantCulture)))
                             {
                                 setNetworkData();
                             }
@@ -132,10 +132,10 @@ namespace DortaTor.Plugins.Channels
                                 // validation.
                                 if (checkSrcID(streamConfig.Stream))
                                 {
-                                    Niu4YmbMtW.ChangeStreamProp(streamConfig.Position, TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14372), streamConfig.Stream.StreamSourceNodeID);
+                                    sdkCommunicator.ChangeStreamProp(streamConfig.Position, TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14372), streamConfig.Stream.StreamSourceNodeID);
                                     // A break here leaves the switch without sending the message.
                                     // The refresh after the switch still runs.
-                                    if (!Niu4YmbMtW.CheckIfValidPos(streamConfig.Position))
+                                    if (!sdkCommunicator.CheckIfValidPos(streamConfig.Position))
                                         break;
                                     _sendIntraPluginMsgToUpdateTheSteamSource(streamConfig);
                                 }
@@ -147,7 +147,7 @@ namespace DortaTor.Plugins.Channels
                                 }
                             }
                             else
-                                Niu4YmbMtW.ChangeStreamProp(streamConfig.Position, TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14372), streamConfig.Stream.StreamSourceNodeID);
+                                sdkCommunicator.ChangeStreamProp(streamConfig.Position, TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14372), streamConfig.Stream.StreamSourceNodeID);
                             break;
                         }
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13894):
@@ -161,8 +161,8 @@ namespace DortaTor.Plugins.Channels
                                 // validates the destination list and notifies other plugins.
                                 if (checkDestSocketIdList(streamConfig.DestID))
                                 {
-                                    Niu4YmbMtW.UpdateDestList(streamConfig.Position, streamConfig.DestID);
-                                    if (!Niu4YmbMtW.CheckIfValidPos(streamConfig.Position))
+                                    sdkCommunicator.UpdateDestList(streamConfig.Position, streamConfig.DestID);
+                                    if (!sdkCommunicator.CheckIfValidPos(streamConfig.Position))
                                         break;
                                     _sendIntraPluginMsgToUpdateTheSteamAssgnt(streamConfig);
                                 }
@@ -173,12 +173,12 @@ namespace DortaTor.Plugins.Channels
                                 }
                             }
                             else
-                                Niu4YmbMtW.UpdateDestList(streamConfig.Position, streamConfig.DestID);
+                                sdkCommunicator.UpdateDestList(streamConfig.Position, streamConfig.DestID);
                             break;
                         }
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13932) || key == StreamCalculate:
                         // The physical upload runs only when the calculation succeeds.
-                        if (Niu4YmbMtW.Calculate())
+                        if (sdkCommunicator.Calculate())
                         {
                             updatePhysicalUpload();
                         }
@@ -189,13 +189,13 @@ namespace DortaTor.Plugins.Channels
                             // Exactly one plugin property with this name must exist. None gives a
                             // null dereference, and more than one makes SingleOrDefault throw.
                             _pluginProperties.SingleOrDefault(p => p.Name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13448)).Value = autoAlloc;
-                            Niu4YmbMtW.ChangeAutoCalcProp(autoAlloc);
+                            sdkCommunicator.ChangeAutoCalcProp(autoAlloc);
                             SendEnDisManualSlotCfg(autoAlloc);
                         }
                         break;
                     case string key when key == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(13986) || key == StreamDownload:
                         // The physical upload runs only when the download succeeds.
-                        if (Niu4YmbMtW.Download())
+                        if (sdkCommunicator.Download())
                         {
                             updatePhysicalUpload();
                         }
@@ -207,7 +207,7 @@ namespace DortaTor.Plugins.Channels
                         sortStreamList(StreamListSortOrder.Default);
                         break;
                 }
-                updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+                updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
                 if (networkFromHost() != null)
                     uploadNetworkProperty(networkFromHost());
             }
@@ -231,7 +231,7 @@ namespace DortaTor.Plugins.Channels
                                 newStream.memberNodeID.Clear();
                             }
                         }
-                        Niu4YmbMtW.AddTunnel(newStream);
+                        sdkCommunicator.AddTunnel(newStream);
                     }
                     else if (name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14062))
                     {
@@ -241,18 +241,18 @@ namespace DortaTor.Plugins.Channels
                             streamConfig = (NetworkStreamConfig)JsonConvert.DeserializeObject(Convert.ToString(value, CultureInfo.InvariantCulture),
                             typeof(NetworkStreamConfig));
                         }
-                        Niu4YmbMtW.EditTunnel(streamConfig.Position, streamConfig.Tunnels);
+                        sdkCommunicator.EditTunnel(streamConfig.Position, streamConfig.Tunnels);
                     }
                     else if (name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14086))
                     {
-                        Niu4YmbMtW.DeleteTunnel(Convert.ToInt32(value, CultureInfo.InvariantCulture));
+                        sdkCommunicator.DeleteTunnel(Convert.ToInt32(value, CultureInfo.InvariantCulture));
                     }
                     else if (name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14114))
                     {
                         // The strict bound value is stored in the communicator and then sent back
                         // to the user interface.
                         bool autoAlloc = Convert.ToBoolean(value, CultureInfo.InvariantCulture);
-                        Niu4YmbMtW.SetStrictBound(autoAlloc);
+                        sdkCommunicator.SetStrictBound(autoAlloc);
                         uploadStrictBoundProperty(autoAlloc);
                     }
                     else if (name == TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14172))
@@ -263,13 +263,13 @@ namespace DortaTor.Plugins.Channels
                             streamConfig = (NetworkStreamConfig)JsonConvert.DeserializeObject(Convert.ToString(value, CultureInfo.InvariantCulture), typeof(NetworkStreamConfig));
                         }
                         // Position must refer to an existing tunnel, and Tunnels must not be null.
-                        Niu4YmbMtW.UpdateTunnelParticipants(streamConfig.Position, streamConfig.Tunnels.memberNodeID);
+                        sdkCommunicator.UpdateTunnelParticipants(streamConfig.Position, streamConfig.Tunnels.memberNodeID);
                     }
                 }
-                TunnelInt = Niu4YmbMtW.GetTunnelInfo();
+                TunnelInt = sdkCommunicator.GetTunnelInfo();
                 if (TunnelInt != null)
                     SetTunnelLabelProperty(TunnelInt);
-                PeripheralGpioSettings = Niu4YmbMtW.GetValidTunnelConfig();
+                PeripheralGpioSettings = sdkCommunicator.GetValidTunnelConfig();
                 if (PeripheralGpioSettings != null)
                     SetDestSocketDropdown(PeripheralGpioSettings);
             }
@@ -280,7 +280,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void updateNetworkList()
         {
-            updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+            updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
             uploadNetworkStreams();
         }
 
@@ -291,7 +291,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private bool EditStream(NetworkStreamConfig streamConfig)
         {
-            updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+            updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
             if (networkFromHost() != null)
             {
                 // networkFromHost() is called for each field, so every call must return the same
@@ -301,7 +301,7 @@ namespace DortaTor.Plugins.Channels
                 networkFromHost()[streamConfig.Position].StreamName = streamConfig.Stream.StreamName;
                 networkFromHost()[streamConfig.Position].SamplingRate = streamConfig.Stream.SamplingRate;
                 networkFromHost()[streamConfig.Position].ChannelsToSkip = streamConfig.Stream.ChannelsToSkip;
-                Niu4YmbMtW.EditStream(streamConfig.Position, networkFromHost()[streamConfig.Position]);
+                sdkCommunicator.EditStream(streamConfig.Position, networkFromHost()[streamConfig.Position]);
                 return true;
             }
             else
@@ -524,10 +524,10 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void sortStreamList(StreamListSortOrder sortOrder)
         {
-            if (!Niu4YmbMtW.SortStreamListFor(sortOrder))
+            if (!sdkCommunicator.SortStreamListFor(sortOrder))
                 handleError(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(14324));
             else
-                updateNetworkSignalCalLBox(Niu4YmbMtW.getNwStreamInfo());
+                updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
             if (networkFromHost() != null)
             {
                 setNetworkData();

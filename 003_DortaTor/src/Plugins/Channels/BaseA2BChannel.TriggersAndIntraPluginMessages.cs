@@ -43,7 +43,7 @@ namespace DortaTor.Plugins.Channels
             A2BAMainNwDiscoveryStatus a2baMainNwDiscoveryStatus = new A2BAMainNwDiscoveryStatus();
             // The discovery status is read from the SDK holder at the moment this is called, and
             // that value is what gets sent.
-            a2baMainNwDiscoveryStatus = NUw4lnCKmp.A2baNwDiscStatus;
+            a2baMainNwDiscoveryStatus = uiCommunicator.A2baNwDiscStatus;
 
             var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
             var interPlugInMessage1 = new InterPlugInMessage
@@ -214,7 +214,7 @@ namespace DortaTor.Plugins.Channels
                 // the peripheral setup goes to that node.
                 HSa4XQ7fGR.nodeNum = optoA2BSubNodeNum;
 
-                if (NUw4lnCKmp.a2baPeriFileWriteRead(HSa4XQ7fGR) == true)
+                if (uiCommunicator.a2baPeriFileWriteRead(HSa4XQ7fGR) == true)
                 {
                     RaiseMessage("A2BA_UI_SAVING_PERI_CONFIG_PROGRESS", "Success");
                     // The reload is sent on both outcomes, and its flag carries the result. On
@@ -330,8 +330,8 @@ namespace DortaTor.Plugins.Channels
             // Removing the handler before adding it keeps exactly one subscription, so calling
             // this again never stacks handlers and each GUI request is handled once. Removing a
             // handler that is not attached does nothing, so the first call is fine too.
-            Niu4YmbMtW.GUIRequestRaised -= new GUIRequestRaisedEventHandler(PushToGUI);
-            Niu4YmbMtW.GUIRequestRaised += PushToGUI;
+            sdkCommunicator.GUIRequestRaised -= new GUIRequestRaisedEventHandler(PushToGUI);
+            sdkCommunicator.GUIRequestRaised += PushToGUI;
         }
 
         /// <summary>
@@ -435,7 +435,7 @@ namespace DortaTor.Plugins.Channels
 
                 // The collected map is passed on even when it is empty, which clears the labels
                 // held on the SDK side.
-                Niu4YmbMtW.SetA2BExportNodeLabel(FoZvFFWnxv);
+                sdkCommunicator.SetA2BExportNodeLabel(FoZvFFWnxv);
             }
         }
 
@@ -460,7 +460,7 @@ namespace DortaTor.Plugins.Channels
             message.Name = "APLC_A2BSdkRemoveUidAndLabel";
             message.Direction = EInterPlugInMessageDirection.In;
             message.MessageInfo.Add("UID", base.Uid);
-            message.MessageInfo.Add("a2bModal", Niu4YmbMtW.SdkClient);
+            message.MessageInfo.Add("a2bModal", sdkCommunicator.SdkClient);
             args.Messages.Add(message);
             NotifyInterPlugInMessage(args);
         }

@@ -73,13 +73,13 @@ namespace DortaTor.Plugins.Channels
         static Dictionary<string, bool> Wrb4PFMKic = new Dictionary<string, bool>();
         private Dictionary<string, Dictionary<string, Type>> PlatformChildrenList;
         private EProjectState aLh45fMTZS;
-        private NwSDKCommunicator Niu4YmbMtW;
-        private NwUICommunicator NUw4lnCKmp;
-        INwComm uZp4sUDNTr = null;
-        private A2bChHwComm hew4tre6Wt;
+        private NwSDKCommunicator sdkCommunicator;
+        private NwUICommunicator uiCommunicator;
+        INwComm nwComm = null;
+        private A2bChHwComm hwComm;
         private IDictionary<int, string> vjD4ICGjD8;
         private List<A2BChannelNode> oJ2433HUDs;
-        private A2BExportManager bIO4z6xRnU;
+        private A2BExportManager exportManager;
         LevelListSent xPHvMDIuDK = new LevelListSent(false, 0);
         private DomainListSent EYqvJatl0t = new DomainListSent(false, 0);
         private List<string> rN6v4UZPLs;
@@ -150,10 +150,10 @@ namespace DortaTor.Plugins.Channels
         private void ConfigureAnalyzerBus()
         {
             var exportPolicy = new A2bSystemExportPolicy();
-            Niu4YmbMtW.SetA2BSystemExportPolicy(exportPolicy);
+            sdkCommunicator.SetA2BSystemExportPolicy(exportPolicy);
             // The configuration is saved to kvY4fdd3Nl before the loop, because every emulator
             // config is pointed at that file.
-            Niu4YmbMtW.SaveToEEProm(true, false, string.Empty, true, kvY4fdd3Nl);
+            sdkCommunicator.SaveToEEProm(true, false, string.Empty, true, kvY4fdd3Nl);
 
             int activePeripheralCount = 0;
             int otherCount = 0;
@@ -173,7 +173,7 @@ namespace DortaTor.Plugins.Channels
 
                 // A failure is reported, and the loop still goes on to configure the remaining
                 // nodes.
-                if (!NUw4lnCKmp.a2b_analyzer_bus_config(cfg, _uiCommClient, analyzerchannelcount))
+                if (!uiCommunicator.a2b_analyzer_bus_config(cfg, _uiCommClient, analyzerchannelcount))
                 {
                     RaiseMessage("Failed to configure the A2B analyzer bus.", "Error");
                 }
@@ -251,16 +251,16 @@ namespace DortaTor.Plugins.Channels
         {
             // All main, sub and monitor node state is reset first, so that node data from an
             // earlier scan never mixes with the new one.
-            NUw4lnCKmp.A2BAMainNodeConnected = false;
-            NUw4lnCKmp.BusMonitorNodeId.Clear();
-            NUw4lnCKmp.MainNodeId.Clear();
-            NUw4lnCKmp.SubNodeId.Clear();
+            uiCommunicator.A2BAMainNodeConnected = false;
+            uiCommunicator.BusMonitorNodeId.Clear();
+            uiCommunicator.MainNodeId.Clear();
+            uiCommunicator.SubNodeId.Clear();
 
             // Need to shutdown this timer since the scan is complete.
-            if (NUw4lnCKmp.NwStatusTick != null)
+            if (uiCommunicator.NwStatusTick != null)
             {
-                NUw4lnCKmp.NwStatusTick.Dispose();
-                NUw4lnCKmp.NwStatusTick = null;
+                uiCommunicator.NwStatusTick.Dispose();
+                uiCommunicator.NwStatusTick = null;
             }
 
             analyzerchannelcount = 0;
@@ -285,7 +285,7 @@ namespace DortaTor.Plugins.Channels
             PlatformChildrenList = networkScanEventArgs.PlatformChildrenList;
             if(firstPlatformName != null)
             {
-                NUw4lnCKmp.A2BAPltfrmConnected = true;
+                uiCommunicator.A2BAPltfrmConnected = true;
                 // The entry is replaced with a fresh ActiveFeatures, so feature flags from an
                 // earlier scan do not carry over.
                 if (lOB4W10shr.ContainsKey(Uid))
@@ -297,7 +297,7 @@ namespace DortaTor.Plugins.Channels
             }
             else
             {
-                NUw4lnCKmp.A2BAPltfrmConnected = false;
+                uiCommunicator.A2BAPltfrmConnected = false;
             }
 
             var linkModelPluginProperty = PluginProperties.FirstOrDefault(property => property.Name == A2bPluginPropertyNames.LinkModels);
@@ -344,14 +344,14 @@ namespace DortaTor.Plugins.Channels
             // is recorded as that monitor.
             if (!PlatformChildrenList.ContainsKey(firstPlatformName))
             {
-                NUw4lnCKmp.BusMonitorNodeId.Add(firstNodeId);
+                uiCommunicator.BusMonitorNodeId.Add(firstNodeId);
                 lOB4W10shr[Uid].monitor = true;
                 monitorCreated = true;
             }
 
             // The monitor list persists until the next NetworkScan, so repeated calls can push the
             // count above one.
-            if (NUw4lnCKmp.BusMonitorNodeId.Count > 1)
+            if (uiCommunicator.BusMonitorNodeId.Count > 1)
             {
                 RaiseMessage("More than one A2B Bus Monitor detected.", "Warning");
             }
@@ -474,16 +474,16 @@ namespace DortaTor.Plugins.Channels
             // Node address -1 marks the main node. Every other address is recorded as a sub node.
             if (codeObj.GetNodeIndex() == -1)
             {
-                uZp4sUDNTr = NUw4lnCKmp;
+                nwComm = uiCommunicator;
                 cfg.nodeType = "Transceiver";
-                NUw4lnCKmp.A2BAMainNodeConnected = true;
-                NUw4lnCKmp.MainNodeId.Add(codeObj.GetNodeIndex());
-                NUw4lnCKmp.MainNodePwrCfg = cfg.power;
+                uiCommunicator.A2BAMainNodeConnected = true;
+                uiCommunicator.MainNodeId.Add(codeObj.GetNodeIndex());
+                uiCommunicator.MainNodePwrCfg = cfg.power;
             }
             else
             {
                 cfg.nodeType = "Subnode";
-                NUw4lnCKmp.SubNodeId.Add(codeObj.GetNodeIndex());
+                uiCommunicator.SubNodeId.Add(codeObj.GetNodeIndex());
             }
 
             fnP4xhDnAN[Uid].Add(cfg);
@@ -504,7 +504,7 @@ namespace DortaTor.Plugins.Channels
             // This needs a main node registered, and its address must be the one stored in the
             // power-config dictionary for this Uid. Otherwise the list or dictionary indexer
             // throws.
-            msg.MessageInfo.Add("Value", nlF4awxk5s[Uid][NUw4lnCKmp.MainNodeId[0]]);
+            msg.MessageInfo.Add("Value", nlF4awxk5s[Uid][uiCommunicator.MainNodeId[0]]);
 
             eventArgs.Messages.Add(msg);
             this.NotifyInterPlugInMessage(eventArgs);
