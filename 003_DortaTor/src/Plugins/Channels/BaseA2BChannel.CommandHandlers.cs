@@ -151,9 +151,9 @@ namespace DortaTor.Plugins.Channels
         private void AddLinkInExclusionList(string linkUid)
         {
             // The exclusion list never gains a duplicate UID through this method.
-            if (!rN6v4UZPLs.Contains(linkUid))
+            if (!exclusionList.Contains(linkUid))
             {
-                rN6v4UZPLs.Add(linkUid);
+                exclusionList.Add(linkUid);
             }
         }
 
@@ -161,31 +161,31 @@ namespace DortaTor.Plugins.Channels
         private void RemoveLinkFromExclusionList(string linkUid)
         {
             // Only the first occurrence is removed from each list.
-            if (rN6v4UZPLs.Contains(linkUid))
+            if (exclusionList.Contains(linkUid))
             {
-                int indexOfUid = rN6v4UZPLs.IndexOf(linkUid);
-                rN6v4UZPLs.RemoveAt(indexOfUid);
+                int indexOfUid = exclusionList.IndexOf(linkUid);
+                exclusionList.RemoveAt(indexOfUid);
             }
-            if (x2cv93KPgd.Contains(linkUid))
+            if (launchedSenderUids.Contains(linkUid))
             {
-                int indexOfUid = x2cv93KPgd.IndexOf(linkUid);
-                x2cv93KPgd.RemoveAt(indexOfUid);
+                int indexOfUid = launchedSenderUids.IndexOf(linkUid);
+                launchedSenderUids.RemoveAt(indexOfUid);
             }
-            // A snapshot is iterated because entries are removed from rN6v4UZPLs inside the loop.
-            string[] TempExclusionList = new string[rN6v4UZPLs.Count];
-            rN6v4UZPLs.CopyTo(TempExclusionList);
+            // A snapshot is iterated because entries are removed from exclusionList inside the loop.
+            string[] TempExclusionList = new string[exclusionList.Count];
+            exclusionList.CopyTo(TempExclusionList);
 
             // Entries are dropped from the front of the exclusion list until the first one that is
-            // also in x2cv93KPgd. That entry and everything after it stay.
+            // also in launchedSenderUids. That entry and everything after it stay.
             foreach (var entry in TempExclusionList)
             {
-                if (x2cv93KPgd.Contains(entry))
+                if (launchedSenderUids.Contains(entry))
                 {
                     break;
                 }
 
-                int indexOfUid = rN6v4UZPLs.IndexOf(entry);
-                rN6v4UZPLs.RemoveAt(indexOfUid);
+                int indexOfUid = exclusionList.IndexOf(entry);
+                exclusionList.RemoveAt(indexOfUid);
             }
         }
 
@@ -193,7 +193,7 @@ namespace DortaTor.Plugins.Channels
         private void UpdateExclusionList(int nodeNum, List<A2BChannelNode> Network)
         {
             // The list is rebuilt from scratch, so exclusions from earlier calls are discarded.
-            rN6v4UZPLs.Clear();
+            exclusionList.Clear();
 
             foreach (var network in Network)
             {
@@ -201,10 +201,10 @@ namespace DortaTor.Plugins.Channels
                 // its schematic names are announced as deleted.
                 if (network.GetNodeIndex() >= nodeNum)
                 {
-                    rN6v4UZPLs.Add(network.GetLinkUid());
+                    exclusionList.Add(network.GetLinkUid());
                     // nodeNum is added once per excluded entry, so repeated values are expected
                     // here.
-                    wOBvv2GYL3.Add(nodeNum);
+                    excludedNodeNumbers.Add(nodeNum);
 
                     SendLinkDeletedMessageToSchematic(network.GetLinkUid());
                     foreach (var shceComp in network.GetSchematics())
@@ -404,7 +404,7 @@ namespace DortaTor.Plugins.Channels
             int deviceAddress = 0;
             // The target network is the first entry whose upstream neighbour UID equals the
             // request's chain id. With no match the request is dropped.
-            var ndModel = oJ2433HUDs.Where(network => network.UpStreamNeighbourNetworkUid
+            var ndModel = chainNodes.Where(network => network.UpStreamNeighbourNetworkUid
             == request.ChainId).FirstOrDefault();
 
             if (ndModel != null)
@@ -462,8 +462,8 @@ namespace DortaTor.Plugins.Channels
 
             List<string> networkList = new List<string>();
             // All link UIDs come first, then every schematic name from each network.
-            networkList.AddRange(oJ2433HUDs.Select(networkEntry => networkEntry.GetLinkUid()));
-            oJ2433HUDs.ForEach(networkEntry => networkList.AddRange(networkEntry.GetSchematics().Select(entry => entry.GetName())));
+            networkList.AddRange(chainNodes.Select(networkEntry => networkEntry.GetLinkUid()));
+            chainNodes.ForEach(networkEntry => networkList.AddRange(networkEntry.GetSchematics().Select(entry => entry.GetName())));
             ((IDictionary<string, object>) network.MessageInfo).Add(KEY_NETWORKLIST, networkList);
 
             return network;
@@ -475,7 +475,7 @@ namespace DortaTor.Plugins.Channels
             var network = new InterPlugInMessage() { Name = NOTIFY_DELETE_NETWORK, Direction = direction };
             List<string> networkList = new List<string>();
             // Only entries with a node number of 0 or above are listed.
-            networkList.AddRange(oJ2433HUDs.Where(networkEntry => networkEntry.GetNodeIndex() >= 0).Select(networkEntry => networkEntry.GetLinkUid()));
+            networkList.AddRange(chainNodes.Where(networkEntry => networkEntry.GetNodeIndex() >= 0).Select(networkEntry => networkEntry.GetLinkUid()));
             ((IDictionary<string, object>) network.MessageInfo).Add(KEY_NETWORKLIST, networkList);
 
             return network;

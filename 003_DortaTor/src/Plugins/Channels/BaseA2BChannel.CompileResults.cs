@@ -23,7 +23,7 @@ namespace DortaTor.Plugins.Channels
 
             // If the first status message already reports a failed discovery, nothing is processed
             // and an empty error is returned.
-            if (rN6v4UZPLs.Count > 0 && rN6v4UZPLs[0].Contains(Resources.STR_DISC_FAILED))
+            if (exclusionList.Count > 0 && exclusionList[0].Contains(Resources.STR_DISC_FAILED))
                 return error;
 
             var temp = new NwDiscvryStatus();
@@ -203,7 +203,7 @@ namespace DortaTor.Plugins.Channels
             if (procResult is DortaTor.TypeDefinitions.CodeGenerator.CompileResult.DeviceCompileResult ||
                 procResult is DortaTor.TypeDefinitions.CodeGenerator.CompileResult.ProcessorCompileResult)
             {
-                foreach (var plat in oJ2433HUDs)
+                foreach (var plat in chainNodes)
                 {
                     if (plat.GetUid() == platfromRes.Uid)
                     {

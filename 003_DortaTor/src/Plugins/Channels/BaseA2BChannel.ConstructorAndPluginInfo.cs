@@ -187,20 +187,20 @@ namespace DortaTor.Plugins.Channels
             UbxvLObXZK = new A2bNwPolicy();
             hwComm = new A2bChHwComm();
             sdkCommunicator = new NwSDKCommunicator();
-            vjD4ICGjD8 = new Dictionary<int, string>();
-            FoZvFFWnxv = new Dictionary<string, string>();
+            nodeSenderIds = new Dictionary<int, string>();
+            exportNodeLabels = new Dictionary<string, string>();
             uiCommunicator = new NwUICommunicator();
             // Both fields refer to the same communicator instance, and the export manager is given
             // that same instance.
             nwComm = sdkCommunicator;
             exportManager = new A2BExportManager(sdkCommunicator);
-            oJ2433HUDs = new List<A2BChannelNode>();
+            chainNodes = new List<A2BChannelNode>();
 
-            rN6v4UZPLs = new List<string>();
+            exclusionList = new List<string>();
 
-            wOBvv2GYL3 = new List<int>();
+            excludedNodeNumbers = new List<int>();
 
-            x2cv93KPgd = new List<string>();
+            launchedSenderUids = new List<string>();
 
             _uiCommClient = new List<UICommClient>();
             _analyzerPlatformCommon = new List<AnalyzerPlatformCommon>();

@@ -249,7 +249,7 @@ namespace DortaTor.Plugins.Channels
         /// <summary>Writes the programming files of every node of the chain that has processors.</summary>
         private void IiNJK9FWvK()
         {
-            foreach (var node in oJ2433HUDs)
+            foreach (var node in chainNodes)
             {
                 CreateProgFiles(node, nodeResults.TryGetValue(node, out var result) ? result : null);
             }
@@ -278,7 +278,7 @@ namespace DortaTor.Plugins.Channels
         /// <summary>A peripheral pin's device is routed to the node: it becomes one of the node's peripherals.</summary>
         private void TransceiverAddPinDataRouting(int nodeIndex, TransceiverPinData pinData)
         {
-            var node = oJ2433HUDs.FirstOrDefault(n => n.GetNodeIndex() == nodeIndex);
+            var node = chainNodes.FirstOrDefault(n => n.GetNodeIndex() == nodeIndex);
             if (node != null && node.GetSchematics().All(s => s.GetName() != pinData.GetPeripheralUid()))
             {
                 var entry = new A2BSchematic.SchematicEntry(pinData.GetPeripheralUid());
@@ -290,7 +290,7 @@ namespace DortaTor.Plugins.Channels
         /// <summary>A voice pin's device takes its compile result (address and interface) on the node.</summary>
         private void AddVoicePinAssignment(ICompileResult deviceResult, int nodeIndex, TransceiverPinData pinData)
         {
-            oJ2433HUDs.FirstOrDefault(n => n.GetNodeIndex() == nodeIndex)?.AddSchematic(deviceResult);
+            chainNodes.FirstOrDefault(n => n.GetNodeIndex() == nodeIndex)?.AddSchematic(deviceResult);
         }
 
         /// <summary>
@@ -315,18 +315,18 @@ namespace DortaTor.Plugins.Channels
 
         private void ClearNodesList()
         {
-            oJ2433HUDs.Clear();
+            chainNodes.Clear();
             nodeResults.Clear();
         }
 
         private void ClearSchematicList()
         {
-            oJ2433HUDs.ForEach(node => node.GetSchematics().Clear());
+            chainNodes.ForEach(node => node.GetSchematics().Clear());
         }
 
         private void ResetNetworkData()
         {
-            vjD4ICGjD8.Clear();
+            nodeSenderIds.Clear();
             MainIntBw = null;
             TunnelInt = null;
         }
@@ -404,7 +404,7 @@ namespace DortaTor.Plugins.Channels
         private InterPlugInMessage BuildPeripheralUidListInterPlugInMessage(EInterPlugInMessageDirection direction)
         {
             var message = new InterPlugInMessage { Name = MsgRdWrStatus, Direction = direction };
-            var peripherals = oJ2433HUDs.SelectMany(node => node.GetSchematics()).Select(s => s.GetName()).ToList();
+            var peripherals = chainNodes.SelectMany(node => node.GetSchematics()).Select(s => s.GetName()).ToList();
             if (channelsPeriUidLists.TryGetValue(Uid, out var pinPeripherals))
             {
                 peripherals.AddRange(pinPeripherals.Where(p => !peripherals.Contains(p)));
@@ -418,7 +418,7 @@ namespace DortaTor.Plugins.Channels
         private InterPlugInMessage BuildNodeUidListInterPlugInMessage()
         {
             var message = new InterPlugInMessage { Name = KeyYesNoResponse, Direction = EInterPlugInMessageDirection.In };
-            message.MessageInfo.Add(KeyYesNoResponse, oJ2433HUDs.Select(node => node.UDRvyWSxRv()).ToList());
+            message.MessageInfo.Add(KeyYesNoResponse, chainNodes.Select(node => node.UDRvyWSxRv()).ToList());
             return message;
         }
 
@@ -440,7 +440,7 @@ namespace DortaTor.Plugins.Channels
         {
             // The sub nodes found are the first NumDiscSubNodes of the chain.
             bool read = sdkCommunicator.GetNwDiscoveryStatus(out NwDiscvryStatus status);
-            foreach (var node in oJ2433HUDs)
+            foreach (var node in chainNodes)
             {
                 HandOn(node, read && (node.GetNodeIndex() == -1 || node.GetNodeIndex() < status.NumDiscSubNodes));
             }
@@ -566,7 +566,7 @@ namespace DortaTor.Plugins.Channels
             var dump = new Dictionary<int, IList<RegAddrValPair>>();
             if (sdkCommunicator.SdkCommAllowed)
             {
-                foreach (var node in oJ2433HUDs)
+                foreach (var node in chainNodes)
                 {
                     dump[node.GetNodeIndex()] = sdkCommunicator.SdkClient.A2bGetAllRegister(node.GetNodeIndex());
                 }
@@ -713,7 +713,7 @@ namespace DortaTor.Plugins.Channels
         {
             if (sdkCommunicator.SdkCommAllowed)
             {
-                oJ2433HUDs.ForEach(node => sdkCommunicator.SdkClient.A2bCBResetToDef(node.GetNodeIndex()));
+                chainNodes.ForEach(node => sdkCommunicator.SdkClient.A2bCBResetToDef(node.GetNodeIndex()));
             }
         }
 

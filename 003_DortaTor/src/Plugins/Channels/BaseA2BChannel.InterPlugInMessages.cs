@@ -173,9 +173,9 @@ namespace DortaTor.Plugins.Channels
                             continue;
                         // Each sender UID is recorded once, however many launched-state messages
                         // arrive.
-                        if (!x2cv93KPgd.Contains(args.SenderUid))
+                        if (!launchedSenderUids.Contains(args.SenderUid))
                         {
-                            x2cv93KPgd.Add(args.SenderUid);
+                            launchedSenderUids.Add(args.SenderUid);
                         }
                         break;
 

@@ -11,23 +11,23 @@ namespace DortaTor.Plugins.Channels {
 
     public abstract partial class BaseA2BChannel : BaseChannel, IDisposable, IDiagramPlugin, IPlugin {
         /// <summary>
-        /// Builds the network model from the node list in oJ2433HUDs and returns the collected
+        /// Builds the network model from the node list in chainNodes and returns the collected
         /// validation errors. If the list is empty, nothing is configured and an empty result is
         /// returned.
         /// </summary>
         private AdiError ConfigureNetwork() {
             AdiError result = new AdiError();
             bool sdkInitialised = false;
-            // rN6v4UZPLs is cleared first because the checks after the loop read it for this run
+            // exclusionList is cleared first because the checks after the loop read it for this run
             // only. Entries left from an earlier run would abort setup or be reported again.
-            rN6v4UZPLs.Clear();
+            exclusionList.Clear();
             // The MsgEventRgd flag keeps the message handler from being subscribed more than once.
             // A second subscription would deliver every received message twice.
             if (!sdkCommunicator.MsgEventRgd) {
                 sdkCommunicator.MessageRecvd += NotifyMessageRecvd;
                 sdkCommunicator.MsgEventRgd = true;
             }
-            foreach (A2BChannelNode node in oJ2433HUDs) {
+            foreach (A2BChannelNode node in chainNodes) {
                 InterPlugInMessageEventArgs messageArgs = new InterPlugInMessageEventArgs();
                 InterPlugInMessage message = new InterPlugInMessage() {
                     Name = TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7614),
@@ -40,13 +40,13 @@ namespace DortaTor.Plugins.Channels {
                 // A node whose built string is in the exclusion list ends the whole loop, so the
                 // nodes after it are never added. A node with key -1 also runs ivDJhLcMFq before
                 // the break.
-                if (x2cv93KPgd.Any(excluded =>
+                if (launchedSenderUids.Any(excluded =>
             string.Equals(excluded,
                 TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(2546) +
                 node.GetNodeIndex() +
                 TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(2567), StringComparison.OrdinalIgnoreCase))) {
                     UpdateExclusionList(node.GetNodeIndex(),
-                        oJ2433HUDs);
+                        chainNodes);
                     if (node.GetNodeIndex() != -1) {
                         break;
                     } else {
@@ -65,9 +65,9 @@ namespace DortaTor.Plugins.Channels {
                     hldJ9vKhph(sdkCommunicator.SdkClient);
                     sdkInitialised = true;
                 }
-                // The node key is added to vjD4ICGjD8 with Dictionary.Add, so a repeated key
+                // The node key is added to nodeSenderIds with Dictionary.Add, so a repeated key
                 // throws here. That dictionary later becomes SenderIds.
-                vjD4ICGjD8.Add(node.GetNodeIndex(), node.UDRvyWSxRv());
+                nodeSenderIds.Add(node.GetNodeIndex(), node.UDRvyWSxRv());
                 // Key -1 is handled differently from all other keys. It is registered through
                 // AddMainNode, while every other key is added as a sub node.
                 if (node.GetNodeIndex() == -1) {
@@ -100,11 +100,11 @@ namespace DortaTor.Plugins.Channels {
                     }
                 }
             }
-            if (oJ2433HUDs.Count != 0) {
+            if (chainNodes.Count != 0) {
                 // Only the first failure entry is checked for this marker string. If it matches,
                 // setup stops, SDK communication is turned off, and an empty result is returned.
-                if (rN6v4UZPLs.Count > 0 &&
-                    rN6v4UZPLs[0].Contains(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(762))) {
+                if (exclusionList.Count > 0 &&
+                    exclusionList[0].Contains(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(762))) {
                     nd0JVh0MYU();
                     sdkCommunicator.SdkCommAllowed = false;
                     return result;
@@ -114,14 +114,14 @@ namespace DortaTor.Plugins.Channels {
                 int nodeCount = sdkCommunicator.GetNumberOfSubNode() + 1;
                 SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6512) +
                     nodeCount.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                if (rN6v4UZPLs.Count > 0) {
+                if (exclusionList.Count > 0) {
                     SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6562) +
-                        rN6v4UZPLs.Count.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                        exclusionList.Count.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6618));
-                    foreach (string failedNode in rN6v4UZPLs) {
+                    foreach (string failedNode in exclusionList) {
                         // FirstOrDefault returns null when no node matches the failed name.
                         // Calling GetTransceiverName on that null throws.
-                        SendLogEvents(oJ2433HUDs.FirstOrDefault(candidate =>
+                        SendLogEvents(chainNodes.FirstOrDefault(candidate =>
                                 candidate.GetNodeName()
                                     .IndexOf(failedNode, StringComparison.OrdinalIgnoreCase) >= 0)
                             .GetTransceiverName());
@@ -220,7 +220,7 @@ namespace DortaTor.Plugins.Channels {
                     // nodeNames is a copy of the registered nodes. When there are errors, each
                     // node is also sent to XC6JN7O5VW with false, which reverses the true passed
                     // at registration.
-                    foreach (KeyValuePair<int, string> entry in vjD4ICGjD8) {
+                    foreach (KeyValuePair<int, string> entry in nodeSenderIds) {
                         nodeNames.Add(entry.Key, entry.Value);
                         if (result.Errors.Count > 0) {
                             XC6JN7O5VW(entry.Value, entry.Key, false);
@@ -234,8 +234,8 @@ namespace DortaTor.Plugins.Channels {
                         SetTunnelLabelProperty(TunnelInt);
                     }
                     // SenderIds holds a reference to the live dictionary, not a copy. Later
-                    // changes to vjD4ICGjD8 also show up through SenderIds.
-                    hwComm.SenderIds = vjD4ICGjD8;
+                    // changes to nodeSenderIds also show up through SenderIds.
+                    hwComm.SenderIds = nodeSenderIds;
                     // The node table now holds this configuration's nodes: the views list them again.
                     PublishProperty(KProperty_connectedNodeStatus, PluginProperties.First(p => p.Name == KProperty_connectedNodeStatus).Value);
                     GetSetPolicy();
@@ -252,7 +252,7 @@ namespace DortaTor.Plugins.Channels {
                     SendLogEvents(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7824));
                     updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
                     Dictionary<int, string> nodeNames = new Dictionary<int, string>();
-                    foreach (KeyValuePair<int, string> entry in vjD4ICGjD8) {
+                    foreach (KeyValuePair<int, string> entry in nodeSenderIds) {
                         nodeNames.Add(entry.Key, entry.Value);
                         // In this branch no error has been added, so the count is always 0 here
                         // and XC6JN7O5VW is never called.
@@ -267,7 +267,7 @@ namespace DortaTor.Plugins.Channels {
                     if (TunnelInt != null) {
                         SetTunnelLabelProperty(TunnelInt);
                     }
-                    hwComm.SenderIds = vjD4ICGjD8;
+                    hwComm.SenderIds = nodeSenderIds;
                 }
             }
             return result;

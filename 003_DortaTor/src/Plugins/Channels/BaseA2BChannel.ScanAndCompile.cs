@@ -77,7 +77,7 @@ namespace DortaTor.Plugins.Channels
 
                 // The node list is rebuilt on every scan, so nodes from an earlier scan never
                 // remain.
-                oJ2433HUDs.Clear();
+                chainNodes.Clear();
 
                 int index = -1;
                 foreach (var nodeLabel in scanResults.OrderedDeviceList)
@@ -112,17 +112,17 @@ namespace DortaTor.Plugins.Channels
                                 _a2bChannel.GetPinDataList().Add(new TransceiverPinData(prd.Key, prd.Value.BaseType.Name, true, true));
                             }
 
-                            if (b && !oJ2433HUDs.Contains(_a2bChannel))
+                            if (b && !chainNodes.Contains(_a2bChannel))
                             {
                                 // The add happens inside the pin loop, but a node with several link
                                 // pins is added only once.
-                                oJ2433HUDs.Add(_a2bChannel);
+                                chainNodes.Add(_a2bChannel);
                             }
                         }
                     }
                 }
                 
-                vjD4ICGjD8.Clear();
+                nodeSenderIds.Clear();
 
 
                 (PluginProperties.FirstOrDefault(x => x.Name == KProperty_connectedNodeStatus)?.Value as Dictionary<int, string>)?.Clear();
@@ -146,7 +146,7 @@ namespace DortaTor.Plugins.Channels
                 SendNetworkConnectionStatus(scanResults.LinkStatus);   
                 // When the first recorded path is an Eclipse source, this channel drives port 0,
                 // and the user is warned not to put the controlling channel on the canvas too.
-                if (rN6v4UZPLs.Count > 0 && rN6v4UZPLs[0].Contains("EclipseSource"))
+                if (exclusionList.Count > 0 && exclusionList[0].Contains("EclipseSource"))
                 {
                     SendLogEvents(this.Uid + " is controlling PORT0. Please ensure controlling channel is not placed in the canvas.");
                 }
@@ -215,7 +215,7 @@ namespace DortaTor.Plugins.Channels
             }
             // A channel that controls port 0 through an Eclipse source gives back the top-level
             // result with no node results.
-            if (rN6v4UZPLs.Count > 0 && rN6v4UZPLs[0].Contains("EclipseSource"))
+            if (exclusionList.Count > 0 && exclusionList[0].Contains("EclipseSource"))
             {
                 return channelCompileResult;
             }
@@ -228,7 +228,7 @@ namespace DortaTor.Plugins.Channels
             // the same channel without clearing the map fails here.
             channelsPeriUidLists.Add(this.Uid, new List<string>());
 
-            foreach (var _channel in oJ2433HUDs)
+            foreach (var _channel in chainNodes)
             {
                 // Results are matched to nodes by node name; if none matches, null is added and
                 // the lookups below throw.
@@ -258,7 +258,7 @@ namespace DortaTor.Plugins.Channels
                     {
                         // Pins on nodes listed as Eclipse paths are left out of routing and out of
                         // the peripheral list.
-                        if(!rN6v4UZPLs.Contains(_channel.GetNodeName()))
+                        if(!exclusionList.Contains(_channel.GetNodeName()))
                         {
                             channelsPeriUidLists[this.Uid].Add(pinData.GetPeripheralUid());
                             TransceiverAddPinDataRouting(_channel.GetNodeIndex(), pinData);
@@ -291,7 +291,7 @@ namespace DortaTor.Plugins.Channels
                     }
 
                     //the primary needs to be defined before the secondary ones
-                    if (oJ2433HUDs[0].GetTransceiverName().Contains("OptoA2BControl"))
+                    if (chainNodes[0].GetTransceiverName().Contains("OptoA2BControl"))
                     {
                         optoChList = this.Uid;
                         optoA2BSubNodeNum = childIndex - 1;
@@ -329,22 +329,22 @@ namespace DortaTor.Plugins.Channels
             }
             sdkCommunicator.SetNwCommProtocol(communication_protocol);
 
-            if (oJ2433HUDs.Count != 0 )
+            if (chainNodes.Count != 0 )
             {
                 // The count adds one to the sub-node number reported by the object.
                 var totalNumberOfSlaves = sdkCommunicator.GetNumberOfSubNode() + 1;
                 SendLogEvents(ResourceStrings.A2BAnalyzerPlugin_PostCompileSlaveShort);
                 SendLogEvents(ResourceStrings.A2BAnalyzerPlugin_PostCompileSlaveLongV2 + totalNumberOfSlaves);
 
-                if (rN6v4UZPLs.Count > 0)
+                if (exclusionList.Count > 0)
                 {
-                    SendLogEvents(ResourceStrings.A2BAnalyzerPlugin_PostCompileEclipseFound + rN6v4UZPLs.Count);
+                    SendLogEvents(ResourceStrings.A2BAnalyzerPlugin_PostCompileEclipseFound + exclusionList.Count);
                     SendLogEvents(ResourceStrings.A2BAnalyzerPlugin_PostCompileEclipseDetailsTitle);
-                    foreach (var path in rN6v4UZPLs)
+                    foreach (var path in exclusionList)
                     {
                         // Any path without a matching node makes FirstOrDefault return null, and
                         // the call on it throws.
-                        SendLogEvents($"{oJ2433HUDs.FirstOrDefault(x => x.GetNodeName() == path).GetTransceiverName()}");
+                        SendLogEvents($"{chainNodes.FirstOrDefault(x => x.GetNodeName() == path).GetTransceiverName()}");
                     }
                 }
                 // The export paths depend on the chain role: the channel holding the OptoA2B

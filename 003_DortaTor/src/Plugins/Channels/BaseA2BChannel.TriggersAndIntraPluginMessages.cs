@@ -411,9 +411,9 @@ namespace DortaTor.Plugins.Channels
             {
                 // Old entries are cleared so labels of export shapes that no longer exist are not
                 // sent again.
-                if(FoZvFFWnxv != null)
+                if(exportNodeLabels != null)
                 {
-                    FoZvFFWnxv.Clear();
+                    exportNodeLabels.Clear();
                 }
                 
                 foreach (var childArgumentShape in shape1.GetShapes())
@@ -427,7 +427,7 @@ namespace DortaTor.Plugins.Channels
                         {
                             if (grandChildArgumentShape.InterfaceType.Contains("DortaTor.ADI_A2B_Export"))
                             {
-                                FoZvFFWnxv.Add(grandChildArgumentShape.Uid, grandChildArgumentShape.Label);
+                                exportNodeLabels.Add(grandChildArgumentShape.Uid, grandChildArgumentShape.Label);
                             }
                         }
                     }
@@ -435,7 +435,7 @@ namespace DortaTor.Plugins.Channels
 
                 // The collected map is passed on even when it is empty, which clears the labels
                 // held on the SDK side.
-                sdkCommunicator.SetA2BExportNodeLabel(FoZvFFWnxv);
+                sdkCommunicator.SetA2BExportNodeLabel(exportNodeLabels);
             }
         }
 

@@ -77,16 +77,16 @@ namespace DortaTor.Plugins.Channels
         private NwUICommunicator uiCommunicator;
         INwComm nwComm = null;
         private A2bChHwComm hwComm;
-        private IDictionary<int, string> vjD4ICGjD8;
-        private List<A2BChannelNode> oJ2433HUDs;
+        private IDictionary<int, string> nodeSenderIds;
+        private List<A2BChannelNode> chainNodes;
         private A2BExportManager exportManager;
         LevelListSent xPHvMDIuDK = new LevelListSent(false, 0);
         private DomainListSent EYqvJatl0t = new DomainListSent(false, 0);
-        private List<string> rN6v4UZPLs;
-        private List<int> wOBvv2GYL3;
+        private List<string> exclusionList;
+        private List<int> excludedNodeNumbers;
         static bool hasLicenseValidationFailed = false;
-        private List<string> x2cv93KPgd;
-        private IDictionary<string, string> FoZvFFWnxv;
+        private List<string> launchedSenderUids;
+        private IDictionary<string, string> exportNodeLabels;
         /// <summary>
         /// Bandwidth related parameters.
         /// </summary>
