@@ -253,7 +253,7 @@ namespace DortaTor.Plugins.Channels
             // The debug-start event is raised even when the state check then fails.
             NotifyApplicationOperationEvent(this, new ApplicationEventArgs(EApplicationEventType.DebugStart, Uid));
             // True only while the project is Running.
-            return aLh45fMTZS == (EProjectState.Running) ? true : false;
+            return projectState == (EProjectState.Running) ? true : false;
         }
 
         private void CreateProgFilesForAllDevicesOnLink(ICompileResult compileResult, int networkNumber, A2BSchematic.SchematicEntry schematics)

@@ -33,7 +33,7 @@ namespace DortaTor.Plugins.Channels
             // build's target.
             hwComm.CommProvider = targetCommProvider;
 
-            if (compileResult is DortaTor.TypeDefinitions.CodeGenerator.CompileResult.ChannelCompileResult && skXvbMobvh == true)
+            if (compileResult is DortaTor.TypeDefinitions.CodeGenerator.CompileResult.ChannelCompileResult && processorBuildsPending == true)
             {
                 ICompileResult processorBuilds = compileResult.SubCompileResults.First();
 
@@ -52,7 +52,7 @@ namespace DortaTor.Plugins.Channels
 
                             // Cleared before sending, so later compile results in this call, and
                             // later calls, do not send processor builds again.
-                            skXvbMobvh = false;
+                            processorBuildsPending = false;
                             ICollection<ICompileResult> processorBuilds_2 =
                                     new Collection<ICompileResult>();
                                 processorBuilds_2.Add(compileResults);
@@ -84,9 +84,9 @@ namespace DortaTor.Plugins.Channels
                     LaunchA2BaUi();
 
                     // Spins without yielding until the analyzer view reports it has launched or
-                    // c8X4TfdCgB becomes true. The analyzer channel is only connected after this,
+                    // retrievalTimedOut becomes true. The analyzer channel is only connected after this,
                     // so the view must exist before ConnectAnalyzerChannel runs.
-                    while (!_isA2BaUiLaunched && !c8X4TfdCgB)
+                    while (!_isA2BaUiLaunched && !retrievalTimedOut)
                     {
                     }
 
@@ -168,9 +168,9 @@ namespace DortaTor.Plugins.Channels
                     // optoA2BSubNodeNum.
                     if ((temp.HasAnyFailure == false) && Wrb4PFMKic[this.Uid] && isOptoA2B)
                     {
-                        HSa4XQ7fGR.nodeNum = optoA2BSubNodeNum;
+                        periFileWriteReadConfig.nodeNum = optoA2BSubNodeNum;
 
-                        if (uiCommunicator.a2baPeriFileWriteRead(HSa4XQ7fGR) == true)
+                        if (uiCommunicator.a2baPeriFileWriteRead(periFileWriteReadConfig) == true)
                         {
                             ShowOptoStatus(Resources.str_opto_A2B_powdown_success,
                                 Resources.STR_CheckMark);
@@ -275,9 +275,9 @@ namespace DortaTor.Plugins.Channels
             base.ProcessCompileRefreshResult(targetCommProvider, compileResult);
             hwComm.CommProvider = targetCommProvider;
             hwComm.DiscDone = false;
-            skXvbMobvh = false;
+            processorBuildsPending = false;
 
-            if (compileResult is DortaTor.TypeDefinitions.CodeGenerator.CompileResult.ChannelCompileResult && skXvbMobvh == true)
+            if (compileResult is DortaTor.TypeDefinitions.CodeGenerator.CompileResult.ChannelCompileResult && processorBuildsPending == true)
             {
 
                 ICompileResult processorBuilds = compileResult.SubCompileResults.First();
@@ -286,7 +286,7 @@ namespace DortaTor.Plugins.Channels
                 {
                     if (compileResults is DortaTor.TypeDefinitions.CodeGenerator.CompileResult.ProcessorCompileResult)
                     {
-                        skXvbMobvh = false;
+                        processorBuildsPending = false;
                         ICollection<ICompileResult> processorBuilds_2 =
                             new Collection<ICompileResult>();
                         processorBuilds_2.Add(compileResults);

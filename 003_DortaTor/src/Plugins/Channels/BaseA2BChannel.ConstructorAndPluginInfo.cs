@@ -47,8 +47,8 @@ namespace DortaTor.Plugins.Channels
             // type is left out. Entries are added in the order bus monitor, sub node, main node.
             if (uiCommunicator.BusMonitorNodeId.Count > 0)
             {
-                Xdn41RV1Vy = A2BA_CONFIG_TYPE.BUSMONITOR;
-                List<ADI_A2B_STREAM> busMonitorStreams = sdkCommunicator.GetNodeStreamInfo(uiCommunicator.BusMonitorNodeId[0], Xdn41RV1Vy, out upstreamSlots, out downstreamSlots);
+                a2bConfigType = A2BA_CONFIG_TYPE.BUSMONITOR;
+                List<ADI_A2B_STREAM> busMonitorStreams = sdkCommunicator.GetNodeStreamInfo(uiCommunicator.BusMonitorNodeId[0], a2bConfigType, out upstreamSlots, out downstreamSlots);
                 A2BAUIStreamConfig busMonitorConfig = new A2BAUIStreamConfig();
                 busMonitorConfig.nodeType = "";
                 // The bus monitor entry gets an empty power string, while the sub node and main
@@ -69,7 +69,7 @@ namespace DortaTor.Plugins.Channels
 
             if (uiCommunicator.SubNodeId.Count > 0)
             {
-                Xdn41RV1Vy = A2BA_CONFIG_TYPE.SUBNODE;
+                a2bConfigType = A2BA_CONFIG_TYPE.SUBNODE;
                 List<ADI_A2B_STREAM> subNodeStreams = sdkCommunicator.GetNodeStreamInfo(uiCommunicator.SubNodeId[0], A2BA_CONFIG_TYPE.SUBNODE, out upstreamSlots, out downstreamSlots);
                 A2BAUIStreamConfig subNodeConfig = new A2BAUIStreamConfig();
                 subNodeConfig.nodeType = "";
@@ -88,7 +88,7 @@ namespace DortaTor.Plugins.Channels
 
             if (uiCommunicator.MainNodeId.Count > 0)
             {
-                Xdn41RV1Vy = A2BA_CONFIG_TYPE.MAINNODE;
+                a2bConfigType = A2BA_CONFIG_TYPE.MAINNODE;
                 List<ADI_A2B_STREAM> mainNodeStreams = sdkCommunicator.GetNodeStreamInfo(uiCommunicator.MainNodeId[0], A2BA_CONFIG_TYPE.MAINNODE, out upstreamSlots, out downstreamSlots);
                 A2BAUIStreamConfig mainNodeConfig = new A2BAUIStreamConfig();
                 mainNodeConfig.streamInfo = new List<UIStreamInfo>();
@@ -137,24 +137,24 @@ namespace DortaTor.Plugins.Channels
         {
             // Each call creates a new timer; a timer already held in this field is replaced
             // without being disposed.
-            a2n4mo1qhu = new System.Timers.Timer();
+            retrievalTimer = new System.Timers.Timer();
             // With AutoReset off, the timer fires once after the interval set below.
-            a2n4mo1qhu.AutoReset = false;
-            a2n4mo1qhu.Elapsed += OnRetrievalTimedOut;
-            a2n4mo1qhu.Interval = AXh4CUNGwA;
-            a2n4mo1qhu.Enabled = true;
-            a2n4mo1qhu.Start();
+            retrievalTimer.AutoReset = false;
+            retrievalTimer.Elapsed += OnRetrievalTimedOut;
+            retrievalTimer.Interval = retrievalTimeoutMs;
+            retrievalTimer.Enabled = true;
+            retrievalTimer.Start();
         }
 
         private void OnRetrievalTimedOut(object sender, EventArgs e)
         {
             // The elapsed handler runs on a thread-pool thread; it raises the timeout flag and
             // then releases the timer.
-            c8X4TfdCgB = true;
-            if (a2n4mo1qhu != null)
+            retrievalTimedOut = true;
+            if (retrievalTimer != null)
             {
-                a2n4mo1qhu.Dispose();
-                a2n4mo1qhu = null;
+                retrievalTimer.Dispose();
+                retrievalTimer = null;
             }
         }
         #endregion
@@ -167,11 +167,11 @@ namespace DortaTor.Plugins.Channels
         /// 
         public BaseA2BChannel()
         {
-            HSa4XQ7fGR = new A2BAPeriFileWriteReadConfig();
-            kvY4fdd3Nl = LibraryAssemblyFilePath() + @"\" + "Datafiles\\data.adv";
+            periFileWriteReadConfig = new A2BAPeriFileWriteReadConfig();
+            a2bConfigFilePath = LibraryAssemblyFilePath() + @"\" + "Datafiles\\data.adv";
           
             // The retrieval timeout interval is 60000 ms, which is 60 seconds.
-            this.AXh4CUNGwA = 60000;
+            this.retrievalTimeoutMs = 60000;
             xPHvMDIuDK = new LevelListSent(false, 0);
             EYqvJatl0t = new DomainListSent(false, 0);
             LvAvEY9CtA = 118;

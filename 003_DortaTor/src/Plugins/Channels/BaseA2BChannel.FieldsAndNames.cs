@@ -12,16 +12,16 @@ namespace DortaTor.Plugins.Channels
         #region Fields
 
         /// <summary>Milliseconds the retrieval timer waits before it gives up on a node.</summary>
-        private int AXh4CUNGwA;
+        private int retrievalTimeoutMs;
 
         /// <summary>Set when the retrieval timer ran out (or a launch is being waited for again).</summary>
-        private bool c8X4TfdCgB;
+        private bool retrievalTimedOut;
 
         /// <summary>
         /// Set by Compile and cleared once the processor builds of that compile were sent, so a
         /// later download of the same compile does not send them again.
         /// </summary>
-        private static bool skXvbMobvh;
+        private static bool processorBuildsPending;
 
         /// <summary>The overall cable length the SDK reports for the chain.</summary>
         private double ubjvNw9GjR;

@@ -34,10 +34,10 @@ namespace DortaTor.Plugins.Channels
                 switch (message.Name)
                 {
                     case "EProjectState":
-                        aLh45fMTZS = (EProjectState)message.MessageInfo["EProjectState"];
+                        projectState = (EProjectState)message.MessageInfo["EProjectState"];
                         // Both node lookup and UI prediscovery shut down SDK and UI communication
                         // and disable the UI. Every other state may re-enable the UI.
-                        if (aLh45fMTZS == EProjectState.EProjectState_LookingForNodes || aLh45fMTZS == EProjectState.EProjectState_UIPrediscovery)
+                        if (projectState == EProjectState.EProjectState_LookingForNodes || projectState == EProjectState.EProjectState_UIPrediscovery)
                         {
                             // SdkCommAllowed is cleared just below, so EnterPreDiscovery runs once
                             // per entry. A repeated lookup or prediscovery state message only
@@ -45,7 +45,7 @@ namespace DortaTor.Plugins.Channels
                             if (sdkCommunicator.SdkCommAllowed == true)
                             {
                                 // The argument is 1 for UI prediscovery and 0 for LookingForNodes.
-                                if (aLh45fMTZS == EProjectState.EProjectState_UIPrediscovery)
+                                if (projectState == EProjectState.EProjectState_UIPrediscovery)
                                     sdkCommunicator.EnterPreDiscovery(1);
                                 else
                                     sdkCommunicator.EnterPreDiscovery(0);
@@ -68,7 +68,7 @@ namespace DortaTor.Plugins.Channels
 
                         // Every state except CrossbarDiag_PrepChanges unloads the channel,
                         // including the lookup and prediscovery states handled above.
-                        if (aLh45fMTZS != EProjectState.EProjectState_CrossbarDiag_PrepChanges)
+                        if (projectState != EProjectState.EProjectState_CrossbarDiag_PrepChanges)
                         {
                             LoadOnOff(false);
                         }
@@ -318,7 +318,7 @@ namespace DortaTor.Plugins.Channels
 
                     case "ExitPreDiscovery":
                         // Send NOTIFY_A2BEXIT to UI only when it is not in EProjectState_UIPrediscovery mode.
-                        if (aLh45fMTZS != EProjectState.EProjectState_UIPrediscovery)
+                        if (projectState != EProjectState.EProjectState_UIPrediscovery)
                         {
                             A2BAUICancelClicked();
                         }

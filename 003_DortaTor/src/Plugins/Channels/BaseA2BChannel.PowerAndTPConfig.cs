@@ -345,7 +345,7 @@ namespace DortaTor.Plugins.Channels
             optoA2BSecondaryChain = "";
             channelsPeriUidLists = new Dictionary<string, List<string>>();
             _analyzerChain = new Dictionary<string, int>();
-            skXvbMobvh = true;
+            processorBuildsPending = true;
         }
     }
 }

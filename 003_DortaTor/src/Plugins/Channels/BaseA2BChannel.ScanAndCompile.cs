@@ -179,7 +179,7 @@ namespace DortaTor.Plugins.Channels
             channelCompileResult.SubCompileResults.Clear();
             channelCompileResult.ProcessedByPlugIn = true;
             channelCompileResult.Uid = uid;
-            skXvbMobvh = true;
+            processorBuildsPending = true;
             if (!Wrb4PFMKic.ContainsKey(uid))
             {
                 Wrb4PFMKic.Add(uid, false);

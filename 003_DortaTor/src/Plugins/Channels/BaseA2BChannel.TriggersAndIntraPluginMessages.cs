@@ -63,7 +63,7 @@ namespace DortaTor.Plugins.Channels
         {
             // Both launch flags are cleared before the start request goes out, so this launch
             // begins from the not-launched state.
-            c8X4TfdCgB = false;
+            retrievalTimedOut = false;
             _isA2BaUiLaunched = false;
 
             var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
@@ -85,7 +85,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void TriggerUICommClient(int a2bCmd1)
         {
-            c8X4TfdCgB = false;
+            retrievalTimedOut = false;
             _isA2BaUiLaunched = false;
 
             var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
@@ -107,7 +107,7 @@ namespace DortaTor.Plugins.Channels
 
         private void TriggerAnalyzerPlatformCommon()
         {
-            c8X4TfdCgB = false;
+            retrievalTimedOut = false;
             _isA2BaUiLaunched = false;
 
             var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
@@ -212,9 +212,9 @@ namespace DortaTor.Plugins.Channels
             {              
                 // The sub-node number must be set on the configuration before the write call, so
                 // the peripheral setup goes to that node.
-                HSa4XQ7fGR.nodeNum = optoA2BSubNodeNum;
+                periFileWriteReadConfig.nodeNum = optoA2BSubNodeNum;
 
-                if (uiCommunicator.a2baPeriFileWriteRead(HSa4XQ7fGR) == true)
+                if (uiCommunicator.a2baPeriFileWriteRead(periFileWriteReadConfig) == true)
                 {
                     RaiseMessage("A2BA_UI_SAVING_PERI_CONFIG_PROGRESS", "Success");
                     // The reload is sent on both outcomes, and its flag carries the result. On

@@ -25,22 +25,22 @@ namespace DortaTor.Plugins.Channels
 
     public abstract partial class BaseA2BChannel : BaseChannel, IDisposable
 	{
-        private A2BAPeriFileWriteReadConfig HSa4XQ7fGR = new A2BAPeriFileWriteReadConfig();
+        private A2BAPeriFileWriteReadConfig periFileWriteReadConfig = new A2BAPeriFileWriteReadConfig();
 
         /// <summary>
         /// Holds the path to the A2B configuration file.
         /// </summary>
-        private string kvY4fdd3Nl;
+        private string a2bConfigFilePath;
 
         /// <summary>
         /// Keep track of if the A2B configuration file is typical or NCA.
         /// </summary>
-        private A2BA_CONFIG_TYPE Xdn41RV1Vy;
+        private A2BA_CONFIG_TYPE a2bConfigType;
 
         /// <summary>
         /// Will poll the A2B network information.
         /// </summary>
-        private System.Timers.Timer a2n4mo1qhu;
+        private System.Timers.Timer retrievalTimer;
 
         /// <summary>
         /// Track if the plugin has attempted to launch the UI.
@@ -72,7 +72,7 @@ namespace DortaTor.Plugins.Channels
         static List<A2BAUIStreamConfig> MpQ4HW1h9M;
         static Dictionary<string, bool> Wrb4PFMKic = new Dictionary<string, bool>();
         private Dictionary<string, Dictionary<string, Type>> PlatformChildrenList;
-        private EProjectState aLh45fMTZS;
+        private EProjectState projectState;
         private NwSDKCommunicator sdkCommunicator;
         private NwUICommunicator uiCommunicator;
         INwComm nwComm = null;
@@ -140,7 +140,7 @@ namespace DortaTor.Plugins.Channels
             // disposed in NetworkScan.
             if (disposing)
             {
-                a2n4mo1qhu?.Dispose();
+                retrievalTimer?.Dispose();
             }
         }
 
@@ -151,9 +151,9 @@ namespace DortaTor.Plugins.Channels
         {
             var exportPolicy = new A2bSystemExportPolicy();
             sdkCommunicator.SetA2BSystemExportPolicy(exportPolicy);
-            // The configuration is saved to kvY4fdd3Nl before the loop, because every emulator
+            // The configuration is saved to a2bConfigFilePath before the loop, because every emulator
             // config is pointed at that file.
-            sdkCommunicator.SaveToEEProm(true, false, string.Empty, true, kvY4fdd3Nl);
+            sdkCommunicator.SaveToEEProm(true, false, string.Empty, true, a2bConfigFilePath);
 
             int activePeripheralCount = 0;
             int otherCount = 0;
@@ -161,7 +161,7 @@ namespace DortaTor.Plugins.Channels
             // This throws if NwInfoNodebyNode never added a config list for this Uid.
             foreach (var cfg in fnP4xhDnAN[Uid])
             {
-                cfg.busConfigPath = kvY4fdd3Nl;
+                cfg.busConfigPath = a2bConfigFilePath;
                 if (string.Equals(cfg.power, "ActivePeripheral", StringComparison.InvariantCultureIgnoreCase))
                 {
                     activePeripheralCount++;
