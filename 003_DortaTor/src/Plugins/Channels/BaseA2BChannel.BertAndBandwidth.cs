@@ -17,15 +17,15 @@ namespace DortaTor.Plugins.Channels
     public abstract partial class BaseA2BChannel : BaseChannel
     {
         #region Properties
-        private List<ADI_A2B_STREAM> MainIntBw { get => O2bvryKmi6; set => O2bvryKmi6 = value; }
+        private List<ADI_A2B_STREAM> MainIntBw { get => mainIntBw; set => mainIntBw = value; }
 
-        private bool IsStreamCleared { get => StRvcQ5AX2; set => StRvcQ5AX2 = value; }
+        private bool IsStreamCleared { get => isStreamCleared; set => isStreamCleared = value; }
 
-        private List<ADI_A2B_TUNNEL_STREAM> TunnelInt { get => HJnv65iiAu; set => HJnv65iiAu = value; }
+        private List<ADI_A2B_TUNNEL_STREAM> TunnelInt { get => tunnelInt; set => tunnelInt = value; }
 
-        private List<bool[]> PeripheralGpioSettings { get => VUfvVUxeTX; set => VUfvVUxeTX = value; }
+        private List<bool[]> PeripheralGpioSettings { get => peripheralGpioSettings; set => peripheralGpioSettings = value; }
 
-        private ADI_A2B_TUNNEL_STREAM MainTunnel { get => qc9vRt7GMO; set => qc9vRt7GMO = value; }
+        private ADI_A2B_TUNNEL_STREAM MainTunnel { get => mainTunnel; set => mainTunnel = value; }
         #endregion
 
         #region BERT
@@ -166,7 +166,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = "BWCalResultData",
                 OwnerUid = Uid,
-                Value = RHPvg5N6ev,
+                Value = nwBwInfo,
                 PropertyType = EPluginPropertyType.ViewOnly,
                 PropertyUsage = EPropertyUsage.Global
             });
@@ -187,7 +187,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = "BWGetRespTime",
                 OwnerUid = Uid,
-                Value = LvAvEY9CtA,
+                Value = mainNodeRespCycle,
                 PropertyType = EPluginPropertyType.ViewOnly,
                 PropertyUsage = EPropertyUsage.Global
             });
@@ -197,7 +197,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = "BWCalInputData",
                 OwnerUid = Uid,
-                Value = RqYvAFyLFS,
+                Value = bwParams,
                 PropertyType = EPluginPropertyType.ViewOnly,
                 PropertyUsage = EPropertyUsage.Global
             });
@@ -205,7 +205,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = "RefreshRespTime",
                 OwnerUid = Uid,
-                Value = LvAvEY9CtA,
+                Value = mainNodeRespCycle,
                 PropertyType = EPluginPropertyType.ViewOnly,
                 PropertyUsage = EPropertyUsage.Global
             });
@@ -230,7 +230,7 @@ namespace DortaTor.Plugins.Channels
                 case string n when n == "BWCalResultData":
                     // Refreshes the cached result through the out parameter before sending it, so
                     // the user interface receives the new data rather than the previous one.
-                    sdkCommunicator.GetNwBwInfo(out RHPvg5N6ev);
+                    sdkCommunicator.GetNwBwInfo(out nwBwInfo);
                     SendNwBandwidthInfoToVM();
                     break;
                 case string n when n == "BWCalStatus":
@@ -248,16 +248,16 @@ namespace DortaTor.Plugins.Channels
                 case string n when n == "BWCalInputData":
                     // Accepts either a BwParams instance or a value whose string form is BwParams
                     // JSON.
-                    RqYvAFyLFS = propVal as BwParams;
-                    if (RqYvAFyLFS == null)
+                    bwParams = propVal as BwParams;
+                    if (bwParams == null)
                     {
                         // Malformed JSON makes this throw. If the JSON itself is null, the null
                         // result is passed on unchanged.
-                        RqYvAFyLFS = (BwParams)JsonConvert.DeserializeObject(Convert.ToString(propVal, CultureInfo.InvariantCulture), typeof(BwParams));
+                        bwParams = (BwParams)JsonConvert.DeserializeObject(Convert.ToString(propVal, CultureInfo.InvariantCulture), typeof(BwParams));
                     }
                     // The parsed inputs are applied first and then echoed back, so the user
                     // interface shows the stored values.
-                    sdkCommunicator.SetBwParams(RqYvAFyLFS);
+                    sdkCommunicator.SetBwParams(bwParams);
                     UpdateBWInputValue();
                     break;
 
@@ -278,14 +278,14 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void UpdateBWInputValue()
         {
-            // Sends RqYvAFyLFS as it stands, so callers must assign it first.
+            // Sends bwParams as it stands, so callers must assign it first.
             PluginPropertyChangedEventArgs cEvent = new PluginPropertyChangedEventArgs();
 
             cEvent.UpdatedProperties.Add(new PluginProperty()
             {
                 Name = "BWCalInputData",
                 OwnerUid = Uid,
-                Value = RqYvAFyLFS,
+                Value = bwParams,
                 PropertyType = EPluginPropertyType.ViewOnly,
                 PropertyUsage = EPropertyUsage.Global
             });
@@ -304,7 +304,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = "BWCalResultData",
                 OwnerUid = Uid,
-                Value = RHPvg5N6ev,
+                Value = nwBwInfo,
                 PropertyType = EPluginPropertyType.ViewOnly,
                 PropertyUsage = EPropertyUsage.Global
             });
@@ -400,7 +400,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = "RefreshRespTime",
                 OwnerUid = Uid,
-                Value = LvAvEY9CtA,
+                Value = mainNodeRespCycle,
                 PropertyType = EPluginPropertyType.ViewOnly,
                 PropertyUsage = EPropertyUsage.Global
             });
@@ -414,11 +414,11 @@ namespace DortaTor.Plugins.Channels
         {
             // The overall cable length is read before the bandwidth inputs. It is then written
             // into those inputs after they are replaced through the out parameter.
-            ubjvNw9GjR = sdkCommunicator.GetOverAllCableLength();
-            // RqYvAFyLFS is overwritten here even when the call reports the data as invalid.
-            bool valid = sdkCommunicator.GetBwInfoForCalc(out RqYvAFyLFS);
+            overallCableLength = sdkCommunicator.GetOverAllCableLength();
+            // bwParams is overwritten here even when the call reports the data as invalid.
+            bool valid = sdkCommunicator.GetBwInfoForCalc(out bwParams);
 
-            RqYvAFyLFS.overAllCableLen = ubjvNw9GjR;
+            bwParams.overAllCableLen = overallCableLength;
             
             // The user interface is updated only when the returned inputs are valid. Otherwise the
             // cached field still holds the new values but no one is told.
@@ -435,7 +435,7 @@ namespace DortaTor.Plugins.Channels
         {
             // Caches the cycle so that later property registrations and notifications report this
             // value.
-            LvAvEY9CtA = sdkCommunicator.GetMainNodeRespCycle();
+            mainNodeRespCycle = sdkCommunicator.GetMainNodeRespCycle();
             // Must run after the cache is updated, because UpdateNwRespCycle sends the cached
             // field.
             UpdateNwRespCycle();

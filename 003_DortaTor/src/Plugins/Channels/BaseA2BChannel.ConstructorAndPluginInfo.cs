@@ -172,13 +172,13 @@ namespace DortaTor.Plugins.Channels
           
             // The retrieval timeout interval is 60000 ms, which is 60 seconds.
             this.retrievalTimeoutMs = 60000;
-            xPHvMDIuDK = new LevelListSent(false, 0);
-            EYqvJatl0t = new DomainListSent(false, 0);
-            LvAvEY9CtA = 118;
-            RHPvg5N6ev = new BwCalc();
-            RqYvAFyLFS = new BwParams();
-            klVvo3OCkf = new ADI_A2B_STREAM();
-            wBHvqYF5uJ = new List<string>();
+            targetLevelList = new LevelListSent(false, 0);
+            targetDomainList = new DomainListSent(false, 0);
+            mainNodeRespCycle = 118;
+            nwBwInfo = new BwCalc();
+            bwParams = new BwParams();
+            defaultStream = new ADI_A2B_STREAM();
+            modeEditPropsList = new List<string>();
             dqovnRBTFX = new PwrCalc();
             jwMvO172WC = new PowerParamForCalc();
             L7tvhWypU0 = new Dictionary<int, bool>();

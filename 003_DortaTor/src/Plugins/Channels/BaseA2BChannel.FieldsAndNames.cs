@@ -24,7 +24,7 @@ namespace DortaTor.Plugins.Channels
         private static bool processorBuildsPending;
 
         /// <summary>The overall cable length the SDK reports for the chain.</summary>
-        private double ubjvNw9GjR;
+        private double overallCableLength;
 
         #endregion
 

@@ -42,8 +42,8 @@ namespace DortaTor.Plugins.Channels
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15525), false);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15557), null);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15693), null);
-            AddA2bProperty(ref args, Strings.YViEh3bsYD(15726), RqYvAFyLFS);
-            AddA2bProperty(ref args, Strings.YViEh3bsYD(15847), RqYvAFyLFS);
+            AddA2bProperty(ref args, Strings.YViEh3bsYD(15726), bwParams);
+            AddA2bProperty(ref args, Strings.YViEh3bsYD(15847), bwParams);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15871), null);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15889), null);
             AddA2bProperty(ref args, Strings.YViEh3bsYD(15922), null);
@@ -589,7 +589,7 @@ namespace DortaTor.Plugins.Channels
 
         private void Clearbwexportadata()
         {
-            RHPvg5N6ev = new A2bSdk.BWcalc.BwCalc();
+            nwBwInfo = new A2bSdk.BWcalc.BwCalc();
         }
 
         private void PrepareBertResults()

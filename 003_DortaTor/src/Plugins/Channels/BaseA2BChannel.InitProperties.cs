@@ -39,7 +39,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13612),
                 OwnerUid = Uid,
-                Value = klVvo3OCkf,
+                Value = defaultStream,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -47,7 +47,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13634),
                 OwnerUid = Uid,
-                Value = klVvo3OCkf,
+                Value = defaultStream,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -55,7 +55,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13662),
                 OwnerUid = Uid,
-                Value = klVvo3OCkf,
+                Value = defaultStream,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -65,7 +65,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13686),
                 OwnerUid = Uid,
-                Value = klVvo3OCkf,
+                Value = defaultStream,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.ReadOnly
             });
@@ -73,7 +73,7 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13716),
                 OwnerUid = Uid,
-                Value = klVvo3OCkf,
+                Value = defaultStream,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
@@ -81,11 +81,11 @@ namespace DortaTor.Plugins.Channels
             {
                 Name = Strings.YViEh3bsYD(13732),
                 OwnerUid = Uid,
-                Value = klVvo3OCkf,
+                Value = defaultStream,
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
-            // This property and the next start as an empty string rather than the klVvo3OCkf value
+            // This property and the next start as an empty string rather than the defaultStream value
             // used just above.
             args.NewProperties.Add(new PluginProperty()
             {
@@ -205,8 +205,8 @@ namespace DortaTor.Plugins.Channels
                 PropertyUsage = EPropertyUsage.NoUi
             });
             // Right after each of the following properties is added, its name is recorded in
-            // wBHvqYF5uJ. Only the properties paired with such an Add call are recorded.
-            this.wBHvqYF5uJ.Add(Strings.YViEh3bsYD(14040));
+            // modeEditPropsList. Only the properties paired with such an Add call are recorded.
+            this.modeEditPropsList.Add(Strings.YViEh3bsYD(14040));
             args.NewProperties.Add(new PluginProperty()
             {
                 Name = Strings.YViEh3bsYD(14062),
@@ -215,7 +215,7 @@ namespace DortaTor.Plugins.Channels
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
-            this.wBHvqYF5uJ.Add(Strings.YViEh3bsYD(14062));
+            this.modeEditPropsList.Add(Strings.YViEh3bsYD(14062));
             args.NewProperties.Add(new PluginProperty()
             {
                 Name = Strings.YViEh3bsYD(14086),
@@ -224,7 +224,7 @@ namespace DortaTor.Plugins.Channels
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
-            this.wBHvqYF5uJ.Add(Strings.YViEh3bsYD(14086));
+            this.modeEditPropsList.Add(Strings.YViEh3bsYD(14086));
             args.NewProperties.Add(new PluginProperty()
             {
                 Name = Strings.YViEh3bsYD(14114),
@@ -233,7 +233,7 @@ namespace DortaTor.Plugins.Channels
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
-            this.wBHvqYF5uJ.Add(Strings.YViEh3bsYD(14114));
+            this.modeEditPropsList.Add(Strings.YViEh3bsYD(14114));
             args.NewProperties.Add(new PluginProperty()
             {
                 Name = Strings.YViEh3bsYD(14140),
@@ -242,7 +242,7 @@ namespace DortaTor.Plugins.Channels
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
-            this.wBHvqYF5uJ.Add(Strings.YViEh3bsYD(14140));
+            this.modeEditPropsList.Add(Strings.YViEh3bsYD(14140));
             args.NewProperties.Add(new PluginProperty()
             {
                 Name = Strings.YViEh3bsYD(14172),
@@ -251,7 +251,7 @@ namespace DortaTor.Plugins.Channels
                 PropertyType = EPluginPropertyType.Byte,
                 PropertyUsage = EPropertyUsage.NoUi
             });
-            this.wBHvqYF5uJ.Add(Strings.YViEh3bsYD(14172));
+            this.modeEditPropsList.Add(Strings.YViEh3bsYD(14172));
             args.NewProperties.Add(new PluginProperty()
             {
                 Name = Strings.YViEh3bsYD(14224),
@@ -280,7 +280,7 @@ namespace DortaTor.Plugins.Channels
             // The name added at 248 is recorded here, after the two read-only properties at 256
             // and 264, and those two names are not recorded. Keep this in mind when reordering the
             // block.
-            this.wBHvqYF5uJ.Add(Strings.YViEh3bsYD(14224));
+            this.modeEditPropsList.Add(Strings.YViEh3bsYD(14224));
         }
         /// <summary>
         /// check when external sender available, dictionary has senderName and streamerId

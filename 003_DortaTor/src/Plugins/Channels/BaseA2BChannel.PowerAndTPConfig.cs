@@ -193,8 +193,8 @@ namespace DortaTor.Plugins.Channels
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropChkAutoRediscoveryuponFaults", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropCntNoofAttempts", OwnerUid = this.Uid, Value = 2, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropCntDiscoveryInterval", OwnerUid = this.Uid, Value = 100, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "TargetPropLevelList", OwnerUid = this.Uid, Value = xPHvMDIuDK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "TargetPropDomainList", OwnerUid = this.Uid, Value = EYqvJatl0t, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropLevelList", OwnerUid = this.Uid, Value = targetLevelList, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "TargetPropDomainList", OwnerUid = this.Uid, Value = targetDomainList, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropChkTrace", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropChkChart", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });

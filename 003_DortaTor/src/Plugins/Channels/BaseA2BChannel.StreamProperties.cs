@@ -24,7 +24,7 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void _handlePropertyChangedEvent(string name, object value)
         {
-            if (!wBHvqYF5uJ.Contains(name))
+            if (!modeEditPropsList.Contains(name))
             {
                 switch (name)
                 {

@@ -80,8 +80,8 @@ namespace DortaTor.Plugins.Channels
         private IDictionary<int, string> nodeSenderIds;
         private List<A2BChannelNode> chainNodes;
         private A2BExportManager exportManager;
-        LevelListSent xPHvMDIuDK = new LevelListSent(false, 0);
-        private DomainListSent EYqvJatl0t = new DomainListSent(false, 0);
+        LevelListSent targetLevelList = new LevelListSent(false, 0);
+        private DomainListSent targetDomainList = new DomainListSent(false, 0);
         private List<string> exclusionList;
         private List<int> excludedNodeNumbers;
         static bool hasLicenseValidationFailed = false;
@@ -91,25 +91,25 @@ namespace DortaTor.Plugins.Channels
         /// Bandwidth related parameters.
         /// </summary>
         private double defaultSampleRate;
-        private uint LvAvEY9CtA;
-        private BwCalc RHPvg5N6ev;
-        private BwParams RqYvAFyLFS;
+        private uint mainNodeRespCycle;
+        private BwCalc nwBwInfo;
+        private BwParams bwParams;
 
         /// <summary>
         /// Approach for establishing Non - Tunnel streams.
         /// </summary>
-        private ADI_A2B_STREAM klVvo3OCkf;
-        private List<ADI_A2B_STREAM> O2bvryKmi6;
+        private ADI_A2B_STREAM defaultStream;
+        private List<ADI_A2B_STREAM> mainIntBw;
 
-        private bool StRvcQ5AX2=false;
+        private bool isStreamCleared=false;
 
         /// <summary>
         /// Approach for establishing Tunnel streams.
         /// </summary>
-        private List<ADI_A2B_TUNNEL_STREAM> HJnv65iiAu;
-        private List<bool[]> VUfvVUxeTX;
-        private ADI_A2B_TUNNEL_STREAM qc9vRt7GMO;
-        private List<string> wBHvqYF5uJ;
+        private List<ADI_A2B_TUNNEL_STREAM> tunnelInt;
+        private List<bool[]> peripheralGpioSettings;
+        private ADI_A2B_TUNNEL_STREAM mainTunnel;
+        private List<string> modeEditPropsList;
         private PwrCalc dqovnRBTFX;
 
         private PowerParamForCalc jwMvO172WC;
