@@ -26,10 +26,10 @@ namespace DortaTor.Plugins.Channels
         public void AddPwrCalProperties(ref PluginPropertyChangedEventArgs args)
         {
             args.NewProperties.Add(new PluginProperty { Name = "PwrCalcSubNodeCnt", OwnerUid = this.Uid, Value = 0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "PwrOpParams", OwnerUid = this.Uid, Value = dqovnRBTFX, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "ASideCableLen", OwnerUid = this.Uid, Value = xrave88iDV, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "NodePowerMode", OwnerUid = this.Uid, Value = L7tvhWypU0, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "PowerRailConfigProfiles", OwnerUid = this.Uid, Value = d0VvUkJOQa, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "PwrOpParams", OwnerUid = this.Uid, Value = pwrOpParams, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "ASideCableLen", OwnerUid = this.Uid, Value = aSideCableLen, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "NodePowerMode", OwnerUid = this.Uid, Value = nodePowerMode, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "PowerRailConfigProfiles", OwnerUid = this.Uid, Value = powerRailConfigProfiles, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "PwrCalcRun", OwnerUid = this.Uid, Value = true, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "RefreshPowerCalc", OwnerUid = this.Uid, Value = true, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "PwrCalcProp", OwnerUid = this.Uid, Value = _powerParamsForCalc, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
@@ -67,7 +67,7 @@ namespace DortaTor.Plugins.Channels
                         // This reads _powerParamsForCalc, so "PwrCalcProp" must have been
                         // set before "PwrCalcRun" is sent. The results are written straight
                         // into the field that update_PowerCalcResults publishes.
-                        sdkCommunicator.PowerOutputComputation(out dqovnRBTFX, _powerParamsForCalc.PowerCalcSettings, _powerParamsForCalc.bStandbyMode);
+                        sdkCommunicator.PowerOutputComputation(out pwrOpParams, _powerParamsForCalc.PowerCalcSettings, _powerParamsForCalc.bStandbyMode);
                         // Results are published before the network policy is refreshed, so
                         // listeners see the new power figures first.
                         update_PowerCalcResults();
@@ -91,7 +91,7 @@ namespace DortaTor.Plugins.Channels
         private void update_NodePowerModeInfo()
         {
             DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs args = new DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "NodePowerMode", OwnerUid = this.Uid, Value = L7tvhWypU0, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "NodePowerMode", OwnerUid = this.Uid, Value = nodePowerMode, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             // The property is applied to this channel through Configure first, and only then
             // broadcast. Every update_ helper below keeps that order.
             this.Configure(this, args);
@@ -109,24 +109,24 @@ namespace DortaTor.Plugins.Channels
         private void update_CableLen_PerNode()
         {
             DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs args = new DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "ASideCableLen", OwnerUid = this.Uid, Value = xrave88iDV, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "ASideCableLen", OwnerUid = this.Uid, Value = aSideCableLen, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }
 
         /// <summary>
         /// Only the local array changes and nothing is published. The index must lie within
-        /// xrave88iDV, and a caller needs update_CableLen_PerNode to make the change visible.
+        /// aSideCableLen, and a caller needs update_CableLen_PerNode to make the change visible.
         /// </summary>
         private void update_cable_len(int index, float lenValue)
         {
-            xrave88iDV[index] = lenValue;
+            aSideCableLen[index] = lenValue;
         }
 
         private void update_PowerCalcResults()
         {
             DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs args = new DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "PwrOpParams", OwnerUid = this.Uid, Value = dqovnRBTFX, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "PwrOpParams", OwnerUid = this.Uid, Value = pwrOpParams, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }
@@ -135,7 +135,7 @@ namespace DortaTor.Plugins.Channels
         private void update_NwPolicy()
         {
             DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs args = new DortaTor.TypeDefinitions.Events.PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = networkPolicy, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }
@@ -154,15 +154,15 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void get_PSCBmask()
         {
-            if (sdkCommunicator.GetNodeCableLen(out xrave88iDV))
+            if (sdkCommunicator.GetNodeCableLen(out aSideCableLen))
             {
                 update_CableLen_PerNode();
             }
-            if (sdkCommunicator.GetNodePowerModeInfo(out L7tvhWypU0))
+            if (sdkCommunicator.GetNodePowerModeInfo(out nodePowerMode))
             {
                 update_NodePowerModeInfo();
             }
-            if (sdkCommunicator.GetNodesPowerParamsForCalc(out jwMvO172WC.PowerCalcSettings))
+            if (sdkCommunicator.GetNodesPowerParamsForCalc(out powerParamsForCalc.PowerCalcSettings))
             {
                 update_PwrParamsForCalc();
             }
@@ -174,9 +174,9 @@ namespace DortaTor.Plugins.Channels
         private void update_pdCompParams()
         {
             PluginPropertyChangedEventArgs args = new PluginPropertyChangedEventArgs();
-            d0VvUkJOQa.Clear();
-            d0VvUkJOQa.Add(1, 1);
-            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "PowerRailConfigProfiles", OwnerUid = this.Uid, Value = d0VvUkJOQa, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
+            powerRailConfigProfiles.Clear();
+            powerRailConfigProfiles.Add(1, 1);
+            args.UpdatedProperties.Add(new DortaTor.TypeDefinitions.Plugins.PluginProperty { Name = "PowerRailConfigProfiles", OwnerUid = this.Uid, Value = powerRailConfigProfiles, PropertyType = DortaTor.TypeDefinitions.Plugins.EPluginPropertyType.STRING, PropertyUsage = DortaTor.TypeDefinitions.Plugins.EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }
@@ -195,7 +195,7 @@ namespace DortaTor.Plugins.Channels
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropCntDiscoveryInterval", OwnerUid = this.Uid, Value = 100, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropLevelList", OwnerUid = this.Uid, Value = targetLevelList, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropDomainList", OwnerUid = this.Uid, Value = targetDomainList, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
-            args.NewProperties.Add(new PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.NewProperties.Add(new PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = networkPolicy, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropChkTrace", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropChkChart", OwnerUid = this.Uid, Value = false, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             args.NewProperties.Add(new PluginProperty { Name = "TargetPropRefreshButton", Value = string.Empty, OwnerUid = this.Uid, PropertyType = EPluginPropertyType.STRING, UpdateDirection = EPropertyUpdateDirection.Readonly, PropertyUsage = EPropertyUsage.Input | EPropertyUsage.Display });
@@ -285,9 +285,9 @@ namespace DortaTor.Plugins.Channels
         {
             // The field is refreshed before publishing, so later AddTPConfigProperties calls
             // expose the same policy that listeners were just sent.
-            UbxvLObXZK = sdkCommunicator.TPGetNwPolicy();
+            networkPolicy = sdkCommunicator.TPGetNwPolicy();
             PluginPropertyChangedEventArgs args = new PluginPropertyChangedEventArgs();
-            args.UpdatedProperties.Add(new PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = UbxvLObXZK, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
+            args.UpdatedProperties.Add(new PluginProperty { Name = "NetworkPolicy", OwnerUid = this.Uid, Value = networkPolicy, PropertyType = EPluginPropertyType.STRING, PropertyUsage = EPropertyUsage.Output });
             this.Configure(this, args);
             this.NotifyPropertyChanged(args);
         }

@@ -535,17 +535,17 @@ namespace DortaTor.Plugins.Channels
             }
         }
         /// <summary>
-        /// This is a plain pass-through to jwMvO172WC, with no validation.
+        /// This is a plain pass-through to powerParamsForCalc, with no validation.
         /// </summary>
         public PowerParamForCalc _powerParamsForCalc
         {
             get
             {
-                return jwMvO172WC;
+                return powerParamsForCalc;
             }
             set
             {
-                jwMvO172WC = value;
+                powerParamsForCalc = value;
             }
         }
     }

@@ -110,17 +110,17 @@ namespace DortaTor.Plugins.Channels
         private List<bool[]> peripheralGpioSettings;
         private ADI_A2B_TUNNEL_STREAM mainTunnel;
         private List<string> modeEditPropsList;
-        private PwrCalc dqovnRBTFX;
+        private PwrCalc pwrOpParams;
 
-        private PowerParamForCalc jwMvO172WC;
-        private Dictionary<int, bool> L7tvhWypU0;
-        private Dictionary<int, float> xrave88iDV;
-        private Dictionary<int, int> d0VvUkJOQa;
+        private PowerParamForCalc powerParamsForCalc;
+        private Dictionary<int, bool> nodePowerMode;
+        private Dictionary<int, float> aSideCableLen;
+        private Dictionary<int, int> powerRailConfigProfiles;
 
         /// <summary>
         /// Check if network policy was correctly configured by the user.
         /// </summary>
-        private A2bNwPolicy UbxvLObXZK;
+        private A2bNwPolicy networkPolicy;
 
         public void Dispose()
         {
