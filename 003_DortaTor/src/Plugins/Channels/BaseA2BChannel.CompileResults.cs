@@ -92,7 +92,7 @@ namespace DortaTor.Plugins.Channels
 
                     ConnectAnalyzerChannel(analyzerchannelcount);
 
-                    if (Wrb4PFMKic[this.Uid])
+                    if (hasOptoControlNode[this.Uid])
                     {
                         RegisterA2BaNetwork();
 
@@ -164,9 +164,9 @@ namespace DortaTor.Plugins.Channels
                     nwComm.NwMonitor(true);
 
                     // The optical power-down is sent only after a clean discovery, for a channel
-                    // flagged in Wrb4PFMKic that drives an optical node. It targets
+                    // flagged in hasOptoControlNode that drives an optical node. It targets
                     // optoA2BSubNodeNum.
-                    if ((temp.HasAnyFailure == false) && Wrb4PFMKic[this.Uid] && isOptoA2B)
+                    if ((temp.HasAnyFailure == false) && hasOptoControlNode[this.Uid] && isOptoA2B)
                     {
                         periFileWriteReadConfig.nodeNum = optoA2BSubNodeNum;
 

@@ -41,7 +41,7 @@ namespace DortaTor.Plugins.Channels
 
             // The collection is rebuilt on every call, so it only ever holds the entries added
             // below.
-            MpQ4HW1h9M.Clear();
+            uiStreamConfigs.Clear();
 
             // Each node type uses only the first id in its list; with an empty list, that node
             // type is left out. Entries are added in the order bus monitor, sub node, main node.
@@ -64,7 +64,7 @@ namespace DortaTor.Plugins.Channels
                     AddTunnelSlotUI(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
                 }
                 busMonitorConfig.streamInfo = nodeStreams;
-                MpQ4HW1h9M.Add(busMonitorConfig);
+                uiStreamConfigs.Add(busMonitorConfig);
             }
 
             if (uiCommunicator.SubNodeId.Count > 0)
@@ -75,7 +75,7 @@ namespace DortaTor.Plugins.Channels
                 subNodeConfig.nodeType = "";
                 // This lookup throws KeyNotFoundException if the table has no entry for this
                 // channel or for this node id.
-                subNodeConfig.power = nlF4awxk5s[this.Uid][uiCommunicator.SubNodeId[0]];
+                subNodeConfig.power = powerEstimatesByChannel[this.Uid][uiCommunicator.SubNodeId[0]];
                 nodeStreams = AddNonTunnelSlotUI(subNodeStreams, upstreamSlots, downstreamSlots);
                 sdkCommunicator.GetNodeTunnelInfo(uiCommunicator.SubNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
                 if (tunnelInfo.tunnelstream != null)
@@ -83,7 +83,7 @@ namespace DortaTor.Plugins.Channels
                     AddTunnelSlotUI(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
                 }
                 subNodeConfig.streamInfo = nodeStreams;
-                MpQ4HW1h9M.Add(subNodeConfig);
+                uiStreamConfigs.Add(subNodeConfig);
             }
 
             if (uiCommunicator.MainNodeId.Count > 0)
@@ -93,7 +93,7 @@ namespace DortaTor.Plugins.Channels
                 A2BAUIStreamConfig mainNodeConfig = new A2BAUIStreamConfig();
                 mainNodeConfig.streamInfo = new List<UIStreamInfo>();
                 mainNodeConfig.nodeType = "";
-                mainNodeConfig.power = nlF4awxk5s[this.Uid][uiCommunicator.MainNodeId[0]];
+                mainNodeConfig.power = powerEstimatesByChannel[this.Uid][uiCommunicator.MainNodeId[0]];
                 nodeStreams = AddNonTunnelSlotUI(mainNodeStreams, upstreamSlots, downstreamSlots);
                 sdkCommunicator.GetNodeTunnelInfo(uiCommunicator.MainNodeId[0], ref tunnelInfo, ref tunnelDetails, ref tunnelName);
                 if (tunnelInfo.tunnelstream != null)
@@ -101,7 +101,7 @@ namespace DortaTor.Plugins.Channels
                     AddTunnelSlotUI(ref nodeStreams, tunnelInfo, tunnelDetails, tunnelName);
                 }
                 mainNodeConfig.streamInfo = nodeStreams;
-                MpQ4HW1h9M.Add(mainNodeConfig);
+                uiStreamConfigs.Add(mainNodeConfig);
             }
         }
 

@@ -779,7 +779,7 @@ namespace DortaTor.Plugins.Channels
         {
             var args = new InterPlugInMessageEventArgs();
             var message = new InterPlugInMessage { Name = "A2BAUIStreamConfig", Direction = EInterPlugInMessageDirection.Send };
-            message.MessageInfo.Add("StreamConfig", MpQ4HW1h9M);
+            message.MessageInfo.Add("StreamConfig", uiStreamConfigs);
             args.Messages.Add(message);
             NotifyInterPlugInMessage(args);
         }
@@ -839,7 +839,7 @@ namespace DortaTor.Plugins.Channels
         /// <summary>The analyzer configurations of this channel were applied by the download.</summary>
         private void NullA2BConfigurations()
         {
-            fnP4xhDnAN.Remove(Uid);
+            emulatorConfigsByChannel.Remove(Uid);
         }
 
         #endregion

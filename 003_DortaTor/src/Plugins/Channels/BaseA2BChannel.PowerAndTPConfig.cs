@@ -332,11 +332,11 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         static BaseA2BChannel()
         {
-            lOB4W10shr = new Dictionary<string, ActiveFeatures>();
-            fnP4xhDnAN = new Dictionary<string, List<A2BAEmulatorConfig>>();
-            nlF4awxk5s = new Dictionary<string, Dictionary<int, string>>();
-            MpQ4HW1h9M = new List<A2BAUIStreamConfig>();
-            Wrb4PFMKic = new Dictionary<string, bool>();
+            activeFeaturesByChannel = new Dictionary<string, ActiveFeatures>();
+            emulatorConfigsByChannel = new Dictionary<string, List<A2BAEmulatorConfig>>();
+            powerEstimatesByChannel = new Dictionary<string, Dictionary<int, string>>();
+            uiStreamConfigs = new List<A2BAUIStreamConfig>();
+            hasOptoControlNode = new Dictionary<string, bool>();
             analyzerchannelcount = 0;
             // This is a starting port number. Its value is kept as given.
             startA2BAPIportNumber = 1879;

@@ -180,9 +180,9 @@ namespace DortaTor.Plugins.Channels
             channelCompileResult.ProcessedByPlugIn = true;
             channelCompileResult.Uid = uid;
             processorBuildsPending = true;
-            if (!Wrb4PFMKic.ContainsKey(uid))
+            if (!hasOptoControlNode.ContainsKey(uid))
             {
-                Wrb4PFMKic.Add(uid, false);
+                hasOptoControlNode.Add(uid, false);
             }
 
             // count is the number of transceiver results whose config flag converts to false; more
@@ -270,7 +270,7 @@ namespace DortaTor.Plugins.Channels
                 if (_channel.GetTransceiverName().ToString(CultureInfo.InvariantCulture).Contains("OptoA2BControl"))
                 {
                     // Marks this compile uid as holding an OptoA2B control node.
-                    Wrb4PFMKic[uid] = true;
+                    hasOptoControlNode[uid] = true;
                     AddAutodetectSecondNodeAddress(_channel, channelResult_I);
                 }
 

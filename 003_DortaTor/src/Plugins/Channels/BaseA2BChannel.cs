@@ -66,11 +66,11 @@ namespace DortaTor.Plugins.Channels
         public static Dictionary<string, List<string>> channelsPeriUidLists = new Dictionary<string, List<string>>();
         public static Dictionary<string, int> _analyzerChain;
 
-        static Dictionary<string, ActiveFeatures> lOB4W10shr = new Dictionary<string, DortaTor.TypeDefinitions.Plugins.A2BAInternals.ActiveFeatures>();
-        static Dictionary<string, List<A2BAEmulatorConfig>> fnP4xhDnAN = new Dictionary<string, List<A2BAEmulatorConfig>>();
-        static Dictionary<string, Dictionary<int, string>> nlF4awxk5s = new Dictionary<string, Dictionary<int, string>>();
-        static List<A2BAUIStreamConfig> MpQ4HW1h9M;
-        static Dictionary<string, bool> Wrb4PFMKic = new Dictionary<string, bool>();
+        static Dictionary<string, ActiveFeatures> activeFeaturesByChannel = new Dictionary<string, DortaTor.TypeDefinitions.Plugins.A2BAInternals.ActiveFeatures>();
+        static Dictionary<string, List<A2BAEmulatorConfig>> emulatorConfigsByChannel = new Dictionary<string, List<A2BAEmulatorConfig>>();
+        static Dictionary<string, Dictionary<int, string>> powerEstimatesByChannel = new Dictionary<string, Dictionary<int, string>>();
+        static List<A2BAUIStreamConfig> uiStreamConfigs;
+        static Dictionary<string, bool> hasOptoControlNode = new Dictionary<string, bool>();
         private Dictionary<string, Dictionary<string, Type>> PlatformChildrenList;
         private EProjectState projectState;
         private NwSDKCommunicator sdkCommunicator;
@@ -159,7 +159,7 @@ namespace DortaTor.Plugins.Channels
             int otherCount = 0;
 
             // This throws if NwInfoNodebyNode never added a config list for this Uid.
-            foreach (var cfg in fnP4xhDnAN[Uid])
+            foreach (var cfg in emulatorConfigsByChannel[Uid])
             {
                 cfg.busConfigPath = a2bConfigFilePath;
                 if (string.Equals(cfg.power, "ActivePeripheral", StringComparison.InvariantCultureIgnoreCase))
@@ -272,9 +272,9 @@ namespace DortaTor.Plugins.Channels
             _uiCommClient.Clear();
             _analyzerPlatformCommon.Clear();
             _analyzerChain.Clear();
-            nlF4awxk5s.Clear();
-            fnP4xhDnAN.Clear();
-            Wrb4PFMKic.Clear();
+            powerEstimatesByChannel.Clear();
+            emulatorConfigsByChannel.Clear();
+            hasOptoControlNode.Clear();
             isOptoA2B = false;
             channelsPeriUidLists.Clear();
             optoA2BSecondaryChain = "";
@@ -288,12 +288,12 @@ namespace DortaTor.Plugins.Channels
                 uiCommunicator.A2BAPltfrmConnected = true;
                 // The entry is replaced with a fresh ActiveFeatures, so feature flags from an
                 // earlier scan do not carry over.
-                if (lOB4W10shr.ContainsKey(Uid))
+                if (activeFeaturesByChannel.ContainsKey(Uid))
                 {
-                    lOB4W10shr.Remove(Uid);
+                    activeFeaturesByChannel.Remove(Uid);
                 }
 
-                lOB4W10shr.Add(Uid, new TypeDefinitions.Plugins.A2BAInternals.ActiveFeatures());
+                activeFeaturesByChannel.Add(Uid, new TypeDefinitions.Plugins.A2BAInternals.ActiveFeatures());
             }
             else
             {
@@ -345,7 +345,7 @@ namespace DortaTor.Plugins.Channels
             if (!PlatformChildrenList.ContainsKey(firstPlatformName))
             {
                 uiCommunicator.BusMonitorNodeId.Add(firstNodeId);
-                lOB4W10shr[Uid].monitor = true;
+                activeFeaturesByChannel[Uid].monitor = true;
                 monitorCreated = true;
             }
 
@@ -374,7 +374,7 @@ namespace DortaTor.Plugins.Channels
 
             // The whole shared dictionary goes out, including entries for every channel Uid and
             // not only this one.
-            msg.MessageInfo.Add("Message", lOB4W10shr);
+            msg.MessageInfo.Add("Message", activeFeaturesByChannel);
 
             interPlugInMessageEventArgs.Messages.Add(msg);
             this.NotifyInterPlugInMessage(interPlugInMessageEventArgs);
@@ -402,9 +402,9 @@ namespace DortaTor.Plugins.Channels
 
             Dictionary<int, string> powerEstimate = new Dictionary<int, string>();
 
-            if (!fnP4xhDnAN.ContainsKey(Uid))
+            if (!emulatorConfigsByChannel.ContainsKey(Uid))
             {
-                fnP4xhDnAN.Add(Uid, new List<A2BAEmulatorConfig>());
+                emulatorConfigsByChannel.Add(Uid, new List<A2BAEmulatorConfig>());
             }
 
             // The part ID decides the power type: "ActivePeripheral" sets emulator1 and
@@ -424,14 +424,14 @@ namespace DortaTor.Plugins.Channels
                         powerEstimate.Add(codeObj.GetNodeIndex(), cfg.power);
                         // Only the first node's estimate dictionary is stored for this Uid. Later
                         // nodes add to a new local dictionary that is then discarded.
-                        if (!nlF4awxk5s.ContainsKey(Uid))
+                        if (!powerEstimatesByChannel.ContainsKey(Uid))
                         {
-                            nlF4awxk5s.Add(Uid, powerEstimate);
+                            powerEstimatesByChannel.Add(Uid, powerEstimate);
                         }
 
-                        // lOB4W10shr[Uid] must already exist. NetworkScan creates it only when a
+                        // activeFeaturesByChannel[Uid] must already exist. NetworkScan creates it only when a
                         // platform device was found, otherwise this indexer throws.
-                        lOB4W10shr[Uid].emulator1 = true;
+                        activeFeaturesByChannel[Uid].emulator1 = true;
 
                         // ID_330 and ID_230 leave the node-authentication policy as it is. The
                         // other listed parts have node authentication switched off.
@@ -449,12 +449,12 @@ namespace DortaTor.Plugins.Channels
                     {
                         cfg.power = "ActivePassive";
                         powerEstimate.Add(codeObj.GetNodeIndex(), cfg.power);
-                        if (!nlF4awxk5s.ContainsKey(Uid))
+                        if (!powerEstimatesByChannel.ContainsKey(Uid))
                         {
-                            nlF4awxk5s.Add(Uid, powerEstimate);
+                            powerEstimatesByChannel.Add(Uid, powerEstimate);
                         }
 
-                        lOB4W10shr[Uid].emulator2 = true;
+                        activeFeaturesByChannel[Uid].emulator2 = true;
 
                         if (partNum.Equals("ID_230", StringComparison.InvariantCultureIgnoreCase))
                         {
@@ -486,7 +486,7 @@ namespace DortaTor.Plugins.Channels
                 uiCommunicator.SubNodeId.Add(codeObj.GetNodeIndex());
             }
 
-            fnP4xhDnAN[Uid].Add(cfg);
+            emulatorConfigsByChannel[Uid].Add(cfg);
         }
 
         /// <summary>
@@ -504,7 +504,7 @@ namespace DortaTor.Plugins.Channels
             // This needs a main node registered, and its address must be the one stored in the
             // power-config dictionary for this Uid. Otherwise the list or dictionary indexer
             // throws.
-            msg.MessageInfo.Add("Value", nlF4awxk5s[Uid][uiCommunicator.MainNodeId[0]]);
+            msg.MessageInfo.Add("Value", powerEstimatesByChannel[Uid][uiCommunicator.MainNodeId[0]]);
 
             eventArgs.Messages.Add(msg);
             this.NotifyInterPlugInMessage(eventArgs);
