@@ -226,7 +226,7 @@ namespace DortaTor.Plugins.Channels
             {
                 foreach (var peripheral in added)
                 {
-                    sdkCommunicator.SetPeriProperty(peripheral.ErHvtqBjxB(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
+                    sdkCommunicator.SetPeriProperty(peripheral.GetPeriProperties(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
                 }
             }
 
@@ -282,7 +282,7 @@ namespace DortaTor.Plugins.Channels
             if (node != null && node.GetSchematics().All(s => s.GetName() != pinData.GetPeripheralUid()))
             {
                 var entry = new A2BSchematic.SchematicEntry(pinData.GetPeripheralUid());
-                entry.q8HvlVSlHi(node.GetSchematics().Count);
+                entry.SetDeviceAddress(node.GetSchematics().Count);
                 node.GetSchematics().Add(entry);
             }
         }
@@ -418,7 +418,7 @@ namespace DortaTor.Plugins.Channels
         private InterPlugInMessage BuildNodeUidListInterPlugInMessage()
         {
             var message = new InterPlugInMessage { Name = KeyYesNoResponse, Direction = EInterPlugInMessageDirection.In };
-            message.MessageInfo.Add(KeyYesNoResponse, chainNodes.Select(node => node.UDRvyWSxRv()).ToList());
+            message.MessageInfo.Add(KeyYesNoResponse, chainNodes.Select(node => node.GetTransceiverUid()).ToList());
             return message;
         }
 
@@ -460,7 +460,7 @@ namespace DortaTor.Plugins.Channels
         {
             var sdkClient = sdkCommunicator.SdkClient;
             cVCJb7L6WW(sdkClient);
-            XC6JN7O5VW(node.UDRvyWSxRv(), node.GetNodeIndex(), linked);
+            XC6JN7O5VW(node.GetTransceiverUid(), node.GetNodeIndex(), linked);
             hldJ9vKhph(sdkClient);
             foreach (var peripheral in node.GetSchematics())
             {

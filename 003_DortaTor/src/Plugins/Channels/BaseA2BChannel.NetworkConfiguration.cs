@@ -34,7 +34,7 @@ namespace DortaTor.Plugins.Channels {
                     Direction = EInterPlugInMessageDirection.Provider
                 };
                 ((IDictionary<string, object>)message.MessageInfo).Add(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7670), true);
-                ((IDictionary<string, object>)message.MessageInfo).Add(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7696), node.UDRvyWSxRv());
+                ((IDictionary<string, object>)message.MessageInfo).Add(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7696), node.GetTransceiverUid());
                 messageArgs.Messages.Add(message);
                 NotifyInterPlugInMessage(messageArgs);
                 // A node whose built string is in the exclusion list ends the whole loop, so the
@@ -67,7 +67,7 @@ namespace DortaTor.Plugins.Channels {
                 }
                 // The node key is added to nodeSenderIds with Dictionary.Add, so a repeated key
                 // throws here. That dictionary later becomes SenderIds.
-                nodeSenderIds.Add(node.GetNodeIndex(), node.UDRvyWSxRv());
+                nodeSenderIds.Add(node.GetNodeIndex(), node.GetTransceiverUid());
                 // Key -1 is handled differently from all other keys. It is registered through
                 // AddMainNode, while every other key is added as a sub node.
                 if (node.GetNodeIndex() == -1) {
@@ -80,8 +80,8 @@ namespace DortaTor.Plugins.Channels {
                 sdkCommunicator.AddPeriDevices(node.GetNodeIndex(), node.GetSchematics().Count);
                 (_pluginProperties.FirstOrDefault(property =>
                         property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6645))).Value as
-                    Dictionary<int, string>).Add(node.GetNodeIndex(), node.UDRvyWSxRv());
-                XC6JN7O5VW(node.UDRvyWSxRv(), node.GetNodeIndex(), true);
+                    Dictionary<int, string>).Add(node.GetNodeIndex(), node.GetTransceiverUid());
+                XC6JN7O5VW(node.GetTransceiverUid(), node.GetNodeIndex(), true);
                 // Peripheral indexes start at 0 and go up in list order. For example, three
                 // peripherals get indexes 0, 1 and 2 within that node.
                 int index = 0;
@@ -93,10 +93,10 @@ namespace DortaTor.Plugins.Channels {
                                 System.Globalization.CultureInfo.CurrentCulture))) {
                         IiNJK9FWvK();
                     }
-                    peripheral.q8HvlVSlHi(index);
+                    peripheral.SetDeviceAddress(index);
                     b1FJMGbi7q(peripheral.GetName(), node.GetNodeIndex(), index++);
-                    if (peripheral.w0cvT10TTt()) {
-                        sdkCommunicator.SetPeriProperty(peripheral.ErHvtqBjxB(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
+                    if (peripheral.IsConfigured()) {
+                        sdkCommunicator.SetPeriProperty(peripheral.GetPeriProperties(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
                     }
                 }
             }

@@ -86,7 +86,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
         /// The Uid of the transceiver plug-in of this node, the name the node's packets and messages
         /// carry. Until Compile has named it, the transceiver pin found in the scan stands for it.
         /// </summary>
-        public string UDRvyWSxRv()
+        public string GetTransceiverUid()
         {
             return transceiverUid ?? transceiverName;
         }
@@ -123,7 +123,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             if (entry == null)
             {
                 entry = new A2BSchematic.SchematicEntry(device.Uid);
-                entry.q8HvlVSlHi(schematics.Count);
+                entry.SetDeviceAddress(schematics.Count);
                 schematics.Add(entry);
             }
 
@@ -195,18 +195,18 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                 return position;
             }
 
-            public void q8HvlVSlHi(int index)
+            public void SetDeviceAddress(int index)
             {
                 position = index;
             }
 
             /// <summary>Whether the entry holds settings to hand to the SDK.</summary>
-            public bool w0cvT10TTt()
+            public bool IsConfigured()
             {
                 return configured;
             }
 
-            public PeriProp ErHvtqBjxB()
+            public PeriProp GetPeriProperties()
             {
                 return properties;
             }
