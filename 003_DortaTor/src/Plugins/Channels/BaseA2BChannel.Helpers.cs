@@ -148,13 +148,13 @@ namespace DortaTor.Plugins.Channels
         }
 
         /// <summary>The network has no stream list of its own: the SDK's streams are shown.</summary>
-        private void tMnJGGsR8s()
+        private void ShowSdkStreams()
         {
             updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
         }
 
         /// <summary>The network has no tunnel list of its own: the SDK's tunnels are taken.</summary>
-        private void jo0Jk4MTue()
+        private void TakeSdkTunnels()
         {
             TunnelInt = sdkCommunicator.GetTunnelInfo();
         }
@@ -163,7 +163,7 @@ namespace DortaTor.Plugins.Channels
         /// No trace path is set: the SDK's trace and sequence chart go to the channel's settings
         /// folder (the SDK needs a folder for them before it discovers).
         /// </summary>
-        private void tyAJZs6nUQ()
+        private void SetDefaultTracePath()
         {
             sdkCommunicator.SetTraceAndSeqChartPath(AppDataDir);
         }
@@ -247,7 +247,7 @@ namespace DortaTor.Plugins.Channels
         }
 
         /// <summary>Writes the programming files of every node of the chain that has processors.</summary>
-        private void IiNJK9FWvK()
+        private void CreateProgFilesForAllNodes()
         {
             foreach (var node in chainNodes)
             {
@@ -344,7 +344,7 @@ namespace DortaTor.Plugins.Channels
         /// Hands the SDK client to the node (transceiver) plug-ins of the chain and makes them
         /// reach their node through it.
         /// </summary>
-        private void cVCJb7L6WW(A2bSdkClient sdkClient)
+        private void HandSdkClientToNodes(A2bSdkClient sdkClient)
         {
             var args = new InterPlugInMessageEventArgs();
             var client = new InterPlugInMessage { Name = MsgSetSdkClient, Direction = EInterPlugInMessageDirection.Out };
@@ -356,7 +356,7 @@ namespace DortaTor.Plugins.Channels
         }
 
         /// <summary>Hands the SDK client to the peripheral plug-ins of the chain.</summary>
-        private void hldJ9vKhph(A2bSdkClient sdkClient)
+        private void HandSdkClientToPeripherals(A2bSdkClient sdkClient)
         {
             var args = new InterPlugInMessageEventArgs();
             var client = new InterPlugInMessage { Name = MsgPeriSdkClient, Direction = EInterPlugInMessageDirection.Out };
@@ -370,7 +370,7 @@ namespace DortaTor.Plugins.Channels
         /// A node's link state: "LinkDone" first, then the node's Uid with its node id (the node
         /// plug-in finds itself by that second entry).
         /// </summary>
-        private void XC6JN7O5VW(string nodeUid, int nodeId, bool linkDone)
+        private void SendNodeLinkStatus(string nodeUid, int nodeId, bool linkDone)
         {
             var args = new InterPlugInMessageEventArgs();
             var message = new InterPlugInMessage { Name = MsgNodeLinked, Direction = EInterPlugInMessageDirection.Out };
@@ -384,7 +384,7 @@ namespace DortaTor.Plugins.Channels
         /// A peripheral's link state: "LinkDone" (the SDK takes the network), the peripheral's Uid
         /// with its node id, and its position on the node.
         /// </summary>
-        private void b1FJMGbi7q(string peripheralUid, int nodeId, int position)
+        private void SendPeripheralSdkLinkStatus(string peripheralUid, int nodeId, int position)
         {
             SendPeripheralLinkStatus(peripheralUid, nodeId, position, sdkCommunicator.SdkCommAllowed);
         }
@@ -459,9 +459,9 @@ namespace DortaTor.Plugins.Channels
         private void HandOn(A2BChannelNode node, bool linked)
         {
             var sdkClient = sdkCommunicator.SdkClient;
-            cVCJb7L6WW(sdkClient);
-            XC6JN7O5VW(node.GetTransceiverUid(), node.GetNodeIndex(), linked);
-            hldJ9vKhph(sdkClient);
+            HandSdkClientToNodes(sdkClient);
+            SendNodeLinkStatus(node.GetTransceiverUid(), node.GetNodeIndex(), linked);
+            HandSdkClientToPeripherals(sdkClient);
             foreach (var peripheral in node.GetSchematics())
             {
                 SendPeripheralLinkStatus(peripheral.GetName(), node.GetNodeIndex(), peripheral.GetDeviceAddress(), linked);
@@ -484,13 +484,13 @@ namespace DortaTor.Plugins.Channels
         }
 
         /// <summary>The configuration found a failed discovery: the network is reported down.</summary>
-        private void nd0JVh0MYU()
+        private void ReportDiscoveryFailed()
         {
             SendNetworkConnectionStatus(false);
         }
 
         /// <summary>The main node is excluded from the network: the network is reported down.</summary>
-        private void ivDJhLcMFq()
+        private void ReportMainNodeExcluded()
         {
             SendNetworkConnectionStatus(false);
         }

@@ -38,7 +38,7 @@ namespace DortaTor.Plugins.Channels {
                 messageArgs.Messages.Add(message);
                 NotifyInterPlugInMessage(messageArgs);
                 // A node whose built string is in the exclusion list ends the whole loop, so the
-                // nodes after it are never added. A node with key -1 also runs ivDJhLcMFq before
+                // nodes after it are never added. A node with key -1 also runs ReportMainNodeExcluded before
                 // the break.
                 if (launchedSenderUids.Any(excluded =>
             string.Equals(excluded,
@@ -50,7 +50,7 @@ namespace DortaTor.Plugins.Channels {
                     if (node.GetNodeIndex() != -1) {
                         break;
                     } else {
-                        ivDJhLcMFq();
+                        ReportMainNodeExcluded();
                         break;
                     }
                 }
@@ -60,9 +60,9 @@ namespace DortaTor.Plugins.Channels {
                     sdkCommunicator.InitSdk(hwComm, false);
                     sdkCommunicator.SdkCommAllowed = true;
                     sdkCommunicator.EnterPreDiscovery(0);
-                    cVCJb7L6WW(sdkCommunicator.SdkClient);
+                    HandSdkClientToNodes(sdkCommunicator.SdkClient);
                     UpdateA2BSdkGuiRequestRaised();
-                    hldJ9vKhph(sdkCommunicator.SdkClient);
+                    HandSdkClientToPeripherals(sdkCommunicator.SdkClient);
                     sdkInitialised = true;
                 }
                 // The node key is added to nodeSenderIds with Dictionary.Add, so a repeated key
@@ -81,20 +81,20 @@ namespace DortaTor.Plugins.Channels {
                 (_pluginProperties.FirstOrDefault(property =>
                         property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6645))).Value as
                     Dictionary<int, string>).Add(node.GetNodeIndex(), node.GetTransceiverUid());
-                XC6JN7O5VW(node.GetTransceiverUid(), node.GetNodeIndex(), true);
+                SendNodeLinkStatus(node.GetTransceiverUid(), node.GetNodeIndex(), true);
                 // Peripheral indexes start at 0 and go up in list order. For example, three
                 // peripherals get indexes 0, 1 and 2 within that node.
                 int index = 0;
                 foreach (A2BSchematic.SchematicEntry peripheral in node.GetSchematics()) {
-                    // This property is read on every peripheral pass. IiNJK9FWvK runs once per
+                    // This property is read on every peripheral pass. CreateProgFilesForAllNodes runs once per
                     // peripheral while the property is not empty.
                     if (!string.IsNullOrEmpty(Convert.ToString(_pluginProperties.SingleOrDefault(property =>
                                     property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(6877))).Value,
                                 System.Globalization.CultureInfo.CurrentCulture))) {
-                        IiNJK9FWvK();
+                        CreateProgFilesForAllNodes();
                     }
                     peripheral.SetDeviceAddress(index);
-                    b1FJMGbi7q(peripheral.GetName(), node.GetNodeIndex(), index++);
+                    SendPeripheralSdkLinkStatus(peripheral.GetName(), node.GetNodeIndex(), index++);
                     if (peripheral.IsConfigured()) {
                         sdkCommunicator.SetPeriProperty(peripheral.GetPeriProperties(), node.GetNodeIndex(), peripheral.GetDeviceAddress());
                     }
@@ -105,7 +105,7 @@ namespace DortaTor.Plugins.Channels {
                 // setup stops, SDK communication is turned off, and an empty result is returned.
                 if (exclusionList.Count > 0 &&
                     exclusionList[0].Contains(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(762))) {
-                    nd0JVh0MYU();
+                    ReportDiscoveryFailed();
                     sdkCommunicator.SdkCommAllowed = false;
                     return result;
                 }
@@ -177,7 +177,7 @@ namespace DortaTor.Plugins.Channels {
                             uploadNetworkStreams();
                         }
                     } else {
-                        tMnJGGsR8s();
+                        ShowSdkStreams();
                     }
                     if (!string.IsNullOrEmpty(Convert.ToString(_pluginProperties.SingleOrDefault(property =>
                                     property.IsPluginProperty(
@@ -188,7 +188,7 @@ namespace DortaTor.Plugins.Channels {
                                             TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16135))).Value,
                                     System.Globalization.CultureInfo.CurrentCulture));
                     } else {
-                        tyAJZs6nUQ();
+                        SetDefaultTracePath();
                     }
                     if (_pluginProperties.SingleOrDefault(property =>
                             property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16187)))
@@ -197,7 +197,7 @@ namespace DortaTor.Plugins.Channels {
                                 property.IsPluginProperty(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(16206)))
                             .Value as List<ADI_A2B_TUNNEL_STREAM>);
                     } else {
-                        jo0Jk4MTue();
+                        TakeSdkTunnels();
                     }
                     // Both checks always run, so a single pass can report an auto-calculation
                     // error and a slot-limit error together.
@@ -218,12 +218,12 @@ namespace DortaTor.Plugins.Channels {
                     updateNetworkSignalCalLBox(sdkCommunicator.getNwStreamInfo());
                     Dictionary<int, string> nodeNames = new Dictionary<int, string>();
                     // nodeNames is a copy of the registered nodes. When there are errors, each
-                    // node is also sent to XC6JN7O5VW with false, which reverses the true passed
+                    // node is also sent to SendNodeLinkStatus with false, which reverses the true passed
                     // at registration.
                     foreach (KeyValuePair<int, string> entry in nodeSenderIds) {
                         nodeNames.Add(entry.Key, entry.Value);
                         if (result.Errors.Count > 0) {
-                            XC6JN7O5VW(entry.Value, entry.Key, false);
+                            SendNodeLinkStatus(entry.Value, entry.Key, false);
                         }
                     }
                     if (networkFromHost() != null) {
@@ -255,9 +255,9 @@ namespace DortaTor.Plugins.Channels {
                     foreach (KeyValuePair<int, string> entry in nodeSenderIds) {
                         nodeNames.Add(entry.Key, entry.Value);
                         // In this branch no error has been added, so the count is always 0 here
-                        // and XC6JN7O5VW is never called.
+                        // and SendNodeLinkStatus is never called.
                         if (result.Errors.Count > 0) {
-                            XC6JN7O5VW(entry.Value, entry.Key, false);
+                            SendNodeLinkStatus(entry.Value, entry.Key, false);
                         }
                     }
                     if (networkFromHost() != null) {
