@@ -28,7 +28,6 @@ namespace DortaTor.Plugins.Channels
             // A2B-specific cases read it.
             base.ReceiveInterPlugInMessage(sender, args);
 
-            InterPlugInMessage m = (args.Messages as List<InterPlugInMessage>)?.FirstOrDefault();
             foreach (InterPlugInMessage message in args.Messages)
             {
                 switch (message.Name)
