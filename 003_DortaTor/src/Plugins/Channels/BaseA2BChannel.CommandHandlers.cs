@@ -38,14 +38,14 @@ namespace DortaTor.Plugins.Channels
             sdkCommunicator.SdkCommAllowed = false;
             uiCommunicator.A2baUiCommAllowed = false;
 
-            ILinkModel DelDataModel = ((IDictionary<string, object>) message.MessageInfo)[KEY_LINKDELETE] as ILinkModel;
-            bool CheckPipe = (bool) ((IDictionary<string, object>) message.MessageInfo)[KEY_ISPIPE];
+            ILinkModel DelDataModel = message.MessageInfo[KEY_LINKDELETE] as ILinkModel;
+            bool CheckPipe = (bool) message.MessageInfo[KEY_ISPIPE];
 
             PluginPropertyChangedEventArgs args = new PluginPropertyChangedEventArgs();
 
             if (CheckPipe)
             {
-                ICollection<ILinkModel> LinkModelDataInPipe = ((IDictionary<string, object>) message.MessageInfo)[KEY_LINKLIST] as ICollection<ILinkModel>;
+                ICollection<ILinkModel> LinkModelDataInPipe = message.MessageInfo[KEY_LINKLIST] as ICollection<ILinkModel>;
                 if(LinkModelDataInPipe != null)
                 {
                     // The enable list is replaced with a copy of the links still in the pipe.
@@ -143,7 +143,7 @@ namespace DortaTor.Plugins.Channels
             var interPlugInMessage = new InterPlugInMessage();
             interPlugInMessage.Name = INTERPLUGINMSG_TEMPNAME;
             interPlugInMessage.Direction = EInterPlugInMessageDirection.BothWays;
-            ((IDictionary<string, object>) interPlugInMessage.MessageInfo).Add(KEY_INFO, Convert.ToString(_pluginProperties.SingleOrDefault((TemperatureName)).Value, CultureInfo.CurrentCulture));
+            interPlugInMessage.MessageInfo.Add(KEY_INFO, Convert.ToString(_pluginProperties.SingleOrDefault((TemperatureName)).Value, CultureInfo.CurrentCulture));
             interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
             NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
@@ -222,7 +222,7 @@ namespace DortaTor.Plugins.Channels
             var interPlugInMessage = new InterPlugInMessage();
             interPlugInMessage.Name = INTERPLUGINMSG_LINKUID;
             interPlugInMessage.Direction = EInterPlugInMessageDirection.BothWays;
-            ((IDictionary<string, object>) interPlugInMessage.MessageInfo).Add(KEY_DELETELINKUID, LinkUid);
+            interPlugInMessage.MessageInfo.Add(KEY_DELETELINKUID, LinkUid);
             interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
             NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
@@ -464,7 +464,7 @@ namespace DortaTor.Plugins.Channels
             // All link UIDs come first, then every schematic name from each network.
             networkList.AddRange(chainNodes.Select(networkEntry => networkEntry.GetLinkUid()));
             chainNodes.ForEach(networkEntry => networkList.AddRange(networkEntry.GetSchematics().Select(entry => entry.GetName())));
-            ((IDictionary<string, object>) network.MessageInfo).Add(KEY_NETWORKLIST, networkList);
+            network.MessageInfo.Add(KEY_NETWORKLIST, networkList);
 
             return network;
         }
@@ -476,7 +476,7 @@ namespace DortaTor.Plugins.Channels
             List<string> networkList = new List<string>();
             // Only entries with a node number of 0 or above are listed.
             networkList.AddRange(chainNodes.Where(networkEntry => networkEntry.GetNodeIndex() >= 0).Select(networkEntry => networkEntry.GetLinkUid()));
-            ((IDictionary<string, object>) network.MessageInfo).Add(KEY_NETWORKLIST, networkList);
+            network.MessageInfo.Add(KEY_NETWORKLIST, networkList);
 
             return network;
         }

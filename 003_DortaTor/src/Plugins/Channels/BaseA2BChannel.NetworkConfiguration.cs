@@ -33,8 +33,8 @@ namespace DortaTor.Plugins.Channels {
                     Name = TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7614),
                     Direction = EInterPlugInMessageDirection.Provider
                 };
-                ((IDictionary<string, object>)message.MessageInfo).Add(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7670), true);
-                ((IDictionary<string, object>)message.MessageInfo).Add(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7696), node.GetTransceiverUid());
+                message.MessageInfo.Add(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7670), true);
+                message.MessageInfo.Add(TwesoHFuluZFBqSbkY.re1ip99MqUEqAnHyvY.YViEh3bsYD(7696), node.GetTransceiverUid());
                 messageArgs.Messages.Add(message);
                 NotifyInterPlugInMessage(messageArgs);
                 // A node whose built string is in the exclusion list ends the whole loop, so the
