@@ -21,18 +21,18 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void TriggerSdkDialog()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_StartOrStopSdkGUIClient",
                 MessageInfo = { { "StartOrStopSdkGUI", true } },
                 Direction = EInterPlugInMessageDirection.Out
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
             // The SDK details travel in the same event args as the start request, so receivers get
             // both in one notification.
-            interPlugInMessageEventArgs1.Messages.Add(GetSdkInterChannelCommMesg(EInterPlugInMessageDirection.Out));
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(GetSdkInterChannelCommMesg(EInterPlugInMessageDirection.Out));
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
 
         /// <summary>
@@ -45,15 +45,15 @@ namespace DortaTor.Plugins.Channels
             // that value is what gets sent.
             a2baMainNwDiscoveryStatus = uiCommunicator.A2baNwDiscStatus;
 
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_SdkGUIAvailable",
                 MessageInfo = { { "CheckA2BaNwDiscoveryStatus", a2baMainNwDiscoveryStatus } },
                 Direction = EInterPlugInMessageDirection.Out
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
 
         /// <summary>
@@ -66,15 +66,15 @@ namespace DortaTor.Plugins.Channels
             retrievalTimedOut = false;
             _isA2BaUiLaunched = false;
 
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_StartOrStopUIClient",
                 MessageInfo = { { "EnableA2BAUi", true } },
                 Direction = EInterPlugInMessageDirection.Out
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
             // Saving is started only after the UI start request has been sent.
             TriggerSaveProject();
         }
@@ -88,8 +88,8 @@ namespace DortaTor.Plugins.Channels
             retrievalTimedOut = false;
             _isA2BaUiLaunched = false;
 
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_StartUIClient",
                 Direction = EInterPlugInMessageDirection.Out
@@ -98,10 +98,10 @@ namespace DortaTor.Plugins.Channels
             // A new client is added on every call, and the whole list is sent, not just the new
             // entry. Receivers therefore see every client created so far.
             _uiCommClient.Add(new UICommClient());
-            interPlugInMessage1.MessageInfo.Add("StartUIClient", _uiCommClient);
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
+            interPlugInMessage.MessageInfo.Add("StartUIClient", _uiCommClient);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
 
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
             TriggerSaveProject();
         }
 
@@ -110,8 +110,8 @@ namespace DortaTor.Plugins.Channels
             retrievalTimedOut = false;
             _isA2BaUiLaunched = false;
 
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_StartPlatformCommon",
                 Direction = EInterPlugInMessageDirection.Out
@@ -119,10 +119,10 @@ namespace DortaTor.Plugins.Channels
 
             // The whole accumulated list is sent here as well, so it grows by one on each call.
             _analyzerPlatformCommon.Add(new AnalyzerPlatformCommon());
-            interPlugInMessage1.MessageInfo.Add("StartPlatformCommon", _analyzerPlatformCommon);
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
+            interPlugInMessage.MessageInfo.Add("StartPlatformCommon", _analyzerPlatformCommon);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
 
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
             TriggerSaveProject();
         }
 
@@ -131,18 +131,18 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void StartAdiBusArchitecture()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_StartA2BaSdpGUI",
                 MessageInfo = { { "StartA2BaSdpGui", true } },
                 Direction = EInterPlugInMessageDirection.Out
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
             // The peripheral UID list is bundled with the start request so the GUI gets this
             // channel's peripherals together with it.
-            interPlugInMessageEventArgs1.Messages.Add(BuildPeripheralUidListInterPlugInMessage(EInterPlugInMessageDirection.Out));
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(BuildPeripheralUidListInterPlugInMessage(EInterPlugInMessageDirection.Out));
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
 
         /// <summary>
@@ -150,17 +150,17 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void StartAdiA2bFlasher()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_StartADIA2BFlasherGUI",
                 MessageInfo = { { "StartA2BaSdpGui", true } },
                 Direction = EInterPlugInMessageDirection.Out
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
             // The flasher request carries the same peripheral UID list as the SDP GUI request.
-            interPlugInMessageEventArgs1.Messages.Add(BuildPeripheralUidListInterPlugInMessage(EInterPlugInMessageDirection.Out));
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(BuildPeripheralUidListInterPlugInMessage(EInterPlugInMessageDirection.Out));
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
 
         }
 
@@ -169,17 +169,17 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void StartOptomBox()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_StartOpttomBoxGui",
                 MessageInfo = { { "StartOpttomBox", true } },
                 Direction = EInterPlugInMessageDirection.Out
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
             // The peripheral UID list is attached to the optical-box request as well.
-            interPlugInMessageEventArgs1.Messages.Add(BuildPeripheralUidListInterPlugInMessage(EInterPlugInMessageDirection.Out));
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(BuildPeripheralUidListInterPlugInMessage(EInterPlugInMessageDirection.Out));
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
 
         /// <summary>
@@ -187,17 +187,17 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void StartPowerIo(bool value)
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_UpdatePowerIo",
                 MessageInfo = { { "UpdatePowerIo", value } },
                 Direction = EInterPlugInMessageDirection.In
             };
             // Unlike the launch requests, this one and its UID list use the In direction.
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
-            interPlugInMessageEventArgs1.Messages.Add(BuildPeripheralUidListInterPlugInMessage(EInterPlugInMessageDirection.In));
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
+            interPlugInMessageEventArgs.Messages.Add(BuildPeripheralUidListInterPlugInMessage(EInterPlugInMessageDirection.In));
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
 
         }
 
@@ -235,16 +235,16 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void TriggerSaveConfiguration()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_CheckLaunchedStatusA2B",
                 Direction = EInterPlugInMessageDirection.Out,
                 MessageInfo = {{"StartLaunch",
                     Convert.ToString(_pluginProperties.SingleOrDefault(x => x.Name == PropertyName.A2B_SaveLocationGeneratedProject).Value,CultureInfo.CurrentCulture)}}
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
 
         /// <summary>
@@ -252,14 +252,14 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void TriggerSaveProject()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_SaveProjectA2B",
                 Direction = EInterPlugInMessageDirection.Out
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
 
         /// <summary>
@@ -267,15 +267,15 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void TDMControlPackage()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_TDMControlPackage",
                 Direction = EInterPlugInMessageDirection.Out,
                 MessageInfo = { { "TransferStreamInfo", (List<ADI_A2B_STREAM>)_pluginProperties.SingleOrDefault(x => x.Name == PropertyName.A2B_TransferStreamInfo).Value } }
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
 
         /// <summary>
@@ -283,14 +283,14 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void TDMControlPackageRequest()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_TDMControlPackageRequest",
                 Direction = EInterPlugInMessageDirection.Out
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
 
         /// <summary>
@@ -298,29 +298,29 @@ namespace DortaTor.Plugins.Channels
         /// </summary>
         private void TDMControlPackageTunnel()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_TDMControlPackageTunnel",
                 Direction = EInterPlugInMessageDirection.Out,
                 MessageInfo = { { "TransferStreamInfoTunnel", (List<ADI_A2B_TUNNEL_STREAM>)_pluginProperties.SingleOrDefault(x => x.Name == PropertyName.A2B_TransferStreamTunnelInfo).Value } }
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
         /// <summary>
         /// This function will trigger A2B Configure Package
         /// </summary>
         private void A2BConfigPackage()
         {
-            var interPlugInMessageEventArgs1 = new InterPlugInMessageEventArgs();
-            var interPlugInMessage1 = new InterPlugInMessage
+            var interPlugInMessageEventArgs = new InterPlugInMessageEventArgs();
+            var interPlugInMessage = new InterPlugInMessage
             {
                 Name = "APLC_A2BConfigPackage",
             Direction = EInterPlugInMessageDirection.Out,
             };
-            interPlugInMessageEventArgs1.Messages.Add(interPlugInMessage1);
-            NotifyInterPlugInMessage(interPlugInMessageEventArgs1);
+            interPlugInMessageEventArgs.Messages.Add(interPlugInMessage);
+            NotifyInterPlugInMessage(interPlugInMessageEventArgs);
         }
         /// <summary>
         /// A helper method to re-subscribe to the GUIRequestRaised event of the SDK communicator.
