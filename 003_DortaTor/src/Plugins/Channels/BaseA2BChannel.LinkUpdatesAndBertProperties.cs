@@ -25,9 +25,9 @@ namespace DortaTor.Plugins.Channels
 
             // The source pin comes first and the target pin second, so receivers always get
             // exactly two messages per link change, in that order.
-            pins.Add(NaughtyOrKnown(linkModel.SourcePinName));
+            pins.Add(GetBracketedPinName(linkModel.SourcePinName));
 
-            pins.Add(NaughtyOrKnown(linkModel.TargetPinName));
+            pins.Add(GetBracketedPinName(linkModel.TargetPinName));
 
             var e = new InterPlugInMessageEventArgs();
 
@@ -64,7 +64,7 @@ namespace DortaTor.Plugins.Channels
         /// capture is greedy. For example "Node1:GPIO[3]" gives "3". A name without brackets gives
         /// an empty string.
         /// </summary>
-        private static string NaughtyOrKnown(string sourcePinName)
+        private static string GetBracketedPinName(string sourcePinName)
         {
             string pinOfNote = string.Empty;
             var pinNamRegex = new Regex(@"\[(.*)]");
