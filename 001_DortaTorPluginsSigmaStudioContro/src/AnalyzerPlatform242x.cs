@@ -148,29 +148,29 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms
         /// <summary>
         /// ViewModel PropertyChange Event Handler
         /// </summary>
-        /// <param name="o">Sender</param>
-        /// <param name="t">Args</param>
-        private void ViewModel_PropertyChanged(object o, System.ComponentModel.PropertyChangedEventArgs t)
+        /// <param name="sender">Sender</param>
+        /// <param name="e">Args</param>
+        private void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             PluginPropertyChangedEventArgs args = null;
-            MinimizedViewModel viewModel = o as MinimizedViewModel;
+            MinimizedViewModel viewModel = sender as MinimizedViewModel;
             if (viewModel != null)
             {
                 // SingleOrDefault throws if two stored properties share a name, and returns null
                 // for view model changes with no stored counterpart, such as A2BTrxColor, which
                 // are then dropped.
-                var prop = this._pluginProperties.SingleOrDefault(m => m.Name == t.PropertyName);
+                var prop = this._pluginProperties.SingleOrDefault(m => m.Name == e.PropertyName);
                 if (prop != null)
                 {
                     // The event name must match a view model property; the serial number is raised
                     // as "AnalyzerSerialNumber" while the property is analyzerSerialNumber, so
                     // this lookup returns null for it.
-                    System.Reflection.PropertyInfo propInfo = viewModel.GetType().GetProperty(t.PropertyName);
+                    System.Reflection.PropertyInfo propInfo = viewModel.GetType().GetProperty(e.PropertyName);
                     // The stored property is updated first so the control's own copy matches what
                     // is reported to the host.
                     prop.Value = propInfo.GetValue(viewModel);
 
-                    var newPropertyList = new PluginProperty()
+                    var updatedProperty = new PluginProperty()
                     {
                         Name = prop.Name,
                         Value = propInfo.GetValue(viewModel),
@@ -180,7 +180,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms
                     args = new PluginPropertyChangedEventArgs();
                     // Only the one changed property is sent, with the owner taken from the stored
                     // property.
-                    args.UpdatedProperties.Add(newPropertyList);
+                    args.UpdatedProperties.Add(updatedProperty);
 
                     this.NotifyPropertyChanged(args);
                 }

@@ -38,30 +38,30 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms.A2BAnalyzer.AnalyzerPla
         /// <summary>
         /// Handles the event where a key is pressed inside the text box.
         /// </summary>
-        /// <param name="o">Sender</param>
-        /// <param name="t">Args</param>
-        private void flrSerialNumberBox_KeyDown(object o, KeyEventArgs t)
+        /// <param name="sender">Sender</param>
+        /// <param name="e">Args</param>
+        private void flrSerialNumberBox_KeyDown(object sender, KeyEventArgs e)
         {
             // Only Return commits the typed serial number; the setter may reject it and restore
             // the last accepted value.
-            if (t.Key == Key.Return)
+            if (e.Key == Key.Return)
             {
                 //update serial number at line 
-                ViewModel.analyzerSerialNumber = (o as TextBox).Text;
+                ViewModel.analyzerSerialNumber = (sender as TextBox).Text;
             }
         }
 
         /// <summary>
         /// Handles the event where serial number has been double-clicked.
         /// </summary>
-        /// <param name="o">Sender</param>
-        /// <param name="t">Args</param>
-        private void flrSerialNumberBox_PreviewMouseDoubleClick(object o, MouseButtonEventArgs t)
+        /// <param name="sender">Sender</param>
+        /// <param name="e">Args</param>
+        private void flrSerialNumberBox_PreviewMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             // Marking the event handled stops the box's own double-click handling, leaving the
             // whole number selected.
-            t.Handled = true;
-            (o as TextBox).SelectAll();
+            e.Handled = true;
+            (sender as TextBox).SelectAll();
         }
     }
 
