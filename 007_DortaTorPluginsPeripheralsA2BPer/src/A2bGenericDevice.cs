@@ -113,11 +113,11 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
 
         public override void FinishUpdates()
         {
-            PluginProperty T = PluginProperties.FirstOrDefault(i => i.Name == UpdateRunMode);
+            PluginProperty runModeProperty = PluginProperties.FirstOrDefault(i => i.Name == UpdateRunMode);
             // The cast assumes the UpdateRunMode property exists and holds a bool. If it is
-            // missing, T is null and this line throws.
-            bool value = (bool)T.Value;
-            if (T.Name == UpdateRunMode)
+            // missing, runModeProperty is null and this line throws.
+            bool value = (bool)runModeProperty.Value;
+            if (runModeProperty.Name == UpdateRunMode)
             {
                 if (value)
                 {
@@ -129,7 +129,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
                     if (((string)PluginProperties.FirstOrDefault(i => i.Name == CompileFlagName).Value)?.Length == 0 ||
                         string.IsNullOrEmpty((string)PluginProperties.FirstOrDefault(i => i.Name == CompileFlagName).Value))
                     {
-                        UpdateINterPlugInMessage(CODE_GEN_COMM_NAME + Uid);
+                        UpdateInterPlugInMessage(CODE_GEN_COMM_NAME + Uid);
                     }
 
                 }
@@ -161,32 +161,32 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
             ((List<InterPlugInMessage>)args.Messages).RemoveAll(i => i.Name == THIS_PLUGIN_NAME && i.MessageInfo.ContainsKey("Sender")
                 && (i.MessageInfo["Sender"].ToString().Contains(PRM_TX) || i.MessageInfo["Sender"].ToString().Contains(PRM_TX_BLOCK_V2)));
             base.ReceiveInterPlugInMessage(sender, args);
-            using (var arg = args.Messages.GetEnumerator())
+            using (var messageEnumerator = args.Messages.GetEnumerator())
             {
-                while (arg.MoveNext())
+                while (messageEnumerator.MoveNext())
                 {
-                    var ipmEventArgs = arg.Current;
-                    switch (ipmEventArgs?.Name)
+                    var message = messageEnumerator.Current;
+                    switch (message?.Name)
                     {
                         case nameof(EInterPlugInMessageType.UpdatePrm):
                             // Each Prm name is added at most once, so duplicate updates leave the
                             // list unchanged. The message must carry a "Prm" key, or the indexer
                             // throws.
-                            if (!_activeTransmitters.Any(i => i == ipmEventArgs.MessageInfo["Prm"].ToString()))
-                                _activeTransmitters.Add(ipmEventArgs.MessageInfo["Prm"].ToString());
+                            if (!_activeTransmitters.Any(i => i == message.MessageInfo["Prm"].ToString()))
+                                _activeTransmitters.Add(message.MessageInfo["Prm"].ToString());
                             break;
                         case nameof(EInterPlugInMessageType.UpdateCrm):
-                            if (!_activeReceivers.Any(i => i == ipmEventArgs.MessageInfo["Prm"].ToString()))
-                                _activeReceivers.Add(ipmEventArgs.MessageInfo["Prm"].ToString());
+                            if (!_activeReceivers.Any(i => i == message.MessageInfo["Prm"].ToString()))
+                                _activeReceivers.Add(message.MessageInfo["Prm"].ToString());
                             break;
                         case nameof(EInterPlugInMessageType.DeletePrm):
                             // A DeletePrm or DeleteCrm for a name that was never added is ignored.
-                            if (_activeTransmitters.Any(i => i == ipmEventArgs.MessageInfo["Prm"].ToString()))
-                                _activeTransmitters.Remove(ipmEventArgs.MessageInfo["Prm"].ToString());
+                            if (_activeTransmitters.Any(i => i == message.MessageInfo["Prm"].ToString()))
+                                _activeTransmitters.Remove(message.MessageInfo["Prm"].ToString());
                             break;
                         case nameof(EInterPlugInMessageType.DeleteCrm):
-                            if (_activeReceivers.Any(i => i == ipmEventArgs.MessageInfo["Prm"].ToString()))
-                                _activeReceivers.Remove(ipmEventArgs.MessageInfo["Prm"].ToString());
+                            if (_activeReceivers.Any(i => i == message.MessageInfo["Prm"].ToString()))
+                                _activeReceivers.Remove(message.MessageInfo["Prm"].ToString());
                             break;
                         case nameof(EInterPlugInMessageType.CheckForAction):
                             // A CheckForAction message re-sends the local control and protocol
@@ -273,7 +273,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
             CalculateAndUpdatePinPositions();
         }
 
-        private void UpdateINterPlugInMessage(string PluginInstance)
+        private void UpdateInterPlugInMessage(string PluginInstance)
         {
             var args = new InterPlugInMessageEventArgs
             {
