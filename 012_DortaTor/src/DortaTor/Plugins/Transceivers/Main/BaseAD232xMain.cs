@@ -42,7 +42,7 @@ namespace DortaTor.Plugins.Transceivers.Main
             // helper, so Compile and PostPluginInitialize look it up by that same name.
             PluginPropertyChangedEventArgs args = new PluginPropertyChangedEventArgs();
             const string mapType = "mapType";
-            PluginProperty mapexPluginProperty = new PluginProperty()
+            PluginProperty mapTypePluginProperty = new PluginProperty()
             {
                 Name = mapType,
                 Value = MAP._32x32.ToString(),
@@ -52,7 +52,7 @@ namespace DortaTor.Plugins.Transceivers.Main
                 PropertyUsage = EPropertyUsage.Config,
             };
 
-            args.NewProperties.Add(mapexPluginProperty);
+            args.NewProperties.Add(mapTypePluginProperty);
             // Properties must be in args before Configure runs, because Configure only defines
             // pins when a "mapType" property is among the new ones.
             this.addPluginProperties(ref args, this._nodePropertyHelper);
@@ -68,7 +68,7 @@ namespace DortaTor.Plugins.Transceivers.Main
             // Control and bus pins are added with true, audio pins with false. Their positions
             // place the control pin at 0.3, audio-out at 0.45 and audio-in at 0.6 on the left
             // edge, and the bus pin at 0.75 on the right edge.
-            PinDefinition def = new PinDefinition()
+            PinDefinition controlPin = new PinDefinition()
             {
                 PinType = EPinType.CONTROL,
                 IsSource = false,
@@ -114,7 +114,7 @@ namespace DortaTor.Plugins.Transceivers.Main
                 type = typeof(IChannel),
             };
 
-            this.HandleAddPin(def, true);
+            this.HandleAddPin(controlPin, true);
             this.HandleAddPin(inAudio, false);
             this.HandleAddPin(outAudio, false);
             this.HandleAddPin(busPin, true);
@@ -165,9 +165,9 @@ namespace DortaTor.Plugins.Transceivers.Main
             result.TypeIdentifier = "SS232_AD2428W";
             result.CommunicationProtocol = EPartProtocol.I2S;
             result.ConfigData.Add(new KeyValuePair<string, object>("device0", _nodePropertyHelper.NodeProperty));
-            PluginProperty masterData = _pluginProperties.SingleOrDefault(t => t.Name.Equals("mapType", StringComparison.InvariantCulture));
+            PluginProperty mapTypeProperty = _pluginProperties.SingleOrDefault(t => t.Name.Equals("mapType", StringComparison.InvariantCulture));
             // The stored value is MAP._32x32.ToString(); the flag tells whether the map is 32x32.
-            result.ConfigData.Add(new KeyValuePair<string, object>("mapTypeSlave0", Convert.ToString(masterData?.Value ?? MAP._32x32.ToString(), System.Globalization.CultureInfo.InvariantCulture) == MAP._32x32.ToString()));
+            result.ConfigData.Add(new KeyValuePair<string, object>("mapTypeSlave0", Convert.ToString(mapTypeProperty?.Value ?? MAP._32x32.ToString(), System.Globalization.CultureInfo.InvariantCulture) == MAP._32x32.ToString()));
 
             return result;
         }
