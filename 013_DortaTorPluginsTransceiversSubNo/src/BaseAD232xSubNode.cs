@@ -37,7 +37,7 @@ namespace DortaTor.Plugins.Transceivers.SubNode
 
 
             this.ListRegisters = new List<RegAddrValPair>();
-            this.RegisterCount = new RegAddrValPair(0, 0);
+            this.RegisterAddressValuePair = new RegAddrValPair(0, 0);
             this.nodeType = ((int)ADI_A2B_NODE_TYPE.ADI_A2B_NODE_TYPE_TRANSCIEVER).ToString(); // set it for subnode
             PluginPropertyChangedEventArgs args = new PluginPropertyChangedEventArgs();
             // "0x8" is the default address, so a new block starts with the layout that has no mic
@@ -55,7 +55,7 @@ namespace DortaTor.Plugins.Transceivers.SubNode
 
         private NodePropertyHelper _nodeProperties;
         private List<RegAddrValPair> ListRegisters; // for A2B transceiver read
-        private RegAddrValPair RegisterCount; // for A2B transceiver read
+        private RegAddrValPair RegisterAddressValuePair; // for A2B transceiver read
         private Dictionary<string, PluginActionHandlerArgs> _pluginActions;
         /// <summary>
         /// Never assigned in the shown code, so Registers returns whatever default this field
@@ -185,7 +185,7 @@ namespace DortaTor.Plugins.Transceivers.SubNode
             {
                 if (!_pinDefinitions.Any(x => x.Name == NAME_TRANSCIEVER_IP_NODE_AUDIO_MIC_PIN_0))
                 {
-                    PinDefinition ipAudioPin1 = new PinDefinition
+                    PinDefinition micAudioPin = new PinDefinition
                     {
                         PinType = EPinType.ePinType_Audio,
                         IsSource = true,
@@ -197,7 +197,7 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                         type = typeof(IChannel)
                     };
 
-                    this.HandleAddPin(ipAudioPin1, false);
+                    this.HandleAddPin(micAudioPin, false);
                 }
                 if (!_pinDefinitions.Any(x => x.Name == NAME_TRANSCIEVER_OP_0_NODE_AUDIO_PIN))
                 {
@@ -324,15 +324,15 @@ namespace DortaTor.Plugins.Transceivers.SubNode
 
         protected override void OnTransceiverMinimizedControlCreated()
         {
-            List<PinDefinition> tempPins = new List<PinDefinition>();
+            List<PinDefinition> pinsToRemove = new List<PinDefinition>();
 
             // FirstOrDefault gives null if the control pin is absent, so the list may hold a null
             // entry.
-            tempPins.Add(this.PinDefinitions.FirstOrDefault(x => x.Name == NAME_TRANSCIEVER_IP_NODE_CONTROL_PIN));
+            pinsToRemove.Add(this.PinDefinitions.FirstOrDefault(x => x.Name == NAME_TRANSCIEVER_IP_NODE_CONTROL_PIN));
 
             // A fresh control pin is also passed, so removal can match either the current pin or
             // its default definition.
-            tempPins.Add(new PinDefinition
+            pinsToRemove.Add(new PinDefinition
             {
                 PinType = EPinType.ePinType_Control, // control
                 IsSource = true,
@@ -344,7 +344,7 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                 type = typeof(IChannel)
             });
 
-            this.SendRemovePinMessage(tempPins);
+            this.SendRemovePinMessage(pinsToRemove);
         }
     }
 }
