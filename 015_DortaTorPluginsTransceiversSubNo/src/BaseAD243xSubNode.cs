@@ -184,8 +184,8 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                 {
                     // The payload is read from MessageInfo by key. A message without that key
                     // throws KeyNotFoundException.
-                    IntraPluginMessageEventArgs intraArgsv = new IntraPluginMessageEventArgs(StringTable.Get(674), interPlugInMsg.MessageInfo[StringTable.Get(716)]);
-                    this.NotifyIntraPlugInMessage(intraArgsv);
+                    IntraPluginMessageEventArgs intraArgs = new IntraPluginMessageEventArgs(StringTable.Get(674), interPlugInMsg.MessageInfo[StringTable.Get(716)]);
+                    this.NotifyIntraPlugInMessage(intraArgs);
                 }
             }
         }
@@ -318,11 +318,11 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                 // Iterates over a copy of the variant's flag table. HandleAddPin and
                 // HandleDeletePin may then change the shared table without breaking this
                 // enumeration.
-                foreach (var klass in new Dictionary<string, bool>(TrxInfo.A2bSdkInfo.VariantInfo.ProdInfoAD243x[value]))
+                foreach (var pinFlag in new Dictionary<string, bool>(TrxInfo.A2bSdkInfo.VariantInfo.ProdInfoAD243x[value]))
                 {
-                    if (klass.Key == StringTable.Get(1672))
+                    if (pinFlag.Key == StringTable.Get(1672))
                     {
-                        if (klass.Value)
+                        if (pinFlag.Value)
                         {
 
                             var pin = new PinDefinition
@@ -343,9 +343,9 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                             HandleDeletePin(StringTable.Get(1752), true);
                         }
                     }
-                    else if (klass.Key == StringTable.Get(1688))
+                    else if (pinFlag.Key == StringTable.Get(1688))
                     {
-                        if (klass.Value)
+                        if (pinFlag.Value)
                         {
 
                             var pin = new PinDefinition
@@ -373,9 +373,9 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                             HandleDeletePin(StringTable.Get(1768), true);
                         }
                     }
-                    else if (klass.Key == StringTable.Get(1704))
+                    else if (pinFlag.Key == StringTable.Get(1704))
                     {
-                        if (klass.Value)
+                        if (pinFlag.Value)
                         {
                             var pin = new PinDefinition
                             {
@@ -395,9 +395,9 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                             HandleDeletePin(StringTable.Get(1800), false);
                         }
                     }
-                    else if (klass.Key == StringTable.Get(1714))
+                    else if (pinFlag.Key == StringTable.Get(1714))
                     {
-                        if (klass.Value)
+                        if (pinFlag.Value)
                         {
                             var pin = new PinDefinition
                             {
@@ -417,9 +417,9 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                             HandleDeletePin(StringTable.Get(1824), false);
                         }
                     }
-                    else if (klass.Key == StringTable.Get(1724))
+                    else if (pinFlag.Key == StringTable.Get(1724))
                     {
-                        if (klass.Value)
+                        if (pinFlag.Value)
                         {
                             var pin = new PinDefinition
                             {
@@ -439,9 +439,9 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                             HandleDeletePin(StringTable.Get(1848), false);
                         }
                     }
-                    else if (klass.Key == StringTable.Get(1734))
+                    else if (pinFlag.Key == StringTable.Get(1734))
                     {
-                        if (klass.Value)
+                        if (pinFlag.Value)
                         {
                             var pin = new PinDefinition
                             {
