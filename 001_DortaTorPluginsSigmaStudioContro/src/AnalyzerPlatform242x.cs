@@ -142,7 +142,7 @@ namespace DortaTor.Plugins.SigmaStudioControls.Platforms
         {
             // This message string is matched by whoever receives it, so it must stay exactly as
             // written.
-            this.NotifyIntraPlugInMessage(new IntraPluginMessageEventArgs(Convert.ToString("IntraPlugginFirstTimeLoadComplete"), true));
+            this.NotifyIntraPlugInMessage(new IntraPluginMessageEventArgs("IntraPlugginFirstTimeLoadComplete", true));
         }
 
         /// <summary>

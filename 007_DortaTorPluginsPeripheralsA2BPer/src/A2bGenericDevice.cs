@@ -158,7 +158,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
 
         public override void ReceiveInterPlugInMessage(object sender, InterPlugInMessageEventArgs args)
         {
-            ((List<InterPlugInMessage>)args.Messages).RemoveAll(i => i.Name == THIS_PLUGIN_NAME && i.MessageInfo.ContainsKey("Sender")
+            args.Messages.RemoveAll(i => i.Name == THIS_PLUGIN_NAME && i.MessageInfo.ContainsKey("Sender")
                 && (i.MessageInfo["Sender"].ToString().Contains(PRM_TX) || i.MessageInfo["Sender"].ToString().Contains(PRM_TX_BLOCK_V2)));
             base.ReceiveInterPlugInMessage(sender, args);
             using (var messageEnumerator = args.Messages.GetEnumerator())
@@ -398,7 +398,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
                 DeviceAddress = DeviceAddress,
                 ExcludeDownload = propExclude != null && Convert.ToBoolean(propExclude.Value, CultureInfo.CurrentCulture)
             };
-            ((ICollection<KeyValuePair<string, object>>)compileResult.ConfigData).Add(new KeyValuePair<string, object>("PeriProp", _prop));
+            compileResult.ConfigData.Add(new KeyValuePair<string, object>("PeriProp", _prop));
             return compileResult;
         }
         #endregion

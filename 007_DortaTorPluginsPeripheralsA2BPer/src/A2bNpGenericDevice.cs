@@ -183,7 +183,7 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
             returnProperties.UpdatedProperties.Add(new PluginProperty
             {
                 Name = Resources.PROPERTY_PORT,
-                Value = (int)0,
+                Value = 0,
                 OwnerUid = Uid,
                 PropertyType = EPluginPropertyType.Int,
                 UpdateDirection = EPropertyUpdateDirection.OutToVm,

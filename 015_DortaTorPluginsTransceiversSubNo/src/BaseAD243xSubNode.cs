@@ -107,7 +107,7 @@ namespace DortaTor.Plugins.Transceivers.SubNode
                 //// save product list
                 UpdatePartProperties(args.NewProperties.FirstOrDefault(x => x.Name == StringTable.Get(18)).Value.ToString()); 
                 ////save part number in node chip
-                SetReg(3,(int)ParsePartNumber(args.NewProperties.FirstOrDefault(x => x.Name == StringTable.Get(18)).Value
+                SetReg(3,ParsePartNumber(args.NewProperties.FirstOrDefault(x => x.Name == StringTable.Get(18)).Value
                     .ToString()));
             }
 
@@ -115,7 +115,7 @@ namespace DortaTor.Plugins.Transceivers.SubNode
             {
                 //// save product List
                 UpdatePartProperties(args.UpdatedProperties.FirstOrDefault(x => x.Name == StringTable.Get(18)).Value.ToString()); 
-                SetReg(3,(int)ParsePartNumber(args.UpdatedProperties.FirstOrDefault(x => x.Name == StringTable.Get(18))
+                SetReg(3,ParsePartNumber(args.UpdatedProperties.FirstOrDefault(x => x.Name == StringTable.Get(18))
                     .Value
                     .ToString()));
             }
