@@ -95,7 +95,6 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
         {
             base.Configure(sender, args);
 
-            PluginPropertyChangedEventArgs additionalArgs = new PluginPropertyChangedEventArgs();
             if (args.NewProperties.Any())
                 PropertyDeserialize(args);
             // The Uid guard matters during construction. If Uid is not yet set, the initial mode

@@ -153,7 +153,6 @@ namespace DortaTor.Plugins.Peripherals.A2BPeriDevice
             // The base handles its own share of the properties before the new and updated ones are
             // processed here.
             base.Configure(sender, args);
-            var returnProperties = new PluginPropertyChangedEventArgs();
 
             // New properties are read into the device state only when at least one is present; an
             // empty set leaves the state unchanged.

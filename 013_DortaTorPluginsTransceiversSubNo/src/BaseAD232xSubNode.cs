@@ -113,7 +113,6 @@ namespace DortaTor.Plugins.Transceivers.SubNode
         public override void Configure(object sender, PluginPropertyChangedEventArgs args)
         {
             base.Configure(sender, args);
-            PluginPropertyChangedEventArgs changedPluginProperties = new PluginPropertyChangedEventArgs();
 
             // Only updates that come from SsManager are forwarded to the view model. Self-raised
             // updates are not echoed back.
@@ -148,8 +147,6 @@ namespace DortaTor.Plugins.Transceivers.SubNode
         /// </summary>
         private void updatePinDueToPolicyChange(string policy)
         {
-            PinChangedEventArgs changedPluginProperties = new PinChangedEventArgs();
-
             // Exact, case-sensitive match, so "0x08" or "0X8" take the mic-pin branch.
             if (string.Equals(policy, "0x8", StringComparison.InvariantCulture)) // 2 mic transceiver, but to be safe just check
             {

@@ -175,7 +175,6 @@ namespace DortaTor.Plugins.Transceivers.Main
         public override void Configure(object sender, PluginPropertyChangedEventArgs args)
         {
             base.Configure(sender, args);
-            var interPluginMessageArgs = new PluginPropertyChangedEventArgs();
             // Only updates that come from SsManager are forwarded to the view model, which keeps
             // changes made from the UI from being echoed back.
             if (args.UpdatedProperties.Any() && sender is SsManager)
