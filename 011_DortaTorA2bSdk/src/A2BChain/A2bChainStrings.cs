@@ -17,7 +17,7 @@ namespace DortaTor.A2bSdk.A2BChain
     }
 
     /// <summary>
-    /// Message texts and node labels of A2bChain.6.cs.
+    /// Message texts and node labels of A2bChain.RegistersAndPeripherals.cs.
     /// </summary>
     internal static class StringLibrary
     {
@@ -31,7 +31,7 @@ namespace DortaTor.A2bSdk.A2BChain
     }
 
     /// <summary>
-    /// Number formats of A2BChain.3.cs.
+    /// Number formats of A2bChain.AutoDiscovery.cs.
     /// </summary>
     internal static class Consts
     {

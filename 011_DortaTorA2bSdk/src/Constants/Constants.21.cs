@@ -1,7 +1,7 @@
 namespace DortaTor.A2bSdk
 {
     /// <summary>
-    /// Texts and keys the chain's tunnel, EEPROM and auto-slot code (A2BChain/a2bChain.8.cs) reads
+    /// Texts and keys the chain's tunnel, EEPROM and auto-slot code (A2BChain/A2bChain.TunnelsAndExport.cs) reads
     /// as Constants.kXxx.
     /// </summary>
     public static partial class Constants

@@ -2,7 +2,7 @@ namespace DortaTor.A2bSdk.Properties
 {
     /// <summary>
     /// Message texts of the chain's post-discovery monitoring and rediscovery
-    /// (A2BChain/A2BChain.3.cs), read as Properties.strings.X (the resource table is not in the
+    /// (A2BChain/A2bChain.AutoDiscovery.cs), read as Properties.strings.X (the resource table is not in the
     /// repository; the texts follow the names).
     /// </summary>
     internal static class strings
