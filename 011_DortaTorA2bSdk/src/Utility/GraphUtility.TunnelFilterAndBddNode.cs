@@ -9,16 +9,16 @@ namespace DortaTor.A2bSdk.Utility
     public static partial class GraphUtility
     {
         /// <summary>
-        /// Holds the tunnels StreamGraphSync found invalid; lfr34XrNul is the predicate that picks
+        /// Holds the tunnels StreamGraphSync found invalid; IsInvalid is the predicate that picks
         /// them out of the tunnel list.
         /// </summary>
-        private sealed class k
+        private sealed class InvalidTunnelFilter
         {
-            public List<ADI_A2B_TUNNEL_STREAM> par3SfGEI1;
+            public List<ADI_A2B_TUNNEL_STREAM> Tunnels;
 
-            public bool lfr34XrNul(ADI_A2B_TUNNEL_STREAM tunnel)
+            public bool IsInvalid(ADI_A2B_TUNNEL_STREAM tunnel)
             {
-                return par3SfGEI1.Contains(tunnel);
+                return Tunnels.Contains(tunnel);
             }
         }
 

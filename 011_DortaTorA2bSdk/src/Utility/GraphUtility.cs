@@ -288,8 +288,8 @@ namespace DortaTor.A2bSdk.Utility
       }
       if (tunnelList == null)
         return;
-      GraphUtility.k invalidTunnels = new GraphUtility.k();
-      invalidTunnels.par3SfGEI1 = new List<ADI_A2B_TUNNEL_STREAM>();
+      GraphUtility.InvalidTunnelFilter invalidTunnels = new GraphUtility.InvalidTunnelFilter();
+      invalidTunnels.Tunnels = new List<ADI_A2B_TUNNEL_STREAM>();
       for (int tunnelIndex = 0; tunnelIndex < tunnelList.Count; ++tunnelIndex)
       {
         if (tunnelList[tunnelIndex].memberNodeID.Count >= 1)
@@ -303,7 +303,7 @@ namespace DortaTor.A2bSdk.Utility
               // mismatch marks the tunnel invalid.
               if (nodeIDs[memberNames[memberIndex]] != tunnelList[tunnelIndex].memberNodeID[memberIndex])
               {
-                invalidTunnels.par3SfGEI1.Add(tunnelList[tunnelIndex]);
+                invalidTunnels.Tunnels.Add(tunnelList[tunnelIndex]);
                 break;
               }
             }
@@ -311,7 +311,7 @@ namespace DortaTor.A2bSdk.Utility
             {
               // No break here, so a tunnel with several unknown names is added more than once;
               // RemoveAll still removes it once.
-              invalidTunnels.par3SfGEI1.Add(tunnelList[tunnelIndex]);
+              invalidTunnels.Tunnels.Add(tunnelList[tunnelIndex]);
             }
           }
           // A tunnel with IDs but no names loses its IDs so it is not rebuilt with stale members.
@@ -320,7 +320,7 @@ namespace DortaTor.A2bSdk.Utility
         }
       }
       // Invalid tunnels are removed only after the loop, so indices stay stable while scanning.
-      tunnelList.RemoveAll(new Predicate<ADI_A2B_TUNNEL_STREAM>(invalidTunnels.lfr34XrNul));
+      tunnelList.RemoveAll(new Predicate<ADI_A2B_TUNNEL_STREAM>(invalidTunnels.IsInvalid));
     }
 
     public static int GetUpStreamDataWidth(ArrayList A2BGraph)
