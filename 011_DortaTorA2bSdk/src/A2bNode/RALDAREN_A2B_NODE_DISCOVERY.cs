@@ -181,7 +181,7 @@ namespace DortaTor.A2bSdk.A2bNode
             return regAddrValSet;
         }
 
-        internal bool ExportNodeConfigFile(string bliuReferenceToGraph, A2bSdkEvents bliUReferenceToEvents)
+        internal bool ExportNodeConfigFile(string a2bInterface, A2bSdkEvents sdkEvents)
         {
             // If no export policy is set, this returns false and nothing is written.
             if (ExportConfigPolicy == null)
@@ -189,14 +189,14 @@ namespace DortaTor.A2bSdk.A2bNode
                 return false;
             }
 
-            return ExportImportUtility.ExportNodeConfigFile(ExportConfigPolicy.XmlFilePath, ExportConfigPolicy.Version, this, bliuReferenceToGraph, bliUReferenceToEvents);
+            return ExportImportUtility.ExportNodeConfigFile(ExportConfigPolicy.XmlFilePath, ExportConfigPolicy.Version, this, a2bInterface, sdkEvents);
         }
 
-        internal bool ImportNCF(string bliuReferenceToGraph, A2bSdkEvents bliUReferenceToEvents)
+        internal bool ImportNCF(string a2bInterface, A2bSdkEvents sdkEvents)
         {
             // ImportConfigPolicy is created in the constructor, and UpdateImportPolicy replaces it
             // with whatever is passed in.
-            return ExportImportUtility.ImportNodeConfigFile(ImportConfigPolicy.XmlFilePath, ImportConfigPolicy.Version, this, bliuReferenceToGraph, bliUReferenceToEvents);
+            return ExportImportUtility.ImportNodeConfigFile(ImportConfigPolicy.XmlFilePath, ImportConfigPolicy.Version, this, a2bInterface, sdkEvents);
         }
 
         /// <summary>
