@@ -308,7 +308,7 @@ namespace DortaTor.A2bSdk.A2BChain
                 _a2_sdk_packet.spiCmdWidth = periOpInfo.SpiCmdWidth;
                 _a2_sdk_packet.spiCmd = (uint)periOpInfo.SpiCmd;
                 _a2_sdk_packet.values = new byte[periOpInfo.DataBytes.Count];
-                _a2_sdk_packet.AddLogEntry(StringLibrary.PackageLogger_VerboseLogInfo_ABSdk_Common_AddData_Data_DecsbasVoTbB);
+                _a2_sdk_packet.AddLogEntry(StringLibrary.PackageLogger_RemotePeriReadDataAdded);
                 _a2_sdk_packet.MetaInfo.Notes = periOpInfo.Notes;
 
                 status = A2bInstanceObj.A2BPeriRead(_a2_sdk_packet, periNode.Prop.PeriDevInterface,

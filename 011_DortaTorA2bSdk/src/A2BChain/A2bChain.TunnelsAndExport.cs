@@ -251,7 +251,7 @@ namespace DortaTor.A2bSdk.A2BChain
                     // aborts the assignment with nothing changed.
                     if (!validResult[index][memberID + 1])
                     {
-                        MessageBox.Show(Constants.kstrErrDTMenu_826371, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK,
+                        MessageBox.Show(Constants.kstrErrDTMenu_InvalidMember, Constants.kMsgBoxTitle_IO, MessageBoxButtons.OK,
                         MessageBoxIcon.Information, GraphEvents);
                         return false;
                     }

@@ -190,7 +190,7 @@ namespace DortaTor.A2bSdk.A2BChain
                 if(adi_a2B_STREAM.memberNodeID.Count() == 1)
                 {
                     adi_a2B_STREAM.memberNodeID.Clear();
-                    MessageBox.Show(A2bSdkResStrings.abort_zh_909ceb13a7, A2bSdkResStrings.DialogHeader_WARNING_zhen_91589760af, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
+                    MessageBox.Show(A2bSdkResStrings.information_single_member_tunnel_removed, A2bSdkResStrings.DialogHeader_WARNING, MessageBoxButtons.OK, MessageBoxIcon.Information, GraphEvents);
                 }
             }
 
@@ -419,12 +419,12 @@ namespace DortaTor.A2bSdk.A2BChain
                     {
                         if (!nextNode.Policy.bLocalPowered)
                         {
-                            if (MessageBox.Show("", A2bSdkResStrings.DialogHeader_WARNING_zhen_91589760af, MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents) == DialogResult.No)
+                            if (MessageBox.Show("", A2bSdkResStrings.DialogHeader_WARNING, MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents) == DialogResult.No)
                             {
                                 retVal = false;
                             }
                         }
-                        else if (MessageBox.Show("", A2bSdkResStrings.DialogHeader_WARNING_zhen_91589760af, MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents) == DialogResult.No)
+                        else if (MessageBox.Show("", A2bSdkResStrings.DialogHeader_WARNING, MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents) == DialogResult.No)
                         {
                             retVal = false;
                         }
@@ -434,7 +434,7 @@ namespace DortaTor.A2bSdk.A2BChain
                     // not locally powered gets a warning only, and it never changes the result.
                     if (currentNode.Policy.nHighPwrSwitchCfg == 0 && nextNode.Policy.nHighPwrSwitchCfg == 4 && nextNode.Policy.NodeName.StartsWith("") && !nextNode.Policy.bLocalPowered)
                     {
-                        MessageBox.Show("", A2bSdkResStrings.DialogHeader_WARNING_zhen_91589760af, MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents);
+                        MessageBox.Show("", A2bSdkResStrings.DialogHeader_WARNING, MessageBoxButtons.OK, MessageBoxIcon.Warning, GraphEvents);
                     }
                 }
             }

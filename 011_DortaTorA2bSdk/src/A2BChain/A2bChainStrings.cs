@@ -6,9 +6,9 @@ namespace DortaTor.A2bSdk.A2BChain
     /// </summary>
     internal static class A2bSdkResStrings
     {
-        internal const string DialogHeader_WARNING_zhen_91589760af = "Warning";
+        internal const string DialogHeader_WARNING = "Warning";
         internal const string error_header_error = "Error";
-        internal const string abort_zh_909ceb13a7 = "A data tunnel with a single member node cannot carry data. Its member was removed.";
+        internal const string information_single_member_tunnel_removed = "A data tunnel with a single member node cannot carry data. Its member was removed.";
         internal const string information_invalid_network_information = "Discovery failed. Check the network configuration.";
         internal const string information_discover_network_operational_error = "An error occurred while discovering the network.";
         internal const string information_slot_exceed_limit_header = "Slot Limit Exceeded";
@@ -24,7 +24,7 @@ namespace DortaTor.A2bSdk.A2BChain
         internal const string A2bSdk_Hardware_0 = "Reading the register from the hardware failed.";
         internal const string A2bSdk_Playground_Debugger_Nodes_1 = "Main Node";
         internal const string A2bSdk_Playground_Debugger_Nodes_ = "Sub Node ";
-        internal const string PackageLogger_VerboseLogInfo_ABSdk_Common_AddData_Data_DecsbasVoTbB = "Remote peripheral read: data buffer added";
+        internal const string PackageLogger_RemotePeriReadDataAdded = "Remote peripheral read: data buffer added";
         internal const string RALDAREN_A2B_GRAPH_MainNodeRespCyclesTitle = "Main Node Response Cycles";
         internal const string RALDAREN_A2B_GRAPH_MainNodeRespCyclesWarning = "Formula A applies to at most 11 nodes and 40 m of cable. The AD243x calculation is used instead.";
         internal const string RALDAREN_A2B_GRAPH_DEFAULT_CALC_MAINNODE_RESPCYCS = "No response cycle calculation was chosen. The default (AD243x) calculation was applied.";

@@ -12,7 +12,7 @@ namespace DortaTor.A2bSdk
         // Data tunnels
         internal const string kstrErrDTMenu_Discard = "A data tunnel needs at least two member nodes. The selection was discarded.";
         internal const string kstrErrDTMenu_RepeatCreate = "A data tunnel with this ID already exists.";
-        internal const string kstrErrDTMenu_826371 = "A selected node cannot take part in this data tunnel: it is no data-tunnel capable device or it belongs to another tunnel.";
+        internal const string kstrErrDTMenu_InvalidMember = "A selected node cannot take part in this data tunnel: it is no data-tunnel capable device or it belongs to another tunnel.";
         // Keys of the used-slot map A2bGetTunnelInfo fills: the node plug-ins read "D" (downstream,
         // Tx) and "U" (upstream, Rx).
         internal const string kstrKeyTxMapHex = "D";
