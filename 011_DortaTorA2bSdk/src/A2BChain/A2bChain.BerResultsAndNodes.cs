@@ -9,7 +9,6 @@ using DortaTor.A2bSdk.ImportExport;
 using DortaTor.A2bSdk.RegModel;
 using DortaTor.A2bSdk.StackMgmt;
 using DortaTor.A2bSdk.Utility;
-using CQpNfDd3JQmTUCd6Xr;
 using Newtonsoft.Json;
 using oQrAHb2wOTTNbhmIyS;
 namespace DortaTor.A2bSdk.A2BChain

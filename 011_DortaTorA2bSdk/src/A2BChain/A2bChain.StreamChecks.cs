@@ -2,7 +2,6 @@ using System.Linq;
 using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Utility;
-using CQpNfDd3JQmTUCd6Xr;
 
 namespace DortaTor.A2bSdk.A2BChain
 {

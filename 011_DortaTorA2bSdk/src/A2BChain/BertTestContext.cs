@@ -1,7 +1,7 @@
 using Serilog;
 using DortaTor.A2bSdk.Api;
 
-namespace CQpNfDd3JQmTUCd6Xr
+namespace DortaTor.A2bSdk.A2BChain
 {
   /// <summary>
   /// Holds the settings, link data and results of one bit-error test; the constructor fills every
