@@ -227,7 +227,7 @@ namespace DortaTor.Plugins.Transceivers.Main
         /// <param name="args"></param>
         public override void ReceiveInterPlugInMessage(object sender, InterPlugInMessageEventArgs args)
         {
-            ((List<InterPlugInMessage>)args.Messages).RemoveAll(i =>
+            args.Messages.RemoveAll(i =>
             {
                 // Enable requests for either control pin are dropped before the base class sees
                 // them. This plugin manages those pins itself through the I2C property.
