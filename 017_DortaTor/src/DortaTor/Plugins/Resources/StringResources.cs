@@ -8,7 +8,7 @@ namespace DortaTor.Plugins.Resources
     internal static class StringResources
     {
         // Properties of the NCF export view (ExportNCF) and the module-info view (ModuleInfo).
-        public const string ADDRESS = "ExportNcfPolicy";
+        public const string EXPORTNCFPOLICY = "ExportNcfPolicy";
         public const string EXPORTNCF = "TxtNcfXmlFile";
         public const string VERSION = "TxtNCFExportXmlFileVersion";
         public const string MODULEINFO = "ModuleInfoPolicy";

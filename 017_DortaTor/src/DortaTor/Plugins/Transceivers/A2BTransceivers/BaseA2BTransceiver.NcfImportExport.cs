@@ -181,7 +181,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
         {
             args.NewProperties.Add(new PluginProperty()
             {
-                Name = DortaTor.Plugins.Resources.StringResources.ADDRESS,
+                Name = DortaTor.Plugins.Resources.StringResources.EXPORTNCFPOLICY,
                 OwnerUid = Uid,
                 Value = 0,
                 PropertyType = EPluginPropertyType.CUSTOM,
@@ -214,7 +214,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
         {                        
             switch (propName)
             {
-                case DortaTor.Plugins.Resources.StringResources.ADDRESS:
+                case DortaTor.Plugins.Resources.StringResources.EXPORTNCFPOLICY:
                 {
                     // The address property carries the whole export policy object and triggers the
                     // export right away. A value that is not an A2bNodeExportPolicy becomes null
