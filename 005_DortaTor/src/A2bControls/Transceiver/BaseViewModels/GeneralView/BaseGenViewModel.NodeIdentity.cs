@@ -1052,7 +1052,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 IDCustomNodeChecked = "NO";
             }
             // The custom node option is reported under "bossNodeDiscovery".
-            _notifyIDTabValChanged("bossNodeDiscovery", (object)_chkCustomNode);
+            _notifyIDTabValChanged("bossNodeDiscovery", _chkCustomNode);
         }
 
         /// <summary>
@@ -1069,7 +1069,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             {
                 enblSiliconRev = true;
             }
-            _notifyIDTabValChanged("disableTransceiver", (object)_chkDisabletransceiver);
+            _notifyIDTabValChanged("disableTransceiver", _chkDisabletransceiver);
         }
 
         /// <summary>
@@ -1079,7 +1079,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         {
             // The policy is updated before listeners are told, so they read the new value.
             NodeProp.Policy.bChkTwoStepDisc = _chkTwoStepDisc;
-            _notifyIDTabValChanged("NodeProp.Policy.bChkTwoStepDisc", (object)_chkTwoStepDisc);
+            _notifyIDTabValChanged("NodeProp.Policy.bChkTwoStepDisc", _chkTwoStepDisc);
         }
 
         /// <summary>
@@ -1087,7 +1087,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         /// </summary>
         public void enableTwoStepDiscovery()
         {
-            _notifyIDTabValChanged("vTwoStepDisc", (object)_enblTwoStepDisc);
+            _notifyIDTabValChanged("vTwoStepDisc", _enblTwoStepDisc);
         }
         #endregion
     }
