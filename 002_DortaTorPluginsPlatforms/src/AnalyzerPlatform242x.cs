@@ -507,7 +507,7 @@ namespace DortaTor.Plugins.Platforms
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baUiProject, Method.POST);
             requestcc.AddJsonBody(json);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = ParseStatusReply(contentproject);
+            var responseResult = UICommClient.ParseReply<ResponseStatusSuccess>(contentproject);
             // A missing body, unparsable JSON or a null status all fall into the
             // malformed-response message. Only "success" (in any case) shows nothing.
             if (responseResult != null && responseResult.status != null)
@@ -527,20 +527,6 @@ namespace DortaTor.Plugins.Platforms
             else
             {
                 ShowMessages(linkedAnalyzerpath + STR_ProjectMalformedResponse, STR_Error);
-            }
-        }
-        /// <summary>
-        /// The analyzer's status reply, or null for a body that is empty or not JSON.
-        /// </summary>
-        private static ResponseStatusSuccess ParseStatusReply(string content)
-        {
-            try
-            {
-                return JsonConvert.DeserializeObject<ResponseStatusSuccess>(content);
-            }
-            catch (JsonException)
-            {
-                return null;
             }
         }
         private void UpdateLinkedAnalyzerPath(string linkedAnalyzerpath)
@@ -583,7 +569,7 @@ namespace DortaTor.Plugins.Platforms
         {
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baCommonDisConnect, Method.POST);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = ParseStatusReply(contentproject);
+            var responseResult = UICommClient.ParseReply<ResponseStatusSuccess>(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -600,7 +586,7 @@ namespace DortaTor.Plugins.Platforms
         {
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baMonitorEnable, Method.POST);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = ParseStatusReply(contentproject);
+            var responseResult = UICommClient.ParseReply<ResponseStatusSuccess>(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -617,7 +603,7 @@ namespace DortaTor.Plugins.Platforms
         {
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baMonitorStartcapture, Method.POST);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = ParseStatusReply(contentproject);
+            var responseResult = UICommClient.ParseReply<ResponseStatusSuccess>(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -634,7 +620,7 @@ namespace DortaTor.Plugins.Platforms
         {
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baMonitorDisable, Method.POST);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = ParseStatusReply(contentproject);
+            var responseResult = UICommClient.ParseReply<ResponseStatusSuccess>(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -669,7 +655,7 @@ namespace DortaTor.Plugins.Platforms
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baCommonConnect, Method.POST);
             requestcc.AddJsonBody(json);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = ParseStatusReply(contentproject);
+            var responseResult = UICommClient.ParseReply<ResponseStatusSuccess>(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))
@@ -706,7 +692,7 @@ namespace DortaTor.Plugins.Platforms
 
             requestcc.AddJsonBody(jsonUImode);
             var contentproject = _communicationObjList[_qtInstncNum].client.Execute(requestcc).Content;
-            var responseResult = ParseStatusReply(contentproject);
+            var responseResult = UICommClient.ParseReply<ResponseStatusSuccess>(contentproject);
             if (responseResult != null && responseResult.status != null)
             {
                 if (responseResult.status.Equals("success", StringComparison.InvariantCultureIgnoreCase))

@@ -723,7 +723,7 @@ namespace DortaTor.Plugins.Platforms
 
             // Empty or unparsable content yields null and is logged as a missing project file at
             // info level, not as a failure.
-            ResponseStatusSuccess aResponse = ParseStatusReply(resN32.Content);
+            ResponseStatusSuccess aResponse = UICommClient.ParseReply<ResponseStatusSuccess>(resN32.Content);
             if (aResponse is null || aResponse.status is null)
             {
                 LogRequestResultsOnUi(Strings.ProjectFile + Strings.NotExist, Strings.normalLog);
@@ -863,7 +863,7 @@ namespace DortaTor.Plugins.Platforms
 
             // Null or unparsable content, and any unknown status, are logged as failing to load
             // the view for that profile.
-            ResponseStatusSuccess aResponse = ParseStatusReply(resM32.Content);
+            ResponseStatusSuccess aResponse = UICommClient.ParseReply<ResponseStatusSuccess>(resM32.Content);
             if (aResponse is null || aResponse.status is null)
             {
                 LogRequestResultsOnUi(project + Strings.Failed_To_Load_ + loadId + Strings.UI, Strings.fail);
@@ -880,20 +880,6 @@ namespace DortaTor.Plugins.Platforms
             }
 
             LogRequestResultsOnUi(project + Strings.Failed_To_Load_ + loadId + Strings.UI, Strings.fail);
-        }
-        /// <summary>
-        /// The analyzer's status reply, or null for a body that is empty or not JSON.
-        /// </summary>
-        static ResponseStatusSuccess ParseStatusReply(string content)
-        {
-            try
-            {
-                return JsonConvert.DeserializeObject<ResponseStatusSuccess>(content);
-            }
-            catch (JsonException)
-            {
-                return null;
-            }
         }
         void LogRequestResultsOnUi(string status, string showDialog)
         {
@@ -1071,7 +1057,7 @@ namespace DortaTor.Plugins.Platforms
             // The response status is checked for null and success only. Other statuses are
             // silently ignored.
             IRestRequest req = new RestRequest(AnalyzerRestAPI.A2baCommonDisConnect, Method.POST);
-            ResponseStatusSuccess aResponse = ParseStatusReply(uicommClients[AnalyzerNumber].client.Execute(req).Content);
+            ResponseStatusSuccess aResponse = UICommClient.ParseReply<ResponseStatusSuccess>(uicommClients[AnalyzerNumber].client.Execute(req).Content);
             if (aResponse is null || aResponse.status is null)
             {
                 LogRequestResultsOnUi(Strings.FAILED2Dconnect, Strings.fail);
@@ -1089,7 +1075,7 @@ namespace DortaTor.Plugins.Platforms
             // Monitoring must be enabled before StartCaptureMonitor. LaunchUI sends them in that
             // order.
             IRestRequest req = new RestRequest(AnalyzerRestAPI.A2baMonitorEnable, Method.POST);
-            ResponseStatusSuccess aResponse = ParseStatusReply(uicommClients[AnalyzerNumber].client.Execute(req).Content);
+            ResponseStatusSuccess aResponse = UICommClient.ParseReply<ResponseStatusSuccess>(uicommClients[AnalyzerNumber].client.Execute(req).Content);
 
             if (aResponse is null || aResponse.status is null)
             {
@@ -1108,7 +1094,7 @@ namespace DortaTor.Plugins.Platforms
         void StartCaptureMonitor()
         {
             IRestRequest req = new RestRequest(AnalyzerRestAPI.A2baMonitorStartcapture, Method.POST);
-            ResponseStatusSuccess aResponse = ParseStatusReply(uicommClients[AnalyzerNumber].client.Execute(req).Content);
+            ResponseStatusSuccess aResponse = UICommClient.ParseReply<ResponseStatusSuccess>(uicommClients[AnalyzerNumber].client.Execute(req).Content);
 
             if (aResponse is null || aResponse.status is null)
             {
@@ -1130,7 +1116,7 @@ namespace DortaTor.Plugins.Platforms
         void DisableMonitor()
         {
             IRestRequest req = new RestRequest(AnalyzerRestAPI.A2baMonitorDisable, Method.POST);
-            ResponseStatusSuccess aResponse = ParseStatusReply(uicommClients[AnalyzerNumber].client.Execute(req).Content);
+            ResponseStatusSuccess aResponse = UICommClient.ParseReply<ResponseStatusSuccess>(uicommClients[AnalyzerNumber].client.Execute(req).Content);
 
             if (aResponse is null || aResponse.status is null)
             {
@@ -1175,7 +1161,7 @@ namespace DortaTor.Plugins.Platforms
             restPostResponse = JsonConvert.SerializeObject(requestConnectAnalyzerParams);
             IRestRequest req = new RestRequest(AnalyzerRestAPI.A2baCommonConnect, Method.POST);
             req.AddJsonBody(restPostResponse);
-            ResponseStatusSuccess aResponse = ParseStatusReply(uicommClients[AnalyzerNumber].client.Execute(req).Content);
+            ResponseStatusSuccess aResponse = UICommClient.ParseReply<ResponseStatusSuccess>(uicommClients[AnalyzerNumber].client.Execute(req).Content);
 
             // Any non-null status counts as connected, including a non-success one. Only success
             // is logged, and only a null or unparsable reply returns false.

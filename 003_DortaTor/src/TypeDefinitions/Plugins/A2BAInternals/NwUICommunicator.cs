@@ -148,14 +148,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
                 _response = _uiCommClient[_currentChannel].client.Execute(_req);
 
                 A2baNwDiscStatus = new A2BAMainNwDiscoveryStatus();
-                ResponseStatusNwDiscoveryStat statNwdiscovery = null;
-                try
-                {
-                    statNwdiscovery = JsonConvert.DeserializeObject<ResponseStatusNwDiscoveryStat>(_response.Content);
-                }
-                catch (JsonException)
-                {
-                }
+                ResponseStatusNwDiscoveryStat statNwdiscovery = UICommClient.ParseReply<ResponseStatusNwDiscoveryStat>(_response.Content);
                 if ((statNwdiscovery != null) && (statNwdiscovery.status != null))
                 {
                     if (statNwdiscovery.status.Equals("0", StringComparison.InvariantCultureIgnoreCase))
@@ -227,14 +220,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
 
             _response = _uiCommClient[_currentChannel].client.Execute(_req);
             A2baNwDiscStatus = new A2BAMainNwDiscoveryStatus();
-            ResponseStatusNwDiscoveryStat statNwdiscovery = null;
-            try
-            {
-                statNwdiscovery = JsonConvert.DeserializeObject<ResponseStatusNwDiscoveryStat>(_response.Content);
-            }
-            catch (JsonException)
-            {
-            }
+            ResponseStatusNwDiscoveryStat statNwdiscovery = UICommClient.ParseReply<ResponseStatusNwDiscoveryStat>(_response.Content);
             if ((statNwdiscovery != null) && (statNwdiscovery.status != null))
             {
                 if (statNwdiscovery.status.Equals("0", StringComparison.InvariantCultureIgnoreCase))
@@ -516,14 +502,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
         {
             bool blStatus = false;
 
-            ResponseStatusSuccess stat = null;
-            try
-            {
-                stat = JsonConvert.DeserializeObject<ResponseStatusSuccess>(aResult);
-            }
-            catch (JsonException)
-            {
-            }
+            ResponseStatusSuccess stat = UICommClient.ParseReply<ResponseStatusSuccess>(aResult);
             if ((stat != null) && (stat.status != null) && (stat.status.Equals("0", StringComparison.InvariantCultureIgnoreCase)))
             {
                 blStatus = true;
@@ -647,14 +626,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
             IRestRequest _req = new RestRequest(AnalyzerRestAPI.A2baEmulatorPeriWriteRead, Method.POST);
             _req.AddJsonBody(periWriteReadJsonData);
             _response = _uiCommClient[_currentChannel].client.Execute(_req);
-            RespPeriTransaction statResponse = null;
-            try
-            {
-                statResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(_response.Content);
-            }
-            catch (JsonException)
-            {
-            }
+            RespPeriTransaction statResponse = UICommClient.ParseReply<RespPeriTransaction>(_response.Content);
             bool bStatus = false;
 
             if ((statResponse != null) && (statResponse.status != null) && (statResponse.status.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase)))
@@ -700,14 +672,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
             _req.AddJsonBody(periWriteReadJsonData);
 
             _response = _uiCommClient[_currentChannel].client.Execute(_req);
-            RespPeriTransaction statResponse = null;
-            try
-            {
-                statResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(_response.Content);
-            }
-            catch (JsonException)
-            {
-            }
+            RespPeriTransaction statResponse = UICommClient.ParseReply<RespPeriTransaction>(_response.Content);
 
             bool bStatus = false;
             if ((statResponse != null) && (statResponse.status != null) && (statResponse.status.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase)))

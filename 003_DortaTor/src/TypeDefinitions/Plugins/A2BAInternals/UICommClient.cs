@@ -1,4 +1,5 @@
 using System;
+using Newtonsoft.Json;
 using RestSharp;
 using System.Diagnostics;
 using System.IO;
@@ -22,6 +23,22 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
 
         public UICommClient()
         {
+        }
+
+        /// <summary>
+        /// Reads a reply of the analyzer. A body that is not JSON, such as a plain-text error, gives
+        /// null, as an empty body does.
+        /// </summary>
+        public static T ParseReply<T>(string content) where T : class
+        {
+            try
+            {
+                return JsonConvert.DeserializeObject<T>(content);
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
         }
     }
 

@@ -97,14 +97,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
                 response = uICommClient.client.Execute(request);
                 // A response with empty or non-JSON content, or without a status field, leaves the
                 // result false.
-                RespPeriTransaction transactionResponse = null;
-                try
-                {
-                    transactionResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(response.Content);
-                }
-                catch (JsonException)
-                {
-                }
+                RespPeriTransaction transactionResponse = UICommClient.ParseReply<RespPeriTransaction>(response.Content);
                 bool retVal = false;
                 if (transactionResponse != null)
                 {
@@ -160,14 +153,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
                 request.AddJsonBody(json_value);
                 request.Timeout = 10000;
                 response = uICommClient.client.Execute(request);
-                RespPeriTransaction transactionResponse = null;
-                try
-                {
-                    transactionResponse = JsonConvert.DeserializeObject<RespPeriTransaction>(response.Content);
-                }
-                catch (JsonException)
-                {
-                }
+                RespPeriTransaction transactionResponse = UICommClient.ParseReply<RespPeriTransaction>(response.Content);
                 bool retVal = false;
                 if (transactionResponse != null)
                 {

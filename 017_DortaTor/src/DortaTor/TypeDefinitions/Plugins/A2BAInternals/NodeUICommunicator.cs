@@ -66,14 +66,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
                 response = uICommClient.client.Execute(request);
                 // If the request times out or fails, the content may be empty or not JSON, and a
                 // null result leaves the list empty.
-                ResponseStatusNodeRegReadWrite responseStatus = null;
-                try
-                {
-                    responseStatus = JsonConvert.DeserializeObject<ResponseStatusNodeRegReadWrite>(response.Content);
-                }
-                catch (JsonException)
-                {
-                }
+                ResponseStatusNodeRegReadWrite responseStatus = UICommClient.ParseReply<ResponseStatusNodeRegReadWrite>(response.Content);
                 // The status must be exactly "SUCCESS" (case-sensitive) for any values to be read
                 // back.
                 if ((responseStatus != null) && (responseStatus.status != null) && (responseStatus.status.Equals("SUCCESS")))
@@ -129,14 +122,7 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
                 request.AddJsonBody(setNodeWriteRegObj);
                 request.Timeout = 10000;
                 response = uICommClient.client.Execute(request);
-                ResponseStatusNodeRegReadWrite responseStatus = null;
-                try
-                {
-                    responseStatus = JsonConvert.DeserializeObject<ResponseStatusNodeRegReadWrite>(response.Content);
-                }
-                catch (JsonException)
-                {
-                }
+                ResponseStatusNodeRegReadWrite responseStatus = UICommClient.ParseReply<ResponseStatusNodeRegReadWrite>(response.Content);
 
                 bool retVal = false;
                 // Success is judged only by the overall status; per-register statuses in the reply
