@@ -54,7 +54,6 @@ namespace DortaTor.A2bSdk.ImportExport
             uint[] MainNodeIndex = new uint[4];
             ADI_A2B_TARGET_PROPERTIES oTargetNodeProperty = null;
             uint nTargetNodeIndex = 0;
-            int nTargetNodeObject = 0;
             List<KeyValuePair<int, object>> RemovedGraphObjects = new List<KeyValuePair<int, object>>();
             byte nMainNodeCount;
 
@@ -71,7 +70,6 @@ namespace DortaTor.A2bSdk.ImportExport
                         // then reports the failure and returns false.
                         oTargetNodeProperty = (ADI_A2B_TARGET_PROPERTIES)A2BGraph[i];
                     }
-                    nTargetNodeObject = i;
                     // The decrement keeps i on the same slot after removal, so the element that
                     // shifted down is not skipped. Each removed object is recorded with its
                     // position so that all of them are reinserted at the end.
