@@ -680,11 +680,11 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 				_pdmAltClk_chkbox = value;
 				if (_pdmAltClk_chkbox)
 				{//checked
-					_notifyGenViewPropertyChanged(nameof(PdmAltClk_chkbox), propConst.checkOff);
+					_notifyGenViewPropertyChanged(nameof(PdmAltClk_chkbox), propConst.checkOn);
 				}
 				else
 				{//unchecked
-					_notifyGenViewPropertyChanged(nameof(PdmAltClk_chkbox), propConst.checkOn);
+					_notifyGenViewPropertyChanged(nameof(PdmAltClk_chkbox), propConst.checkOff);
 				}
 				_notifyPropertyChange(nameof(PdmAltClk_chkbox));
 			}
