@@ -93,11 +93,14 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                     final_prediv2_val = 2 * Convert.ToInt32(clk2div_cmbbox);
                 }
                 
-                // The frequency divides by final_div2_val as last set in the clk2div_cmbbox
-                // setter, not by the final_prediv2_val just computed above. Integer division
-                // truncates, and a zero divisor throws DivideByZeroException.
-                int clockout = (98304000 / final_div2_val);
-                txtclockoutput2 = clockout.ToString();
+                // The frequency divides by the final_prediv2_val just computed above, as the
+                // clock-1 handler does. Integer division truncates. Before any post-divider is
+                // chosen the divider is 0, and the shown frequency is left as it is.
+                if (final_prediv2_val != 0)
+                {
+                    int clockout = (98304000 / final_prediv2_val);
+                    txtclockoutput2 = clockout.ToString();
+                }
             }
         }
         public bool enblpredivFactor2
