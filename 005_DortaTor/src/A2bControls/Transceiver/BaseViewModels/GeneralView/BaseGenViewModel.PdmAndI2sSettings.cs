@@ -843,9 +843,13 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
 					_clk1TotalDivider = 2 * Convert.ToInt32(clk1div_cmbbox);
 				}
 				// Output frequency is 98304000 divided by the total divider; with the bypass item
-				// and a post-divide of "4" the divider is 32 * 4 = 128, giving 768000.
-				int val = 98304000 / _clk1TotalDivider;
-				txtclockoutput1 = val.ToString();
+				// and a post-divide of "4" the divider is 32 * 4 = 128, giving 768000. Before any
+				// post-divide is chosen the divider is 0, and the shown frequency is left as it is.
+				if (_clk1TotalDivider != 0)
+				{
+					int val = 98304000 / _clk1TotalDivider;
+					txtclockoutput1 = val.ToString();
+				}
 			}
 		}
 
