@@ -131,13 +131,16 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 _notifyGenViewPropertyChanged("clk2div_cmbbox", ((Convert.ToInt32(selected_clk2PostDiv) / 2) - 1).ToString());
                 // Both choices must be integer strings. For example, pre-divider "512" and
                 // post-divider "8" give 4096. If the pre-divider is still null, the product is 0
-                // and the division below throws.
+                // and the shown frequency is left as it is.
                 final_div2_val = Convert.ToInt32(clk2pdiv_cmbbox) * Convert.ToInt32(clk2div_cmbbox);
                 // For example, 98304000 / 4096 = 24000, and 98304000 / (2 * 2) = 24576000. The
                 // result is shown as text through txtclockoutput2, which raises its own change
                 // notification.
-                int clockout = (98304000 / final_div2_val);
-                txtclockoutput2 = clockout.ToString();
+                if (final_div2_val != 0)
+                {
+                    int clockout = (98304000 / final_div2_val);
+                    txtclockoutput2 = clockout.ToString();
+                }
             }
         }
         public bool enblpostdivFactor2
