@@ -341,11 +341,12 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
             sItemIDgpio7_cmbbox = cmbIDgpio[NodeProp.Policy.oCustomNodeID.aGpioVal[7]];
 
             // The NodeId is shown either as a string or through the numeric setter. Only one of
-            // the two radio flags is set here.
+            // the two radio flags is set here, before the ID is written, so that the identifier
+            // setter takes the text in that mode.
             if (NodeProp.Policy.oCustomNodeID.bStringNodeId)
             {
-                hextostring(NodeProp.Policy.oCustomNodeID.NodeId);
                 rdoIdentifierString = true;
+                hextostring(NodeProp.Policy.oCustomNodeID.NodeId);
             }
             else
             {
