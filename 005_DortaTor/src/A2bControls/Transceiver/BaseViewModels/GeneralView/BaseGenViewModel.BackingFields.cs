@@ -440,7 +440,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         private bool _SPII2CIEN_chkbox;
         private uint mCalMax;
         private uint mCalMin;
-        private bool _identifierNotConverting;
+        private bool _identifierNotConverting = true;
         private double mClkFreqNum;
         private uint mCntFreqM;
         private uint mCntFreqX;
