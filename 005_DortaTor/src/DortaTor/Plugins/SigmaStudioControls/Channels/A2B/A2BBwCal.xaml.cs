@@ -336,14 +336,22 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
 
             string selectedValue = null;
 
-            // Takes the text after the first 'x', so MainRespCycle must contain an 'x' or indexing
-            // [1] throws. For "0x1F" this gives "1F".
-            selectedValue = ViewModel.MainRespCycle.Split('x')[1];
+            try
+            {
+                // Takes the text after the first 'x', so MainRespCycle must contain an 'x' or
+                // indexing [1] throws. For "0x1F" this gives "1F".
+                selectedValue = ViewModel.MainRespCycle.Split('x')[1];
 
-            // Parsed as hex, so "1F" becomes 31. An empty or non-hex remainder throws a
-            // FormatException here.
-            ViewModel.BWGetRespTime = int.Parse(
-                selectedValue, System.Globalization.NumberStyles.HexNumber);
+                // Parsed as hex, so "1F" becomes 31. An empty or non-hex remainder throws a
+                // FormatException here.
+                ViewModel.BWGetRespTime = int.Parse(
+                    selectedValue, System.Globalization.NumberStyles.HexNumber);
+            }
+            catch (Exception ex)
+            {
+                // Nothing is sent; only the exception message is shown.
+                MessageBox.Show("Verify the response cycle value. " + ex.Message);
+            }
         }
 
 		private void CloseBW_OnClick_OnClick(object sender, RoutedEventArgs e)
