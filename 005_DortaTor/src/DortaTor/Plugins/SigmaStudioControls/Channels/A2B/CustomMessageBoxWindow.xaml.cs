@@ -34,10 +34,10 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
         {
             InitializeComponent();
             CustomMessageBoxViewModel = new CustomMessageBoxViewModel();
-            DataContext = CustomMessageBoxViewModel;
 
             CustomMessageBoxViewModel.Caption = title;
             CustomMessageBoxViewModel.Message = message;
+            DataContext = CustomMessageBoxViewModel;
         }
 
         /// <summary>
@@ -47,12 +47,12 @@ namespace DortaTor.Plugins.SigmaStudioControls.Channels.A2B
         {
             InitializeComponent();
             CustomMessageBoxViewModel = new CustomMessageBoxViewModel();
-            DataContext = CustomMessageBoxViewModel;
 
             CustomMessageBoxViewModel.Caption = title;
             CustomMessageBoxViewModel.Message = message;
             CustomMessageBoxViewModel.Btn1Text = btn1Text;
             CustomMessageBoxViewModel.Btn2Text = btn2Text;
+            DataContext = CustomMessageBoxViewModel;
         }
 
         private void YesButton_Click(object sender, RoutedEventArgs e)
