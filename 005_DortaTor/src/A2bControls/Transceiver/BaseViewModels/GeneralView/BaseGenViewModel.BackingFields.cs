@@ -422,7 +422,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
         private ObservableCollection<string> jexWjLHYcj;
         private bool _SPIDTIEN_chkbox;
         private string _tnlowner_cmbbox;
-        private string _txtIdentifier;
+        private string _txtIdentifier = "";
         private uint _CntRetryMax;
         private bool _enblCustomNode;
         private ADI_A2B_NODE_TYPE _typeValue;
