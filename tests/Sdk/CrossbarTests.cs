@@ -83,6 +83,24 @@ namespace DortaTor.Tests.Sdk
             Assert.Contains(messages, m => m.Contains("Tx Interleave"));
         }
 
+        [Fact]
+        public void ProgrammedTxCrossbarRegistersMapEveryTxPin()
+        {
+            A2bSdkClient client = Build(1, ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2435);
+            client.A2bAddStream(Stream(client, "Mic", 0, 4, 24, -1));
+            client.A2bAutoSlotCalc();
+            // AD2435 main node: three TDM8 Tx pins, channels 0 and 1 swapped by their registers.
+            client.A2bRegSet(-1, I2SGCFG, 0x02);
+            client.A2bRegSet(-1, I2SCFG, 0x13);
+            client.A2bRegSet(-1, TXXBAR0, 1);
+            client.A2bRegSet(-1, TXXBAR0 + 1, 0);
+
+            Assert.True(client.A2bCompileCrossbar());
+
+            Assert.Equal(Pin("U1", "U0", "U2", "U3"), Map(client, -1, "TDM0"));
+            Assert.Equal(Enumerable.Range(16, 8).Select(i => "NC" + i), Map(client, -1, "TDM2"));
+        }
+
         private static List<string> Map(A2bSdkClient client, int node, string pin)
         {
             A2BCrossBar frame = client.A2BGetFrameBuffer(node);

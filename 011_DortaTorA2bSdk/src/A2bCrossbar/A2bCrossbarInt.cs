@@ -359,9 +359,8 @@ namespace DortaTor.A2bSdk.A2bCrossbar
                     // throws on a duplicate key.
                     nodeA2B.a2bCrossBar.RxCrosssBarMap.Remove("TDM" + picIndex.ToString());
 
-                    // This condition is true only for pins 0 and 1, since picIndex * nChValue <=
-                    // nChValue requires picIndex <= 1 when nChValue > 0.
-                    if (picIndex * nChValue <= nChValue)
+                    // Since picIndex < nNumTxPins, this check always holds for nonnegative values.
+                    if (picIndex * nChValue <= nNumTxPins * nChValue)
                     {
                         nodeA2B.a2bCrossBar.RxCrosssBarMap.Add("TDM" + picIndex.ToString(), UpdatedGpioTxSlots.GetRange(picIndex * nChValue, nChValue));
                     }
