@@ -47,6 +47,19 @@ namespace DortaTor.Tests.Sdk
         }
 
         [Fact]
+        public void RegistersOfASubNodeAreWrittenAndReadBackOverSpi()
+        {
+            Assert.True(client.A2bDiscover(false));
+            client.A2bSetNwCommProtocol(A2bTransactProtocol.A2B_SPI);
+
+            Assert.True(client.A2bRegWr(1, 0x4A, 0x03));
+            Assert.Equal(0x03, bus.SubNodes[1][0x4A]);
+            bus.SubNodes[1][0x41] = 0x55;
+            Assert.True(client.A2bReadAndSetReg(1, new List<int> { 0x41 }, out List<int> values));
+            Assert.Equal(new[] { 0x55 }, values);
+        }
+
+        [Fact]
         public void APeripheralIsProgrammedFromItsProgrammingFile()
         {
             var amp = bus.SubNodes[0].AddPeripheral(0x50);

@@ -1159,7 +1159,7 @@ namespace DortaTor.A2bSdk.AccessMgmt
 
         /// <summary>
         /// Returns true while bit 0 of the status is set. The default method polls with SPI opcode
-        /// 0x04, and the busy-wait method reads node register 0xB1. Callers loop on this.
+        /// 0x04, and the busy-wait method reads main node register 0xB1 directly. Callers loop on this.
         /// </summary>
         public bool A2BCheckSpiBusy(a2bOpOverride Settings = null, string method = "cmd")
         {
@@ -1174,7 +1174,7 @@ namespace DortaTor.A2bSdk.AccessMgmt
                 // keeps the busy-wait-method loops running without end. The 0x04 branch starts at
                 // 0 and so exits at once in that mode.
                 nRegVal = 1;
-                A2BReadSPI(ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, 0, 0xB1,
+                A2BReadSPI(ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE, 0, 0xB1,
                                         ref nRegVal, "I2CSPI_BUSYWAIT", "MASTER", Settings);
                 if ((nRegVal & 0x01) != 1)
                 {
