@@ -82,6 +82,22 @@ namespace DortaTor.Tests.Sdk
         }
 
         [Fact]
+        public void AProgrammingFileWithAReadIsProgrammedOverSpi()
+        {
+            bus.SubNodes[0].AddPeripheral(0x50);
+            string file = Path.Combine(Path.GetTempPath(), "SdkPeripheral" + System.Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<ROM><Mode type=\"Run\"><Command operation=\"Read\" length=\"2\" discWidth=\"1\" discAddr=\"33\">0</Command></Mode></ROM>");
+            client.A2bAddPeriConfig(0, new PeriProp { I2CAddress = 0x50, DeviceName = "Amp", ProgrammingFile = file });
+            client.A2bDiscover(false);
+            client.A2bSetNwCommProtocol(A2bTransactProtocol.A2B_SPI);
+
+            var program = System.Threading.Tasks.Task.Run(() => client.A2bPeriBlockProgram(0, 0));
+
+            Assert.True(program.Wait(System.TimeSpan.FromSeconds(5)) && program.Result);
+            File.Delete(file);
+        }
+
+        [Fact]
         public void TheConfigurationIsSavedToTheEepromAndToARomImage()
         {
             var eeprom = bus.MainNode.AddPeripheral(0x50, 2);

@@ -1170,10 +1170,9 @@ namespace DortaTor.A2bSdk.AccessMgmt
             }
             if (method == CmdString.I2CSPI_BUSYWAIT_CMD)
             {
-                // Seeded with 1 because in logging mode A2BReadSPI leaves it unchanged, which
-                // keeps the busy-wait-method loops running without end. The 0x04 branch starts at
-                // 0 and so exits at once in that mode.
-                nRegVal = 1;
+                // Seeded with 0, as in the 0x04 branch: in logging mode, or when the read fails,
+                // A2BReadSPI leaves it unchanged, and the callers' loops exit at once.
+                nRegVal = 0;
                 A2BReadSPI(ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE, 0, 0xB1,
                                         ref nRegVal, "I2CSPI_BUSYWAIT", "MASTER", Settings);
                 if ((nRegVal & 0x01) != 1)
