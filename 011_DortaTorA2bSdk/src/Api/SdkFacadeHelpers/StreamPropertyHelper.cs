@@ -33,9 +33,9 @@ namespace DortaTor.A2bSdk.Api.SdkFacadeHelpers
         /// <param name="oCStream"></param>
         internal void UpdateStreamProp(ADI_A2B_STREAM oCStream)
         {
+            UnsubscribePropertyChanged();
             _oCurrentStream = oCStream;
             SubscribePropertyChanged();
-            UnsubscribePropertyChanged();
         }
 
         /// <summary>
