@@ -74,6 +74,28 @@ namespace DortaTor.Tests.Sdk
             Assert.True(File.Exists(Path.Combine(dir, "bcf.h")));
         }
 
+        [Fact]
+        public void BusConfigCFileClosesEachNodesSinkStreamStatus()
+        {
+            string dir = TempDir();
+            A2bSdkClient client = BuildNetwork();
+            client.A2bSetSysExportPolicy(new A2bSystemExportPolicy(false)
+            {
+                sBCF_XML_file = Path.Combine(dir, "bcf.xml"),
+                sBCF_C_file = Path.Combine(dir, "bcf.c"),
+                sBCF_H_file = Path.Combine(dir, "bcf.h"),
+            });
+
+            Assert.True(client.A2bExportBCF());
+
+            string c = File.ReadAllText(Path.Combine(dir, "bcf.c"));
+            int settings = c.Split(new[] { "<nodeStreamSetting " }, StringSplitOptions.None).Length - 1;
+            Assert.True(settings > 0);
+            // The main node and the sub nodes are passed in as other than "subnode": no pass-through section.
+            Assert.Equal(settings, c.Split(new[] { "</sinkStreamStatus>" }, StringSplitOptions.None).Length - 1);
+            Assert.DoesNotContain("</passthroughStreamStatus>", c);
+        }
+
         [Theory]
         [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, "bGPIO1PinUsage = disabled,")]
         [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410, "bGPIO3PinUsage = DISABLE,")]

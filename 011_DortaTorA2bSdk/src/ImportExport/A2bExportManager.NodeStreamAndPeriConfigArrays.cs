@@ -117,6 +117,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 // Fill Status of all Sink Streams of this node.
                 AddNodeStreamConfigArray(ref datContent, (pNode.UpSinkStreamList.Count + pNode.DwnSinkStreamList.Count), nChainIndex, (pNode.nID & 0xFF), "enabled", sNodeType, sdkEvents);
             }
+            datContent = datContent + "</sinkStreamStatus>" + "\r\n";
 
 
             // Pass-through streams are only written for sub-nodes. For any other node type, the
@@ -124,7 +125,6 @@ namespace DortaTor.A2bSdk.ImportExport
             if (sNodeType == "subnode")
             {
                 //Pass Streams
-                datContent = datContent + "</sinkStreamStatus>" + "\r\n";
                 // The pass count is the sum of both pass-through lists and sets how many
                 // pass-through slots are named.
                 datContent = datContent + "<passStreamCount>" + (pNode.PassDNStreamList.Count + pNode.PassUPStreamList.Count).ToString(System.Globalization.CultureInfo.InvariantCulture) + "</passStreamCount>" + "\r\n";
@@ -145,10 +145,11 @@ namespace DortaTor.A2bSdk.ImportExport
             }
 
             // The closing tags differ between uncompressed and compressed output. Only the
-            // uncompressed form emits a closing passthroughStreamStatus tag here.
+            // uncompressed form emits a closing passthroughStreamStatus tag here, and only for a
+            // sub-node, the one type that opened it above.
             if (!bCompressed)
             {
-                datContent = datContent + "</passthroughStreamStatus>" + "\r\n" + "</receiveStreamSettings>" + "\r\n" + "</nodeStreamSetting>" + "\r\n";
+                datContent = datContent + (sNodeType == "subnode" ? "</passthroughStreamStatus>" + "\r\n" : "") + "</receiveStreamSettings>" + "\r\n" + "</nodeStreamSetting>" + "\r\n";
             }
             else
             {
