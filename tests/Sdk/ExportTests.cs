@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
+using DortaTor.A2bSdk.ImportExport;
+using DortaTor.A2bSdk.RegModel;
 using DortaTor.A2bSdk.Utility;
 using Xunit;
 
@@ -94,6 +98,34 @@ namespace DortaTor.Tests.Sdk
             // The main node and the sub nodes are passed in as other than "subnode": no pass-through section.
             Assert.Equal(settings, c.Split(new[] { "</sinkStreamStatus>" }, StringSplitOptions.None).Length - 1);
             Assert.DoesNotContain("</passthroughStreamStatus>", c);
+        }
+
+        [Theory]
+        [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, -1, "NODEID_CUSTOM_MEM", "Enabled")]
+        [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, 0, "READ_FROM_MEMORY", "ENABLE")]
+        public void CustomNodeIdReadFromMemoryIsExportedAsEnabled(ADI_A2B_PART_NUM_TYPE part, int id, string key, string enabled)
+        {
+            A2bSdkClient client = part == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433 ? BuildNetwork(1) : StreamTestNetwork.Build(1, part);
+            NodeProp prop = client.A2bGetNodeProp(id);
+            prop.Policy.oCustomNodeID.bEnableNodeId = true;
+            prop.Policy.oCustomNodeID.bReadFromMem = true;
+            client.A2bSetNodeProp(id, prop);
+            ADI_A2B_NODE node = client.A2bGetA2bGraphNodes().OfType<ADI_A2B_NODE>().First(n => (n.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAIN_NODE) == (id < 0));
+            var map = new Dictionary<string, string>();
+
+            if (id < 0)
+            {
+                var ncd = new ADI_A2B_MAINNODE_NCD();
+                MainNode_243x_Imex.GetMainNodeNCD(ref ncd, node, ref map);
+                Assert.Equal(1, ncd.sCustomNodeAuthSettings.bReadFrmMemory);
+            }
+            else
+            {
+                var ncd = new ADI_A2B_SUBNODE_NCD();
+                SubNode_242x_Imex.GetSubNodeNCD(ref ncd, node, ref map);
+                Assert.Equal(1, ncd.sCustomNodeAuthSettings.bReadFrmMemory);
+            }
+            Assert.Equal(enabled, map[key]);
         }
 
         [Theory]

@@ -100,7 +100,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 if (nNode.Policy.oCustomNodeID.bReadFromMem)
                 {
                     gView.sCustomNodeAuthSettings.bReadFrmMemory = System.Convert.ToByte(nNode.Policy.oCustomNodeID.bReadFromMem);
-                    ExportNodeParam["READ_FROM_MEMORY"] = "DISABLE";
+                    ExportNodeParam["READ_FROM_MEMORY"] = "ENABLE";
                     gView.sCustomNodeAuthSettings.nDeviceAddr = nNode.Policy.oCustomNodeID.nMemDevAddr;
                     ExportNodeParam["DEVICE_ADDR"] = "0x" + string.Format("{0:x2}", gView.sCustomNodeAuthSettings.nDeviceAddr);
                     gView.sCustomNodeAuthSettings.nNodeId = nNode.Policy.oCustomNodeID.NodeId;
@@ -115,12 +115,12 @@ namespace DortaTor.A2bSdk.ImportExport
                 else
                 {
                     gView.sCustomNodeAuthSettings.bReadFrmMemory = System.Convert.ToByte(nNode.Policy.oCustomNodeID.bReadFromMem);
-                    ExportNodeParam["READ_FROM_MEMORY"] = "ENABLE";
+                    ExportNodeParam["READ_FROM_MEMORY"] = "DISABLE";
                 }
                 if (nNode.Policy.oCustomNodeID.bReadFromGpio)
                 {
                     gView.sCustomNodeAuthSettings.bReadGpioPins = System.Convert.ToByte(nNode.Policy.oCustomNodeID.bReadFromGpio);
-                    ExportNodeParam["READ_GPIOPINS"] = "DISABLE";
+                    ExportNodeParam["READ_GPIOPINS"] = "ENABLE";
                     // aGpioVal must hold at least 8 entries.
                     for (var iiLp = 0; iiLp < 8; iiLp++)
                         ExportNodeParam["GPIOD" + iiLp + "_VALUE"] =
@@ -129,12 +129,12 @@ namespace DortaTor.A2bSdk.ImportExport
                 else
                 {
                     gView.sCustomNodeAuthSettings.bReadGpioPins = System.Convert.ToByte(nNode.Policy.oCustomNodeID.bReadFromGpio);
-                    ExportNodeParam["READ_GPIOPINS"] = "ENABLE";
+                    ExportNodeParam["READ_GPIOPINS"] = "DISABLE";
                 }
                 if (nNode.Policy.oCustomNodeID.bReadFromMailbox)
                 {
                     gView.sCustomNodeAuthSettings.bReadFrmCommFw = System.Convert.ToByte(nNode.Policy.oCustomNodeID.bReadFromMailbox);
-                    ExportNodeParam["READ_FROM_COMM_FIRMWARE"] = "DISABLE";
+                    ExportNodeParam["READ_FROM_COMM_FIRMWARE"] = "ENABLE";
                     gView.sCustomNodeAuthSettings.nMaxTimeOut = nNode.Policy.oCustomNodeID.nMaxTimeOut;
                     ExportNodeParam["MAX_TIMEOUT"] = "0x" + string.Format("{0:x2}", gView.sCustomNodeAuthSettings.nMaxTimeOut);
                     gView.sCustomNodeAuthSettings.nNodeId = nNode.Policy.oCustomNodeID.NodeId;
@@ -145,7 +145,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 else
                 {
                     gView.sCustomNodeAuthSettings.bReadFrmCommFw = System.Convert.ToByte(nNode.Policy.oCustomNodeID.bReadFromMailbox);
-                    ExportNodeParam["READ_FROM_COMM_FIRMWARE"] = "ENABLE";
+                    ExportNodeParam["READ_FROM_COMM_FIRMWARE"] = "DISABLE";
                 }
                 // The retry count is exported in hex on this branch and as a fixed "1" on the
                 // disabled branch.
