@@ -128,6 +128,30 @@ namespace DortaTor.Tests.Sdk
             Assert.Equal(enabled, map[key]);
         }
 
+        [Fact]
+        public void AD241xMainNodeWriterExportsTheApplyPwmSettingUnderItsOwnName()
+        {
+            // A main-node table with every key the writer reads: a missing one is added as "x" until none is missing.
+            var map = new Dictionary<string, string> { { "Type", "Main Node" }, { "CurrentElectionSetting", "Not Used" }, { "DoApplyPwm_Enabled", "Enabled" } };
+            XmlDocument doc;
+            while (true)
+            {
+                doc = new XmlDocument();
+                doc.LoadXml("<NetworkConfig />");
+                try
+                {
+                    MainNode_Imex.WriteMainNodeNCDtoXML(map, "1", ref doc, doc.DocumentElement);
+                    break;
+                }
+                catch (KeyNotFoundException e)
+                {
+                    map.Add(e.Message.Split('\'')[1], "x");
+                }
+            }
+
+            Assert.NotNull(doc.SelectSingleNode("/NetworkConfig/ExportNode/AutoDiscoSettings/Param[@DoApplyPwm_Enabled='Enabled']"));
+        }
+
         [Theory]
         [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, "bGPIO1PinUsage = disabled,")]
         [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410, "bGPIO3PinUsage = DISABLE,")]

@@ -57,10 +57,7 @@ namespace DortaTor.A2bSdk.ImportExport
 
                 XmlElement DoApplyPwm = xmlDoc.CreateElement("Param");
                 autoDiscoSettings.AppendChild(DoApplyPwm);
-                // This Param is written under the attribute name "Version" from the table key
-                // "Version". It is a separate value from the sVersion argument stored on
-                // ExportNode itself.
-                DoApplyPwm.SetAttribute("Version", ExportNodeParam["Version"]);
+                DoApplyPwm.SetAttribute("DoApplyPwm_Enabled", ExportNodeParam["DoApplyPwm_Enabled"]);
 
                 XmlElement ApplyeFuse = xmlDoc.CreateElement("Param");
                 autoDiscoSettings.AppendChild(ApplyeFuse);
