@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using DortaTor.Plugins.Channels.A2BChannelInternals;
 using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
+using DortaTor.TypeDefinitions.Events;
 using Xunit;
 
 namespace DortaTor.Tests.Channel
@@ -41,6 +44,22 @@ namespace DortaTor.Tests.Channel
 
             string rom = Path.Combine(folder, "ROM", "amp", "Dsp1.xml");
             Assert.Contains("register=\"Gain\">55<", File.ReadAllText(rom));
+        }
+
+        // The bus configuration paths set through TxtFilePathBCxml / TxtFilePathBCc are published again as
+        // set, not as the (still empty) secondary bus configuration paths.
+        [Fact]
+        public void PublishingAgainReportsTheBusConfigurationPathsSet()
+        {
+            var manager = new A2BExportManager(new NwSDKCommunicator());
+            manager.UpdateExportProperty("TxtFilePathBCxml", "bus.xml");
+            manager.UpdateExportProperty("TxtFilePathBCc", "bus.c");
+
+            var args = new PluginPropertyChangedEventArgs();
+            manager.AddExportProperties(ref args, "Ch1");
+
+            Assert.Equal("bus.xml", args.NewProperties.Single(p => p.Name == "TxtFilePathBCxml").Value);
+            Assert.Equal("bus.c", args.NewProperties.Single(p => p.Name == "TxtFilePathBCc").Value);
         }
     }
 }

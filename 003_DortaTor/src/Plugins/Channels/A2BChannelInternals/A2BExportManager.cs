@@ -93,7 +93,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                 {
                     Name = "TxtFilePathBCxml",
                     OwnerUid = Uid,
-                    Value = exportPolicy.sSBCF_XML_file,
+                    Value = exportPolicy.sBCF_XML_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
                     PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
                 });
@@ -103,7 +103,7 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
                 {
                     Name = "TxtFilePathBCc",
                     OwnerUid = Uid,
-                    Value = exportPolicy.sSBCF_C_file,
+                    Value = exportPolicy.sBCF_C_file,
                     PropertyType = TypeDefinitions.Plugins.EPluginPropertyType.String,
                     PropertyUsage = TypeDefinitions.Plugins.EPropertyUsage.Dynamic
                 });
