@@ -1,3 +1,12 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using DortaTor.TypeDefinitions.CodeGenerator;
+using DortaTor.TypeDefinitions.Package;
+using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace DortaTor.Tests.Channel
@@ -23,6 +32,50 @@ namespace DortaTor.Tests.Channel
             Assert.Equal(0x06, chain.Bus.SubNodes[1][0x4D]);
             Assert.Equal(0x20, chain.Bus.MainNode[0x41]);
             Assert.Equal(0x00, chain.Bus.SubNodes[1][0x42]);
+        }
+
+        // A peripheral register read on the analyzer path: the channel's UI communicator hands the bytes the
+        // analyzer read (answered as its stand-in, stubs/Analyzer, answers) back in the request's Data.
+        [Fact]
+        public void APeripheralReadThroughTheAnalyzerHandsTheBytesReadBack()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            var serving = Task.Run(() =>
+            {
+                // Emulator disconnect and connect, then the peripheral transaction.
+                for (int i = 0; i < 3; i++)
+                {
+                    var context = listener.GetContext();
+                    string answer = context.Request.Url.AbsolutePath != AnalyzerRestAPI.A2baEmulatorPeriWriteRead ? "{\"status\":\"0\"}"
+                        : JsonConvert.SerializeObject(new
+                        {
+                            status = "SUCCESS",
+                            outTransactions = JsonConvert.SerializeObject(new
+                            {
+                                retcode = 0, nodeNum = 0, numTransactions = 1,
+                                transactions = new[] { new { status = 0, numReadBytes = 2, readData = new byte[] { 0x12, 0x34 } } }
+                            })
+                        });
+                    byte[] bytes = Encoding.UTF8.GetBytes(answer);
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+            });
+            var analyzer = new NwUICommunicator();
+            analyzer.a2b_analyzer_bus_config(new A2BAEmulatorConfig { power = "ActivePeripheral" }, new List<UICommClient> { new UICommClient("http://127.0.0.1:" + port) }, 0);
+            var read = new DataResult { Name = "Gain", Address = 0x21, AddressByteLength = 1, RegisterByteLength = 2, DeviceID = 0x50, Mode = EPackageMode.Read };
+
+            Assert.True(analyzer.PeriRead(read, 0, 0x50));
+            serving.Wait();
+            listener.Stop();
+
+            Assert.Equal(new byte[] { 0x12, 0x34 }, read.Data);
         }
     }
 }

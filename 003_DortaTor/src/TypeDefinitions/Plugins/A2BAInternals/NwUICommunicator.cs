@@ -688,6 +688,10 @@ namespace DortaTor.TypeDefinitions.Plugins.A2BAInternals
 
                 if (BitConverter.IsLittleEndian)
                     Array.Reverse(wordVal);
+
+                // The caller gets the bytes read in pack.Data, in the order read (the order
+                // PeriWrite sends pack.Data in).
+                pack.Data = readResponse.transactions[0].readData.ToList();
             }
 
             return bStatus;
