@@ -3,6 +3,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using A2bDevice;
+using DortaTor.A2bSdk.Api;
+using DortaTor.Plugins.Channels.A2BChannelInternals;
+using DortaTor.Tests.Sdk;
 using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.TypeDefinitions.Package;
 using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
@@ -74,6 +78,26 @@ namespace DortaTor.Tests.Channel
             Assert.True(analyzer.PeriRead(read, 0, 0x50));
             serving.Wait();
             listener.Stop();
+
+            Assert.Equal(new byte[] { 0x12, 0x34 }, read.Data);
+        }
+
+        // A peripheral register read through the SDK: the channel's SDK communicator hands the bytes read
+        // back in the request's Data.
+        [Fact]
+        public void APeripheralReadThroughTheSdkHandsTheBytesReadBack()
+        {
+            var bus = new SimulatedBus(2);
+            var amp = bus.SubNodes[0].AddPeripheral(0x50);
+            amp[0x21] = 0x12;
+            amp[0x22] = 0x34;
+            var client = BusClient.On(bus);
+            client.A2bAddPeriConfig(0, new PeriProp { I2CAddress = 0x50, DeviceName = "Amp" });
+            Assert.True(client.A2bDiscover(false));
+            var sdk = new NwSDKCommunicator { SdkClient = client, SdkCommAllowed = true };
+            var read = new DataResult { Name = "Gain", Address = 0x21, AddressByteLength = 1, RegisterByteLength = 2, Mode = EPackageMode.Read, PacketSender = "Amp" };
+
+            Assert.True(sdk.PeriRead(read, 0, 0));
 
             Assert.Equal(new byte[] { 0x12, 0x34 }, read.Data);
         }

@@ -1203,6 +1203,9 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             // make the repeat count negative and throw. Lengths below 4 get leading zeros, so a
             // 2-byte read of [0x12, 0x34] becomes [0, 0, 0x12, 0x34].
             bool status = SdkCommAllowed ? SdkClient.A2bPeriRead(NodeID, Pos, packets) : false;
+            // The caller gets the bytes read in pack.Data, in the order read, before the padding.
+            if (status)
+                pack.Data = new List<byte>(packets.DataBytes);
 
             //Padding to 4 bytes - API returns bytes in a little endian format.
             packets.DataBytes.InsertRange(0, Enumerable.Repeat((byte)0, 4 - length));
