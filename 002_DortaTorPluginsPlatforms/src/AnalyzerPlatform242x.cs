@@ -683,9 +683,13 @@ namespace DortaTor.Plugins.Platforms
             {
                 uiToLoadParamsTosend.id = AnalyzerUIToLoad.BusMonitor;
             }
-            else if (UImode == STR_Emulator1Text || UImode == STR_Emulator2Text)
+            else if (UImode == STR_Emulator1Text)
             {
                 uiToLoadParamsTosend.id = AnalyzerUIToLoad.Emulator1;
+            }
+            else if (UImode == STR_Emulator2Text)
+            {
+                uiToLoadParamsTosend.id = AnalyzerUIToLoad.Emulator2;
             }
             jsonUImode = JsonConvert.SerializeObject(uiToLoadParamsTosend);
             RestRequest requestcc = new RestRequest(AnalyzerRestAPI.A2baUiLoad, Method.POST);

@@ -1,6 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading.Tasks;
+using DortaTor.Plugins.Platforms;
 using DortaTor.Tests.Start;
+using DortaTor.TypeDefinitions.Hosting;
+using DortaTor.TypeDefinitions.Plugins.A2BAInternals;
 using Xunit;
 
 namespace DortaTor.Tests.Analyzer
@@ -27,6 +35,47 @@ namespace DortaTor.Tests.Analyzer
             Assert.Contains("[Success] Ch242: connected to the analyzer", lines);
             Assert.Contains("[Success] Bus monitor capture started", lines);
             Assert.Contains("[Success] Disconnected from the analyzer", lines);
+        }
+
+        // The 242x platform's load request names the view of the linked emulator mode: the pass-through
+        // mode the first emulator view, the pass-through main mode the second.
+        [Fact]
+        public void Platform242xLoadsTheEmulatorViewOfItsLinkedMode()
+        {
+            var platform = new PluginHost(new Dictionary<string, Type>()).Create(typeof(AnalyzerPlatform242x), "Analyzer242");
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            ((List<UICommClient>)typeof(AnalyzerPlatform242x).GetField("_communicationObjList", flags).GetValue(platform)).Add(new UICommClient(url));
+            var load = typeof(AnalyzerPlatform242x).GetMethod("HandleA2baUiLoadRestAPI", flags);
+            var listener = new HttpListener();
+            listener.Prefixes.Add(url);
+            listener.Start();
+            try
+            {
+                Func<string, string> request = mode =>
+                {
+                    var call = Task.Run(() => load.Invoke(platform, new object[] { mode, "Ch242" }));
+                    var context = listener.GetContext();
+                    string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    var answer = System.Text.Encoding.UTF8.GetBytes("{\"status\":\"success\"}");
+                    context.Response.OutputStream.Write(answer, 0, answer.Length);
+                    context.Response.Close();
+                    call.Wait();
+                    return body;
+                };
+
+                Assert.Contains("ErrorGeneratorUI2", request("PassThroughMaster-Mode"));
+                var first = request("PassThrough-Mode");
+                Assert.Contains("ErrorGeneratorUI", first);
+                Assert.DoesNotContain("ErrorGeneratorUI2", first);
+            }
+            finally
+            {
+                listener.Close();
+            }
         }
     }
 }
