@@ -1,8 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.Peripherals.A2BPeriDevice;
+using DortaTor.Plugins.Platforms.A2B;
 using DortaTor.Plugins.Transceivers.Main;
 using DortaTor.Plugins.Transceivers.SubNode;
+using DortaTor.TypeDefinitions.Hosting;
 using Xunit;
 
 namespace DortaTor.Tests.Platforms
@@ -35,6 +39,23 @@ namespace DortaTor.Tests.Platforms
             var device = Assert.Single(sub.OfType<A2bGenericDevice>());
             Assert.Equal("224D426060120015", device.PluginProperties.Single(p => p.Name == "SlaveEUI").Value);
             Assert.Equal(2, host.Links.Count(l => l.SourceUid == subTrx.Uid && l.TargetUid == device.Uid));
+        }
+
+        // Each child is handed its own part number: the sub-node board's transceiver under the part-number
+        // property.
+        [Fact]
+        public void BoardsHandTheirChildrenTheirOwnPartNumbers()
+        {
+            var host = new PluginHost(new Dictionary<string, Type>
+            {
+                { "AD243xWA.SubNode", typeof(AD243xSubNode_V2_0_0_0) },
+                { "A2bMotherBoard", typeof(A2bGenericDevice) }
+            });
+            host.Create(typeof(EvalAD2430WG1BZ_V2_0_0_0), "WG");
+
+            var trx = host.Find("WG_0").PluginProperties;
+            Assert.Equal("AD243xWA1BZ", trx.Single(p => p.Name == "PartNumber").Value);
+            Assert.DoesNotContain(trx, p => p.Name == "UpdatedPlatformDeviceAddress");
         }
     }
 }

@@ -51,7 +51,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             });
             _pluginChildren.First().UpdatedChildProperties.Add(new PluginProperty()
             {
-                Name = PropertyNames.UpdatedPlatformDeviceAddress,
+                Name = PropertyNames.PART_NUMBER,
                 Value = DefaultTransceiverPartNumber
             });
             // Index 1 is the first generic device, placed at device address 57 on the SPI
