@@ -29,6 +29,7 @@ namespace DortaTor.Plugins.Platforms
         internal const string MAINNODE_800_PARTNO = "800";
         internal const string MAINNODE_171_DEVICE_TYPE = "MainNode171";
         internal const string MAINNODE_171_NAME = "MainNode171";
+        internal const string MAINNODE_171_PARTNO = "171";
         internal const string SUBNODE_800_DEVICE_TYPE = "SubNode800";
         internal const string SUBNODE_B_800_NAME = "SubNodeB800";
 

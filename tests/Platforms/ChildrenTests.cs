@@ -42,20 +42,25 @@ namespace DortaTor.Tests.Platforms
         }
 
         // Each child is handed its own part number: the sub-node board's transceiver under the part-number
-        // property.
+        // property, the 171 peripheral of the main-node board that of the 171 device.
         [Fact]
         public void BoardsHandTheirChildrenTheirOwnPartNumbers()
         {
             var host = new PluginHost(new Dictionary<string, Type>
             {
                 { "AD243xWA.SubNode", typeof(AD243xSubNode_V2_0_0_0) },
-                { "A2bMotherBoard", typeof(A2bGenericDevice) }
+                { "A2bMotherBoard", typeof(A2bGenericDevice) },
+                { "GpioTr", typeof(A2bGenericDevice) }
             });
             host.Create(typeof(EvalAD2430WG1BZ_V2_0_0_0), "WG");
+            host.Create(typeof(EvalAD2433WA1BZ_V2_0_0_0), "WA");
 
             var trx = host.Find("WG_0").PluginProperties;
             Assert.Equal("AD243xWA1BZ", trx.Single(p => p.Name == "PartNumber").Value);
             Assert.DoesNotContain(trx, p => p.Name == "UpdatedPlatformDeviceAddress");
+            var device171 = host.Find("WA_1").PluginProperties;
+            Assert.Equal("MainNode171", device171.Single(p => p.Name == "DeviceType").Value);
+            Assert.Equal("171", device171.Single(p => p.Name == "PartNumber").Value);
         }
     }
 }

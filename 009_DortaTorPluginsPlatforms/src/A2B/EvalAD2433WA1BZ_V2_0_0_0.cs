@@ -97,8 +97,8 @@ namespace DortaTor.Plugins.Platforms.A2B
                 Value = MAINNODE_800_PARTNO
             });
 
-            // Second peripheral child uses address 0x39 (decimal 57) and the MAINNODE_171 type and
-            // name, but its part number is MAINNODE_800_PARTNO.
+            // Second peripheral child uses address 0x39 (decimal 57) and the MAINNODE_171 type,
+            // name and part number.
             _pluginChildren[1].UpdatedChildProperties.Add(new PluginProperty()
             {
                 Name = NODE_ADDRESS_KEY_NAME,
@@ -117,7 +117,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             _pluginChildren[1].UpdatedChildProperties.Add(new PluginProperty()
             {
                 Name = PropertyNameConstants.PART_NUMBER,
-                Value = MAINNODE_800_PARTNO
+                Value = MAINNODE_171_PARTNO
             });
 
             // The platform's own properties are registered as new keys; STATUS is read-only and
