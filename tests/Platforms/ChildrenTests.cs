@@ -42,7 +42,7 @@ namespace DortaTor.Tests.Platforms
         }
 
         // Each child is handed its own part number: the sub-node board's transceiver under the part-number
-        // property, the 171 peripheral of the main-node board that of the 171 device.
+        // property, the 171 peripheral of either AD2433 board that of the 171 device.
         [Fact]
         public void BoardsHandTheirChildrenTheirOwnPartNumbers()
         {
@@ -54,6 +54,7 @@ namespace DortaTor.Tests.Platforms
             });
             host.Create(typeof(EvalAD2430WG1BZ_V2_0_0_0), "WG");
             host.Create(typeof(EvalAD2433WA1BZ_V2_0_0_0), "WA");
+            host.Create(typeof(EvalAD2433WB1BZ_V2_0_0_0), "WB");
 
             var trx = host.Find("WG_0").PluginProperties;
             Assert.Equal("AD243xWA1BZ", trx.Single(p => p.Name == "PartNumber").Value);
@@ -61,6 +62,7 @@ namespace DortaTor.Tests.Platforms
             var device171 = host.Find("WA_1").PluginProperties;
             Assert.Equal("MainNode171", device171.Single(p => p.Name == "DeviceType").Value);
             Assert.Equal("171", device171.Single(p => p.Name == "PartNumber").Value);
+            Assert.Equal("171", host.Find("WB_1").PluginProperties.Single(p => p.Name == "PartNumber").Value);
         }
     }
 }

@@ -74,7 +74,7 @@ namespace DortaTor.Plugins.Platforms.A2B
                     });
 
             // Child 1 reuses the main-node 171 description at address 0x39 (decimal 57), with the
-            // MAINNODE_800 part number.
+            // MAINNODE_171 part number.
             _pluginChildren[1].UpdatedChildProperties.Add(new PluginProperty()
             {
                 Name = NODE_ADDRESS_KEY_NAME,
@@ -93,7 +93,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             _pluginChildren[1].UpdatedChildProperties.Add(new PluginProperty()
             {
                 Name = PropertyNameConstants.PART_NUMBER,
-                Value = MAINNODE_800_PARTNO
+                Value = MAINNODE_171_PARTNO
             });
 
             // Child 2 gets address 0x50 (decimal 80) and a type but no name or part number.
