@@ -1,7 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.Peripherals.A2BPeriDevice;
+using DortaTor.Plugins.Platforms.A2B;
 using DortaTor.Plugins.Transceivers.Main;
+using DortaTor.Plugins.Transceivers.SubNode;
+using DortaTor.TypeDefinitions.Hosting;
 using Xunit;
 
 namespace DortaTor.Tests.Platforms
@@ -38,6 +43,18 @@ namespace DortaTor.Tests.Platforms
             Assert.NotSame(before, after);
             // A main-node transceiver is locally powered.
             Assert.True(Assert.IsType<NodeProp>(after.PluginProperties.Single(p => p.Name == "RegisterValueList").Value).Policy.bLocalPowered);
+        }
+
+        [Fact]
+        public void ModeChangeBuildsTheTransceiverInThatMode()
+        {
+            var host = new PluginHost(new Dictionary<string, Type> { { "Transceiver for channel Sub Node", typeof(AD243xSubNode) } });
+            host.Create(typeof(EvalAD2433WA1BZ), "WA");
+
+            host.SetProperty("WA", "Mode", "Sub");
+
+            var trx = Assert.Single(host.ChildrenOf("WA").OfType<AD243xSubNode>());
+            Assert.Equal("Sub Node", trx.PluginProperties.Single(p => p.Name == "Mode").Value);
         }
     }
 }

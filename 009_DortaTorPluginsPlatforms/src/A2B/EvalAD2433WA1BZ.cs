@@ -429,7 +429,7 @@ namespace DortaTor.Plugins.Platforms.A2B
             _children.Last().UpdatedChildProperties.Add(new PluginProperty
             {
                 Name = "Mode",
-                Value = "Main Node"
+                Value = mode + " Node"
             });
             childArgs.NewChildren.Add(_children.Last());
             this.NotifyChildChanged(childArgs);
