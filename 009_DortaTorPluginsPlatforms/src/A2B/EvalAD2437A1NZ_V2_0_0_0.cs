@@ -138,7 +138,7 @@ namespace DortaTor.Plugins.Platforms.A2B
 
         public override string Documentation => $"https://wiki.vendor.example/resources/tools-software/sigmastudio/plugins/hardware/{PluginNamePrefix}.EvalAD2437A1NZ";
 
-        public override string TreeHierarchy => "{'A2B Evaluation Platforms':{'A2B':{'Platform':{'Mezzanine':{'EVAL-AD2437A1NZ':{'V2':{'Trx':{'ADAU2777':{'V2':{}}}}}}}}}}}}";
+        public override string TreeHierarchy => "{'A2B Evaluation Platforms':{'A2B':{'Platform':{'Mezzanine':{'EVAL-AD2437A1NZ':{'V2':{'Trx':{'ADAU2777':{'V2':{}}}}}}}}}}";
 
         protected override List<PluginChild> FormChildDetails() => _pluginChildren;
 
