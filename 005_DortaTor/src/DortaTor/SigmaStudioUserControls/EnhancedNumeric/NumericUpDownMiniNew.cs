@@ -291,14 +291,15 @@ namespace DortaTor.SigmaStudioUserControls.EnhancedNumeric
 		}
 
 		/// <summary>
-		/// Empty text commits as 0, which is then clamped into range. Text that does not parse
-		/// makes Convert.ToDecimal throw here.
+		/// Empty text, or text that does not parse (such as a lone minus sign), commits as 0,
+		/// which is then clamped into range.
 		/// </summary>
 		private void sendValue(object sender)
 		{
-			Value = toValidValue(Convert.ToDecimal(string.IsNullOrEmpty((sender as TextBox).Text)
+			decimal.TryParse(string.IsNullOrEmpty((sender as TextBox).Text)
 				? "0"
-				: (sender as TextBox).Text));
+				: (sender as TextBox).Text, out decimal enteredValue);
+			Value = toValidValue(enteredValue);
 			(sender as TextBox).Text = Value.ToString();
 		}
 
