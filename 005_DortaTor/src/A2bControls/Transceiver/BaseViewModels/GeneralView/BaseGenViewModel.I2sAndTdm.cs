@@ -832,7 +832,7 @@ namespace A2bControls.Transceiver.BaseViewModels.GeneralView
                 _sItemTdmInterf = value;
 
 				//For port specific displays
-				_notifyGenViewPropertyChanged(nameof(tdmss_cmbbox), cmbTdmInterf.IndexOf(_sItemTdmInterf));
+				_notifyGenViewPropertyChanged(nameof(sItemTdmInterf), cmbTdmInterf.IndexOf(_sItemTdmInterf));
 				_notifyPropertyChange(nameof(sItemTdmInterf));
             }
         }
