@@ -6,6 +6,7 @@ using DortaTor.Plugins.Channels.A2BChannelInternals;
 using DortaTor.TypeDefinitions.CodeGenerator;
 using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
 using DortaTor.TypeDefinitions.Events;
+using DortaTor.TypeDefinitions.Plugins;
 using Xunit;
 
 namespace DortaTor.Tests.Channel
@@ -60,6 +61,21 @@ namespace DortaTor.Tests.Channel
 
             Assert.Equal("bus.xml", args.NewProperties.Single(p => p.Name == "TxtFilePathBCxml").Value);
             Assert.Equal("bus.c", args.NewProperties.Single(p => p.Name == "TxtFilePathBCc").Value);
+        }
+
+        // The devices' configuration message writes the bus configuration C file into the folder it names.
+        [Fact]
+        public void ConfigDevicesWritesTheBusConfigurationCFileToTheFolderGiven()
+        {
+            var chain = new DrawnChain(2, 2);
+            chain.Scan();
+            chain.Compile();
+            var message = new InterPlugInMessage { Name = "ConfigDevices" };
+            message.MessageInfo["CSourcemdfFilesPath"] = folder;
+
+            ((IPluginHostSink)chain.Host).InterPlugInMessage(null, new InterPlugInMessageEventArgs { Messages = { message } });
+
+            Assert.True(File.Exists(Path.Combine(folder, "adi_a2b_busconfig.c")));
         }
     }
 }

@@ -635,7 +635,7 @@ namespace DortaTor.Plugins.Channels
         /// <summary>The configuration of the devices is exported as C source to the given folder.</summary>
         private void ConfigureDevices(string sourceFilesPath)
         {
-            exportManager.UpdateExportProperty("FilePathEpr", System.IO.Path.Combine(sourceFilesPath ?? string.Empty, "adi_a2b_busconfig.c"));
+            exportManager.UpdateExportProperty("TxtFilePathBCc", System.IO.Path.Combine(sourceFilesPath ?? string.Empty, "adi_a2b_busconfig.c"));
             exportManager.UpdateExportProperty(A2BExportManager.KProperty_ExportEnable, true);
         }
 
