@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
+using DortaTor.A2bSdk.ImportExport;
 using DortaTor.A2bSdk.Utility;
 using Xunit;
 
@@ -121,6 +122,19 @@ namespace DortaTor.Tests.Sdk
             Assert.Equal("2.1", main.sVersionNum);
             Assert.True(main.bLocalPowered);
             Assert.Equal(3, main.nHighPwrSwitchCfg);
+        }
+
+        [Fact]
+        public void SubNodeRasterTdmSlotKeepsTheSlotPositionThatFollowsIt()
+        {
+            var map = new Dictionary<string, string>();
+            var reader = new XmlTextReader(new StringReader(
+                "<Node><Subnode TDM_SLOT=\"1\" /><TDMSlots total_no_slots=\"0x1\" /><TDMSlot src=\"raster\" /><TDMSlot TDMSlotPos=\"3\" /></Node>"));
+
+            SubNode_Imex.ExtractSubNodeDataFrmXml(ref map, ref reader, null);
+
+            Assert.Equal("raster", map["TDMSlot0src"]);
+            Assert.Equal("3", map["TDMSlot0TDMSlotPos"]);
         }
 
         private static void Policy(A2bSdkClient client, out NodePolicy main, out A2bNwPolicy nw)

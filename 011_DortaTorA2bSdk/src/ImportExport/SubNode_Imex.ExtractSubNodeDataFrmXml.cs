@@ -453,7 +453,7 @@ namespace DortaTor.A2bSdk.ImportExport {
                         {
                             while (textReader.Read())
                             {
-                                if ((attr = textReader.GetAttribute("")) != null)
+                                if ((attr = textReader.GetAttribute("TDMSlotPos")) != null)
                                 {
                                     break;
                                 }
