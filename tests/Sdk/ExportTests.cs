@@ -100,6 +100,31 @@ namespace DortaTor.Tests.Sdk
             Assert.DoesNotContain("</passthroughStreamStatus>", c);
         }
 
+        [Fact]
+        public void BusConfigCFileWritesTheHighPowerSwitchConfigurationInHex()
+        {
+            string dir = TempDir();
+            A2bSdkClient client = BuildNetwork(1);
+            for (int id = -1; id < 1; id++)
+            {
+                NodeProp prop = client.A2bGetNodeProp(id);
+                prop.Policy.nHighPwrSwitchCfg = 10;
+                client.A2bSetNodeProp(id, prop);
+            }
+            client.A2bSetSysExportPolicy(new A2bSystemExportPolicy(false)
+            {
+                sBCF_XML_file = Path.Combine(dir, "bcf.xml"),
+                sBCF_C_file = Path.Combine(dir, "bcf.c"),
+                sBCF_H_file = Path.Combine(dir, "bcf.h"),
+            });
+
+            Assert.True(client.A2bExportBCF());
+
+            string c = File.ReadAllText(Path.Combine(dir, "bcf.c"));
+            Assert.Contains(".nHighPwrSwitchCfg\t\t= 0x0a,", c);
+            Assert.Contains("\"highPwrSwitchCfg\", 0x0A,", c);
+        }
+
         [Theory]
         [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, -1, "NODEID_CUSTOM_MEM", "Enabled")]
         [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, 0, "READ_FROM_MEMORY", "ENABLE")]

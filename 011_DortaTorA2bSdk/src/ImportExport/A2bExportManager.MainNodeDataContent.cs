@@ -122,7 +122,7 @@ namespace DortaTor.A2bSdk.ImportExport
 
 
                 datContent = datContent + @"		// HIGH PWR SWITCH CFG BITFIELD
-			.nHighPwrSwitchCfg		= 0x" + stNCDInfo.nHighPwrSwitchCfg + @", // See nHighPwrSwitchCfg bitfield to enable/disable each switch
+			.nHighPwrSwitchCfg		= 0x" + String.Format("{0:x2}", stNCDInfo.nHighPwrSwitchCfg) + @", // See nHighPwrSwitchCfg bitfield to enable/disable each switch
 
 			// AUTHENTICATION SETTINGS
 			.sAuthSettings.nVendorID		= 0x" + String.Format("{0:x2}", stNCDInfo.sAuthSettings.nVendorID) + @",			// 16-bit VENDORID

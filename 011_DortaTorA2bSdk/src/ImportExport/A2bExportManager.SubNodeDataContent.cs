@@ -90,9 +90,7 @@ namespace DortaTor.A2bSdk.ImportExport
             // High Power Switch configuration
             datContent = datContent + "//High Power Switch configuration\n\t";
             datContent = datContent + "\"highPwrSwitchCfg\", ";
-            // This value has no "X2" format, so it is printed in decimal after a "0x" prefix. A
-            // stored value of 10 comes out as "0x10", not "0x0A".
-            datContent = datContent + "0x" + psubNodeNCD.nHighPwrSwitchCfg.ToString() + ",\n\t\t\t\t";
+            datContent = datContent + "0x" + psubNodeNCD.nHighPwrSwitchCfg.ToString("X2") + ",\n\t\t\t\t";
 
             // Authentication Settings
             datContent = datContent + "//Node Authentication Settings\n\t\t\t";
