@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
+using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
 using DortaTor.A2bSdk.ImportExport;
@@ -135,6 +138,55 @@ namespace DortaTor.Tests.Sdk
 
             Assert.Equal("raster", map["TDMSlot0src"]);
             Assert.Equal("3", map["TDMSlot0TDMSlotPos"]);
+        }
+
+        /// <summary>
+        /// A sub-node sheet for the sheet importer of the part's family: the given entries, and every
+        /// other key the importer reads (found on a spare node) as "0x0", or "0" or "False" where that
+        /// doesn't parse.
+        /// </summary>
+        private static Dictionary<string, string> SubNodeSheet(ADI_A2B_PART_NUM_TYPE part, Dictionary<string, string> sheet)
+        {
+            string last = null;
+            while (true)
+            {
+                try
+                {
+                    ImportSubNodeSheet(sheet, SubNode(part), true);
+                    return sheet;
+                }
+                catch (KeyNotFoundException e) { last = e.Message.Split('\'')[1]; sheet.Add(last, "0x0"); }
+                catch (FormatException) when (sheet[last] != "False") { sheet[last] = sheet[last] == "0x0" ? "0" : "False"; }
+            }
+        }
+
+        private static ADI_A2B_NODE SubNode(ADI_A2B_PART_NUM_TYPE part)
+        {
+            return new ADI_A2B_NODE { Policy = new NodePolicy { ePartNum = part } };
+        }
+
+        private static void ImportSubNodeSheet(Dictionary<string, string> sheet, ADI_A2B_NODE node, bool isNewImport)
+        {
+            if (node.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433)
+                SubNode_243x_Imex.WriteSubNodesToGraphNodes(sheet, ref node, isNewImport, new A2bSdkEvents());
+            else
+                SubNode_242x_Imex.WriteSubNodesToGraphNodes(sheet, ref node, isNewImport, new A2bSdkEvents());
+        }
+
+        [Theory]
+        [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, "IC202_CLSTRCNT", "SLAVE0_STRMNAME")]
+        [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, "nREG_A2B_CONTROL_SLAVECNT", "nd0PeripheralName")]
+        public void SubNodeSheetReimportReplacesTheConnectedPeripherals(ADI_A2B_PART_NUM_TYPE part, string countKey, string nameKey)
+        {
+            Dictionary<string, string> sheet = SubNodeSheet(part, new Dictionary<string, string> { { countKey, "0x1" }, { nameKey, "Codec" } });
+            ADI_A2B_NODE node = SubNode(part);
+            ImportSubNodeSheet(sheet, node, true);
+            sheet[nameKey] = "Amp";
+
+            // The node already has the one peripheral the sheet counts.
+            ImportSubNodeSheet(sheet, node, false);
+
+            Assert.Equal(new[] { "Amp" }, node.nConnectedTo.Select(d => d.Prop.PeripheralName));
         }
 
         private static void Policy(A2bSdkClient client, out NodePolicy main, out A2bNwPolicy nw)

@@ -1489,10 +1489,11 @@ namespace DortaTor.A2bSdk.ImportExport
                 return;
             }
 
+            // The sheet's devices replace the node's, so on a re-import the old entries are
+            // dropped first and each new device is appended and then accessed through nIndex.
+            nNode.nConnectedTo.Clear();
             for (int nIndex = 0; nIndex < Clstrcnt; nIndex++)
             {
-                // Each new connected device is appended and then accessed through nIndex. That is
-                // correct only if nConnectedTo was empty before this loop.
                 RALDAREN_A2B_CONNECTED_DEVICE oConnectedDevice = new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp());
                 nNode.nConnectedTo.Add(oConnectedDevice);
 

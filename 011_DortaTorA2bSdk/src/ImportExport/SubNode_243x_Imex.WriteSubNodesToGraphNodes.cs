@@ -1298,11 +1298,12 @@ namespace DortaTor.A2bSdk.ImportExport
                 return;
             }
 
-            // Loop through to set all peripheral subnodes
+            // Loop through to set all peripheral subnodes. The sheet's peripherals replace the
+            // node's, so on a re-import the old entries are dropped first; each new entry is
+            // appended and then reached by contCount.
+            nNode.nConnectedTo.Clear();
             for (int contCount = 0; contCount < slaveCountClaimed; contCount++)
             {
-                // Entries are appended, but the lines below reach them by contCount. Those indices
-                // match the settings only when nConnectedTo starts empty on entry.
                 nNode.nConnectedTo.Add(new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp()));
                 
                 nNode.nConnectedTo[contCount].Prop.PrmInterfaceInUse = 0;
