@@ -189,6 +189,31 @@ namespace DortaTor.Tests.Sdk
             Assert.Equal(new[] { "Amp" }, node.nConnectedTo.Select(d => d.Prop.PeripheralName));
         }
 
+        [Fact]
+        public void SubNodeSheetStreamAfterAStreamOfTheOtherDirectionKeepsItsStartSlot()
+        {
+            var sheet = new Dictionary<string, string> { { "INT_NOOF_SOURCE_STREAM", "2" } };
+            foreach (var stream in new[] { new[] { "0", "Up", "UPSTREAM" }, new[] { "1", "Mic", "DOWNSTREAM" } })
+            {
+                string key = "SLAVE_STREAM_" + stream[0];
+                sheet.Add(key + "_ID", stream[0]);
+                sheet.Add(key + "_STRMNAME", stream[1]);
+                sheet.Add(key + "_NOOF_CH", "2");
+                sheet.Add(key + "_NOOF_SLOT", "2");
+                sheet.Add(key + "_WDTH", "32");
+                sheet.Add(key + "_SMPLR", "48");
+                sheet.Add(key + "_DIRECTION", stream[2]);
+                sheet.Add(key + "_STARTSLOT", "3");
+            }
+            ADI_A2B_NODE node = SubNode(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428);
+
+            ImportSubNodeSheet(SubNodeSheet(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, sheet), node, true);
+
+            // Entry 0 is an upstream stream, so the downstream one at entry 1 is the list's first.
+            Assert.Equal(new[] { "Mic" }, node.DwnSourceStreamList.Select(s => s.StreamName));
+            Assert.Equal(3, node.DwnContributeSlotIndexByName["Mic"]);
+        }
+
         private static void Policy(A2bSdkClient client, out NodePolicy main, out A2bNwPolicy nw)
         {
             main = client.A2bGetNodeProp(-1).Policy;

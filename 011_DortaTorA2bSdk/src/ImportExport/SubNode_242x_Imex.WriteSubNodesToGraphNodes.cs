@@ -1545,9 +1545,8 @@ namespace DortaTor.A2bSdk.ImportExport
                         nNode.DwnSourceStreamList.Add(oSlaveStreamInfo);
                         // The stream is added to the list before the slot entry. A duplicate
                         // stream name makes Dictionary.Add throw after the list entry exists,
-                        // leaving the stream without a slot index. Indexing by nIndex also assumes
-                        // no earlier stream in this list was skipped.
-                        nNode.DwnContributeSlotIndexByName.Add(nNode.DwnSourceStreamList[nIndex].StreamName, SlotIndex);
+                        // leaving the stream without a slot index.
+                        nNode.DwnContributeSlotIndexByName.Add(oSlaveStreamInfo.StreamName, SlotIndex);
                     }
                 }
                 catch (Exception exp) { };
@@ -1574,7 +1573,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         // Same ordering as the downstream case: the list entry is added first and
                         // the by-name slot entry second, and a duplicate name is caught after the
                         // list add.
-                        nNode.UpContributeSlotIndexByName.Add(nNode.UpSourceStreamList[nIndex].StreamName, SlotIndex);
+                        nNode.UpContributeSlotIndexByName.Add(oMasterStreamInfo.StreamName, SlotIndex);
                     }
                 }
                 catch (Exception exp) { };
@@ -1604,7 +1603,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         nNode.DwnSinkStreamList.Add(oSlaveStreamInfo);
                         // The consume-slot map is keyed by stream name, so two sink streams with
                         // the same name cannot both get a slot index.
-                        nNode.DwnConsumeSlotIndexByName.Add(nNode.DwnSinkStreamList[nIndex].StreamName, SlotIndex);
+                        nNode.DwnConsumeSlotIndexByName.Add(oSlaveStreamInfo.StreamName, SlotIndex);
                     }
                 }
                 catch (Exception exp) { };
@@ -1628,7 +1627,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         nNode.UpSinkStreamList.Add(oMasterStreamInfo);
                         // Upstream sinks follow the same rules: the direction must be upstream,
                         // the slot comes from the sheet, and a duplicate name is swallowed.
-                        nNode.UpConsumeSlotIndexByName.Add(nNode.UpSinkStreamList[nIndex].StreamName, SlotIndex);
+                        nNode.UpConsumeSlotIndexByName.Add(oMasterStreamInfo.StreamName, SlotIndex);
                     }
                 }
                 catch (Exception exp) { };
@@ -1660,7 +1659,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         nNode.PassDNStreamList.Add(oSlaveStreamInfo);
                         // The pass-through slot maps follow the same ordering and duplicate-name
                         // rules as the source and sink maps above.
-                        nNode.PassDwnSlotIndexByName.Add(nNode.PassDNStreamList[nIndex].StreamName, SlotIndex);
+                        nNode.PassDwnSlotIndexByName.Add(oSlaveStreamInfo.StreamName, SlotIndex);
                     }
                 }
                 catch (Exception exp) { };
@@ -1683,7 +1682,7 @@ namespace DortaTor.A2bSdk.ImportExport
                         streamPropertyHelper.CalculateStartSlotUsingSampleRate();
                         int SlotIndex = int.Parse(ExportNodeParam["PASSTHROUGHINT_" + nIndex + "_STARTSLOT"]);
                         nNode.PassUPStreamList.Add(oMasterStreamInfo);
-                        nNode.PassUpSlotIndexByName.Add(nNode.PassUPStreamList[nIndex].StreamName, SlotIndex);
+                        nNode.PassUpSlotIndexByName.Add(oMasterStreamInfo.StreamName, SlotIndex);
                     }
                 }
                 catch (Exception exp) { };
