@@ -214,6 +214,18 @@ namespace DortaTor.Tests.Sdk
             Assert.Equal(3, node.DwnContributeSlotIndexByName["Mic"]);
         }
 
+        [Fact]
+        public void SubNode243xSheetTdm24ModeProgramsTdm24()
+        {
+            Dictionary<string, string> sheet = SubNodeSheet(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433,
+                new Dictionary<string, string> { { "nREG_A2B_I2SGCFG_TDMMODE", "24-channel (TDM24)" } });
+            ADI_A2B_NODE node = SubNode(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433);
+
+            ImportSubNodeSheet(sheet, node, true);
+
+            Assert.Equal(6, node.oProperties.nI2CI2SRegister.nREG_A2B_I2SGCFG & 0x07);
+        }
+
         private static void Policy(A2bSdkClient client, out NodePolicy main, out A2bNwPolicy nw)
         {
             main = client.A2bGetNodeProp(-1).Policy;

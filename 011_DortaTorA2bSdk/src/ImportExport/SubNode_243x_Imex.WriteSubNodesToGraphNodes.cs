@@ -147,7 +147,7 @@ namespace DortaTor.A2bSdk.ImportExport
                 nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SGCFG |= (5);
 
             }
-            else if (ExportNodeParam["nREG_A2B_I2SGCFG_TDMMODE"] == "20-channel (TDM24)") 
+            else if (ExportNodeParam["nREG_A2B_I2SGCFG_TDMMODE"] == "24-channel (TDM24)") 
             {
                 nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SGCFG |= (6);
             }
