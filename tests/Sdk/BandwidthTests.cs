@@ -50,5 +50,19 @@ namespace DortaTor.Tests.Sdk
             Assert.True(bw.BwSummary.EnoughBw);
             Assert.InRange(bw.BwSummary.TotalBwUsed, 64 + 50 + 64 + 100, 1024);
         }
+
+        /// <summary>
+        /// A main node without sub nodes has no response window to fit, so the main node's
+        /// RESPCYCS takes the fixed value the other calculation gives it.
+        /// </summary>
+        [Fact]
+        public void AMainNodeWithoutSubNodesCompilesWithAFixedResponseCycle()
+        {
+            A2bSdkClient client = Build(0);
+
+            Assert.True(client.A2bAutoCalcAndValidate());
+
+            Assert.Equal(128, Reg(client, -1, RESPCYCS));
+        }
     }
 }

@@ -626,8 +626,13 @@ namespace DortaTor.A2bSdk.Utility
                     TmpHeaderCycles.Add((TmpLockCycle - 8) / 4);
                 }
             }
-            // With no sub nodes found, both lists are empty, and Max and Min throw
-            // InvalidOperationException.
+            // With no sub nodes found, both lists are empty and there is no window to fit, so
+            // the fixed value of the 242x calculation is used.
+            if (TmpLockCycles.Count == 0)
+            {
+                lclNode.oProperties.nCTLRegister.nREG_A2B_RESPCYCS = 128;
+                return true;
+            }
             double TmpLockCyclesMax = TmpLockCycles.Max();
             double TmpHeaderCyclesMin = TmpHeaderCycles.Min();
 
