@@ -478,13 +478,12 @@ namespace DortaTor.A2bSdk.A2BChain
                 for (int subndCount = 0; subndCount < MainNode.nNumSubNodesContdToMainNode; subndCount++)
                 {
                     nodId = (UInt16)(MainNode.nID + (UInt16)subndCount);
+                    // A sub node that is not found adds no length.
                     if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, nodId, out ndIdx))
                     {
                         cNode = (ADI_A2B_NODE)Nodes[ndIdx];
+                        tAsideCalbeLen += cNode.Policy.nAsideCableLen;
                     }
-                    // When the lookup fails, cNode still refers to the previously found node, and
-                    // its length is added again.
-                    tAsideCalbeLen += cNode.Policy.nAsideCableLen;
                 }
 
                 // Generation 2.1 parts use their own main node calculation and ignore the formula

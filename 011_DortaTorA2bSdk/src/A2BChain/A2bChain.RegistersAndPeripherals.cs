@@ -491,14 +491,13 @@ namespace DortaTor.A2bSdk.A2BChain
                 //Calc Total Cable Length
                 for (ushort id = 0; id < MainNode.nNumSubNodesContdToMainNode; id++)
                 {
-                    // If the lookup fails, node keeps its previous value. When the first lookup
-                    // fails, node is still null.
+                    // A sub node that is not found adds no length.
                     int index, nextNodeID = (MainNode.nID + id);
                     if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, (ushort)nextNodeID, out index))
                     {
                         node = (Nodes[index] as ADI_A2B_NODE);
+                        nCableTotalLen += node.Policy.nAsideCableLen;
                     }
-                    nCableTotalLen += node.Policy.nAsideCableLen;
                 }
 
                 if (ADI_A2B_PRODUCT_GEN.ADI_A2B_AD241X_SERIES == MainNode.eGen)
@@ -579,8 +578,8 @@ namespace DortaTor.A2bSdk.A2BChain
                     if (GraphUtility.adi_a2b_getSubNodeIndex(Nodes, (ushort)id, out index))
                     {
                         node = (Nodes[index] as ADI_A2B_NODE);
+                        nNwCableLen += node.Policy.nAsideCableLen;
                     }
-                    nNwCableLen += node.Policy.nAsideCableLen;
                 }
 
                 MainNode.oProperties.nCTLRegister.nREG_A2B_RESPCYCS = (ushort)nMainNodeRespCycs;
