@@ -52,6 +52,21 @@ namespace DortaTor.Tests.Sdk
         }
 
         /// <summary>
+        /// An AD2429 main node takes at most two sub nodes, 4 slots up and 2 down.
+        /// </summary>
+        [Theory]
+        [InlineData(4, true)]
+        [InlineData(6, false)]
+        public void AnAd2429MainNodeIsCompiledWithinItsLimits(int upSlots, bool compiled)
+        {
+            A2bSdkClient client = Build(2, ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2429);
+            client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 0));
+            client.A2bAddStream(Stream(client, "Mic", 1, upSlots, 24, -1));
+
+            Assert.Equal(compiled, client.A2bAutoCalcAndValidate());
+        }
+
+        /// <summary>
         /// A main node without sub nodes has no response window to fit, so the main node's
         /// RESPCYCS takes the fixed value the other calculation gives it.
         /// </summary>

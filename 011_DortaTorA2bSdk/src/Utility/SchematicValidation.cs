@@ -875,14 +875,14 @@ namespace DortaTor.A2bSdk.Utility
 
                 pMainNode.validationRes.Add(objRes);
 
-                // Only the suffixes "1" and "2" are read back here. First() throws when no entry
-                // has that key.
-                for (int k = 1; k < 3; ++k)
+                // The three entries above are read back. The cable length and peripheral checks
+                // have added entries with keys "64" and "68" before, so the last one is taken.
+                foreach (string k in new[] { "62", "64", "68" })
                 {
-                    nodevalidationRes objRes1 = pMainNode.validationRes.First(x => x.ruleKey == txtRuleID + k.ToString());
+                    nodevalidationRes objRes1 = pMainNode.validationRes.Last(x => x.ruleKey == txtRuleID + k);
                     if (objRes1.compliance == false)
                     {
-                        LogMsgs(txtRuleID + k.ToString(), false);
+                        LogMsgs(txtRuleID + k, false);
                         return false;
                     }
                 }
