@@ -167,7 +167,9 @@ namespace DortaTor.Tests.Sdk
 
         private static void ImportSubNodeSheet(Dictionary<string, string> sheet, ADI_A2B_NODE node, bool isNewImport)
         {
-            if (node.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433)
+            if (node.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410)
+                SubNode_Imex.WriteSubNodesToGraphNodes(sheet, ref node, isNewImport, new A2bSdkEvents());
+            else if (node.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433)
                 SubNode_243x_Imex.WriteSubNodesToGraphNodes(sheet, ref node, isNewImport, new A2bSdkEvents());
             else
                 SubNode_242x_Imex.WriteSubNodesToGraphNodes(sheet, ref node, isNewImport, new A2bSdkEvents());
@@ -176,6 +178,7 @@ namespace DortaTor.Tests.Sdk
         [Theory]
         [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2428, "IC202_CLSTRCNT", "SLAVE0_STRMNAME")]
         [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433, "nREG_A2B_CONTROL_SLAVECNT", "nd0PeripheralName")]
+        [InlineData(ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410, "107", "0790_03")]
         public void SubNodeSheetReimportReplacesTheConnectedPeripherals(ADI_A2B_PART_NUM_TYPE part, string countKey, string nameKey)
         {
             Dictionary<string, string> sheet = SubNodeSheet(part, new Dictionary<string, string> { { countKey, "0x1" }, { nameKey, "Codec" } });

@@ -651,14 +651,14 @@ namespace DortaTor.A2bSdk.ImportExport
             }
             else
             {
-                // The counts are already equal when this line runs, so this assignment leaves the
-                // value unchanged.
+                // The counts are already equal when this line runs. Setting the count empties the
+                // list, which the loop below fills again.
                 nNode.nConnectedToCount = nConnectedCount;
             }
 
             // Entries are appended and then read back by index i. This indexing only lines up when
             // nConnectedTo is empty when the loop starts.
-            for (int i = 0; i < nNode.nConnectedToCount; i++)
+            for (int i = 0; i < nConnectedCount; i++)
             {
                 RALDAREN_A2B_CONNECTED_DEVICE nConDevice = new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp());
                 nNode.nConnectedTo.Add(nConDevice);

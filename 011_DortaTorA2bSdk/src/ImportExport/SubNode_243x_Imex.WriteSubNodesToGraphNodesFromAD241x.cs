@@ -836,9 +836,9 @@ namespace DortaTor.A2bSdk.ImportExport
 			nNode.nConnectedToCount = numConnectedDevs;
 
 			// The index i is used both to read the just-added entry and to build its keys pip0 to
-			// pip(n-1). This is correct only when nConnectedTo is empty on entry. A count of zero
-			// adds nothing.
-			for (int i = 0; i < nNode.nConnectedToCount; i++)
+			// pip(n-1). Setting the count above emptied nConnectedTo, so the indices line up. A
+			// count of zero adds nothing.
+			for (int i = 0; i < numConnectedDevs; i++)
 			{
 				RALDAREN_A2B_CONNECTED_DEVICE nConnectedToDevice = new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp());
 				nNode.nConnectedTo.Add(nConnectedToDevice);

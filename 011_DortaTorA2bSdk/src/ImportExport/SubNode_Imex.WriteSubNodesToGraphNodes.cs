@@ -775,11 +775,12 @@ namespace DortaTor.A2bSdk.ImportExport
 				Utility.MessageBox.Show(exceptions, "Import Settings Error", MessageBoxButtons.OK, MessageBoxIcon.Error,sdkEvents);
 				return;
 			}
-			// The exported count decides how many entries the loop below adds to nConnectedTo.
+			// Setting the count empties nConnectedTo; the exported count decides how many entries
+			// the loop below adds to it.
 			nNode.nConnectedToCount = num;
 			// Each entry reads keys "079" + index + "_00" through "_05". For index 2 the I2C
 			// address comes from "0792_02", so the table needs one key set per counted device.
-			for (int i = 0; i < nNode.nConnectedToCount; i++)
+			for (int i = 0; i < num; i++)
 			{
 				RALDAREN_A2B_CONNECTED_DEVICE item = new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp());
 				// Entries are appended, and the code then indexes them from 0. This holds only
