@@ -7,6 +7,7 @@ using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
 using DortaTor.A2bSdk.ImportExport;
+using DortaTor.A2bSdk.RegModel;
 using DortaTor.A2bSdk.Utility;
 using Xunit;
 
@@ -74,6 +75,20 @@ namespace DortaTor.Tests.Sdk
             Assert.NotNull(common.SelectSingleNode("NetworkConfig[@Downstream='Enabled']"));
             Assert.NotNull(common.SelectSingleNode("NetworkConfig[@MainNodeI2CAddress='0x6A']"));
             Assert.NotNull(common.SelectSingleNode("NetworkConfig[@BusI2CAddress='0x6B']"));
+        }
+
+        [Fact]
+        public void BusConfigImportedIntoAnEmptyNetworkKeepsTheTargetsPeripherals()
+        {
+            var client = new A2bSdkClient();
+            Assert.True(client.A2bSDKInit(new NotReadyAdapter(), false));
+            string file = SignedFile(ExportTests.TempDir(), "bcf.xml", BusConfig.Replace(@"ConnectedNodes=""0x0"" />",
+                @"ConnectedNodes=""0x1"" /><NetworkConfig PRM_Primary_I2CAddress=""0x50"" /><NetworkConfig PRM_ProgrammingFile=""False"" />"));
+
+            Assert.True(client.A2bImportBCF(file, false));
+
+            var target = (ADI_A2B_TARGET_PROPERTIES)client.A2bGetA2bGraphNodes()[0];
+            Assert.Equal(new ushort[] { 0x50 }, target.nConnectedTo.Select(d => d.Prop.I2CAddress));
         }
 
         [Fact]

@@ -825,7 +825,13 @@ namespace DortaTor.A2bSdk.Utility
                 }
                 else if (bNewTopology == true)
                 {
+                    // Setting the count empties the list, so one entry per peripheral is added
+                    // for the loop below to fill.
                     ((ADI_A2B_TARGET_PROPERTIES)target).nConnectedToCount = numPorts;
+                    for (int i = 0; i < numPorts; i++)
+                    {
+                        ((ADI_A2B_TARGET_PROPERTIES)target).nConnectedTo.Add(new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp()));
+                    }
                 }
 
                 // One block of elements per peripheral, each ending with its programming path
