@@ -156,23 +156,15 @@ namespace DortaTor.Tests.Sdk
         [Fact]
         public void AD241xMainNodeWriterExportsTheApplyPwmSettingUnderItsOwnName()
         {
-            // A main-node table with every key the writer reads: a missing one is added as "x" until none is missing.
+            // A main-node table with every key the writer reads.
             var map = new Dictionary<string, string> { { "Type", "Main Node" }, { "CurrentElectionSetting", "Not Used" }, { "DoApplyPwm_Enabled", "Enabled" } };
-            XmlDocument doc;
-            while (true)
+            XmlDocument doc = null;
+            KeyTable.FillMissing(map, () =>
             {
                 doc = new XmlDocument();
                 doc.LoadXml("<NetworkConfig />");
-                try
-                {
-                    MainNode_Imex.WriteMainNodeNCDtoXML(map, "1", ref doc, doc.DocumentElement);
-                    break;
-                }
-                catch (KeyNotFoundException e)
-                {
-                    map.Add(e.Message.Split('\'')[1], "x");
-                }
-            }
+                MainNode_Imex.WriteMainNodeNCDtoXML(map, "1", ref doc, doc.DocumentElement);
+            });
 
             Assert.NotNull(doc.SelectSingleNode("/NetworkConfig/ExportNode/AutoDiscoSettings/Param[@DoApplyPwm_Enabled='Enabled']"));
         }

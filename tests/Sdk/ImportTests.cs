@@ -162,17 +162,8 @@ namespace DortaTor.Tests.Sdk
         /// </summary>
         private static Dictionary<string, string> SubNodeSheet(ADI_A2B_PART_NUM_TYPE part, Dictionary<string, string> sheet)
         {
-            string last = null;
-            while (true)
-            {
-                try
-                {
-                    ImportSubNodeSheet(sheet, SubNode(part), true);
-                    return sheet;
-                }
-                catch (KeyNotFoundException e) { last = e.Message.Split('\'')[1]; sheet.Add(last, "0x0"); }
-                catch (FormatException) when (sheet[last] != "False") { sheet[last] = sheet[last] == "0x0" ? "0" : "False"; }
-            }
+            KeyTable.FillMissing(sheet, () => ImportSubNodeSheet(sheet, SubNode(part), true));
+            return sheet;
         }
 
         private static ADI_A2B_NODE SubNode(ADI_A2B_PART_NUM_TYPE part)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,29 @@ using DortaTor.Plugins.Channels.A2BChannelInternals;
 
 namespace DortaTor.Tests.Sdk
 {
+    /// <summary>A key table for the importers and writers that read many keys by name.</summary>
+    internal static class KeyTable
+    {
+        /// <summary>
+        /// Runs <paramref name="run"/> until it reads no missing key of <paramref name="table"/>: each key it
+        /// misses is added as "0x0", or "0" or "False" where that doesn't parse.
+        /// </summary>
+        internal static void FillMissing(Dictionary<string, string> table, Action run)
+        {
+            string last = null;
+            while (true)
+            {
+                try
+                {
+                    run();
+                    return;
+                }
+                catch (KeyNotFoundException e) { last = e.Message.Split('\'')[1]; table.Add(last, "0x0"); }
+                catch (FormatException) when (last != null && table[last] != "False") { table[last] = table[last] == "0x0" ? "0" : "False"; }
+            }
+        }
+    }
+
     /// <summary>A hardware adapter that is never ready: the model-only jobs run without a device.</summary>
     internal sealed class NotReadyAdapter : IHwCommAdapter
     {
