@@ -154,6 +154,21 @@ namespace DortaTor.Tests.Sdk
         }
 
         [Fact]
+        public void SubNodeI2SRateCodeZeroIsExportedAsTheBaseRate()
+        {
+            A2bSdkClient client = StreamTestNetwork.Build(1);
+            Assert.True(client.A2bRegSet(0, 0x43, 0x00)); // I2SRATE: rate code 0, neither above nor below the base rate
+            ADI_A2B_NODE node = client.A2bGetA2bGraphNodes().OfType<ADI_A2B_NODE>().First(n => n.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
+            var ncd = new ADI_A2B_SUBNODE_NCD();
+            var map = new Dictionary<string, string>();
+
+            SubNode_242x_Imex.GetSubNodeNCD(ref ncd, node, ref map);
+
+            Assert.Equal(0, ncd.sI2SSettings.sI2SRateConfig.nSamplingRate);
+            Assert.Equal("48kHz", map["SAMPLING_RATE"]);
+        }
+
+        [Fact]
         public void AD241xMainNodeWriterExportsTheApplyPwmSettingUnderItsOwnName()
         {
             // A main-node table with every key the writer reads.

@@ -279,7 +279,7 @@ namespace DortaTor.A2bSdk.ImportExport
             if ((nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SRATE & 0x07) == 0x00)
             {
                 gView.sI2SSettings.sI2SRateConfig.nSamplingRate = (byte) 0x00;
-                ExportNodeParam["SAMPLING_RATE"] = "384kHz";
+                ExportNodeParam["SAMPLING_RATE"] = "48kHz";
             }
             else if ((nNode.oProperties.nI2CI2SRegister.nREG_A2B_I2SRATE & 0x07) == 0x05)
             {
