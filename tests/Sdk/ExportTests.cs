@@ -274,5 +274,36 @@ namespace DortaTor.Tests.Sdk
             Assert.Equal(new byte[] { 1, 2, 0, 0 }, image.Skip(9).Take(4)); // module version 1.2
             Assert.Equal("Amp", System.Text.Encoding.ASCII.GetString(image, 0x2B, 3)); // device name, after the 32-byte header and the power fields
         }
+
+        [Fact]
+        public void SuperBcfExportWritesTheGroupFileAndCIdentifiersForTheSlots()
+        {
+            string dir = TempDir();
+            A2bSdkClient client = StreamTestNetwork.Build(1);
+            Assert.True(client.A2bAddStream(StreamTestNetwork.Stream(client, "Front", -1, 2, 24, 0)));
+            Assert.True(client.A2bAutoSlotCalc());
+            var manager = new A2bExportManager();
+            manager.ExportPreConfig(new List<ADI_A2B_STREAM>(), client.A2bGetA2bGraphNodes(), 0x68, "I2C", new ADI_A2B_STREAM_SETTINGS(), new List<ADI_A2B_TUNNEL_STREAM>());
+            var events = (A2bSdkEvents)client.SdkEvents;
+
+            // Backup configuration 0 of 2, with 1 the default.
+            Assert.True(manager.ExportBusConfigXMLFile("Head", Path.Combine(dir, "bcf.xml"), "1", true, 2, 0, 1, events));
+            var xml = new XmlDocument();
+            xml.Load(Path.Combine(dir, "bcf.xml"));
+            Assert.NotNull(xml.SelectSingleNode("/ADI_A2B_BCF_GROUP_CONFIGURATION/BcfInformation[@NoOfBackupConfigurations='2' and @DefaultBackupConfigurationIndex='1']"));
+            Assert.NotNull(xml.SelectSingleNode("/ADI_A2B_BCF_GROUP_CONFIGURATION/ADI_A2B_BCF_CONFIGURATION[@Index='0']/NumOfBlocks"));
+
+            Assert.True(manager.ExportBusConfigCFile(new export_busconfig_params
+            {
+                A2BGraph = client.A2bGetA2bGraphNodes(), bSuperBCFEnable = true, nMaxBCF = 2, sVersionNum = "1",
+                sCFileName = Path.Combine(dir, "bcf.c"), ConfigDataNameArray = new Dictionary<string, string>(),
+            }, events));
+            string[] slots = File.ReadAllLines(Path.Combine(dir, "bcf.c")).Where(l => l.Contains("extern unsigned short")).ToArray();
+            Assert.NotEmpty(slots);
+            Assert.All(slots, l => Assert.Matches(@"extern unsigned short [A-Za-z_]\w*;$", l));
+
+            // Configuration 1 can't go into a file that configuration 0 never made.
+            Assert.False(manager.ExportBusConfigXMLFile("Head", Path.Combine(dir, "none.xml"), "1", true, 2, 1, 1, events));
+        }
     }
 }

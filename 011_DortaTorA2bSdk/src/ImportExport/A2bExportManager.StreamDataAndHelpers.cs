@@ -153,8 +153,8 @@ namespace DortaTor.A2bSdk.ImportExport
 						// are built from the same parts and must stay in step.
 						if (isSuperBCF)
 						{
-							datContent += "<" + nBCFIndex.ToString() + "_Node" + nChainIndex.ToString() + "_" + sNodeType + nNodeIndex.ToString() + "_" + sStreamStatus + "Slot" + slotNumberInSourcePort.ToString() + ">";
-							ExternDec += "extern unsigned short " + nBCFIndex.ToString() + "_Node" + nChainIndex.ToString() + "_" + sNodeType + nNodeIndex.ToString() + "_" + sStreamStatus + "Slot" + slotNumberInSourcePort.ToString() + ";\n";
+							datContent += "<p" + nBCFIndex.ToString() + "_Node" + nChainIndex.ToString() + "_" + sNodeType + nNodeIndex.ToString() + "_" + sStreamStatus + "Slot" + slotNumberInSourcePort.ToString() + ">";
+							ExternDec += "extern unsigned short p" + nBCFIndex.ToString() + "_Node" + nChainIndex.ToString() + "_" + sNodeType + nNodeIndex.ToString() + "_" + sStreamStatus + "Slot" + slotNumberInSourcePort.ToString() + ";\n";
 						}
 						else
 						{
@@ -434,8 +434,8 @@ namespace DortaTor.A2bSdk.ImportExport
 		{
 			bool bExportResult = true;
 			string[] UpdatedBCFName = new string[1];
-			ExportImportUtility.ExportBusConfigXMLFile(sProjectname, xmlFileName, sVersion, A2BGraphNodes,
-															  false, 0, 0, -1, ref UpdatedBCFName,
+			bExportResult = ExportImportUtility.ExportBusConfigXMLFile(sProjectname, xmlFileName, sVersion, A2BGraphNodes,
+															  bSuperBCFEnable, nMaxBCF, nCurrBCFIndex, nDefaultIndex, ref UpdatedBCFName,
 															  StreamInfo, sInterface, sdkEvents, StreamSettings, TunnelList);
 			return bExportResult;
 		}
