@@ -67,6 +67,23 @@ namespace DortaTor.Tests.Sdk
         }
 
         /// <summary>
+        /// An AD2420 sub node sends at most 2 slots up.
+        /// </summary>
+        [Theory]
+        [InlineData(2, true)]
+        [InlineData(4, false)]
+        public void AnAd2420SubNodeIsCompiledWithinItsLimits(int upSlots, bool compiled)
+        {
+            A2bSdkClient client = Build(2);
+            NodeProp sub = client.A2bGetNodeProp(1);
+            sub.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2420;
+            client.A2bSetNodeProp(1, sub);
+            client.A2bAddStream(Stream(client, "Mic", 1, upSlots, 24, -1));
+
+            Assert.Equal(compiled, client.A2bAutoCalcAndValidate());
+        }
+
+        /// <summary>
         /// A main node without sub nodes has no response window to fit, so the main node's
         /// RESPCYCS takes the fixed value the other calculation gives it.
         /// </summary>

@@ -965,13 +965,13 @@ namespace DortaTor.A2bSdk.Utility
                         subNode.validationRes.Add(objRes);
                     }
 
-                    // The first sub node with a failing entry for suffix 4 to 6 ends the whole LCC
-                    // check with false. Any remaining sub nodes are not examined.
-                    for (int k = 4; k <= 6; ++k)
+                    // The first sub node with a failing entry for the keys added above ends the
+                    // whole LCC check with false. Any remaining sub nodes are not examined.
+                    foreach (string k in new[] { "65", "66", "69" })
                     {
-                        if (subNode.validationRes.Any(x => x.ruleKey == (txtRuleID + k.ToString())) && subNode.validationRes.First(x => x.ruleKey == txtRuleID + k.ToString()).compliance == false)
+                        if (subNode.validationRes.Any(x => x.ruleKey == (txtRuleID + k)) && subNode.validationRes.First(x => x.ruleKey == txtRuleID + k).compliance == false)
                         {
-                            LogMsgs(txtRuleID + k.ToString(), false);
+                            LogMsgs(txtRuleID + k, false);
                             return false;
                         }
                     }
