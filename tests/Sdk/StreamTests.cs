@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using DortaTor.A2bSdk.Api;
+using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api.SingleMain;
+using DortaTor.A2bSdk.Utility;
 using Xunit;
 using static DortaTor.Tests.Sdk.StreamTestNetwork;
 
@@ -204,6 +206,23 @@ namespace DortaTor.Tests.Sdk
 
             Assert.False(client.A2bSlotLimitChk());
             Assert.NotEmpty(messages);
+        }
+
+        /// <summary>
+        /// The AD241x slot calculation gives each stream a sub node sinks its own slot index.
+        /// </summary>
+        [Fact]
+        public void TheAd241xSlotCalcIndexesEachStreamASubNodeSinks()
+        {
+            A2bSdkClient client = Build(2);
+            client.A2bAddStream(Stream(client, "Front", -1, 2, 24, 1));
+            client.A2bAddStream(Stream(client, "Bridge", 0, 2, 24, 1));
+            Assert.True(client.A2bAutoSlotCalc());
+
+            GraphUtility.AutoSlotCalcFromStreamAD241x(client.A2bGetA2bGraphNodes());
+
+            ADI_A2B_NODE sub1 = client.A2bGetA2bGraphNodes().OfType<ADI_A2B_NODE>().Last();
+            Assert.Equal(new Dictionary<string, int> { { "Front", 0 }, { "Bridge", 2 } }, sub1.DwnConsumeSlotIndexByName);
         }
 
         [Fact]

@@ -304,11 +304,11 @@ namespace DortaTor.A2bSdk.Utility
             int mainNodeIndex = 0;
             byte maincount = 0;
 
-            // Scans 24 positions. Positions past the end of the graph become empty nodes, so they
-            // are never counted as main nodes.
+            // Scans 24 positions. Positions past the end of the graph and entries that are not
+            // nodes become empty nodes, so they are never counted as main nodes.
             for (int i = 0; i < 24; i++)
             {
-                if (i < A2BGraph.Count)
+                if (i < A2BGraph.Count && A2BGraph[i] is ADI_A2B_NODE)
                     a1Node = (ADI_A2B_NODE)A2BGraph[i];
                 else
                     a1Node = new ADI_A2B_NODE();
@@ -559,7 +559,7 @@ namespace DortaTor.A2bSdk.Utility
                 int snk_inx = 0;
                 while (snk_inx < pNode.SinkStreamList.Count)
                 {
-                    int index = pNode.DwnSinkStreamList.FindIndex(STM => STM.eDataFlow == ADI_A2B_DATAFLOW.DOWNSTREAM && STM.DestID.Contains((int)pNode.nID));
+                    int index = pNode.DwnSinkStreamList.FindIndex(STM => STM.eDataFlow == ADI_A2B_DATAFLOW.DOWNSTREAM && STM.DestID.Contains((int)pNode.nID) && STM.StreamName == pNode.SinkStreamList[snk_inx].StreamName);
 
                     if (index != -1)
                     {
@@ -588,9 +588,9 @@ namespace DortaTor.A2bSdk.Utility
                 int snk_inx = 0;
                 while (snk_inx < pNode.SinkStreamList.Count)
                 {
-                    // Unlike the downstream search, this match ignores eDataFlow and accepts any
-                    // stream addressed to this node.
-                    int index = pNode.UpSinkStreamList.FindIndex(STM => STM.DestID.Contains((int)pNode.nID));
+                    // Unlike the downstream search, this match ignores eDataFlow and accepts the
+                    // sink stream of that name whatever its direction.
+                    int index = pNode.UpSinkStreamList.FindIndex(STM => STM.DestID.Contains((int)pNode.nID) && STM.StreamName == pNode.SinkStreamList[snk_inx].StreamName);
                     if (index != -1)
                     {
                         if (index != 0)
