@@ -30,6 +30,7 @@ namespace DortaTor.Tests.Sdk
             Assert.Equal(2, status.NumDiscSubNodes);
             Assert.False(status.HasAnyFailure);
             Assert.Equal(2, bus.DiscoveredSubNodes);
+            Assert.Equal(2, GraphUtility.ActiveSubNodesConnectedToMainNode(client.A2bGetA2bGraphNodes()));
         }
 
         [Fact]

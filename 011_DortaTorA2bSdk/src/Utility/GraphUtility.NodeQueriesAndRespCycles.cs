@@ -479,8 +479,8 @@ namespace DortaTor.A2bSdk.Utility
 
         /// <summary>
         /// Also clears nNumSubNodesContdToMainNode on every node. The running count restarts at
-        /// every node entry, so the value returned is the count for the last node entry in the
-        /// list, which is 0 unless that entry is a main node.
+        /// every main node entry, so the value returned is the count of active sub nodes for the
+        /// last main node in the list.
         /// </summary>
         public static int ActiveSubNodesConnectedToMainNode(ArrayList NodeArr)
         {
@@ -492,9 +492,9 @@ namespace DortaTor.A2bSdk.Utility
                 {
                     pnode = (ADI_A2B_NODE)NodeArr[i];
                     pnode.nNumSubNodesContdToMainNode = 0;
-                    nnumActiveSubNodes = 0;
                     if (pnode.eType == ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE)
                     {
+                        nnumActiveSubNodes = 0;
                         for (int j = 0; j < NodeArr.Count; j++)
                         {
                             if (NodeArr[j] is ADI_A2B_NODE)
