@@ -78,6 +78,23 @@ namespace DortaTor.Tests.Sdk
             Assert.True(File.Exists(Path.Combine(dir, "bcf.h")));
         }
 
+        /// <summary>
+        /// The AD2430 has nine multiplexed pins and the AD2433 thirteen: the pin at row 8 is
+        /// named by the layout of the node asked about.
+        /// </summary>
+        [Fact]
+        public void PinNamesFollowTheLayoutOfEachNodesPart()
+        {
+            A2bSdkClient client = BuildNetwork();
+            NodeProp sub = client.A2bGetNodeProp(0);
+            sub.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430;
+            client.A2bSetNodeProp(0, sub);
+            ADI_A2B_NODE[] nodes = client.A2bGetA2bGraphNodes().OfType<ADI_A2B_NODE>().ToArray();
+
+            Assert.Equal("SPI_MOSI", ExportImportUtility.GetPinNameFromIndex(8, nodes[1]));
+            Assert.Equal("GPIO5", ExportImportUtility.GetPinNameFromIndex(8, nodes[0]));
+        }
+
         [Fact]
         public void BusConfigCFileClosesEachNodesSinkStreamStatus()
         {

@@ -23,10 +23,9 @@ namespace DortaTor.A2bSdk.Utility
         {
             get
             {
-                // Built only when missing or empty. Once built, a later call for a node of another
-                // part number still gets the old table, because only the null or empty state
-                // triggers a rebuild.
-                if (dt == null || dt.Rows.Count == 0)
+                // Built when missing or empty, or when it holds the other layout than the node's
+                // part takes (only the thirteen-pin layout has the "MONO NCSI_TSO" column).
+                if (dt == null || dt.Rows.Count == 0 || dt.Columns.Contains("MONO NCSI_TSO") == ((node.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2430) || (node.Policy.ePartNum == ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2438)))
                 {
                     // Uses the static node field, so every caller assigns node before touching
                     // this property. A null node here throws when its Policy is read.
@@ -193,10 +192,9 @@ namespace DortaTor.A2bSdk.Utility
             // 0xFF means the pin name was not found in the table.
             byte nPinVal = 0XFF;
 
-            // Reads dt directly, not IO_Mapping_Table, so the table is never built here. It
-            // depends on a GetPinMapping call having built dt for the current node; otherwise the
-            // row index comes from the last part built.
-            foreach (DataRow drNext in dt.Rows)
+            // Reads IO_Mapping_Table, so the caller assigns node first and the row index comes
+            // from that node's layout.
+            foreach (DataRow drNext in IO_Mapping_Table.Rows)
             {
                 if (drNext[0].ToString() == sName)
                 {
@@ -222,6 +220,7 @@ namespace DortaTor.A2bSdk.Utility
             // When the table has not been built, the configuration is left untouched.
             if (dt != null)
             {
+                node = nNode;
                 // Each o* field is filled from the row of the pin name given on its own line. oSCL
                 // reads the "I2C_SDA" row and oSDA reads the "I2C_SCL" row, so swapping a name
                 // changes which table row feeds which field.
