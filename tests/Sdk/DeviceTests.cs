@@ -47,6 +47,19 @@ namespace DortaTor.Tests.Sdk
         }
 
         [Fact]
+        public void AFailedRegisterReadKeepsTheNodesStoredValue()
+        {
+            Assert.True(client.A2bDiscover(false));
+            Assert.True(client.A2bRegSet(1, 0x41, 0x33));
+            bus.BusAddress = 0x70; // the sub nodes no longer answer
+
+            Assert.False(client.A2bReadAndSetReg(1, 0x41, out int unused));
+            Assert.False(client.A2bReadAndSetReg(1, new List<int> { 0x41 }, out List<int> values));
+            Assert.True(client.A2bRegGet(1, 0x41, out int stored));
+            Assert.Equal(0x33, stored);
+        }
+
+        [Fact]
         public void RegistersOfASubNodeAreWrittenAndReadBackOverSpi()
         {
             Assert.True(client.A2bDiscover(false));

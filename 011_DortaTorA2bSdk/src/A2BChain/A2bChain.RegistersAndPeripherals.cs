@@ -165,18 +165,17 @@ namespace DortaTor.A2bSdk.A2BChain
         }
 
         /// <summary>
-        /// The value read from hardware is stored in the model whatever the read outcome, so a
-        /// failed read stores 0.
+        /// The value read from hardware is stored in the model only when the read succeeds; a
+        /// failed read returns false with 0 in val and leaves the model unchanged.
         /// </summary>
         public bool ReadAndSetReg(int nodeID, int regAddr, out int val)
         {
-            RegRd(nodeID, regAddr, out val);
-            return SetReg(nodeID, regAddr, val);
+            return RegRd(nodeID, regAddr, out val) && SetReg(nodeID, regAddr, val);
         }
 
         /// <summary>
         /// On a failed read the user is warned and 0 is still added, so val always has one entry
-        /// per requested address. Status reflects only the last read.
+        /// per requested address, but the model keeps its value. Status reflects only the last read.
         /// </summary>
         public bool ReadAndSetReg(int nodeID, List<int> regAddrList, out List<int> val)
         {
@@ -195,7 +194,8 @@ namespace DortaTor.A2bSdk.A2BChain
                 }
 
                 val.Add((int)value);
-                SetReg(nodeID, i, value);
+                if (status)
+                    SetReg(nodeID, i, value);
             }
             return status;
         }
