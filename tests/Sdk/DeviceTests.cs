@@ -4,6 +4,7 @@ using System.IO;
 using A2bDevice;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
+using DortaTor.A2bSdk.RegModel;
 using DortaTor.A2bSdk.Utility;
 using Xunit;
 
@@ -76,6 +77,35 @@ namespace DortaTor.Tests.Sdk
         public void APeripheralIsProgrammedFromItsProgrammingFile()
         {
             var amp = bus.SubNodes[0].AddPeripheral(0x50);
+            string file = AmpGainFile();
+            client.A2bAddPeriConfig(0, new PeriProp { I2CAddress = 0x50, DeviceName = "Amp", ProgrammingFile = file });
+            client.A2bDiscover(false);
+
+            Assert.True(client.A2bPeriBlockProgram(0, 0));
+
+            Assert.Equal(0x55, amp[0x21]);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void TheHostsAfterPeripheralConfigFileIsProgrammedDuringDiscovery()
+        {
+            var amp = bus.MainNode.AddPeripheral(0x50);
+            string file = AmpGainFile();
+            var target = (ADI_A2B_TARGET_PROPERTIES)client.A2bGetA2bGraphNodes()[0];
+            target.nConnectedTo.Add(new RALDAREN_A2B_CONNECTED_DEVICE(new PeriProp { I2CAddress = 0x50, DeviceName = "Amp" }));
+            target.bProgDuringDiscovery = true;
+            target.sProgrammingFile = ";" + file; // entry 1: after peripheral config
+
+            Assert.True(client.A2bDiscover(false));
+
+            Assert.Equal(0x55, amp[0x21]);
+            File.Delete(file);
+        }
+
+        /// <summary>A programming file that writes 0x55 to register 0x21 of the device at 0x50.</summary>
+        private static string AmpGainFile()
+        {
             string file = Path.Combine(Path.GetTempPath(), "SdkPeripheral" + System.Guid.NewGuid().ToString("N") + ".xml");
             var rom = new ROMGenerate.ROMInfo { ModeType = "Run" };
             rom.AddCommand("PP_WRITE", new A2bSdkPackage
@@ -85,13 +115,7 @@ namespace DortaTor.Tests.Sdk
                 Protocol = A2bTransactProtocol.A2B_I2C, values = new byte[] { 0x55 }, spiCmdWidth = 1
             }, 1, "Amp", "I2C");
             new ROMGenerate(new ArrayList { rom }).WriteXmlFile(file);
-            client.A2bAddPeriConfig(0, new PeriProp { I2CAddress = 0x50, DeviceName = "Amp", ProgrammingFile = file });
-            client.A2bDiscover(false);
-
-            Assert.True(client.A2bPeriBlockProgram(0, 0));
-
-            Assert.Equal(0x55, amp[0x21]);
-            File.Delete(file);
+            return file;
         }
 
         [Fact]

@@ -2356,9 +2356,9 @@ namespace DortaTor.A2bSdk.AccessMgmt
                 {
                     string[] files = pMainNode.sProgrammingFile.Split(new char[] { ';' }, StringSplitOptions.None);
 
-                    if (files.Length > 0 && files[0].TrimEnd(' ') != "")
+                    if (files.Length > 1 && files[1].TrimEnd(' ') != "")
                     {
-                        stat = ProgramPeripheral(files[0].TrimStart(' '), 0xFF, pMainNode.sDeviceName, sdkEvents);
+                        stat = ProgramPeripheral(files[1].TrimStart(' '), 0xFF, pMainNode.sDeviceName, sdkEvents);
                     }
                 }
             }
