@@ -43,6 +43,7 @@ namespace DortaTor.Tests.Sdk
             renamed.tunnelName = "Link";
             Assert.True(client.A2bReplaceTunnel(0, renamed));
             ADI_A2B_TUNNEL_STREAM stored = client.A2bGetAllTunnels().Single();
+            stored.DeepCopy().memberNode.Clear(); // a copy's members are its own
             Assert.Equal("Link", stored.tunnelName);
             Assert.Equal(new[] { "SubNode0", "SubNode2" }, stored.memberNode.Keys);
 

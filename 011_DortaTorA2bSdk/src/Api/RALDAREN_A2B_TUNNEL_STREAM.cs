@@ -30,8 +30,8 @@ namespace DortaTor.A2bSdk.Api
 
         public ADI_A2B_TUNNEL_STREAM DeepCopy()
         {
-            // MemberwiseClone shares memberNode and tunnelColor with the original; only
-            // memberNodeID gets a fresh list, which is empty when the source list is null.
+            // MemberwiseClone copies the value fields; memberNodeID gets a fresh list, which is
+            // empty when the source list is null, and memberNode a fresh dictionary.
             var other = (ADI_A2B_TUNNEL_STREAM)this.MemberwiseClone();
             if (memberNodeID == null)
             {
@@ -40,6 +40,10 @@ namespace DortaTor.A2bSdk.Api
             else
             {
                 other.memberNodeID = new List<int>(this.memberNodeID);
+            }
+            if (memberNode != null)
+            {
+                other.memberNode = new Dictionary<string, int>(this.memberNode);
             }
             return other;
         }
