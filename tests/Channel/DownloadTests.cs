@@ -101,5 +101,19 @@ namespace DortaTor.Tests.Channel
 
             Assert.Equal(new byte[] { 0x12, 0x34 }, read.Data);
         }
+
+        // A node register read through the SDK hands the register's value back in the request's Data.
+        [Fact]
+        public void ANodeRegisterReadThroughTheSdkHandsTheValueBack()
+        {
+            var client = BusClient.On(new SimulatedBus(2));
+            Assert.True(client.A2bRegSet(0, 0x41, 0x55));
+            var sdk = new NwSDKCommunicator { SdkClient = client, SdkCommAllowed = true };
+            var read = new DataResult { Address = 0x41, RegisterByteLength = 1, Mode = EPackageMode.Read };
+
+            Assert.True(sdk.A2BRead(read, 0));
+
+            Assert.Equal(new byte[] { 0x55 }, read.Data);
+        }
     }
 }

@@ -1253,8 +1253,8 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
         }
 
         /// <summary>
-        /// The value read into res is not passed back. Only the success flag reaches the caller. A
-        /// null pack returns false.
+        /// The value read is handed back as the single byte of pack.Data. A null pack returns
+        /// false.
         /// </summary>
         public bool A2BRead(DataResult pack, int NodeID)
         {
@@ -1263,6 +1263,8 @@ namespace DortaTor.Plugins.Channels.A2BChannelInternals
             if (pack != null)
             {
                 status = SdkCommAllowed ? SdkClient.A2bRegGet(NodeID, (int)pack.Address, out res) : false;
+                if (status)
+                    pack.Data = new List<byte> { (byte)res };
             }
 
             return status;
