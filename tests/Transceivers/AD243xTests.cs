@@ -5,7 +5,9 @@ using DortaTor.A2bSdk.Api;
 using DortaTor.Plugins.Transceivers.Main;
 using DortaTor.Plugins.Transceivers.SubNode;
 using DortaTor.Tests.Sdk;
+using DortaTor.TypeDefinitions;
 using DortaTor.TypeDefinitions.CodeGenerator.CompileResult;
+using DortaTor.TypeDefinitions.Events;
 using DortaTor.TypeDefinitions.Hosting;
 using DortaTor.TypeDefinitions.Package;
 using DortaTor.TypeDefinitions.Plugins;
@@ -76,6 +78,17 @@ namespace DortaTor.Tests.Transceivers
             Assert.DoesNotContain(main.PinDefinitions, p => p.Name == "DeviceGenericControl");
             Assert.Equal(false, main.PluginProperties.Single(p => p.Name == "I2C").Value);
             Assert.Equal(EPartProtocol.ADDRESS, main.Compile("Main0").CommunicationProtocol);
+        }
+
+        [Fact]
+        public void AHelpTextOfTheAnalogConfigTypeIsPostedWithThatType()
+        {
+            var host = new PluginHost();
+            var main = (BaseTransceiver)host.Create(typeof(AD243xMain_V2_0_0_0), "Main0");
+
+            main.ReceiveIntraPluginMessage(new IntraPluginMessageEventArgs("NodeDispHelperMsgUpdate_ConfigA2B_Ana", "Check the analog setting"));
+
+            Assert.Equal(EMessageType.ConfigA2B_Ana, Assert.Single(host.OutputMessages).MessageType);
         }
 
         [Fact]

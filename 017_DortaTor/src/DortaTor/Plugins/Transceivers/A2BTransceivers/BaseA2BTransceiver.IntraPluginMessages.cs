@@ -242,7 +242,7 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
             // the message type, so a first key with no underscore throws on keyvalue[1].
             if (IntraArgs.Messages.Any(message => message.Key.StartsWith(Constants.HelperMsg)))
             {
-                string[] keyvalue = IntraArgs.Messages.ElementAtOrDefault(0).Key.Split('_');
+                string[] keyvalue = IntraArgs.Messages.ElementAtOrDefault(0).Key.Split(new[] { '_' }, 2);
                 PostOutputMessage(IntraArgs.Messages.ElementAtOrDefault(0).Value.ToString(), ToMessageType(keyvalue[1]));
             }
 
@@ -264,8 +264,8 @@ namespace DortaTor.Plugins.Transceivers.A2BTransceivers
                     return EMessageType.DiscoveryTab;
                 case "CycleInfo":
                     return EMessageType.CycleInfo;
-                // The name is compared whole, so a key such as ConfigA2B_Ana only reaches this
-                // case if its underscore split keeps both parts.
+                // The name is compared whole; the key is split at its first underscore only, so
+                // ConfigA2B_Ana keeps both parts.
                 case "ConfigA2B_Ana":
                     return EMessageType.ConfigA2B_Ana;
 
