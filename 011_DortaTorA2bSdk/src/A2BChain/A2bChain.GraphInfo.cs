@@ -335,12 +335,12 @@ namespace DortaTor.A2bSdk.A2BChain
                                         dn_value = SndSlots;
                                     }
 
-                                    // Here the cap compares the main node's current DNSLOTS, not
-                                    // dn_value. When auto slot calculation is on and the current
-                                    // value is already above 32, the register is left unchanged.
+                                    // When auto slot calculation is on and the main node's
+                                    // current DNSLOTS is already above 32, the register is left
+                                    // unchanged. Otherwise dn_value is written, capped at 32.
                                     if (node.oProperties.nCTLRegister.nREG_A2B_DNSLOTS <= 0x20 || !bAutoSlotCalc)
                                     {
-                                        if (node.oProperties.nCTLRegister.nREG_A2B_DNSLOTS > 0x20) // 32 slots   
+                                        if (dn_value > 0x20) // 32 slots   
                                         {
                                             node.oProperties.nCTLRegister.nREG_A2B_DNSLOTS = 32;
 
