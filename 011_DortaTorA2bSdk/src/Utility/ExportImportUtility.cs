@@ -217,10 +217,11 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="nIndex"> The Column Index to Select the Suitable Mapping Column</param>
         private static void SetSioGpioMode(ref A2B_PIN_ASSIGN_CONFIG oPinCfg, int nIndex, ADI_A2B_NODE nNode)
         {
-            // When the table has not been built, the configuration is left untouched.
-            if (dt != null)
+            // The table is built here when missing, so the first call fills the configuration
+            // as later ones do.
+            node = nNode;
+            if (IO_Mapping_Table != null)
             {
-                node = nNode;
                 // Each o* field is filled from the row of the pin name given on its own line. oSCL
                 // reads the "I2C_SDA" row and oSDA reads the "I2C_SCL" row, so swapping a name
                 // changes which table row feeds which field.
