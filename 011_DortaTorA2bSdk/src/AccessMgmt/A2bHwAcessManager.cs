@@ -1101,8 +1101,8 @@ namespace DortaTor.A2bSdk.AccessMgmt
         }
 
         /// <summary>
-        /// Same structure as A2BWrite. For extended registers, the return value reflects the BLKADR
-        /// restore write, not the read itself.
+        /// Same structure as A2BWrite. For extended registers, the read succeeds only when both the
+        /// read and the BLKADR restore write do.
         /// </summary>
         public bool A2BRead(
             ADI_A2B_NODE lclNode,
@@ -1127,8 +1127,8 @@ namespace DortaTor.A2bSdk.AccessMgmt
                 if ((nRegAddr & 0x100) != 0)//Extended register address read
                 {
                     A2BWriteSPI(lclNode.eType, lclNode.nID, 0xE0, 0x01, "Blockadr - " + selectedNodeName + " 0x" + ((byte)0x01).ToString("x2"), selectedNodeName);
-                    A2BReadSPI(lclNode.eType, lclNode.nID, nRegAddr, ref nRegVal, CellName, selectedNodeName);
-                    return A2BWriteSPI(lclNode.eType, lclNode.nID, 0xE0, 0x00, "Blockadr - " + selectedNodeName + " 0x" + ((byte)0x00).ToString("x2"), selectedNodeName);
+                    bool bRead = A2BReadSPI(lclNode.eType, lclNode.nID, nRegAddr, ref nRegVal, CellName, selectedNodeName);
+                    return A2BWriteSPI(lclNode.eType, lclNode.nID, 0xE0, 0x00, "Blockadr - " + selectedNodeName + " 0x" + ((byte)0x00).ToString("x2"), selectedNodeName) && bRead;
                 }
                 else
                 {
@@ -1143,11 +1143,11 @@ namespace DortaTor.A2bSdk.AccessMgmt
                     metaInfo.ParamName = "nREG_AD2425X_BLKADR";
                     A2BWriteI2C(DevAddr, 0xE0, (byte)1, metaInfo);
                     metaInfo.ParamName = CellName;
-                    A2BReadI2C(DevAddr, nRegAddr, ref nRegVal, metaInfo);
+                    bool bRead = A2BReadI2C(DevAddr, nRegAddr, ref nRegVal, metaInfo);
 
                     metaInfo.ParamName = "nREG_AD2425X_BLKADR";
                     return
-                    A2BWriteI2C(DevAddr, 0xE0, (byte)0, "Blockadr - " + selectedNodeName + " 0x" + ((byte)0x00).ToString("x2"), selectedNodeName);
+                    A2BWriteI2C(DevAddr, 0xE0, (byte)0, "Blockadr - " + selectedNodeName + " 0x" + ((byte)0x00).ToString("x2"), selectedNodeName) && bRead;
                 }
                 else
                 {
