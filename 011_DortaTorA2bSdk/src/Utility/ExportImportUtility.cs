@@ -217,54 +217,51 @@ namespace DortaTor.A2bSdk.Utility
         /// <param name="nIndex"> The Column Index to Select the Suitable Mapping Column</param>
         private static void SetSioGpioMode(ref A2B_PIN_ASSIGN_CONFIG oPinCfg, int nIndex, ADI_A2B_NODE nNode)
         {
-            // The table is built here when missing, so the first call fills the configuration
-            // as later ones do.
+            // GetPinNum and GetPinMapping build the table when missing, so the first call fills
+            // the configuration as later ones do.
             node = nNode;
-            if (IO_Mapping_Table != null)
-            {
-                // Each o* field is filled from the row of the pin name given on its own line. oSCL
-                // reads the "I2C_SDA" row and oSDA reads the "I2C_SCL" row, so swapping a name
-                // changes which table row feeds which field.
-                oPinCfg.oSCL.nPinNum = GetPinNum("I2C_SDA");
-                oPinCfg.oSCL.eIoMapping = GetPinMapping("I2C_SDA", nIndex, nNode);
+            // Each o* field is filled from the row of the pin name given on its own line. oSCL
+            // reads the "I2C_SDA" row and oSDA reads the "I2C_SCL" row, so swapping a name
+            // changes which table row feeds which field.
+            oPinCfg.oSCL.nPinNum = GetPinNum("I2C_SDA");
+            oPinCfg.oSCL.eIoMapping = GetPinMapping("I2C_SDA", nIndex, nNode);
 
-                oPinCfg.oSDA.nPinNum = GetPinNum("I2C_SCL");
-                oPinCfg.oSDA.eIoMapping = GetPinMapping("I2C_SCL", nIndex, nNode);
+            oPinCfg.oSDA.nPinNum = GetPinNum("I2C_SCL");
+            oPinCfg.oSDA.eIoMapping = GetPinMapping("I2C_SCL", nIndex, nNode);
 
-                oPinCfg.oADR1.nPinNum = GetPinNum("NCSI_TSO");
-                oPinCfg.oADR1.eIoMapping = GetPinMapping("NCSI_TSO", nIndex, nNode);
+            oPinCfg.oADR1.nPinNum = GetPinNum("NCSI_TSO");
+            oPinCfg.oADR1.eIoMapping = GetPinMapping("NCSI_TSO", nIndex, nNode);
 
-                oPinCfg.oADR2.nPinNum = GetPinNum("NCSI_RSO");
-                oPinCfg.oADR2.eIoMapping = GetPinMapping("NCSI_RSO", nIndex, nNode);
+            oPinCfg.oADR2.nPinNum = GetPinNum("NCSI_RSO");
+            oPinCfg.oADR2.eIoMapping = GetPinMapping("NCSI_RSO", nIndex, nNode);
 
-                oPinCfg.oSio4.nPinNum = GetPinNum("NCSI_TSI");
-                oPinCfg.oSio4.eIoMapping = GetPinMapping("NCSI_TSI", nIndex, nNode);
+            oPinCfg.oSio4.nPinNum = GetPinNum("NCSI_TSI");
+            oPinCfg.oSio4.eIoMapping = GetPinMapping("NCSI_TSI", nIndex, nNode);
 
-                oPinCfg.oSio3.nPinNum = GetPinNum("IRQ");
-                oPinCfg.oSio3.eIoMapping = GetPinMapping("IRQ", nIndex, nNode);
+            oPinCfg.oSio3.nPinNum = GetPinNum("IRQ");
+            oPinCfg.oSio3.eIoMapping = GetPinMapping("IRQ", nIndex, nNode);
 
-                oPinCfg.oSio1.nPinNum = GetPinNum("SPI_CS");
-                oPinCfg.oSio1.eIoMapping = GetPinMapping("SPI_CS", nIndex, nNode);
+            oPinCfg.oSio1.nPinNum = GetPinNum("SPI_CS");
+            oPinCfg.oSio1.eIoMapping = GetPinMapping("SPI_CS", nIndex, nNode);
 
-                oPinCfg.oSio0.nPinNum = GetPinNum("SPI_SCL");
-                oPinCfg.oSio0.eIoMapping = GetPinMapping("SPI_SCL", nIndex, nNode);
+            oPinCfg.oSio0.nPinNum = GetPinNum("SPI_SCL");
+            oPinCfg.oSio0.eIoMapping = GetPinMapping("SPI_SCL", nIndex, nNode);
 
-                oPinCfg.oSio2.nPinNum = GetPinNum("SPI_MOSI");
-                oPinCfg.oSio2.eIoMapping = GetPinMapping("SPI_MOSI", nIndex, nNode);
+            oPinCfg.oSio2.nPinNum = GetPinNum("SPI_MOSI");
+            oPinCfg.oSio2.eIoMapping = GetPinMapping("SPI_MOSI", nIndex, nNode);
 
-                //default assumed values
-                oPinCfg.oGPIO7.nPinNum = 0xFF;
-                oPinCfg.oGPIO7.eIoMapping = A2B_PIN_IO_MAPPING.NA;
+            //default assumed values
+            oPinCfg.oGPIO7.nPinNum = 0xFF;
+            oPinCfg.oGPIO7.eIoMapping = A2B_PIN_IO_MAPPING.NA;
 
-                oPinCfg.oMISO.nPinNum = 0xFF;
-                oPinCfg.oMISO.eIoMapping = A2B_PIN_IO_MAPPING.NA;
+            oPinCfg.oMISO.nPinNum = 0xFF;
+            oPinCfg.oMISO.eIoMapping = A2B_PIN_IO_MAPPING.NA;
 
-                oPinCfg.oMOSI.nPinNum = 0xFF;
-                oPinCfg.oMOSI.eIoMapping = A2B_PIN_IO_MAPPING.NA;
+            oPinCfg.oMOSI.nPinNum = 0xFF;
+            oPinCfg.oMOSI.eIoMapping = A2B_PIN_IO_MAPPING.NA;
 
-                oPinCfg.oSCK.nPinNum = 0xFF;
-                oPinCfg.oSCK.eIoMapping = A2B_PIN_IO_MAPPING.NA;
-            }
+            oPinCfg.oSCK.nPinNum = 0xFF;
+            oPinCfg.oSCK.eIoMapping = A2B_PIN_IO_MAPPING.NA;
         }
 
         /// <summary>
