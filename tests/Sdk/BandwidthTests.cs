@@ -1,6 +1,9 @@
+using System.Collections;
+using DortaTor.A2bSdk.A2bNode;
 using DortaTor.A2bSdk.Api;
 using DortaTor.A2bSdk.Api.SingleMain;
 using DortaTor.A2bSdk.BWcalc;
+using DortaTor.A2bSdk.Utility;
 using Xunit;
 using static DortaTor.Tests.Sdk.StreamTestNetwork;
 
@@ -81,6 +84,32 @@ namespace DortaTor.Tests.Sdk
             client.A2bAddStream(Stream(client, "Mic", 1, upSlots, 24, -1));
 
             Assert.Equal(compiled, client.A2bAutoCalcAndValidate());
+        }
+
+        /// <summary>
+        /// Each main node's A-side cables are summed apart: two AD2433 networks of 3 × 15 m each
+        /// stay within the 80 m one network may span, though together they pass it.
+        /// </summary>
+        [Fact]
+        public void CableLengthsOfTwoNetworksAreCheckedApart()
+        {
+            var graph = new ArrayList();
+            foreach (ushort mainId in new ushort[] { 0x000, 0x100 })
+            {
+                var main = new ADI_A2B_NODE { eType = ADI_A2B_NODE_TYPE.ADI_A2B_MAINNODE, nID = mainId, nNumSubNodesContdToMainNode = 3 };
+                main.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433;
+                graph.Add(main);
+                for (int j = 0; j < 3; j++)
+                {
+                    var sub = new ADI_A2B_NODE { eType = ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE, nID = (ushort)(mainId + j) };
+                    sub.Policy.ePartNum = ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2433;
+                    sub.Policy.nAsideCableLen = 15;
+                    graph.Add(sub);
+                }
+            }
+            ValidationDB.ValidationDBInit();
+
+            Assert.True(SchematicValidation.CheckCableLength(graph, new A2bSdkEvents()));
         }
 
         /// <summary>

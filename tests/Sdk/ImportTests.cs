@@ -120,6 +120,20 @@ namespace DortaTor.Tests.Sdk
         }
 
         [Fact]
+        public void BusConfigWithASubNodeIdTheNetworkLacksFailsTheImport()
+        {
+            A2bSdkClient client = ExportTests.BuildNetwork(1);
+            List<string> messages = StreamTestNetwork.Messages(client);
+            string file = SignedFile(ExportTests.TempDir(), "bcf.xml", BusConfig
+                .Replace(@"<Entry value=""0"" NumSubNodesInGrps=""0"" />", @"<Entry value=""0"" NumSubNodesInGrps=""1"" />")
+                .Replace("</Node>", @"</Node><Node ID=""0x05"" SrcID=""0x00"" Part=""ADI_A2B_AD2433"" />"));
+
+            Assert.False(client.A2bImportBCF(file, false));
+
+            Assert.Contains("Incorrect Node ID specified: 5. Please check the configuration file.", messages);
+        }
+
+        [Fact]
         public void NodeConfigRestoresTheNode()
         {
             string dir = ExportTests.TempDir();

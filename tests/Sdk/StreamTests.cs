@@ -225,6 +225,44 @@ namespace DortaTor.Tests.Sdk
             Assert.Equal(new Dictionary<string, int> { { "Front", 0 }, { "Bridge", 2 } }, sub1.DwnConsumeSlotIndexByName);
         }
 
+        /// <summary>
+        /// In the AD241x slot calculation, a stream the last sub node sends up is passed up by
+        /// every sub node before it.
+        /// </summary>
+        [Fact]
+        public void TheAd241xSlotCalcPassesAStreamUpThroughEverySubNode()
+        {
+            A2bSdkClient client = Build(3, ADI_A2B_PART_NUM_TYPE.ADI_A2B_AD2410);
+            client.A2bAddStream(Stream(client, "Rear", 2, 2, 24, -1));
+            client.A2bAutoCalcAndValidate();
+
+            GraphUtility.AutoSlotCalcFromStreamAD241x(client.A2bGetA2bGraphNodes());
+
+            IEnumerable<ADI_A2B_NODE> subNodes = client.A2bGetA2bGraphNodes().OfType<ADI_A2B_NODE>().Where(n => n.eType == ADI_A2B_NODE_TYPE.ADI_A2B_SUBNODE);
+            Assert.Equal(new[] { "Rear", "Rear" }, subNodes.Take(2).Select(n => string.Join(",", n.PassUPStreamList.Select(s => s.StreamName))));
+        }
+
+        /// <summary>
+        /// With slots set by hand and no streams, each compile packs the first sub node's slot
+        /// counts into the main node's DTSLOTS afresh.
+        /// </summary>
+        [Fact]
+        public void HandSetSlotsArePackedIntoTheMainNodesTunnelSlotsOnEachCompile()
+        {
+            A2bSdkClient client = Build(2);
+            client.A2bChangeAutoCalcPolicy(false);
+            foreach ((int up, int down, int packed) in new[] { (3, 5, 0x35), (1, 2, 0x12) })
+            {
+                NodeProp sub0 = client.A2bGetNodeProp(0);
+                sub0.RegValue.First(r => r.RegAddr == UPSLOTS).RegVal = up;
+                sub0.RegValue.First(r => r.RegAddr == DNSLOTS).RegVal = down;
+                client.A2bSetNodeProp(0, sub0);
+                client.A2bAutoCalcAndValidate();
+
+                Assert.Equal(packed, Reg(client, -1, DTSLOTS));
+            }
+        }
+
         [Fact]
         public void RemoveAllLeavesOnlyAFreshMainNode()
         {

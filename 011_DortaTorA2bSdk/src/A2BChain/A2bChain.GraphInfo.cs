@@ -434,8 +434,8 @@ namespace DortaTor.A2bSdk.A2BChain
                                     // DTSLOTS packs the low four bits of the upstream count into
                                     // bits 4 to 7 and the low four bits of the downstream count
                                     // into bits 0 to 3. For example, upstream 3 and downstream 5
-                                    // give 0x35. The OR keeps any bits already set.
-                                    node.oProperties.nDataTunlRegister.nREG_A2B_DTSLOTS |= (UInt16)((secupslots & 0xf) << 4);
+                                    // give 0x35.
+                                    node.oProperties.nDataTunlRegister.nREG_A2B_DTSLOTS = (UInt16)((secupslots & 0xf) << 4);
                                     node.oProperties.nDataTunlRegister.nREG_A2B_DTSLOTS |= (UInt16)(SndSlots & 0xf);
                                 }
                             }

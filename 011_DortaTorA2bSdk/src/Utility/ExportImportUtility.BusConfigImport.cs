@@ -369,6 +369,11 @@ namespace DortaTor.A2bSdk.Utility
                                     {
                                         objSubNode = (ADI_A2B_NODE)A2BGraph[nIdxToSrcRegs];
                                     }
+                                    else
+                                    {
+                                        sErrorInUserCfg = sErrorInUserCfg + "Incorrect Node ID specified: " + nDevAddr.ToString() + ". Please check the configuration file.";
+                                        return sErrorInUserCfg;
+                                    }
                                 }
                                 else if (bNewTopology == true)
                                 {

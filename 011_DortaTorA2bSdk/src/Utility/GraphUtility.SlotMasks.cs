@@ -344,9 +344,9 @@ namespace DortaTor.A2bSdk.Utility
                         N_Tup2.Add(a2Node.SourceStreamList.Sum(x => x.numUpSlots));
                     }
                 }
-                // Only the last two sub nodes are handled. Node j receives node j+1's pass-up list
-                // followed by node j+1's own upstream sources.
-                for (int j = (a1Node.nNumSubNodesContdToMainNode - 2); j < a1Node.nNumSubNodesContdToMainNode; j++)
+                // Runs from the far end back toward the main node, so node j+1's pass-up list is
+                // already set when node j receives it, followed by node j+1's own upstream sources.
+                for (int j = (a1Node.nNumSubNodesContdToMainNode - 2); j >= 0; j--)
                 {
                     subNodeID = (ushort)(a1Node.nID + j);
                     if (adi_a2b_getSubNodeIndex(A2BGraph, subNodeID, out mainNodeIndex))

@@ -532,8 +532,8 @@ namespace DortaTor.A2bSdk.Utility
             // entry, and they are not reset between main nodes, so a value from an earlier main
             // node carries over.
             float fMaxNetworkLenght = 40.0f; // m
-            // The total is never reset inside the loop. A-side lengths from every main node add up
-            // into one sum.
+            // The total is reset for each main node, so each network's A-side lengths add up
+            // into its own sum.
             float fNetworkLenghtCalc = 0.0f; // m
             float fMaxCableLengthPerNode = 15.0F; // m
             string txtRuleID = ValidationDB.ruleIDDictionary["R000"];
@@ -542,6 +542,7 @@ namespace DortaTor.A2bSdk.Utility
             {
                 uint nMainNodePos = n[i];
                 node = (ADI_A2B_NODE)A2BGraph[(int)nMainNodePos];
+                fNetworkLenghtCalc = 0.0f;
 
                 if (A2bSdkInfo.VariantInfo.AsideCableLengthMax.ContainsKey(node.Policy.ePartNum))
                 {
